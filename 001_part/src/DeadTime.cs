@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class DeadTime : MonoBehaviour
+{
+    /// <summary>
+    /// Destruction is deferred by a seconds; the call returns immediately.
+    /// </summary>
+    public void DestroyAfterDelay() => Object.Destroy(gameObject, a);
+    /// <summary>
+    /// Awake runs once on activation, so the countdown starts then.
+    /// </summary>
+    public void Awake() => DestroyAfterDelay();
+}

@@ -1,0 +1,25 @@
+/// <summary>
+/// Announcement record; every field, including start and end times, stays a string as received.
+/// </summary>
+public class ActiveData
+{
+	public string activityId;
+
+	public string title;
+
+	public string content;
+
+	public string startTime;
+
+	public string endTime;
+
+	public string iconName;
+
+	public string imageUrl;
+
+	public string linkUrl;
+
+	public string rewardDesc;
+
+	public string remark;
+}

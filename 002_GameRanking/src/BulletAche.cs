@@ -1,0 +1,217 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+[System.Serializable]
+public class BulletAche
+{
+    public WeaponType bwp;
+    public BulletType bwq;
+    public UnityEngine.ParticleSystem bws;
+    public SoundEffect bwr = SoundEffect.Fire_OneBulletFire;//子弹音效
+    private Weapon weapon;//武器
+    public UnityEngine.ParticleSystem ࢵ;
+    public UnityEngine.Transform bwt;
+    private UnityEngine.Transform bulletRoot;
+    [System.NonSerialized]
+    public UnityEngine.GameObject ࡢ;
+    public Bullet ࢇ;
+    public WeaponProp ࡥ;
+    public WeaponProp ࣄ;
+    public float ࡼ;
+    public UnityEngine.Transform ࡖ;
+    [System.NonSerialized]
+    public float bwv;
+    public UnityEngine.Animator bww; //炮台的动画状态机
+
+    public int ࠆ;///< 统计一个武器射出的子弹，击中鱼后，获得的积分
+    public List<UnityEngine.Transform> ࡱ = new List<UnityEngine.Transform>();
+    [NonSerialized]
+    public  List<Bullet> ࢅ = new List<Bullet>();///< 子弹缓存池
+
+    /// <summary>
+    /// Looks up this cannon's weapon data and picks the bullet prefab whose type matches. Call it
+    /// before Creat, because Creat reads the weapon data and the owning weapon.
+    /// </summary>
+    public void Init()
+    {
+        ࡥ = DataManager.ࡦ.GetWeaponProp(bwp);
+        // A missing prop is only logged, and the next line then throws on the null.
+        if (ࡥ == null)
+        {
+            UnityEngine.Debug.LogError(bwp);
+        }
+
+        ࡼ = ࡥ.cfa;
+        CannonManager.lju.InitExpose(ࡖ, ࡥ);
+        ࡢ = ReturnPrefab(BulletManager.ࢨ.bxd);
+        ࢇ = ࡢ.GetComponent<Bullet>();
+
+        weapon = WeaponManager.ࡽ.cut;
+        bulletRoot = BulletManager.ࢨ.bxa;
+    }
+
+    /// <summary>
+    /// 播放炮的发射动画
+    /// </summary>
+    public void DoFireAni()
+    {
+        bww.SetTrigger("fire");
+    }
+
+    /// <summary>
+    /// Returns the first entry whose bullet type matches, or null if none does. When types repeat,
+    /// the earliest entry in the list wins.
+    /// </summary>
+    GameObject ReturnPrefab(List<BulletData> bxd)
+    {
+
+        for (int i = 0; i < bxd.Count; i++)
+        {
+            if (bwq == bxd[i].ࡤ)
+            {
+                var go = bxd[i].ࡳ;
+                return go;
+            }
+        }
+
+        return null;
+    }
+
+
+
+
+    public void PlayFireSpecialEffect()
+    {
+        //开火特效
+        if (ࢵ != null)
+        {
+            ࢵ.Play();
+        }
+    }
+
+
+
+    /// <summary>
+    /// Takes a bullet from this cannon's pool and sets it up. The order matters: attributes and
+    /// target go first, then Init, then Reset, and only after that direction and position. Doing
+    /// Reset later would overwrite the placed state.
+    /// </summary>
+    public void Creat(UnityEngine.Vector3 direction, UnityEngine.Vector3 localPos, int ownerId, int resetValue, UnityEngine.Vector3 screenPoint, PropertyAffectsData attrib)
+    {
+        // The prefab may not have been resolved at Init time, so the lookup is tried again here.
+        if (ࡢ == null)
+        {
+            ࡢ = ReturnPrefab(BulletManager.ࢨ.bxd);
+        }
+        Bullet b = Return(ࡢ);
+        b.SetAttrib(attrib);
+        b.bvy = MainLogic.ࣂ.PointScreenToWorld(screenPoint);
+        b.Init(ࡥ, WeaponManager.ࡽ.cuu, ownerId);
+        b.Reset(resetValue);
+        b.bvx = direction;
+        // Turns the first child so its local up points along the flight direction. A zero
+        // direction leaves the rotation undefined.
+        b.bvv.GetChild(0).rotation = UnityEngine.Quaternion.FromToRotation(UnityEngine.Vector3.up, direction);
+        b.bvv.localPosition = localPos;
+        // Only a weapon with exactly two cannons routes hit scores back here, so each side can
+        // show its own running total.
+        if (weapon.ࡦ.Count == 2)
+        {
+            //如果双枪 
+            b.ࡐ = BulletGetScore;
+        }
+    }
+
+    /// <summary>
+    /// Overload without a screen point. The target becomes the world point for screen position
+    /// zero.
+    /// </summary>
+    public void Creat(UnityEngine.Vector3 direction, UnityEngine.Vector3 localPos, int ownerId, int resetValue, PropertyAffectsData attrib)
+    {
+        Creat(direction, localPos, ownerId, resetValue, UnityEngine.Vector3.zero, attrib);
+    }
+
+    // addedScore is the added score
+    
+    public void BulletGetScore(int addedScore)
+    {
+        ࠆ += addedScore;
+
+        if (weapon.ࡦ[0] == this)
+        {
+            CannonManager.lju.hvx.ShowNumber(ࠆ);
+        }
+        if (weapon.ࡦ[1] == this)
+        {
+            CannonManager.lju.hvy.ShowNumber(ࠆ);
+        }
+    }
+
+    /// <summary>
+    /// Clears the score total and drops the whole bullet pool.
+    /// </summary>
+    public void Reset()
+    {
+        ࠆ = 0;
+        //清空缓存池里的子弹
+
+
+        ClearBulletCache();
+    }
+
+    /// <summary>
+    /// 清空缓存，10s后销毁
+    /// </summary>
+    void ClearBulletCache()
+    {
+        for (int i = (0); i < (ࢅ.Count); i++)
+        {
+            UnityEngine.Object.Destroy(ࢅ[i].gameObject, (10));
+        }
+        ࢅ.Clear();
+    }
+
+    /// <summary>
+    /// Reuses the first inactive pooled bullet. If none is free, it creates one under the bullet
+    /// root and adds it to the pool, so the pool only grows until Reset.
+    /// </summary>
+    Bullet Return(UnityEngine.GameObject prefab)
+    {
+        Bullet re = null;
+        for (int i = (0); i < (ࢅ.Count); i++)
+        {
+            if (!ࢅ[i].gameObject.activeSelf)
+            {
+                re = ࢅ[i].GetComponent<Bullet>();
+                ࢅ[i].gameObject.SetActive(true);
+                break;
+            }
+        }
+
+        if (re == null)
+        {
+            UnityEngine.GameObject go = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(prefab);
+            go.transform.parent = bulletRoot;
+            go.SetActive(true);
+            re = go.GetComponent<Bullet>();
+            ࢅ.Add(re);
+        }
+
+        return re;
+    }
+}
+
+public class BulletExtDanMu : MonoBehaviour
+{
+    private void ApplyDanMuValue()
+    {
+        var danMuValue = DataManager.ࡦ.GetDanMuValue();
+        ࠨ.ࠏ = danMuValue;
+    }
+
+    void OnEnable()
+    {
+        ApplyDanMuValue();
+    }
+}

@@ -1,0 +1,110 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Bullet_Laser : Bullet
+{
+    public UnityEngine.Transform ࣁ;
+
+    void Awake()
+    {
+        FunAwake();
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+        FunStart();
+    }
+	
+    // Update is called once per frame
+    void Update()
+    {
+        switch (bvt)
+        {
+            case BulletState.BS_Fishnet:
+                BulletDead();
+                break;
+        }
+    }
+
+    void FixedUpdate()
+    {
+        FunFixedUpdate();
+    }
+
+    /// <summary>
+    /// Casts a 500-unit capsule along +Z between the bullet origin and the end point. Each fish is
+    /// hit at most once per shot, keyed by its id in bwk, and the bullet then goes to the fishnet
+    /// state.
+    /// </summary>
+    public override void BulletHitTest()
+    {
+        Vector3 dir = Vector3.forward;
+        int layerMask = 1 << bwb;
+        int msk = 1 << ࢦ;
+        float dis = 500;
+
+        RaycastHit[] hits = Physics.CapsuleCastAll(bvv.position, ࣁ.position, ࢥ, dir, dis, layerMask);
+
+        if (hits.Length > 0)
+        {
+            this.SelectFish(hits);
+
+            bvu = bwj.Count;
+            for (int i = 0; i < bvu; i++)
+            {
+                // Once the hit count reaches the cap, both counters are set to zero. That makes
+                // CountExpRatio return 0 from then on.
+                if (bwk.Count >= ࡆ)
+                {
+                    ࢨ = 0;
+                    bvz = 0;
+                }
+				
+                if (!bwk.ContainsKey(bwj[i].bjc))
+                {
+                    bwk.Add(bwj[i].bjc, bwj[i]);
+
+                    OnFishHited(bwj[i]);
+
+                    var go = BulletManager.ࢨ.ReturnParticle(bvr);
+                    // Drops the fish's Z and places the effect at Z = 1, so it draws at a fixed
+                    // depth.
+                    go.transform.position =
+                        (Vector3) (Vector2) bwj[i].transform.position + Vector3.forward;
+                    go.gameObject.SetActive(true);
+                    go.Play();
+                    BulletManager.ࢨ.SetFalseInTimeForMoonToothEffect(go);
+
+                    SoundManager.jnr.PlaySound(SoundEffect.SE_FishHited);
+                }
+            }
+			
+            bwj.Clear();
+            bwf.Clear();
+			
+            bvt = Bullet.BulletState.BS_Fishnet;
+        }
+    }
+
+    /// <summary>
+    /// The laser stays visible for 1 second before it is pooled again, and Update calls this every
+    /// frame while the bullet is in the fishnet state.
+    /// </summary>
+    public override void BulletDead()
+    {
+        StartCoroutine(SetFalseInTime());
+    }
+
+    IEnumerator<WaitForSeconds> SetFalseInTime()
+    {
+        yield return new WaitForSeconds(1.0f);
+        gameObject.SetActive(false);
+    }
+
+    public override float CountExpRatio()
+    {
+        return bvz / ࡆ;
+    }
+}

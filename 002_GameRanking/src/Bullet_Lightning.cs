@@ -1,0 +1,248 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Bullet_Lightning : Bullet
+{
+    public UnityEngine.GameObject bxp;
+    public float bxq = 0.03f;
+    public List<FishAttrib> bxr = new List<FishAttrib>();
+    private HeGizmosCircle[] gizmosCircles;
+    private UnityEngine.Transform bulletRoot;
+
+    void Awake()
+    {
+        FunAwake();
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+        bulletRoot = BulletManager.ࢨ.bxa;
+        gizmosCircles = gameObject.GetComponents<HeGizmosCircle>();
+        FunStart();
+    }
+	
+    // Update is called once per frame
+    void Update()
+    {
+        FunUpdate();
+    }
+
+    void FixedUpdate()
+    {
+        FunFixedUpdate();
+    }
+
+    public override void BulletHitTest()
+    {
+        Vector3 dir = Vector3.forward;
+        int layerMask = 1 << bwb;
+        int msk = 1 << ࢦ;
+        float dis = 500;
+
+        // The obstacle raycast shortens the fish cast, so fish behind a blocker are not reached.
+        if (Physics.Raycast(bvv.position, dir, out bwi, dis, msk))
+        {
+            dis = bwi.distance;
+        }
+		
+        RaycastHit[] hits = Physics.SphereCastAll(bvv.position, ࢧ, dir, dis, layerMask);
+
+        if (hits.Length > 0)
+        {
+            // The first hit becomes the chain head. The wider cast then adds more fish, up to the
+            // cap ࡆ. For example, with ࡆ = 3 and 5 candidates, the first 3 entries of bwj are
+            // checked.
+            FishAttrib tf = hits[0].collider.gameObject.GetComponent<FishAttrib>();
+            bxr.Add(tf);
+            // bwf must not already hold this id, or Dictionary.Add throws.
+            bwf.Add(tf.bjc, tf);
+            bwj.Add(tf);
+            hits = Physics.SphereCastAll(bvv.position, ࢥ, dir, dis, layerMask);
+            this.SelectFish(hits);
+			
+            bvu = bwj.Count > ࡆ ? ࡆ : bwj.Count;
+            for (int i = 0; i < bvu; i++)
+            {
+                if (!bxr.Contains(bwj[i]))
+                {
+                    bxr.Add(bwj[i]);
+                    // When a chained fish is destroyed mid-chain, its slot is set to null, so
+                    // later steps skip it.
+                    bwj[i].AddFishDestroyCallback(OnFishDestroy);
+                }
+            }
+
+
+            StartCoroutine(UpdateLightning());
+			
+            bwj.Clear();
+            bwf.Clear();
+			
+            bvt = Bullet.BulletState.BS_Fishnet;
+        }
+    }
+
+    /// <summary>
+    /// The slot is nulled rather than removed so the chain order and the indices stay valid.
+    /// </summary>
+    private void OnFishDestroy(FishAttrib fish)
+    {
+        for (int i = 0; i < bxr.Count; i++)
+        {
+            if (bxr[i] == fish)
+            {
+                bxr[i] = null;
+                break;
+            }
+        }
+    }
+
+    void OnDisable()
+    {
+        ClearChain();
+    }
+
+    void OnDestroy()
+    {
+        ClearChain();
+    }
+
+    /// <summary>
+    /// Removes the destroy callbacks so a disabled or pooled bullet is not called back later.
+    /// </summary>
+    void ClearChain()
+    {
+        for (int i = 0; i < bxr.Count; i++)
+        {
+            if (bxr[i] != null)
+            {
+                bxr[i].RemoveFishDestroyCallback(OnFishDestroy);
+            }
+        }
+		
+        bxr.Clear();
+    }
+
+    /// <summary>
+    /// A single fish is hit at once and gets the normal net. Longer chains hit one fish every bxq
+    /// seconds: a bolt goes from the bullet to the second fish, then from each fish to the next,
+    /// and the last fish gets a hit effect. With the default 0.03 s and 4 fish, the chain takes
+    /// about 0.12 s.
+    /// </summary>
+    IEnumerator UpdateLightning()
+    {
+        if (bxr.Count == 1)
+        {
+            OnFishHited(bxr[0]);
+            ShowFishNet();
+            bvt = Bullet.BulletState.BS_Fishnet;
+            bxr.Clear();
+            yield break;
+        }
+        SoundManager.jnr.PlaySound(SoundEffect.Hit_LightingBulletHit);
+        for (int i = 0; i < bxr.Count; i++)
+        {
+            if (i == bxr.Count - 1)
+            {
+                var hit = bxr[i];
+                if (hit != null)
+                {
+
+                    OnFishHited(hit);
+                    var go = BulletManager.ࢨ.ReturnParticle(bvr);
+                    go.transform.position =
+                        (Vector3) (Vector2) bxr[i].transform.position + Vector3.forward;
+                    go.gameObject.transform.parent = bulletRoot;
+                    go.gameObject.SetActive(true);
+                    go.Play();
+                    BulletManager.ࢨ.SetFalseInTimeForMoonToothEffect(go);
+
+                }
+            }
+            else if (i == 0)
+            {
+                var hit = bxr[i];
+                if (hit != null)
+                {
+
+                    OnFishHited(hit);
+                }
+
+                if (bxr[i + 1] != null)
+                    Draw(transform, null, bxr[i + 1], bxp);
+            }
+            else
+            {
+                var hit = bxr[i];
+                if (hit != null)
+                {
+                    OnFishHited(hit);
+                    if (bxr[i + 1] != null)
+                        Draw(null, hit, bxr[i + 1], bxp);
+                }
+            }
+			
+            yield return new WaitForSeconds(bxq);
+        }
+        bxr.Clear();
+    }
+
+    public override void ShowFishNet()
+    {
+        bvr.Play();
+        SoundManager.jnr.PlaySound(bwm);
+    }
+
+    void Draw(Transform source, FishAttrib s, FishAttrib e, GameObject bolt)
+    {
+        ParticleSystem ps = BulletManager.ࢨ.ReturnParticle(bvr);
+        Vector3 pos;
+        if (source != null)
+        {
+            pos = source.position;
+        }
+        else
+        {
+            pos = s.ࡳ.position;
+        }
+
+        // The flash is placed at Z = 10, a fixed depth.
+        ps.transform.position = new Vector3(pos.x, pos.y, 10);
+        ps.gameObject.transform.parent = bulletRoot;
+        ps.gameObject.SetActive(true);
+        ps.Play();
+
+        BulletManager.ࢨ.SetFalseInTimeForMoonToothEffect(ps);
+        GameObject go = BulletManager.ࢨ.bxe.returnBullet(bolt);
+        go.transform.parent = bulletRoot;
+        go.transform.position = Vector3.forward;
+        go.SetActive(true);
+        if (s != null)
+        {
+            go.GetComponent<LightningCreate>().Init(s, e);
+        }
+        else
+        {
+            go.GetComponent<LightningCreate>().Init(source, e);
+        }
+		
+    }
+
+    /// <summary>
+    /// The bullet is not recycled while a chain is still running.
+    /// </summary>
+    public override void BulletOut()
+    {
+        if (bxr.Count == 0)
+        {
+            base.BulletOut();
+        }
+    }
+
+    public override float CountExpRatio()
+    {
+        return bvz / ࡆ;
+    }
+}

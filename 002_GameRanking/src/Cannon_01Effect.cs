@@ -1,0 +1,77 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+/// <summary>
+/// 常规炮武器灯光特效
+/// </summary>
+public partial class Cannon_01Effect : MonoBehaviour
+{
+    public float ࣀ;
+
+    public Cannon_01Effect()
+    {
+        ࠋ = new List<UISprite>();
+        ࣀ = 1;
+    }
+
+    void Start()
+    {
+    }
+
+    /// <summary>
+    /// Started on every enable. Disabling the object stops the coroutine, so only one runs at a
+    /// time.
+    /// </summary>
+    void StartBreathLight()
+    {
+        StartCoroutine(BreathLight());
+    }
+
+    IEnumerator BreathLight()
+    {
+        // Waits one frame so the sprite list is filled before the first pass.
+        yield return new WaitForEndOfFrame();
+        while (true)
+        {
+            yield return new WaitForSeconds(Time.deltaTime);
+            for (int i = 0; i < ࠋ.Count; i++)
+            {
+                // Fades the sprites one at a time. A bright sprite dims, and any other goes up to
+                // 0.99 and back down. A pass covers 0.98 of the value at ࣀ per second, so with ࣀ =
+                // 1 a full pulse takes about 2 s. With ࣀ at zero or below, the inner loop never
+                // ends.
+                if (ࠋ[i].izp > 0.99f)
+                {
+                    while (ࠋ[i].izp > 0.01f)
+                    {
+                        ࠋ[i].izp -= Time.deltaTime * ࣀ;
+                        yield return new WaitForSeconds(Time.deltaTime);
+                    }
+                }
+                else
+                {
+                    while (ࠋ[i].izp < 0.99f)
+                    {
+                        ࠋ[i].izp += Time.deltaTime * ࣀ;
+                        yield return new WaitForSeconds(Time.deltaTime);
+                    }
+
+                    while (ࠋ[i].izp > 0.01f)
+                    {
+                        ࠋ[i].izp -= Time.deltaTime * ࣀ;
+                        yield return new WaitForSeconds(Time.deltaTime);
+                    }
+                }
+            }
+        }
+    }
+
+    void Update()
+    {
+    }
+
+    void OnEnable()
+    {
+        StartBreathLight();
+    }
+}

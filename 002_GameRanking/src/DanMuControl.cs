@@ -1,0 +1,222 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using GameRanking.Pack;
+
+//DanMu模型接口
+public class DanMuControl : MonoBehaviour
+{
+    SplineInterpolator DanMuSpline;
+    Transform DanMuTran;
+    public int IndentIndex = 0;
+    int MaxIndent;
+    bool IsMove = false;
+    string HeadID = "danmuhead";
+    Transform Head;
+    FishAttrib HeadAttrib;
+    Transform Indent;
+    public float PlayShowTime = 60f;
+    List<FishAttrib> IndentList = new List<FishAttrib>();
+    DanMuItem DanMuInfo;
+    public float MoveSpeed = 1.0f;
+    public float DisSpeed = 1.0f;
+    bool IsIndentForward = false;
+    float IndentSpace = 0;
+    /// <summary>
+    /// Child 0 is the head and child 1 holds one fish per character; the head stays at
+    /// IndentList[0].
+    /// </summary>
+    public void Init(DanMuItem danmuInfo)
+    {
+        DanMuInfo = danmuInfo;
+        DanMuTran = transform;
+        Head = DanMuTran.GetChild(0);
+        HeadAttrib = Head.GetComponent<FishAttrib>();
+        IndentList.Add(HeadAttrib);
+        HeadAttrib.AddFishDeadCallback(CharacterDead);
+        HeadAttrib.ID = FishControl.GenerateFishID();
+        Indent = DanMuTran.GetChild(1);
+        for (int i = 0; i < Indent.childCount; i++)
+        {
+            FishAttrib indentAtt = Indent.GetChild(i).GetComponent<FishAttrib>();
+            IndentList.Add(indentAtt);
+            indentAtt.AddFishDeadCallback(CharacterDead);
+            indentAtt.ID = FishControl.GenerateFishID();
+        }
+        int hp = DataManager.Instance.GetFishPropData(HeadAttrib.FishConfigID).FishHP;
+        // Needs at least one character fish. Example: head HP 10 and three characters of HP 5 give
+        // 10 + 3 * 5 = 25.
+        int hpadd = DataManager.Instance.GetFishPropData(IndentList[1].FishConfigID).FishHP;
+        HeadAttrib.RemainHP = hp + (IndentList.Count - 1) * hpadd;
+        int ran = UnityEngine.Random.Range(0,3);
+        if (danmuInfo.graphStyle == 0)
+        {
+            MaxIndent = 2;
+        }
+        else { MaxIndent = 4; }
+        // Reset puts the chain on its first spline and counts that pass.
+        Reset();
+        IsMove = true;
+    }
+
+    void CharacterDead(FishAttrib attrib)
+    {
+        if (attrib.FishConfigID == HeadID)
+        {
+            HeadDead();
+        }
+        else
+        {
+            IndentForward(attrib);
+        }
+    }
+
+    void IndentForward(FishAttrib indentAtt)
+    {
+        IsIndentForward = true;
+        IndentList.Remove(indentAtt);
+        // Once only the head is left, the whole chain dies.
+        if (IndentList.Count == 1)
+        {
+            HeadDead();
+        }
+    }
+
+    /// <summary>
+    /// Rewards each character fish still in the list, skipping the head at index 0. It then reports
+    /// the pick to the server and destroys the chain.
+    /// </summary>
+    void HeadDead()
+    {
+        if (Global.Instance != null)
+        {
+            int multi = (int)Global.Instance.giGunSetInfo.iMultiple;
+            for (int i = 1; i < IndentList.Count; i++)
+            {
+                string Fishname = IndentList[i].FishConfigID;
+                if (DataManager.Instance != null)
+                {
+                    FishProp MyFish = DataManager.Instance.GetFishPropData(Fishname);
+                    if (MainLogic.Instance != null)
+                    {
+                        MainLogic.Instance.Logic_OnFishDead(IndentList[i], multi, WeaponManager.Instance.weaponLevel.iCannonLevel);
+                    }
+                }
+            }
+        }
+        // Callbacks must be removed before Clear, because after Clear nothing is left to unhook.
+        RemoveFishDeadCallback();
+        IndentList.Clear();
+        if (NetLogic.Instance != null)
+        {
+            NetLogic.Instance.SendPickOneDanMuRequest(DanMuInfo.uiDMID);
+        }
+        if (DanMuManager.Instance != null)
+        {
+            DanMuManager.Instance.DestroyDanMu(this);
+        }
+    }
+
+    void RemoveFishDeadCallback()
+    {
+        for (int i = 0; i < IndentList.Count; i++)
+        {
+            FishAttrib attrib = IndentList[i];
+            attrib.RemoveFishDeadCallback(CharacterDead);
+        }
+    }
+
+    void OnDisable()
+    {
+        RemoveFishDeadCallback();
+    }
+
+    void OnDestroy()
+    {
+        RemoveFishDeadCallback();
+    }
+
+    public void Reset()
+    {
+        // The chain is destroyed once it is empty or has made three passes. Otherwise it takes the
+        // next spline in the rotation.
+        if (IndentList.Count == 0 || IndentIndex >= 3)
+        {
+            RemoveFishDeadCallback();
+            DanMuManager.Instance.DestroyDanMu(this);
+            return;
+        }
+        DanMuSpline = DanMuManager.Instance.GetSplline();
+        float t = 0.001f;
+        float outTime;
+        Vector3 initPos = DanMuSpline.GetHermiteAtTime(t, out outTime);
+        // Spacing in spline time. For example, DisSpeed 1 and outTime 0.5 give 2.
+        IndentSpace = DisSpeed / outTime;
+        float indentTime = 0.001f;
+        Vector3 HeadPos = initPos;
+        Transform palyer = IndentList[0].Direvetion;
+        for (int i = 0; i < IndentList.Count; i++)
+        {
+            IndentList[i].Direvetion.position = HeadPos;
+            // Each member starts one spacing further back, so the head gets 0.001 - IndentSpace.
+            // Members enter the path one after another from negative time.
+            indentTime -= IndentSpace;
+            IndentList[i].RunTime = indentTime;
+        }
+
+        IndentIndex++;
+    }
+    void Update()
+    {
+        if (DanMuSpline == null || !IsMove)
+        {
+            return;
+        }
+        #region Move
+        float dtTime = Time.deltaTime;
+        dtTime *= MoveSpeed;
+        float outTime;
+        bool IsEndMove = true;
+        for (int i = 0; i < IndentList.Count; i++)
+        {
+            FishAttrib att = IndentList[i];
+            att.RunTime += dtTime;
+            if (i > 0)
+            {
+                // A member that falls more than IndentSpace behind its predecessor moves at double
+                // speed, closing the gap left by a shot fish.
+                if ((IndentList[i-1].RunTime - IndentList[i].RunTime) >IndentSpace)
+                {
+                    IndentList[i].RunTime += dtTime;
+                }
+            }
+            // Members past the end stop moving. Members at or below zero are not drawn yet but
+            // still keep the pass going.
+            if (att.RunTime >= DanMuSpline.totalTime)
+            {
+                continue;
+            }
+            IsEndMove = false;
+            if (att.RunTime <= 0)
+            {
+                continue;
+            }
+            Vector3 Pos = DanMuSpline.GetHermiteAtTime(att.RunTime, out outTime);
+            att.Direvetion.position = Pos;
+            att.Direvetion.rotation = Quaternion.identity;
+        }
+        // Every member has passed the end of the spline, so the next pass starts.
+        if (IsEndMove)
+        {
+            Reset();
+        }
+        #endregion
+    }
+}
+
+[System.Serializable]
+public class DanMuData
+{
+    public GameObject DanMuPrefab;
+    public GameObject FishPrefab;
+}

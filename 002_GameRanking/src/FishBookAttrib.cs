@@ -1,0 +1,49 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+using System;
+using System.Runtime.Serialization;
+using UnityEngine;
+
+[Serializable]
+public class FishBookAttrib : ISerializable
+{
+    public void GetObjectData(SerializationInfo info, StreamingContext varData)
+    {
+        info.AddValue("version", 1);
+        info.AddValue("CUST", cust);
+        info.AddValue("RED", ifNew);
+        info.AddValue("CKNU", checkNum);
+        info.AddValue("DNE", done);
+    }
+
+    public FishBookAttrib()
+    {
+    }
+
+    protected FishBookAttrib(SerializationInfo info, StreamingContext ctxt)
+    {
+        try
+        {
+            int val = info.GetInt32("version");
+            if (val >= 1)
+            {
+                cust = (ObscuredInt)info.GetInt32("CUST");
+                ifNew = (ObscuredBool)info.GetBoolean("RED");
+                checkNum = (ObscuredInt)info.GetInt32("CKNU");
+                done = (ObscuredBool)info.GetBoolean("DNE");
+            }
+        }
+        catch (Exception e)
+        {
+            Debug.LogError("Load FishBookAttrib exception:" + e);
+            throw;
+        }
+    }
+
+    public ObscuredInt cust;
+
+    public ObscuredBool ifNew;
+
+    public ObscuredInt checkNum;
+
+    public ObscuredBool done;
+}

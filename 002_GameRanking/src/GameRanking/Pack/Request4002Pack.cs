@@ -1,0 +1,81 @@
+using ProtoBuf;
+using Request;
+
+namespace GameRanking.Pack
+{
+	/// <summary>
+	/// 拉取游戏排行榜分数信息
+	/// </summary>
+  [global::ProtoBuf.ProtoContractAttribute()]
+	public class Request4002Pack
+	{
+	    /// <summary>
+	    /// This request and Request4003Pack have the same fields and tags; only the message code
+	    /// tells the server whether to fetch or search.
+	    /// </summary>
+	    public Request4002Pack() {}
+			private string _roomusername;
+			/// <summary>
+			/// 用户昵称
+			/// </summary>
+		[global::ProtoBuf.ProtoMemberAttribute(101)]
+  		public string roomusername
+		{
+			get { return _roomusername; }
+			set { _roomusername = value; }
+		}
+			private int _roomid;
+			/// <summary>
+			/// 房间ID，小于1为主房间 
+			/// </summary>
+		[global::ProtoBuf.ProtoMemberAttribute(102)]
+  		public int roomid
+		{
+			get { return _roomid; }
+			set { _roomid = value; }
+		}
+			private string _roomuserip;
+			/// <summary>
+			/// 用户客户端IP
+			/// </summary>
+		[global::ProtoBuf.ProtoMemberAttribute(103)]
+  		public string roomuserip
+		{
+			get { return _roomuserip; }
+			set { _roomuserip = value; }
+		}
+			/// <summary>
+			/// The default of 0 is sent as zero records per page unless the caller sets a size.
+			/// </summary>
+			private int _rankingpagesize;
+			/// <summary>
+			/// 每一页的记录数目 
+			/// </summary>
+		[global::ProtoBuf.ProtoMemberAttribute(104)]
+  		public int rankingpagesize
+		{
+			get { return _rankingpagesize; }
+			set { _rankingpagesize = value; }
+		}
+			private string _buffer;
+			/// <summary>
+			/// 缓存 
+			/// </summary>
+		[global::ProtoBuf.ProtoMemberAttribute(111)]
+  		public string buffer
+		{
+			get { return _buffer; }
+			set { _buffer = value; }
+		}
+			private string _uuid;
+			/// <summary>
+			/// 用户ID 
+			/// </summary>
+		[global::ProtoBuf.ProtoMemberAttribute(120)]
+  		public string uuid
+		{
+			get { return _uuid; }
+			set { _uuid = value; }
+		}
+	}
+}

@@ -1,0 +1,127 @@
+using UnityEngine;
+
+/// <summary>
+/// Coordinates the single and ten-expedition slots and routes their shared button to buy, skip or
+/// collect according to each slot's state.
+/// </summary>
+public class HaiDaoChuanManager : MonoBehaviour
+{
+    private HaiDaoChuanAttrib HaiDaoChuanInfo;
+
+    public HaiDaoChuanExplore OnceExplore;
+
+    public HaiDaoChuanExplore TenExplore;
+
+    private static HaiDaoChuanManager m_Manager;
+    /// <summary>
+    /// Lazily finds the scene instance. This returns null if none is loaded.
+    /// </summary>
+    public static HaiDaoChuanManager Manager
+    {
+        get
+        {
+            if (m_Manager == null)
+            {
+                m_Manager = FindObjectOfType<HaiDaoChuanManager>();
+            }
+            return m_Manager;
+        }
+    }
+
+    public void Init()
+    {
+        // The daily expedition count resets on the first Init of a new day, and the stored time
+        // becomes now.
+        if (MainLogic.Manager.IsBeforeToday(Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.InvestMentTime))
+        {
+            Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber = 0;
+            Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.InvestMentTime = System.DateTime.Now;
+        }
+        HaiDaoChuanInfo = Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan;
+        if (HaiDaoChuanInfo == null)
+        {
+            Debug.LogError("weikong ");
+        }
+        OnceExplore.Init(1, "OnceExplore", "OnceExploreAddSpeedDiamond", HaiDaoChuanInfo.OnceData);
+        TenExplore.Init(10, "TenExplore", "TenExploreAddSpeedDiamond", HaiDaoChuanInfo.TenData);
+        RefreshEffect();
+    }
+
+    public void RefreshEffect()
+    {
+        if (OnceExplore.exploreData.HaiDaoChuanType == HaiDaoChuanState.CanBeAchieved || TenExplore.exploreData.HaiDaoChuanType == HaiDaoChuanState.CanBeAchieved)
+        {
+            UI_Main._UI_Main.PlayStarEffect(UI_Main._UI_Main.BottomFixedPosition.GetChild(1).GetChild(3));
+        }
+        else
+        {
+            UI_Main._UI_Main.StopStarEffect(UI_Main._UI_Main.BottomFixedPosition.GetChild(1).GetChild(3));
+        }
+    }
+
+    /// <summary>
+    /// Maps ship level to a stage table row. Levels 0, 1 and 2 map to themselves, and level 3 or
+    /// above clamps to 2, so the top stage keeps using row 2's costs and targets.
+    /// </summary>
+    public int activeHaiDaoChuanID
+    {
+        get
+        {
+            int ID;
+            if (Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.HaiDaoChuanLevel >= 3)
+                ID = 2;
+            else
+                ID = (int)Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.HaiDaoChuanLevel;
+            return ID;
+        }
+    }
+
+    /// <summary>
+    /// Name is the clicked button's GameObject name, either "Once" or "Ten". Any other name leaves
+    /// exp null.
+    /// </summary>
+    public void BtnOnceGetAchieve(string Name)
+    {
+        HaiDaoChuanExplore exp = null;
+        if (Name == "Once")
+            exp = OnceExplore;
+        if (Name == "Ten")
+            exp = TenExplore;
+        switch (exp.exploreData.HaiDaoChuanType)
+        {
+            case HaiDaoChuanState.Normal:
+
+                // The single slot is refused only once the count reaches the limit.
+                if (Name == "Once" && Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber >= DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit"))
+                {
+                    UIMessageBox.Manager.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "本日探宝限制次数：" + Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber + "/" + DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") + "次，请明日再来！");
+                    return;
+                }
+                else if (Name == "Ten")
+                {
+                    if (Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber >= DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit"))
+                    {
+                        UIMessageBox.Manager.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "本日探宝限制次数：" + Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber + "/" + DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") + "次，请明日再来！");
+                        return;
+                    }
+                    else if (Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber > DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") - 10)
+                    {
+                        UIMessageBox.Manager.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "本日探宝限制次数：" + Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber + "/" + DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") + "次，无法10次探宝，请单次探宝！");
+                        return;
+                    }
+                }
+                HaiDaoChuanData h = DataManager.Manager.GetHaiDaoChuan(activeHaiDaoChuanID);
+                // The purchase runs only from the confirm box callback, and StartExplore re-checks
+                // the gold at that point.
+                UIMessageBox.Manager.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "是否投资" + h.Gold * exp.ID + "进行" + exp.ID + "次探险？" + Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber + "/" + DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") + "次", exp.StartExplore);
+                break;
+            case HaiDaoChuanState.RunToFind:
+                UIMessageBox.Manager.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "是否花费" + DataManager.Manager.GetHaiDaoChuanParaInt(exp.PointDiamond).ToString() + "个钻石" + "立刻加速完成探险？", exp.DoneAchieve);
+                break;
+            // Collecting needs no confirmation.
+            case HaiDaoChuanState.CanBeAchieved: exp.GatherHaiDaoChuanGet(); break;
+            default:
+                break;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Reward granted on reaching a level, with expRatio kept as a float.
+/// </summary>
+public class LevelUpData
+{
+	public float expRatio;
+
+	public int level;
+
+	public int rewardGold;
+
+	public string rewardDesc;
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class OrientToCamera : MonoBehaviour
+{
+
+    public OrientToCamera() {
+    }
+
+    void FaceCamera()
+    {
+        gameObject.transform.LookAt(MainLogic.ࣂ.ࢶ.transform);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+	FaceCamera();
+    }
+
+}

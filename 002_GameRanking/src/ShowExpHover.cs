@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public partial class ShowExpHover : MonoBehaviour
+{
+    private bool mIsShow;
+
+    public void ShowExp()
+    {
+        mIsShow = true;
+    }
+
+    public void DontShowExp()
+    {
+        mIsShow = false;
+        mLabel.text = string.Empty;
+    }
+
+    /// <summary>
+    /// Runs every frame while shown, so experience changes appear without an explicit refresh.
+    /// </summary>
+    private void ShowLevelAndExp()
+    {
+        if (mIsShow)
+        {
+            LevelUpData levelUp = DataManager.Instance.GetLevelUp(Global.gSaveData.Player.level);
+            mLabel.text = Global.gSaveData.Player.experience + "/" + levelUp.exp;
+        }
+
+    }
+
+    void Update()
+    {
+        ShowLevelAndExp();
+    }
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+[System.Serializable]
+public class StateGameOverLoser : FSMState<Main, Main.States>
+{
+    public Main.States nextState = Main.States.GamePlay;
+
+    public override Main.States StateID
+    {
+        get
+        {
+            return Main.States.GameOverLoser;
+        }
+    }
+
+    /// <summary>
+    /// Enter only logs. Unlike StateInit, this state schedules no transition on its own.
+    /// </summary>
+    public override void Enter()
+    {
+        Debug.Log("Game Over! Insert Coin to continue");
+    }
+
+    public override void Execute()
+    {
+    }
+
+    public override void Exit()
+    {
+    }
+
+    /// <summary>
+    /// Switches to nextState immediately, with no delay.
+    /// </summary>
+    void HandleTryAgain()
+    {
+        entity.ChangeState(nextState);
+    }
+}

@@ -1,0 +1,87 @@
+using UnityEngine;
+
+/// <summary>
+/// Submarine variant that aims at the first boss-level fish under its fire position.
+/// </summary>
+public class SubLieShaHao : Submarine
+{
+    private static SubLieShaHao _Instance;
+    public Transform Gun;
+    public Transform TargetTrans;
+    public static SubLieShaHao Instance
+    {
+        get
+        {
+            // Lazily finds the scene instance; the search repeats while no such object exists.
+            if (_Instance == null)
+            {
+                _Instance = FindObjectOfType<SubLieShaHao>();
+            }
+            return _Instance;
+        }
+    }
+
+    public override void Init()
+    {
+        base.Init();
+    }
+
+    private void Update()
+    {
+        // Does nothing until enabled and the first load has finished.
+        if (!this._State)
+        {
+            return;
+        }
+        if (!this.isFirstLoading)
+        {
+            return;
+        }
+        base.ParseSub();
+        base.SubFire();
+        this.SubMove();
+    }
+    protected override void _Fire()
+    {
+
+        Vector3 direction = Vector3.forward;
+
+        //限定只撞鱼
+        int fishLayer = (1 << LayerFish);
+        int sceneLayer = (1 << LayerScene);
+        float distance = 500;
+
+        if (Physics.Raycast(this.FirePos.position, direction, out raycastHit, distance, sceneLayer))
+        {
+            distance = raycastHit.distance;
+        }
+
+        //以自身中心，半径0.5，向Z发射射线，射程Distance，打到的都遍历
+        RaycastHit[] _rayTemp = Physics.SphereCastAll((Vector2)this.FirePos.position, this.radius, direction, distance, fishLayer);
+        // If no fish qualifies, targetPos keeps its last value, so the gun keeps aiming at the
+        // previous target.
+        if (_rayTemp.Length > 0)
+        {
+            for (int i = 0; i < _rayTemp.Length; i++)
+            {
+                // Assumes every fish-layer collider has FishAttrib and prop data; otherwise this
+                // throws.
+                FishAttrib component = _rayTemp[i].collider.gameObject.GetComponent<FishAttrib>();
+                int isBoss = DataManager.Instance.GetFishPropData(component.fishName).isBoss;
+                bool isInScreen = Global.Instance.PointInScreen(component.transform.position, 0.8f, 0.8f);
+                //首领级以上
+                if (isBoss >= 3 && isInScreen)
+                {
+                    this.targetPos = component.transform.position;
+                    break;
+                }
+            }
+        }
+        // Aim is worked out in XY only, so a target's depth does not tilt the shot.
+        Vector3 normalized = Vector3.Normalize((Vector2)this.targetPos - (Vector2)this.Gun.position);
+        DoFire(Gun, normalized);
+    }
+    private void SubMove()
+    {
+    }
+}

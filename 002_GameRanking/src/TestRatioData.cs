@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/*
+ 测试的数据
+**/
+public class TestRatioData
+{
+    /// <summary>
+    /// Round label as a string, not a number.
+    /// </summary>
+    public string roundLabel;//这次捕鱼是第几轮
+    //鱼的
+    public float ff_cabbage;
+    public float ff_seaGrape;
+    public float ff_boxFish;
+    //武器的
+    public float ww_chilli;
+    public float ww_lemon;
+    public float ww_blackMeat;
+    //大鱼的
+    public float df_greySeahorse;
+    public float df_bigWheelFish;
+    public float df_sharpFin;
+    public float extraRatioA;
+    public float extraRatioB;
+}

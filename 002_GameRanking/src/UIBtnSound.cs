@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class UIBtnSound : MonoBehaviour {
+
+    public SoundEffect soundEffect;
+
+    /// <summary>
+    /// NGUI calls OnClick via message, so this fires on each click.
+    /// </summary>
+    public virtual void OnClick()
+    {
+        SoundManager.Instance.PlaySound(soundEffect);
+    }
+}

@@ -1,0 +1,634 @@
+using UnityEngine;
+using System.Collections;
+using System;
+using System.Collections.Generic;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public partial class UI_Boat : UIWindow{
+    public Transform m_UIGridTransform;
+	public GameObject m_UIBoatAttribBar;
+	public UIScrollBar m_UIScrollBar;
+	public GlobalNumCount m_diamond;
+	public GameObject m_LeaseTimeInfo;
+	public GameObject m_ChargeCue;
+	public Transform m_TagInfo;
+	public Transform m_HireButton;
+	public Transform m_BuyButton;
+	public GameObject m_UnlockForeverSubMInfo;
+
+	private int mHireExpense;
+	private int mBuyExpense;
+	private float mRentTime;
+	private int m_Timeleft;
+	
+	public GameObject mArrowPrevious;
+	public GameObject mArrowNext;
+
+	private string m_CurSelectedSubmarine;
+	private SubmarineBaseData m_SubmarineData;
+	private SubmarineAttrib m_SubmarineAttrib;
+	private bool m_IsInTimeOut;
+	private Dictionary<string, GameObject> m_PreparedBarList = new Dictionary<string, GameObject>();
+
+	#region UI_BOAT Instance
+	static private UI_Boat _instance; 
+	/// <summary>
+	/// The window is found once in the scene on first access and then reused.
+	/// </summary>
+	static public UI_Boat UIInstance
+	{
+		get{ 
+			if(_instance==null){
+				_instance = FindObjectOfType<UI_Boat>();
+			}
+			return _instance; 
+		}
+	}
+	#endregion
+	
+	
+	private void Prepare()
+	{
+		List<string>PropertyCollection = m_SubmarineData.mList_Property;
+		//清除原有属性栏
+		foreach(KeyValuePair<string, GameObject> item in m_PreparedBarList)
+		{
+			// Old bars are destroyed before the dictionary is cleared. Add would throw on a
+			// duplicate key, so each property name may appear only once in mList_Property.
+			UnityEngine.Object.Destroy(item.Value.gameObject);
+		}
+		m_PreparedBarList.Clear();
+		//批量添加属性栏
+		for(int i=0;i<PropertyCollection.Count;i++)
+		{
+			GameObject obj = Instantiate(m_UIBoatAttribBar) as GameObject;
+			obj.transform.parent = m_UIGridTransform;
+			obj.name = PropertyCollection[i];
+			obj.transform.localPosition = Vector3.zero;
+			obj.transform.localScale = Vector3.one;
+			
+			// The bar prefab's child order is fixed: child 0 is the name and child 7 is the unlock
+			// tip. Reordering the prefab breaks every GetChild index here.
+			UILabel name_label = obj.transform.GetChild(0).GetComponent<UILabel>();
+			name_label.text = m_SubmarineData.GetSubmarineProperty(PropertyCollection[i]).mCNName;
+			UILabel tip_label = obj.transform.GetChild(7).GetComponent<UILabel>();
+			tip_label.text = m_SubmarineData.GetSubmarineProperty(PropertyCollection[i]).mUnlockTip;
+			
+			m_PreparedBarList.Add(PropertyCollection[i], obj);
+		}
+		// Reposition runs after all bars are parented, and the scroll bar is reset to the top.
+		m_UIGridTransform.GetComponent<UIGrid>().Reposition();
+		m_UIScrollBar.value = 0.0f;
+		m_UIGridTransform.GetComponent<UIGrid>().enabled=true;
+		//刷新属性栏数据
+		foreach(KeyValuePair<string, GameObject> item in m_PreparedBarList)
+		{
+			SetProperty(item.Value.transform, item.Key);
+		}
+	}
+	//每次潜艇从此处找数据
+	SubmarineAttrib GetSelectedSubmarineAttrib()
+	{
+		// With nothing selected yet, the first submarine in the list is used as the default. The
+		// list must not be empty.
+		if(m_CurSelectedSubmarine == null){
+			m_CurSelectedSubmarine = DataManager.Instance.mSubmarine_List[0];
+			m_SubmarineData = DataManager.Instance.GetSubmarineData(m_CurSelectedSubmarine);
+			m_SubmarineAttrib = Global.GameWorld.mPlayer.mSubmarineAttrib[m_CurSelectedSubmarine];
+		}
+		return m_SubmarineAttrib;
+	}
+	//每次潜艇都应在此处找数据,数据为各潜艇信息，通过curId找
+	SubmarineBaseData GetSelectedSubmarineData()
+	{
+		// This is the same lazy default as GetSelectedSubmarineAttrib, so either getter can be
+		// called first.
+		if(m_CurSelectedSubmarine == null){
+			m_CurSelectedSubmarine = DataManager.Instance.mSubmarine_List[0];
+			m_SubmarineData = DataManager.Instance.GetSubmarineData(m_CurSelectedSubmarine);
+			m_SubmarineAttrib = Global.GameWorld.mPlayer.mSubmarineAttrib[m_CurSelectedSubmarine];
+		}
+		return m_SubmarineData;
+	}
+	//initUI
+	public void Init(){
+		
+		//从当前使用的潜艇的ID进行匹配刷新页面
+		m_CurSelectedSubmarine = SubmarineManager.S_Instance.GetCurSubmarineType ();
+		m_SubmarineData = DataManager.Instance.GetSubmarineData(m_CurSelectedSubmarine);
+		m_SubmarineAttrib = Global.GameWorld.mPlayer.mSubmarineAttrib[m_CurSelectedSubmarine];
+
+		// The name and costs are cached from the selected submarine's data. Prepare and
+		// UpdataFireNeed rely on m_SubmarineData and m_SubmarineAttrib set above.
+		m_SubmarineName.text = GetSelectedSubmarineData().mSubmarineName;
+		this.mHireExpense = GetSelectedSubmarineData().mHireExpense;
+		this.mBuyExpense = GetSelectedSubmarineData().mBuyExpense;
+		this.mRentTime = GetSelectedSubmarineData().mRentTime;
+		
+		Prepare();
+		UpdataFireNeed();
+		ChangeUIState();
+		m_HireButton.GetChild(0).GetComponent<UILabel>().text = mHireExpense.ToString();
+		m_HireButton.GetChild(0).GetChild(0).GetComponent<UILabel>().text = mHireExpense.ToString();
+		string temp_str = "租" + mRentTime +"小时";
+		m_HireButton.GetChild(1).GetComponent<UILabel>().text = temp_str;
+		m_HireButton.GetChild(1).GetChild(0).GetComponent<UILabel>().text = temp_str;
+		
+		// Total charge is truncated to int before subtracting. The label is only updated while
+		// some charge is still missing, e.g. 30 - 12 = 18 shows 再充￥18元.
+		int chargeCue_num =  mBuyExpense - (int)Global.GameWorld.mPlayer.mTotalCharge;
+		if( chargeCue_num >0 ){ 
+			m_BuyButton.GetChild(0).GetComponent<UILabel>().text = "再充￥" + chargeCue_num +"元";
+		}
+
+		if(GetSelectedSubmarineAttrib().mUnlockForever)
+		{
+			m_HireButton.gameObject.SetActive(false);
+			m_BuyButton.gameObject.SetActive(false);
+			m_LeaseTimeInfo.SetActive(false);
+			m_UnlockForeverSubMInfo.SetActive(true);
+		}
+
+		checkPreviousAndNext();
+	}
+
+	public override void OnOpen(string message){
+		
+		UI_Main.UIInstance.ShowArrowTip(5,false);
+		base.OnOpen (message);
+		// Only a leased, non-permanent submarine needs its remaining time recomputed on opening.
+		if(!GetSelectedSubmarineAttrib().mUnlockForever)
+		{
+			if(GetSelectedSubmarineAttrib().mHired){
+				ResetTimeRemain();
+				if(!m_IsInTimeOut)
+				{
+					StartCoroutine(TimeoutChecker());
+				}
+			}
+		}
+		//刷新属性栏上的文字和数据
+		foreach(KeyValuePair<string, GameObject> item in m_PreparedBarList)
+		{
+			UpdataLevelUpBtnState(item.Value.transform, item.Key);
+		}
+		m_UIGridTransform.GetComponent<UIGrid>().Reposition();	
+		m_diamond.ShowNumber((int)Global.GameWorld.mPlayer.mDiamond);
+
+		// These figures come from the submarine currently in use, not from the one selected on
+		// this screen.
+		int _tmpTemp = (int)SubmarineManager.S_Instance.GetCurSubmarineAttrib().mDistance;
+		m_lbSubmarineInfo.text = "潜艇今日总得分:[FF0000]" + _tmpTemp + "[-]";
+		m_ChargeCue.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text  = SubmarineManager.S_Instance.GetCurSubmarineAttrib().mLeaseTime.ToString();
+		m_ChargeCue.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().text  = SubmarineManager.S_Instance.GetCurSubmarineAttrib().mTotalCoins.ToString();
+	}
+	//根据数据更新底部需求栏
+	private void UpdataFireNeed()
+	{
+		float need = 1.0f;
+		SubmarineProperty item = m_SubmarineData.GetSubmarineProperty("BulletCount");
+		// The fire need is the product of the current BulletCount and FirePower buff values. Both
+		// properties must exist in the submarine data.
+		need *= item.mLevelInfo[m_SubmarineAttrib.GetCurLevel("BulletCount")].mBuffValue;
+		
+		item = m_SubmarineData.GetSubmarineProperty("FirePower");
+		need *= item.mLevelInfo[m_SubmarineAttrib.GetCurLevel("FirePower")].mBuffValue;
+		
+		m_FireNeedLabel.text = need.ToString();
+	}
+	//刷新属性bar显示
+	private void SetProperty(Transform obj, string ItemName)
+	{
+		int CurMaxLevel = m_SubmarineAttrib.GetCurLevel(ItemName);
+		
+		SubmarineProperty property_item = m_SubmarineData.GetSubmarineProperty(ItemName);
+		// The two sliders show the current and the next level as fractions of the level count.
+		// With 5 levels at level 2 they read 3/5 = 0.6 and 4/5 = 0.8. The next-level value is
+		// clamped to 1 on the last level.
+		float _slider = (float)(CurMaxLevel+1)/(float)property_item.mLevelInfo.Count;
+		obj.GetChild(4).GetComponent<UISlider>().value = _slider;
+		_slider = (float)(CurMaxLevel+2)/(float)property_item.mLevelInfo.Count;
+		obj.GetChild(1).GetComponent<UISlider>().value = _slider>1.0f?1.0f:_slider;
+		obj.GetChild(2).GetChild(3).GetComponent<UILabel>().text = property_item.mLevelInfo[CurMaxLevel].mLevelUpExpense.ToString();
+		obj.GetChild(3).GetChild(0).GetComponent<UILabel>().text = property_item.mLevelInfo[CurMaxLevel].mUpgradeSucceedTip;
+		// This is the last level, so there is no next level to index. The upgrade button and
+		// probability label are hidden, and the tip is centred.
+		if(CurMaxLevel+1 == property_item.mLevelInfo.Count)
+		{
+			obj.GetChild(0).transform.localPosition = obj.GetChild(0).transform.localPosition - new Vector3(0, obj.GetChild(0).transform.localPosition.y, 0);
+			obj.GetChild(0).GetComponent<UIAnchor>().relativeOffset = Vector2.zero;
+			obj.GetChild(2).gameObject.SetActive(false);
+			obj.GetChild(5).gameObject.SetActive(true);
+			obj.GetChild(3).GetChild(0).transform.localPosition = Vector3.zero;
+			obj.GetChild(3).GetChild(0).GetComponent<UILabel>().alignment = NGUIText.Alignment.Center;
+			obj.GetChild(3).GetChild(1).gameObject.SetActive(false);
+			obj.GetChild(3).GetChild(2).gameObject.SetActive(false);
+
+			obj.GetChild(6).gameObject.SetActive(false);
+		}
+		else
+		{
+			// This branch only runs when CurMaxLevel+1 is a valid index.
+			obj.GetChild(3).GetChild(2).GetComponent<UILabel>().text = property_item.mLevelInfo[CurMaxLevel+1].mUpgradeSucceedTip;
+			UpdataLevelUpBtnState(obj,ItemName);
+
+			// The tiny offset keeps float truncation from dropping a whole point, e.g. 0.7f*100
+			// gives 69.99..., which would cast to 69. The label then shows that figure plus 5,
+			// unless the sum reaches 100; then the raw figure is shown (0.6 shows 65%, 0.95 shows
+			// 95%).
+			int tempSucceedPercent = (int)((property_item.mLevelInfo[CurMaxLevel].mProbability+0.000001f)*100);
+			obj.GetChild(6).GetComponent<UILabel>().text = "升级成功概率"+((tempSucceedPercent + 5 >= 100) ? tempSucceedPercent : tempSucceedPercent + 5) + "%";
+		}
+
+	}
+	//根据等级刷新按钮状态（如显示几级解锁）
+	private void UpdataLevelUpBtnState(Transform ObjectTrans, string itemName)
+	{
+		int curLevel = m_SubmarineAttrib.GetCurLevel(itemName);
+		SubmarineProperty property_item = m_SubmarineData.GetSubmarineProperty(itemName);
+		// Upgrading is locked until the player's level reaches the unlock level of the property's
+		// current level. The "unlocks at level" label is shown only while locked.
+		bool canbeunLockedLevelUp = Global.GameWorld.mPlayer.mLevel>=property_item.mLevelInfo[curLevel].mUnlockLevel?true:false;
+		ObjectTrans.GetChild(2).GetComponent<UIButton>().isEnabled = canbeunLockedLevelUp;
+		ObjectTrans.GetChild(2).GetChild(1).gameObject.SetActive(canbeunLockedLevelUp);
+		ObjectTrans.GetChild(2).GetChild(2).gameObject.SetActive(canbeunLockedLevelUp);
+		ObjectTrans.GetChild(2).GetChild(3).gameObject.SetActive(canbeunLockedLevelUp);
+		ObjectTrans.GetChild(2).GetChild(4).gameObject.SetActive(!canbeunLockedLevelUp);
+		ObjectTrans.GetChild(2).GetChild(4).GetComponent<UILabel>().text = property_item.mLevelInfo[curLevel].mUnlockLevel.ToString() + "级解锁";
+	}
+	//潜艇租用
+	public void OnHireSubmarine()
+	{
+		//检查钻石是否足够租用，否返回	
+		if( (int)Global.GameWorld.mPlayer.mDiamond < mHireExpense)
+		{
+            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, mHireExpense.ToString() + ":钻石不足，请购买:Boat");
+			return;
+		}
+		//扣钻石
+		Global.GameWorld.mPlayer.mDiamond -= (ObscuredInt)mHireExpense;
+		m_diamond.ShowNumber((int)Global.GameWorld.mPlayer.mDiamond);
+		UI_Main.UIInstance.RefreshDiamondCount();
+		
+		ParticleForUI.S_Instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, m_HireButton.position, 1.0f);
+		
+		HireSubmarine(GetSelectedSubmarineData().mRentTime);
+		
+		//notty server gamestat
+		string[] key = new string[3];
+		string[] val = new string[3];
+		key[0] = "userid";
+		val[0] = Global.GameWorld.mPlayer.mUserId.ToString();
+		key[1] = "channel";
+		val[1] = Player.PlatformName;
+		key[2] = "diamonds";
+		val[2] = mHireExpense.ToString();
+		Platform.Instance.CallSendGameStats("submarine_hire", key, val);
+	}
+	
+	//潜艇购买
+	public void OnBuySubmarine()
+	{
+		//检查玩家充值是否足够去购买此潜艇，否返回
+		int chargeCue_num =  mBuyExpense - (int)Global.GameWorld.mPlayer.mTotalCharge;
+		if( chargeCue_num > 0 ){
+			// The shown amount is the diamonds for the missing yuan plus the diamonds already
+			// held. With 10 per yuan, 6 yuan missing and 30 held, it is 90.
+			int needDiamond = DataManager.Instance.GetOneYuanDiamondExpense () * chargeCue_num + (int)Global.GameWorld.mPlayer.mDiamond;
+            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, needDiamond + ":充值解锁潜艇:Boat");
+			return;
+		}else{
+			CheckBuySubmarine();
+		}
+	}
+	//潜艇内购成功后调用
+	public void CheckBuySubmarine(){		
+		// This re-checks total charge each time it is called. Below the threshold, a submarine
+		// marked as unlocked forever loses that status and is switched off.
+		if((int)Global.GameWorld.mPlayer.mTotalCharge < mBuyExpense )
+		{
+			if(GetSelectedSubmarineAttrib().mUnlockForever)
+			{
+				UnlockForever(false);
+			}
+			int chargeCue_num =  mBuyExpense - (int)Global.GameWorld.mPlayer.mTotalCharge;
+			if( chargeCue_num >0 ){ 
+				m_BuyButton.GetChild (0).GetComponent<UILabel>().text = "再充￥" + chargeCue_num +"元";
+			}
+			
+			return;
+		}else if(GetSelectedSubmarineAttrib().mUnlockForever){
+			return;
+		}
+		
+		HireSubmarine(-1f);
+
+		//notty server gamestat
+		string[] key = new string[3];
+		string[] val = new string[3];
+		key[0] = "userid";
+		val[0] = Global.GameWorld.mPlayer.mUserId.ToString();
+		key[1] = "channel";
+		val[1] = Player.PlatformName;
+		key[2] = "diamonds";
+		val[2] = mBuyExpense.ToString();
+		Platform.Instance.CallSendGameStats("submarine_buy", key, val);
+
+		//增加购买特效
+		ParticleForUI.S_Instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, m_BuyButton.position, 1.0f);
+
+		FlashDiamondNum();
+	}
+
+	void UnlockForever(bool IsUnlockForever)
+	{
+		if(IsUnlockForever)
+		{
+			m_BuyButton.gameObject.SetActive(false);
+			m_HireButton.gameObject.SetActive(false);
+			m_UnlockForeverSubMInfo.SetActive(true);
+			GetSelectedSubmarineAttrib().mUnlockForever = true;
+			SubmarineManager.S_Instance.UnlockAllSubmarine();
+			UI_Main.UIInstance.UnlockSubMAttrib(true);
+		}
+		else
+		{
+			m_BuyButton.gameObject.SetActive(true);
+			m_HireButton.gameObject.SetActive(true);
+			m_UnlockForeverSubMInfo.SetActive(false);
+			GetSelectedSubmarineAttrib().mUnlockForever = false;
+			CloseSubmarine();
+			ChangeUIState();
+		}
+	}
+
+	public void HireSubmarine(float hiretime){
+		// A negative hiretime means a permanent unlock. A positive one extends a running lease by
+		// adding hours without resetting mHireTime. Otherwise the lease restarts from now.
+		if(GetSelectedSubmarineAttrib().mHired && hiretime>=0){
+			m_SubmarineAttrib.mLeaseTime = m_SubmarineAttrib.mLeaseTime+(float)(hiretime);
+		}else{
+			GetSelectedSubmarineAttrib().mHired = true;
+			GetSelectedSubmarineAttrib().mHireTime = DateTime.Now;
+			GetSelectedSubmarineAttrib().mLeaseTime = (float)(hiretime);
+		}
+
+		// The -1 passed by CheckBuySubmarine is also stored as mLeaseTime. The forever flag set
+		// here keeps OnTimeOver and the lease label from using it.
+		if(hiretime < 0)
+		{
+			UnlockForever(true);
+		}
+
+		UsingSubmarine();
+		ChangeUIState();
+		ResetTimeRemain();
+		// m_IsInTimeOut stops a second countdown coroutine from starting while one is already
+		// running. Without it, each call would subtract another second per tick.
+		if(!m_IsInTimeOut)
+		{
+			StartCoroutine(TimeoutChecker());
+		}
+	}
+	
+	public void OnTimeOver(){
+		if(GetSelectedSubmarineAttrib().mUnlockForever)
+		{
+			return;
+		}
+
+		UI_MessageBoard.S_Instance.ShowMessageBoard("潜艇租用时间已过期!", IconType.IT_None, 3.0f);
+		GetSelectedSubmarineAttrib().mHired = false;
+		CloseSubmarine();
+		ChangeUIState();
+	}
+	
+	private void ResetTimeRemain(){
+		TimeSpan span = DateTime.Now - GetSelectedSubmarineAttrib().mHireTime;
+		double num = span.TotalSeconds;
+		if(num < 0.0){
+			num = (num * -1);
+		}
+		// mLeaseTime is in hours. With 2 hours leased and 600 s elapsed, 7200 - 600 = 6600 s are
+		// left. A negative elapsed time, from a clock set back, is counted as positive instead of
+		// lengthening the lease.
+		m_Timeleft = (int)((float)GetSelectedSubmarineAttrib().mLeaseTime*60*60) - (int)num;
+		Debug.Log("潜艇剩余使用时间"+m_Timeleft );
+	}
+
+	IEnumerator TimeoutChecker(){
+		m_IsInTimeOut = true;
+		// The countdown only ticks while the lease label is visible. When the label is hidden the
+		// coroutine exits without expiring the lease, and OnOpen recomputes the remaining time and
+		// restarts it.
+		while(m_Timeleft > 0){
+			if(m_LeaseTimeInfo.activeInHierarchy)
+			{
+				m_Timeleft--;
+				string leaseTime = TimeSpan.FromSeconds(m_Timeleft).ToString();
+				m_LeaseTimeInfo.transform.GetChild(0).GetComponent<UILabel>().text = leaseTime;
+			}
+			else
+			{
+				m_IsInTimeOut = false;
+				yield break;
+			}
+			yield return new WaitForSeconds(1.0f);
+		}
+
+		// This is reached only when the time ran out, never after the early exit above.
+		OnTimeOver();
+		m_IsInTimeOut = false;
+	}
+	
+	//潜艇使用（按钮显示）
+	private void ChangeUIState(){
+		bool state_changed = GetSelectedSubmarineAttrib().mHired;
+		m_TagInfo.gameObject.SetActive(state_changed);
+		
+		if(!GetSelectedSubmarineAttrib().mUnlockForever)
+		{
+			m_LeaseTimeInfo.SetActive(state_changed);
+
+		}else{
+			m_LeaseTimeInfo.SetActive(false);
+		}
+		
+		if(state_changed){
+			ChangeButtonState();
+			ResetTimeRemain();
+			if(!m_IsInTimeOut)
+			{
+				StartCoroutine(TimeoutChecker());
+			}
+		}
+	}
+	//潜艇使用（按钮状态）
+	private void ChangeButtonState()
+	{
+		// These are the RGB bytes 108, 52, 32 scaled to Unity's 0 to 1 range. The highlighted tag
+		// uses white, the other one orange.
+		Color orange = new UnityEngine.Color(108*1.0f/255, 52*1.0f/255, 32*1.0f/255, 1.0f);
+		Color white = Color.white;
+		
+		m_TagInfo.GetChild(0).GetChild(0).gameObject.SetActive(!m_SubmarineAttrib.mSubUsing);
+		m_TagInfo.GetChild(0).GetChild(1).GetComponent<UILabel>().color = m_SubmarineAttrib.mSubUsing?white:orange;
+		m_TagInfo.GetChild(1).GetChild(0).gameObject.SetActive(m_SubmarineAttrib.mSubUsing);
+		m_TagInfo.GetChild(1).GetChild(1).GetComponent<UILabel>().color = m_SubmarineAttrib.mSubUsing?orange:white;
+		
+	}
+	//潜艇使用（点击后相应操作）
+	public void OnChangeSubmarineState()
+	{
+		
+		if(GetSelectedSubmarineAttrib().mSubUsing){
+			CloseSubmarine();
+		}else{
+			UsingSubmarine();
+		}
+	}
+	
+	private void UsingSubmarine(){
+		// The configured daily limit is multiplied by 60 to compare it with minutes used. At or
+		// past the limit, the submarine cannot be switched on.
+		if(Global.GameWorld.mPlayer.mSubmarineAttrib[m_CurSelectedSubmarine].mSubUsedTimeByMin >= DataManager.Instance.GetGlobalVarFloat("SubOneDayUseTimeLimit") * 60)
+		{
+			UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "今日该潜艇使用时间超过：" + DataManager.Instance.GetGlobalVarFloat("SubOneDayUseTimeLimit") + "分钟！无法继续使用！");
+			return;
+		}
+		// UsingCurSubmarine is only called when the submarine is not already in use.
+		if(!GetSelectedSubmarineAttrib().mSubUsing){
+			SubmarineManager.S_Instance.UsingCurSubmarine(m_CurSelectedSubmarine);
+			ChangeButtonState();
+		}
+	}
+	public void CloseSubmarine(){
+		if(GetSelectedSubmarineAttrib().mSubUsing){
+			SubmarineManager.S_Instance.m_CurSubmarineInstance.SetSubUsing(false);
+			ChangeButtonState();
+		}
+	}
+	//属性升级相应
+	public void PropertyLevelUp(GameObject btn)
+	{	
+		m_SubmarineAttrib = GetSelectedSubmarineAttrib();
+		// The button's name is the property key, because Prepare names each bar object after its
+		// property. Renaming the bar breaks the lookup.
+		string prop_name = btn.name;
+		int curlevel = m_SubmarineAttrib.GetCurLevel(prop_name);
+		
+		SubmarineProperty prop_item = m_SubmarineData.GetSubmarineProperty(prop_name);
+		//判定钻石是否足够升级本属性
+		if((int)Global.GameWorld.mPlayer.mDiamond >= prop_item.mLevelInfo[curlevel].mLevelUpExpense){
+			int expense = prop_item.mLevelInfo[curlevel].mLevelUpExpense;
+			// Diamonds are taken before the roll, so a failed upgrade still costs the full
+			// expense. The statistics below are sent for both outcomes.
+			Global.GameWorld.mPlayer.mDiamond -= (ObscuredInt)expense;
+			
+			//随机刷新
+			int Dice = UnityEngine.Random.Range(1,100);
+			UIManager.Instance.mDebugText = "当前属性名:" + prop_name;
+			UIManager.Instance.mDebugText += "/成功数值:0-" + prop_item.mLevelInfo[curlevel].mProbability*100;
+			UIManager.Instance.mDebugText += "/骰子数值:" + Dice;
+			if(prop_item.mLevelInfo[curlevel].mProbability*100 >= Dice){
+				//升一级
+				m_SubmarineAttrib.AttribLevelUp(prop_name);
+				//升级本属性技能
+				SetProperty(btn.transform, prop_name);
+				//刷新消耗值
+				UpdataFireNeed();
+				//刷新炮台机枪表现
+				SubmarineManager.S_Instance.m_CurSubmarineInstance.Refresh();
+				
+				// This adds the diamonds spent on successful upgrades only. Failed attempts are
+				// not counted here or in mUpgradeTimes.
+				m_SubmarineAttrib.mUpgradeLevel += prop_item.mLevelInfo[curlevel].mLevelUpExpense;
+				m_SubmarineAttrib.mUpgradeTimes++;
+				ParticleForUI.S_Instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, btn.transform.GetChild(0).position, 1.0f);
+				
+				UI_MessageBoard.S_Instance.ShowMessageBoard("属性升级！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid, 1f);
+				SoundManager.Instance.PlaySound(SoundEffect.SE_SubmarineUp_success);
+			}else{
+				ParticleForUI.S_Instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUpFailed, btn.transform.GetChild(0).position, 1.0f);
+				UI_MessageBoard.S_Instance.ShowMessageBoard("升级失败！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid, 1f);
+				SoundManager.Instance.PlaySound(SoundEffect.SE_SubmarineUp_failure);
+			}
+
+			//notty server gamestat
+			string[] key = new string[3];
+			string[] val = new string[3];
+			key[0] = "userid";
+			val[0] = Global.GameWorld.mPlayer.mUserId.ToString();
+			key[1] = "channel";
+			val[1] = Player.PlatformName;
+			key[2] = "diamonds";
+			val[2] = expense.ToString();
+			Platform.Instance.CallSendGameStats("submarine_proplevelup", key, val);
+
+		}else{
+            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, prop_item.mLevelInfo[curlevel].mLevelUpExpense.ToString() + ":钻石不足，请购买:Boat");
+			return;
+		}
+		//刷新钻石数
+		m_diamond.ShowNumber((int)Global.GameWorld.mPlayer.mDiamond);
+		UI_Main.UIInstance.RefreshDiamondCount();
+	}
+	//选择上一个潜艇
+	public void SelectPreviousSubmarine(){
+		SubmarineBaseData prevData = DataManager.Instance.GetPreviousSubmarineData(m_CurSelectedSubmarine);
+		if(prevData == null)
+			return;
+		
+		m_CurSelectedSubmarine = prevData.mSubmarineId;
+		UpdateSubmarineInfo();
+	}
+	
+	//选择下一个潜艇
+	public void SelectNextSubmarine(){
+		SubmarineBaseData nextData = DataManager.Instance.GetNextSubmarineData(m_CurSelectedSubmarine);
+		if(nextData == null)
+			return;
+		
+		m_CurSelectedSubmarine = nextData.mSubmarineId;
+		UpdateSubmarineInfo();
+	}
+	
+	//根据当前潜艇ID刷新潜艇信息
+	private void UpdateSubmarineInfo(){
+		// The cached data and attributes are reloaded first, because everything below reads them.
+		m_SubmarineData = DataManager.Instance.GetSubmarineData(m_CurSelectedSubmarine);
+		m_SubmarineAttrib = Global.GameWorld.mPlayer.mSubmarineAttrib[m_CurSelectedSubmarine];
+		
+		m_SubmarineName.text = m_SubmarineData.mSubmarineName;
+		this.mHireExpense = GetSelectedSubmarineData().mHireExpense;
+		this.mBuyExpense = GetSelectedSubmarineData().mBuyExpense;
+		this.mRentTime = GetSelectedSubmarineData().mRentTime;
+
+		m_lbSubmarineTip.text = m_SubmarineData.m_SubmarineTip;
+		ChangeUIState();
+		
+		UpdataFireNeed();
+		Prepare();
+		checkPreviousAndNext();
+	}
+	
+	private void checkPreviousAndNext(){
+		SubmarineBaseData prevData = DataManager.Instance.GetPreviousSubmarineData(m_CurSelectedSubmarine);
+		mArrowPrevious.SetActive(false);
+		SubmarineBaseData nextData = DataManager.Instance.GetNextSubmarineData(m_CurSelectedSubmarine);
+		mArrowNext.SetActive(false);
+	}
+
+    public void RulesButton()
+    {
+        UI_Rules.S_Instance.ShowOpenWindow("submarine");
+    }
+
+	public void FlashDiamondNum()
+	{
+		// The counter is refreshed only while this window is the current view.
+		if(UIManager.Instance.mCurView == UIViewType.UI_BOAT)
+			m_diamond.ShowNumber((int)Global.GameWorld.mPlayer.mDiamond);
+	}
+
+}

@@ -1,0 +1,190 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System;
+
+public class UI_SelectScene : MonoBehaviour
+{
+    public StartupUIStateType StartupUITypes;
+    public UIPlayTween TransferTween;
+    public UIPlayTween hideanimation;
+    public UIBtnExt[] TransferBtns = new UIBtnExt[5];
+    public GameObject TweenItem;
+    public Transform Grid;
+    static UI_SelectScene _instance;
+    public List<string> listScene = new List<string>();
+    private string nextScene = "Loading";
+    public float LoadingTime = 1f;
+    public List<GameObject> ObjectList = new List<GameObject>();
+
+    public static UI_SelectScene ࢥ
+    {
+        get
+        {
+            if (_instance == (UI_SelectScene)null)
+                _instance = FindObjectOfType<UI_SelectScene>();
+            return _instance;
+        }
+    }
+
+    /// <summary>
+    /// Tiles are built in the dictionary's enumeration order. TransferBtns has room for five, so a
+    /// sixth scene entry throws IndexOutOfRangeException.
+    /// </summary>
+    public void Init()
+    {
+        int i = 0;
+        foreach (SelectScenseData val in DataManager.ࡦ.cap.Values)
+        {
+            GameObject game = Instantiate(TweenItem) as GameObject;
+            // The tile name is the scene key ccf. RefreshWindow and GoToNextScene look the data up
+            // again through this name.
+            game.name = val.ccf;
+            game.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().ࠏ = val.ccg;
+            game.transform.GetChild(0).GetChild(1).GetComponent<UISprite>().jdl = val.ࢌ;
+            // The same texture goes into both child 3 and child 4; which of the two is shown
+            // depends on the lock state.
+            game.transform.GetChild(0).GetChild(3).GetComponent<UITexture>().izw = (Texture)(Texture2D)Resources.Load("Textures/" + val.cch, typeof(Texture2D));
+            game.transform.GetChild(0).GetChild(4).GetComponent<UITexture>().izw = (Texture)(Texture2D)Resources.Load("Textures/" + val.cch, typeof(Texture2D));
+            game.transform.parent = Grid;
+            game.transform.localScale = Vector3.one;
+            game.transform.localPosition = Vector3.zero;
+            game.SetActive(true);
+            TransferBtns[i] = game.GetComponent<UIBtnExt>();
+            ObjectList.Add(game);
+            i++;
+        }
+        Grid.GetComponent<UIGrid>().iwu = true;
+    }
+
+    public void RefreshWindow()
+    {
+        for (int i = 0; i < ObjectList.Count; i++)
+        {
+            var vobj = ObjectList[i];
+            // The tile name is used as a key into cap, so a renamed tile throws
+            // KeyNotFoundException.
+            SelectScenseData val = DataManager.ࡦ.cap[vobj.name];
+            // "unused" marks a scene that is not open yet; any other ccj value must parse as an
+            // int level requirement.
+            if (val.ccj != "unused")
+            {
+                // A scene stays locked while the player's level ࠤ is below the requirement. For
+                // example, with ccj "10" a level 9 player sees it locked and a level 10 player
+                // sees it open.
+                if ((int)Global.jne.boh.ࠤ < int.Parse(val.ccj))
+                {
+                    vobj.transform.GetChild(0).transform.GetChild(2).transform.GetChild(2).gameObject.SetActive(true);
+                    // cci caches the locked state on the shared data object, and GoToNextScene
+                    // reads it to refuse a click.
+                    val.cci = true;
+                    vobj.transform.GetComponent<UIBtnExt>().enabled = false;
+                    vobj.transform.GetChild(0).GetChild(3).gameObject.SetActive(false);
+                    vobj.transform.GetChild(0).GetChild(4).gameObject.SetActive(true);
+                    vobj.transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
+                    vobj.transform.GetChild(0).GetChild(5).gameObject.SetActive(true);
+                    vobj.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().izo = Color.gray;
+                }
+                else
+                {
+                    vobj.transform.GetChild(0).transform.GetChild(2).gameObject.SetActive(false);
+                    val.cci = false;
+                    vobj.transform.GetComponent<UIBtnExt>().enabled = true;
+                    vobj.transform.GetChild(0).GetChild(3).gameObject.SetActive(true);
+                    vobj.transform.GetChild(0).GetChild(4).gameObject.SetActive(false);
+                    vobj.transform.GetChild(0).GetChild(1).gameObject.SetActive(true);
+                    vobj.transform.GetChild(0).GetChild(5).gameObject.SetActive(false);
+                    vobj.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().izo = new Color(252 / 255f, 240 / 255f, 194 / 255f);
+                }
+
+                // A locked tile shows the required level and its sprite cck; an unlocked tile
+                // hides both labels, uses sprite ࡢ and shows the star.
+                if (val.cci)
+                {
+                    vobj.transform.GetChild(0).GetChild(2).GetChild(0).GetComponent<UILabel>().ࠏ = val.ccj;
+                    vobj.transform.GetChild(0).GetChild(2).GetComponent<UISprite>().jdl = val.cck;
+                    vobj.transform.FindChild("fish_UI_star").gameObject.SetActive(false);
+                }
+                else
+                {
+                    vobj.transform.GetChild(0).GetChild(2).GetChild(0).gameObject.SetActive(false);
+                    vobj.transform.GetChild(0).GetChild(2).GetChild(1).gameObject.SetActive(false);
+                    vobj.transform.GetChild(0).GetChild(2).GetComponent<UISprite>().jdl = val.ࡢ;
+                    vobj.transform.FindChild("fish_UI_star").gameObject.SetActive(true);
+                }
+            }
+            else
+            {
+                vobj.transform.GetChild(0).transform.GetChild(2).transform.GetChild(2).gameObject.SetActive(true);
+                vobj.transform.GetComponent<UIBtnExt>().enabled = false;
+                vobj.transform.GetChild(0).GetChild(3).gameObject.SetActive(false);
+                vobj.transform.GetChild(0).GetChild(4).gameObject.SetActive(true);
+                vobj.transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
+                vobj.transform.GetChild(0).GetChild(5).gameObject.SetActive(true);
+                vobj.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().izo = Color.gray;
+
+                vobj.transform.GetChild(0).GetChild(2).GetChild(0).gameObject.SetActive(false);
+                // A placeholder tile always shows a fixed label and stays disabled, whatever the
+                // player's level.
+                vobj.transform.GetChild(0).GetChild(2).GetChild(1).GetComponent<UILabel>().ࠏ = "敬请期待";
+                vobj.transform.FindChild("fish_UI_star").gameObject.SetActive(false);
+            }
+        }
+        Grid.GetComponent<UIGrid>().Reposition();
+    }
+
+    public void ClickUIPlaTween()
+    {
+        TransferTween.yd = AnimationOrTween.Direction.Forward;
+        TransferTween.Play(true);
+    }
+
+    public void GoToNextScene(GameObject Object)
+    {
+        // A locked scene ignores the click. A name with no match in cap falls through and still
+        // loads.
+        foreach (SelectScenseData val in DataManager.ࡦ.cap.Values)
+        {
+            if (Object.name == val.ccf)
+            {
+                if (val.cci)
+                    return;
+                break;
+            }
+        }
+        for (int i = 0; i < Grid.childCount; i++)
+        {
+            Grid.GetChild(i).transform.FindChild("fish_UI_star").gameObject.SetActive(false);
+        }
+        Global.jne.bog = "tese_wh1";
+        // The chosen scene name is stored globally, and the Loading scene is what opens next.
+        Global.jne.ࡩ = Object.name;
+        nextScene = "Loading";
+        ShutterOutReset();
+    }
+
+    public void ShutterOutReset()
+    {
+        FishSceneManager.ࣂ.Reset();
+        UIPlayTween val = GameObject.Find("ShutterOut").GetComponent<UIPlayTween>();
+        // The level loads only once the shutter animation ends. Each call adds one more delegate
+        // to the same list.
+        EventDelegate.Add(val.yh, LoadLevelNext);
+        val.Play(true);
+    }
+    public void LoadLevelNext()
+    {
+        SoundManager.jnr.csg = BGMusicType.Scene1;
+        // The fish scene is reset both before the shutter plays and again right before the load.
+        FishSceneManager.ࣂ.Reset();
+        Application.LoadLevel(nextScene);
+    }
+
+    public void ReturnMainView()
+    {
+        TransferTween.yd = AnimationOrTween.Direction.Reverse;
+        TransferTween.Play(true);
+        UI_Logo.lkh.transform.GetChild(0).gameObject.SetActive(true);
+        UI_Logo.lkh.ࢨ.ࢦ.GetComponent<TweenAlpha>().ࡤ = 0.7f;
+        UI_Logo.lkh.ࢨ.Play(true);
+    }
+} 

@@ -1,0 +1,82 @@
+using UnityEngine;
+
+/// <summary>
+///空气炮类
+/// </summary>
+public class Weapon_ReallyAir : Weapon
+{
+
+
+    private static Weapon_ReallyAir instance;
+
+    public static Weapon_ReallyAir Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = FindObjectOfType<Weapon_ReallyAir>();
+            }
+            return instance;
+        }
+    }
+
+    void Start() {
+        Init();
+    }
+
+
+    /// <summary>
+    /// The lock starts even if DoFire refused the shot for a short click or lack of gold.
+    /// </summary>
+    public override void Fire(Vector3 direction, Vector3 screenPosition)
+    {
+        if(bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.ࣂ.cib) {
+            if (!Global.jne.boh.ࡺ.ContainsKey(weaponType))
+            {
+                IsHaveThisWeapon();
+            }
+            else
+            {
+                DoFire(direction, bulletAches[0].ࡖ.position, bulletAches[0].ࡱ[0].position, screenPosition);
+
+                // The lock lasts the cooldown interval, so rotating returns at the moment the next
+                // shot is allowed.
+                FireCD(bulletAches[0].ࡼ / MainLogic.ࣂ.cib);
+
+            }
+            bulletAches[0].bwv = Time.time;
+        }  
+    }
+
+
+    /// <summary>
+    /// Does not check for an empty bulletAches list before reading index 0.
+    /// </summary>
+    public override void Fire() 
+    {
+        if (Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.ࣂ.cib)
+        {
+            if (!Global.jne.boh.ࡺ.ContainsKey(weaponType))
+            {
+                IsHaveThisWeapon();
+            }
+            else
+            {
+                Vector3 angles = transform.parent.rotation.eulerAngles;
+
+                Debug.Log("角度:"+angles);
+
+                // Rotation shifted by 90 degrees, so zero rotation points up.
+                Vector3 direction = new Vector3(Mathf.Cos((90 + angles.z) * 2 * Mathf.PI / 360), Mathf.Sin((90 + angles.z) * 2 * Mathf.PI / 360));
+
+                DoFire(direction, bulletAches[0].ࡖ.position, bulletAches[0].ࡱ[0].position, Vector3.zero);
+
+                // Locks rotation for the same interval as the cooldown.
+                FireCD(bulletAches[0].ࡼ / MainLogic.ࣂ.cib);
+            }
+
+            bulletAches[0].bwv = Time.time;
+        }  
+    }
+}
