@@ -7,7 +7,7 @@ public partial class DeadTime : MonoBehaviour
     /// <summary>
     /// Destruction is deferred by a seconds; the call returns immediately.
     /// </summary>
-    public void DestroyAfterDelay() => Object.Destroy(gameObject, a);
+    public void DestroyAfterDelay() => Destroy(gameObject, a);
     /// <summary>
     /// Awake runs once on activation, so the countdown starts then.
     /// </summary>

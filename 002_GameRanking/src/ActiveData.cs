@@ -22,4 +22,10 @@ public class ActiveData
 	public string rewardDesc;
 
 	public string remark;
+	public string _activationButtonValue;
+	public string _noActivationButtonValue;
+	public string ButtonSpriteName;
+	public string ColorType;
+	public string Gold;
+	public string Diamond;
 }

@@ -29,7 +29,7 @@ public class AddTween01 : MonoBehaviour {
 	/// </summary>
 	IEnumerator IETweenChange(GameObject GOjs){
 
-		SoundManager.instance.PlaySound(sfx);
+		SoundManager.inst.PlaySound(sfx);
 		yield return new WaitForEndOfFrame();
 		TweenScale myTweenScale;
 		TweenAlpha myTweenAlpha;

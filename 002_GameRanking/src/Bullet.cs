@@ -102,7 +102,7 @@ public class Bullet : MonoBehaviour
         string fishName = fishAttrf.mFishName;
         FishProp prop = DataManager.Instance.GetFishPropData(fishName);
         // Declares a local that hides the GainGold field, so the field is never written here.
-        int GainGold = (int)(prop.ExpReward * DataManager.Instance.GetRatioScoreScale(mBulletLevel));
+        int GainGold = (int)(prop.score * DataManager.Instance.GetRatioScoreScale(mBulletLevel));
         getScoreFuc(GainGold);
 
 	}
@@ -114,7 +114,7 @@ public class Bullet : MonoBehaviour
             case BulletState.BS_Runing:
                 float deltaTime = Time.deltaTime;
                 cachedTransform.position += MoveDir * VelocityScale * deltaTime;
-                if (!Global._instance.PointInScreen(cachedTransform.position, 0.7f, 0.7f))
+                if (!Global.Instance.PointInScreen(cachedTransform.position, 0.7f, 0.7f))
 				{
 					IsBulletOutScreen(); // 碰撞检测是否出界
 				}
@@ -177,11 +177,11 @@ public class Bullet : MonoBehaviour
         {
 			if (PropAffectData.addGold)
             {
-                Player player = Global._instance.localPlayer;
-                player.emGoldCount = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)((int)player.emGoldCount + CurrMultipleSkin);
-                Global._instance.localPlayer.emcurrencyData.emgoldCount += CurrMultipleSkin;
+                Player player = Global.Instance.newPlayer;
+                player.gold = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)((int)player.gold + CurrMultipleSkin);
+                Global.Instance.newPlayer.ratioAttrib.leftScore += CurrMultipleSkin;
             }
-            UI_Main._instance.RefreshGoldCount();
+            UI_Main.Instance.RefreshGoldCount();
         }
         bulletHitState = BulletState.Bs_OutScreen;
     }
@@ -250,13 +250,13 @@ public class Bullet : MonoBehaviour
 					// MaxPenetrations distinct fish.
 					if (MaxPenetrations > 0)
                     {
-                        ParticleSystem effe = BulletManager.Ins().ReturnParticle(fishNet);
+                        ParticleSystem effe = BulletManager.Instance.ReturnParticle(fishNet);
                         effe.transform.position = (Vector3)(Vector2)fishTmp[i].transform.position + Vector3.forward;
-                        effe.gameObject.transform.parent = BulletManager.Ins().m_FishNetParent;
+                        effe.gameObject.transform.parent = BulletManager.Instance.m_FishNetParent;
                         effe.gameObject.SetActive(true);
                         effe.Play();
-                        BulletManager.Ins().SetFalseInTimeForMoonToothEffect(effe);
-                        SoundManager.Instance.PlaySound(SoundEffect.Hit_MoontoothBulletHit);
+                        BulletManager.Instance.SetFalseInTimeForMoonToothEffect(effe);
+                        SoundManager.inst.PlaySound(SoundEffect.Hit_MoontoothBulletHit);
                         if (bulletLocks.Count >= MaxPenetrations)
                         {
                             ShowFishNet();// 产生一个表现子弹消失的粒子特效系统
@@ -329,7 +329,7 @@ public class Bullet : MonoBehaviour
         for (int i = 0; i < fishRayHits.Length; i++)
         {
             FishAttrib fishAttrib = fishRayHits[i].collider.gameObject.GetComponent<FishAttrib>();
-            if (Global._instance.PointInScreen(fishRayHits[i].point))
+            if (Global.Instance.PointInScreen(fishRayHits[i].point))
             {
                 if (fishAttrib != null)
                 {
@@ -357,7 +357,7 @@ public class Bullet : MonoBehaviour
 	/// <param name="copyAttrSource">属性数据的来源.</param>
 	public void SetAttrib(PropertyAffectsData copyAttrSource)
     {
-        PropAffectData = MainLogic._instance.CopyCGAA(copyAttrSource);
+        PropAffectData = MainLogic.instance.CopyCGAA(copyAttrSource);
     }
     
     /// <summary>
@@ -370,19 +370,19 @@ public class Bullet : MonoBehaviour
         weaponTypeBullet = wType;
         bulletHitState = BulletState.BS_Runing;
         mWeaponProp = wp;
-        CurrSkillRat = mWeaponProp.extraExp + MainLogic._instance.moreMillionExpForSkill;
-        currExpCount = mWeaponProp.percentExp;
+        CurrSkillRat = mWeaponProp._ratio + MainLogic.instance.moreMillionExpForSkill;
+        currExpCount = mWeaponProp._exp;
         effectSystem.Play();
 		mBulletLevel = _mLevel;
 
-        WeaponAttrib wAttrib = Global._instance.localPlayer.equipWeapons[weaponTypeBullet];
+        WeaponAttrib wAttrib = Global.Instance.newPlayer.weaponAttribs[weaponTypeBullet];
 
-        if (MainLogic._instance.useMaxRatio)
+        if (MainLogic.instance.useMaxRatio)
         {
             // Finds the largest level key by hand and reads the critical chance and multiplier for
             // the highest level.
             int RealRateLevel = 0;
-            foreach (int key in DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIR").WeaponExtend02.Keys)
+            foreach (int key in DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIR").Propertys.Keys)
             {
                 int lat;
                 if (RealRateLevel < key)
@@ -396,9 +396,9 @@ public class Bullet : MonoBehaviour
                 
                 RealRateLevel = lat;
             }
-            ChaoJiSkillRat = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIR").WeaponExtend02[RealRateLevel].RageUint;
+            ChaoJiSkillRat = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIR").Propertys[RealRateLevel].Value;
             int MaxRateLevel = 0;
-            foreach (int key in DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIRRatio").WeaponExtend02.Keys)
+            foreach (int key in DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIRRatio").Propertys.Keys)
             {
                 int lat;
                 if (MaxRateLevel < key)
@@ -412,12 +412,12 @@ public class Bullet : MonoBehaviour
                 
                 MaxRateLevel = lat;
             }
-            ChaoJiSkillRat_Real = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIRRatio").WeaponExtend02[MaxRateLevel].RageUint;
+            ChaoJiSkillRat_Real = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIRRatio").Propertys[MaxRateLevel].Value;
         }
         else
         {
-            ChaoJiSkillRat = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIR").WeaponExtend02[(int)wAttrib.ibmLevel].RageUint;
-            ChaoJiSkillRat_Real = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIRRatio").WeaponExtend02[(int)wAttrib.ibmLevel_TongLingDan].RageUint;
+            ChaoJiSkillRat = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIR").Propertys[(int)wAttrib.ibmLevel].RageUint;
+            ChaoJiSkillRat_Real = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIRRatio").Propertys[(int)wAttrib.ibmLevel_TongLingDan].RageUint;
         }
     }
 
@@ -452,7 +452,7 @@ public class Bullet : MonoBehaviour
         getScoreFuc = null;
 		CurrTime = 0;
         
-        UIManager.GetInstance().readyCalculateDamages.Clear();
+        UIManager.instance.readyCalculateDamages.Clear();
         bulletLocks.Clear();
         hitPointPosList.Clear();
 
@@ -466,7 +466,7 @@ public class Bullet : MonoBehaviour
         fishNet.Play();
         // tempHitSoundEff is set in OnFishHited, so the critical or normal sound follows the last
         // fish rolled.
-        SoundManager.Instance.PlaySound(tempHitSoundEff);
+        SoundManager.inst.PlaySound(tempHitSoundEff);
     }
 
     /// <summary>
@@ -510,7 +510,7 @@ public class Bullet : MonoBehaviour
         {
             {
                 float ratio = 0;
-                ratio = MainLogic._instance.GetNowFishRatio(fishProb);
+                ratio = MainLogic.instance.GetNowFishRatio(fishProb);
                 testRatioData.FishRat = ratio;
                 ratio *= CurrSkillRat;
 
@@ -523,9 +523,9 @@ public class Bullet : MonoBehaviour
                 if (frd < ChaoJiSkillRat)
                 {
                     tempHitSoundEff = CoChaBulletHit;
-                    ParticleForUI._instance.UIPLayEffectDouble(UIEffectType.UI_Baoji,
-                        MainLogic._instance.PointWorldToUI(transfoim));
-                    if (Global._instance.localPlayer.emcurrencyData.emBuffType == GetRatioType.EAT)
+                    ParticleForUI.instance.UIPLayEffectDouble(UIEffectType.UI_Baoji,
+                        MainLogic.instance.PointWorldToUI(transfoim));
+                    if (Global.Instance.newPlayer.ratioAttrib.curRatioType == GetRatioType.EAT)
                     {
                         // This buff sets the critical multiplier to 1 for the rest of this shot,
                         // so later criticals on it do not raise the kill chance.
@@ -550,29 +550,29 @@ public class Bullet : MonoBehaviour
                     float zanBangP = UnityEngine.Random.Range(0, 100) / 100f;
                     if (fishProb.ZanBangPercent >= 1f || zanBangP <= fishProb.ZanBangPercent)
                     {
-                        GoldManager.Ins().ShowZanBangCool(fa.m_FishRootTransform.position, fishProb.gotAward);
+                        GoldManager.Instance.ShowZanBangCool(fa.m_FishRootTransform.position, fishProb.rewardGold);
                     }
-                    if (fishProb.FishWeight >= 3)
+                    if (fishProb._size >= 3)
                     {
-                        MainLogic._instance.AddSharkKilledNum(mBulletLevel);
+                        MainLogic.instance.AddSharkKilledNum(mBulletLevel);
                     }
                     if (getScoreFuc != null)
                     {
                         CountGetGold(fa);
                     }
-                    MainLogic._instance.Logic_OnFishDead(fa, mBulletLevel, PropAffectData);
+                    MainLogic.instance.Logic_OnFishDead(fa, mBulletLevel, PropAffectData);
 
-                    if (MainLogic._instance.IsCurSkillCurSkllTypeNormal())
+                    if (MainLogic.instance.IsCurSkillCurSkllTypeNormal())
                     {
-                        ParticleForUI._instance.UIPLayEffectDouble(UIEffectType.UI_DanMu,
-                            MainLogic._instance.PointWorldToUI(transform.position));
+                        ParticleForUI.instance.UIPLayEffectDouble(UIEffectType.UI_DanMu,
+                            MainLogic.instance.PointWorldToUI(transform.position));
                     }
 
                     
                 }
                 if (!killed)
                 {
-                    MainLogic._instance.Logic_OnFishHited(fa, CurrSkillRat, mBulletLevel, !killed, PropAffectData);
+                    MainLogic.instance.Logic_OnFishHited(fa, CurrSkillRat, mBulletLevel, !killed, PropAffectData);
                 }
             }
             // 设置经验
@@ -580,10 +580,10 @@ public class Bullet : MonoBehaviour
             {
                 // Experience is added for every fish hit, killed or not.
                 float propExp = CountExpRatio() * DataManager.Instance.GetRatioExp(mBulletLevel);
-                MainLogic._instance.AchieveExp(propExp, 0);
+                MainLogic.instance.AchieveExp(propExp, 0);
                 testRatioData.FishExp = propExp;
             }
-            UIManager.GetInstance().readyCalculateDamages.Add(testRatioData);
+            UIManager.instance.readyCalculateDamages.Add(testRatioData);
 
         }
         else

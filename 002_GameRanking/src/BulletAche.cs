@@ -35,20 +35,20 @@ public class BulletAche
     /// </summary>
     public void Init()
     {
-        ࡥ = DataManager.ࡦ.GetWeaponProp(bwp);
+        ࡥ = DataManager.Instance.GetWeaponProp(bwp);
         // A missing prop is only logged, and the next line then throws on the null.
         if (ࡥ == null)
         {
             UnityEngine.Debug.LogError(bwp);
         }
 
-        ࡼ = ࡥ.cfa;
-        CannonManager.lju.InitExpose(ࡖ, ࡥ);
-        ࡢ = ReturnPrefab(BulletManager.ࢨ.bxd);
+        ࡼ = ࡥ.shootInterval;
+        CannonManager.Instance.InitExpose(ࡖ, ࡥ);
+        ࡢ = ReturnPrefab(BulletManager.Instance.bxd);
         ࢇ = ࡢ.GetComponent<Bullet>();
 
-        weapon = WeaponManager.ࡽ.cut;
-        bulletRoot = BulletManager.ࢨ.bxa;
+        weapon = WeaponManager.Instance.cut;
+        bulletRoot = BulletManager.Instance.bxa;
     }
 
     /// <summary>
@@ -102,12 +102,12 @@ public class BulletAche
         // The prefab may not have been resolved at Init time, so the lookup is tried again here.
         if (ࡢ == null)
         {
-            ࡢ = ReturnPrefab(BulletManager.ࢨ.bxd);
+            ࡢ = ReturnPrefab(BulletManager.Instance.bxd);
         }
         Bullet b = Return(ࡢ);
         b.SetAttrib(attrib);
-        b.bvy = MainLogic.ࣂ.PointScreenToWorld(screenPoint);
-        b.Init(ࡥ, WeaponManager.ࡽ.cuu, ownerId);
+        b.bvy = MainLogic.instance.PointScreenToWorld(screenPoint);
+        b.Init(ࡥ, WeaponManager.Instance.cuu, ownerId);
         b.Reset(resetValue);
         b.bvx = direction;
         // Turns the first child so its local up points along the flight direction. A zero
@@ -140,11 +140,11 @@ public class BulletAche
 
         if (weapon.ࡦ[0] == this)
         {
-            CannonManager.lju.hvx.ShowNumber(ࠆ);
+            CannonManager.Instance.hvx.ShowNumber(ࠆ);
         }
         if (weapon.ࡦ[1] == this)
         {
-            CannonManager.lju.hvy.ShowNumber(ࠆ);
+            CannonManager.Instance.hvy.ShowNumber(ࠆ);
         }
     }
 
@@ -206,7 +206,7 @@ public class BulletExtDanMu : MonoBehaviour
 {
     private void ApplyDanMuValue()
     {
-        var danMuValue = DataManager.ࡦ.GetDanMuValue();
+        var danMuValue = DataManager.Instance.GetDanMuValue();
         ࠨ.ࠏ = danMuValue;
     }
 

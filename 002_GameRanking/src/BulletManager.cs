@@ -27,7 +27,7 @@ public class BulletManager : UnityEngine.MonoBehaviour
     public Dictionary<string, List<UnityEngine.ParticleSystem>> ࡐ = new Dictionary<string, List<UnityEngine.ParticleSystem>>();
 
     private static BulletManager instance;
-    public static BulletManager ࢨ
+    public static BulletManager Instance
     {
         get
         {
@@ -46,7 +46,7 @@ public class BulletManager : UnityEngine.MonoBehaviour
     public void RefreshBulletPropData()
     {
 
-        DataManager.ࡦ.RefreshBulletProp();
+        DataManager.Instance.RefreshBulletProp();
     }
 
 

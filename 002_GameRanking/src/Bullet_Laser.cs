@@ -68,16 +68,16 @@ public class Bullet_Laser : Bullet
 
                     OnFishHited(bwj[i]);
 
-                    var go = BulletManager.ࢨ.ReturnParticle(bvr);
+                    var go = BulletManager.Instance.ReturnParticle(bvr);
                     // Drops the fish's Z and places the effect at Z = 1, so it draws at a fixed
                     // depth.
                     go.transform.position =
                         (Vector3) (Vector2) bwj[i].transform.position + Vector3.forward;
                     go.gameObject.SetActive(true);
                     go.Play();
-                    BulletManager.ࢨ.SetFalseInTimeForMoonToothEffect(go);
+                    BulletManager.Instance.SetFalseInTimeForMoonToothEffect(go);
 
-                    SoundManager.jnr.PlaySound(SoundEffect.SE_FishHited);
+                    SoundManager.inst.PlaySound(SoundEffect.SE_FishHited);
                 }
             }
 			

@@ -18,7 +18,7 @@ public class Bullet_Lightning : Bullet
     // Use this for initialization
     void Start()
     {
-        bulletRoot = BulletManager.ࢨ.bxa;
+        bulletRoot = BulletManager.Instance.bxa;
         gizmosCircles = gameObject.GetComponents<HeGizmosCircle>();
         FunStart();
     }
@@ -141,7 +141,7 @@ public class Bullet_Lightning : Bullet
             bxr.Clear();
             yield break;
         }
-        SoundManager.jnr.PlaySound(SoundEffect.Hit_LightingBulletHit);
+        SoundManager.inst.PlaySound(SoundEffect.Hit_LightingBulletHit);
         for (int i = 0; i < bxr.Count; i++)
         {
             if (i == bxr.Count - 1)
@@ -151,13 +151,13 @@ public class Bullet_Lightning : Bullet
                 {
 
                     OnFishHited(hit);
-                    var go = BulletManager.ࢨ.ReturnParticle(bvr);
+                    var go = BulletManager.Instance.ReturnParticle(bvr);
                     go.transform.position =
                         (Vector3) (Vector2) bxr[i].transform.position + Vector3.forward;
                     go.gameObject.transform.parent = bulletRoot;
                     go.gameObject.SetActive(true);
                     go.Play();
-                    BulletManager.ࢨ.SetFalseInTimeForMoonToothEffect(go);
+                    BulletManager.Instance.SetFalseInTimeForMoonToothEffect(go);
 
                 }
             }
@@ -192,12 +192,12 @@ public class Bullet_Lightning : Bullet
     public override void ShowFishNet()
     {
         bvr.Play();
-        SoundManager.jnr.PlaySound(bwm);
+        SoundManager.inst.PlaySound(bwm);
     }
 
     void Draw(Transform source, FishAttrib s, FishAttrib e, GameObject bolt)
     {
-        ParticleSystem ps = BulletManager.ࢨ.ReturnParticle(bvr);
+        ParticleSystem ps = BulletManager.Instance.ReturnParticle(bvr);
         Vector3 pos;
         if (source != null)
         {
@@ -214,8 +214,8 @@ public class Bullet_Lightning : Bullet
         ps.gameObject.SetActive(true);
         ps.Play();
 
-        BulletManager.ࢨ.SetFalseInTimeForMoonToothEffect(ps);
-        GameObject go = BulletManager.ࢨ.bxe.returnBullet(bolt);
+        BulletManager.Instance.SetFalseInTimeForMoonToothEffect(ps);
+        GameObject go = BulletManager.Instance.bxe.returnBullet(bolt);
         go.transform.parent = bulletRoot;
         go.transform.position = Vector3.forward;
         go.SetActive(true);

@@ -75,13 +75,13 @@ public class Bullet_ReallyAir : Bullet
 						
                         bwk.Add(bwj[i].bjc, bwj[i]);
 
-                        var go = BulletManager.ࢨ.ReturnParticle(bvr);
+                        var go = BulletManager.Instance.ReturnParticle(bvr);
                         go.transform.position =
                             (Vector3) (Vector2) bwj[i].transform.position + Vector3.forward;
                         go.gameObject.SetActive(true);
                         go.Play();
-                        BulletManager.ࢨ.SetFalseInTimeForMoonToothEffect(go);
-                        SoundManager.jnr.PlaySound(SoundEffect.SE_FishHited);
+                        BulletManager.Instance.SetFalseInTimeForMoonToothEffect(go);
+                        SoundManager.inst.PlaySound(SoundEffect.SE_FishHited);
 
                     }
                 }

@@ -56,7 +56,7 @@ public class CannonManager : MonoBehaviour
     public void SelectChangeWeapon(GameObject go)
     {
         // While IsDisableMulRank is set, switching weapons is refused with an on-screen message.
-        if(MainLogic.Instance.IsDisableMulRank)
+        if(MainLogic.instance.IsDisableMulRank)
         {
             UI_MessageBoard.Instance.ShowMessageBoard("无消耗武器不能切换武器和倍率", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Trans, 1.0f, 0, true);
             return;

@@ -304,22 +304,22 @@ public class HaiDaoChuanAttrib : ISerializable
 public class RatioAttrib : ISerializable
 {
     /// <summary> 第一次获取字节数 </summary>
-    public int _crGtByte;
+    public int leftScore;
     /// <summary> 第一次获取类型 </summary>
-    public GetRatioType _crGtType;
+    public GetRatioType curRatioType;
     /// <summary>获取时间</summary>
-    public DateTime _crGtTime;
+    public DateTime cachedTime;
     /// <summary>获取一天已获取次数</summary>
-    public int _gtDayUse;
+    public int leftDiamondTimes;
 
     /// <summary>第一次提交字节数</summary>
-    public int _uploadFirstSzByte;
+    public int muslastGoldChance;
     /// <summary>第一次提交时间</summary>
-    public int _uploadFirstTime;
+    public int leftTimes;
     /// <summary>第一次提交金额</summary>
-    public int _uploadFirstAmt;
+    public int maxTimes;
     /// <summary>第一次提交获得Mags</summary>
-    public int _uploadFirstMagsAmt;
+    public int maxScore;
 
     public RatioAttrib()
     {
@@ -330,33 +330,32 @@ public class RatioAttrib : ISerializable
         try
         {
             // Fields were added in four steps. A version 1 save fills only the byte count and
-            // type, and a version 3 save leaves _uploadFirstMagsAmt at 0.
+            // type, and a version 3 save leaves maxScore at 0.
             int version = info.GetInt32("version");
             if (version >= 1)
             {
-                _crGtByte = info.GetInt32("CUGEGO");
+                leftScore = info.GetInt32("CUGEGO");
                 // GetRatioType is read the same way as HaiDaoChuanState: as its enum type, then
                 // cast through int.
-                _crGtType = (GetRatioType)(int)info.GetValue("CUGERA", _crGtType.GetType());
+                curRatioType = (GetRatioType)(int)info.GetValue("CUGERA", curRatioType.GetType());
             }
             if (version >= 2)
             {
-                // _crGtTime and _gtDayUse arrived together in version 2. Before that they stay at
+                // cachedTime and leftDiamondTimes arrived together in version 2. Before that they stay at
                 // DateTime.MinValue and 0.
-                _crGtTime = (DateTime)info.GetValue("CUGEDTI", _crGtTime.GetType());//获取时间
-                _gtDayUse = info.GetInt32("CUGEDINU");//获取一天已获取次数
+                cachedTime = (DateTime)info.GetValue("CUGEDTI", cachedTime.GetType());//获取时间
+                leftDiamondTimes = info.GetInt32("CUGEDINU");//获取一天已获取次数
             }
             if (version >= 3)
             {
-                _uploadFirstSzByte = info.GetInt32("EATIGOL");//第一次提交字节数
-                // Despite its name, _uploadFirstTime is stored as an int, not a DateTime. The type
-                // written and the type read must stay the same.
-                _uploadFirstTime = info.GetInt32("SETICUTI");
-                _uploadFirstAmt = info.GetInt32("SETITIAMT");
+                muslastGoldChance = info.GetInt32("EATIGOL");//第一次提交字节数
+                // leftTimes is stored as an int; the type written and the type read must stay the same.
+                leftTimes = info.GetInt32("SETICUTI");
+                maxTimes = info.GetInt32("SETITIAMT");
             }
             if (version >= 4)
             {
-                _uploadFirstMagsAmt = info.GetInt32("SETITIMAGS");
+                maxScore = info.GetInt32("SETITIMAGS");
             }
         }
         catch (Exception e)
@@ -368,13 +367,13 @@ public class RatioAttrib : ISerializable
     public void GetObjectData(SerializationInfo info, StreamingContext context)
     {
         info.AddValue("version", 4);
-        info.AddValue("CUGEGO", _crGtByte);
-        info.AddValue("CUGERA", _crGtType);
-        info.AddValue("CUGEDTI", _crGtTime);
-        info.AddValue("CUGEDINU", _gtDayUse);
-        info.AddValue("EATIGOL", _uploadFirstSzByte);
-        info.AddValue("SETICUTI", _uploadFirstTime);
-        info.AddValue("SETITIAMT", _uploadFirstAmt);
-        info.AddValue("SETITIMAGS", _uploadFirstMagsAmt);
+        info.AddValue("CUGEGO", leftScore);
+        info.AddValue("CUGERA", curRatioType);
+        info.AddValue("CUGEDTI", cachedTime);
+        info.AddValue("CUGEDINU", leftDiamondTimes);
+        info.AddValue("EATIGOL", muslastGoldChance);
+        info.AddValue("SETICUTI", leftTimes);
+        info.AddValue("SETITIAMT", maxTimes);
+        info.AddValue("SETITIMAGS", maxScore);
     }
 }

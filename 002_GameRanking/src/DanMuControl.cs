@@ -90,16 +90,16 @@ public class DanMuControl : MonoBehaviour
     {
         if (Global.Instance != null)
         {
-            int multi = (int)Global.Instance.giGunSetInfo.iMultiple;
+            int multi = (int)Global.Instance.newPlayer.weaponRatioAttrib.currentRatio;
             for (int i = 1; i < IndentList.Count; i++)
             {
                 string Fishname = IndentList[i].FishConfigID;
                 if (DataManager.Instance != null)
                 {
                     FishProp MyFish = DataManager.Instance.GetFishPropData(Fishname);
-                    if (MainLogic.Instance != null)
+                    if (MainLogic.instance != null)
                     {
-                        MainLogic.Instance.Logic_OnFishDead(IndentList[i], multi, WeaponManager.Instance.weaponLevel.iCannonLevel);
+                        MainLogic.instance.Logic_OnFishDead(IndentList[i], multi, WeaponManager.Instance.weaponLevel.iCannonLevel);
                     }
                 }
             }

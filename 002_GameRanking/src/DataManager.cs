@@ -288,29 +288,29 @@ public class DataManager : MonoBehaviour
             SalesData saleData = new SalesData();
 
             id = Int32.Parse(element.GetAttribute("number"));
-            saleData._number = id;
-            saleData._mallType = (MallType)Enum.Parse(typeof(MallType), element.GetAttribute("malltype"));
-            saleData._name = element.GetAttribute("name");
+            saleData.id = id;
+            saleData.mallType = (MallType)Enum.Parse(typeof(MallType), element.GetAttribute("malltype"));
+            saleData.name = element.GetAttribute("name");
             saleData._value = element.GetAttribute("value");
-            saleData._valueText = element.GetAttribute("value_text");
-            saleData._expense = element.GetAttribute("expense");
+            saleData.description = element.GetAttribute("value_text");
+            saleData.price = element.GetAttribute("expense");
 
-            saleData._discountPrice = element.GetAttribute("discountprice");
+            saleData.DiscountPrice = element.GetAttribute("discountprice");
 
-            saleData._permanentExpense = element.GetAttribute("permanent_expense");
+            saleData.buyYellowGold = element.GetAttribute("permanent_expense");
             saleData._textureName = element.GetAttribute("texture_name");
-            saleData._iconName = element.GetAttribute("icon_name");
-            saleData._isSpecialPrice = Convert.ToBoolean(int.Parse(element.GetAttribute("ispecial")));
+            saleData.iconName = element.GetAttribute("icon_name");
+            saleData.IsShowSalesLine = Convert.ToBoolean(int.Parse(element.GetAttribute("ispecial")));
             saleData._specialValue = int.Parse(element.GetAttribute("special_value"));
             saleData._valueIconName = element.GetAttribute("value_icon_name");
-            saleData._anglelabelvalue = element.GetAttribute("anglelabel_value");
-            if (saleData._mallType == MallType.WEAPON)
+            saleData.remark = element.GetAttribute("anglelabel_value");
+            if (saleData.mallType == MallType.WEAPON)
             {
                 saleData._typeName = element.GetAttribute("typename");
                 string[] strList = saleData._typeName.Split(':');
                 saleData._mainTypeName = strList[0];
                 saleData._typeName = strList[1];
-                saleData._ratio = float.Parse(strList[2]);
+                saleData.rentLength = float.Parse(strList[2]);
             }
 
             string gotOrNot = element.GetAttribute("use_sub_data");
@@ -323,25 +323,25 @@ public class DataManager : MonoBehaviour
                 {
                     SalesData subData = new SalesData();
 
-                    subData._name = subElement.GetAttribute("name");
+                    subData.name = subElement.GetAttribute("name");
                     subData._textureName = subElement.GetAttribute("texturename");
                     subData._typeName = subElement.GetAttribute("typename");
                     string[] strList = subData._typeName.Split(':');
                     subData._mainTypeName = strList[0];
                     subData._typeName = strList[1];
-                    subData._ratio = float.Parse(strList[2]);
+                    subData.rentLength = float.Parse(strList[2]);
                     subData._value = subElement.GetAttribute("value");
 
-                    saleData._subSalesData.Add(subData);
+                    saleData.subItems.Add(subData);
                 }
             }
 
             saleData._langStr = element.GetAttribute("en_name");
-            saleData._goldNumber = element.GetAttribute("goldnumber");
-            saleData._jewnlnumberValue = element.GetAttribute("jewelnumber_value");
+            saleData.buyGold = element.GetAttribute("goldnumber");
+            saleData.buyDiamondCount = element.GetAttribute("jewelnumber_value");
             _saleDataDict.Add(id, saleData);
             _saleDataDictEx.Add(id, saleData);
-            if (saleData._mallType == MallType.JEWEL)
+            if (saleData.mallType == MallType.JEWEL)
             {
                 _saleArrangeByDiamondDataList.Add(saleData);
             }
@@ -360,7 +360,7 @@ public class DataManager : MonoBehaviour
 	{
 		if (!_saleDataDict.ContainsKey(id))
 			return "unknow";
-		return _saleDataDict[id]._name;
+		return _saleDataDict[id].name;
 	}
 
 	public float GetSaleRes(int resId)
@@ -378,7 +378,7 @@ public class DataManager : MonoBehaviour
         {
             if (weaponName == _data._typeName)
             {
-                str = _data._name;
+                str = _data.name;
                 break;
             }
         }
@@ -392,7 +392,7 @@ public class DataManager : MonoBehaviour
         {
             if (weaponName == _data._typeName)
             {
-                id = _data._number;
+                id = _data.id;
                 break;
             }
         }
@@ -407,7 +407,7 @@ public class DataManager : MonoBehaviour
         {
             if (weaponName == _data._typeName)
             {
-                str = _data._expense;
+                str = _data.price;
                 break;
             }
         }
@@ -444,18 +444,18 @@ public class DataManager : MonoBehaviour
 
     public SalesData GetSuitableDiamondSalesData(int curDiamond)
     {
-        int delta = curDiamond - (int)Global.Instance.player._diamond;
+        int delta = curDiamond - (int)Global.Instance.newPlayer.diamondNum;
 
         SalesData destSales = null;
         int minDelta = 10000000;
 
         foreach (SalesData salesData in _saleDataDict.Values)
         {
-            if (salesData._mallType == MallType.JEWEL)
+            if (salesData.mallType == MallType.JEWEL)
             {
                 if (curDiamond < 200)
                 {
-                    if (int.Parse(salesData._expense) == 10)
+                    if (int.Parse(salesData.price) == 10)
                     {
                         destSales = salesData;
                         break;
@@ -478,7 +478,7 @@ public class DataManager : MonoBehaviour
             int maxValue = 0;
             foreach (SalesData s in _saleDataDict.Values)
             {
-                if (s._mallType == MallType.JEWEL)
+                if (s.mallType == MallType.JEWEL)
                 {
                     int value = int.Parse(s._value);
                     if (value > maxValue)
@@ -502,7 +502,7 @@ public class DataManager : MonoBehaviour
         {
             for (int j = 0; j < (count - 1); j++)
             {
-                if (int.Parse(_saleArrangeByDiamondDataList[j]._expense) > int.Parse(_saleArrangeByDiamondDataList[j + 1]._expense))
+                if (int.Parse(_saleArrangeByDiamondDataList[j].price) > int.Parse(_saleArrangeByDiamondDataList[j + 1].price))
                 {
                     salesTemp = _saleArrangeByDiamondDataList[j];
                     _saleArrangeByDiamondDataList[j] = _saleArrangeByDiamondDataList[j + 1];
@@ -516,7 +516,7 @@ public class DataManager : MonoBehaviour
     public SalesData GetBigSuitableDiamondSalesData(int money,ref bool isMaxMoney)
     {
 
-        if (int.Parse(_saleArrangeByDiamondDataList[_saleArrangeByDiamondDataList.Count - 1]._expense) == money)
+        if (int.Parse(_saleArrangeByDiamondDataList[_saleArrangeByDiamondDataList.Count - 1].price) == money)
         {
             isMaxMoney = true;
             return _saleArrangeByDiamondDataList[_saleArrangeByDiamondDataList.Count - 2];
@@ -530,7 +530,7 @@ public class DataManager : MonoBehaviour
         for (int i = 0; i < _saleArrangeByDiamondDataList.Count; i++)
         {
 
-            if(int.Parse(_saleArrangeByDiamondDataList[i]._expense) == money)
+            if(int.Parse(_saleArrangeByDiamondDataList[i].price) == money)
             {
                 big = _saleArrangeByDiamondDataList[i + 1];
                 break;
@@ -545,9 +545,9 @@ public class DataManager : MonoBehaviour
         SalesData temp = new SalesData();
         foreach (SalesData s in _saleDataDict.Values)
         {
-            if (s._mallType == MallType.GOLD)
+            if (s.mallType == MallType.GOLD)
             {
-                if (int.Parse(s._expense) == 10)
+                if (int.Parse(s.price) == 10)
                 {
                     temp = s;
                 }
@@ -562,9 +562,9 @@ public class DataManager : MonoBehaviour
         SalesData temp = new SalesData();
         foreach (SalesData s in _saleDataDict.Values)
         {
-            if (s._mallType == MallType.GOLD)
+            if (s.mallType == MallType.GOLD)
             {
-                if (int.Parse(s._expense) == 30)
+                if (int.Parse(s.price) == 30)
                 {
                     temp = s;
                 }
@@ -579,9 +579,9 @@ public class DataManager : MonoBehaviour
         SalesData temp = new SalesData();
         foreach (SalesData s in _saleDataDict.Values)
         {
-            if (s._mallType == MallType.GOLD)
+            if (s.mallType == MallType.GOLD)
             {
-                if (int.Parse(s._expense) == 5)
+                if (int.Parse(s.price) == 5)
                 {
                     temp = s;
                 }
@@ -596,9 +596,9 @@ public class DataManager : MonoBehaviour
         SalesData temp = new SalesData();
         foreach (SalesData s in _saleDataDict.Values)
         {
-            if (s._mallType == MallType.GOLD)
+            if (s.mallType == MallType.GOLD)
             {
-                if (int.Parse(s._expense) == 15)
+                if (int.Parse(s.price) == 15)
                 {
                     temp = s;
                 }
@@ -614,11 +614,11 @@ public class DataManager : MonoBehaviour
 
         foreach (SalesData s in _saleDataDict.Values)
         {
-            if (s._mallType != MallType.GOLD && s._mallType != MallType.JEWEL)
+            if (s.mallType != MallType.GOLD && s.mallType != MallType.JEWEL)
                 continue;
             
-            if (int.Parse(s._expense) == factMoen)
-                excludedIDs.Add(s._number);
+            if (int.Parse(s.price) == factMoen)
+                excludedIDs.Add(s.id);
         }
 
         for (int i = 0; i < excludedIDs.Count; i++)
@@ -638,15 +638,15 @@ public class DataManager : MonoBehaviour
         foreach (SalesData s in _saleDataDict.Values)
         {
             //去除
-            if (s._mallType == MallType.GOLD || s._mallType == MallType.JEWEL)
+            if (s.mallType == MallType.GOLD || s.mallType == MallType.JEWEL)
             {
-                if (int.Parse(s._expense) > MaxMoney)
+                if (int.Parse(s.price) > MaxMoney)
                 {
-                    excludedIDs.Add(s._number);
+                    excludedIDs.Add(s.id);
                 }
             }
             //去除礼包
-            if (s._mallType == MallType.GiftBag)
+            if (s.mallType == MallType.GiftBag)
             {
                 foreach (KeyValuePair<int, int> tempPrice in _giftPriceList)
                 {
@@ -665,7 +665,7 @@ public class DataManager : MonoBehaviour
             _saleDataDict.Remove(id);
             for (int tag = 0; tag < _saleArrangeByDiamondDataList.Count; tag++)
             {
-                if (id == _saleArrangeByDiamondDataList[tag]._number)
+                if (id == _saleArrangeByDiamondDataList[tag].id)
                 {
                     _saleArrangeByDiamondDataList.Remove(_saleArrangeByDiamondDataList[tag]);
                     break;
@@ -680,56 +680,56 @@ public class DataManager : MonoBehaviour
         _giftPriceList.Clear();
         foreach (SalesData monyData in _saleDataDict.Values)
         {
-            if (monyData._mallType == MallType.GiftBag)
+            if (monyData.mallType == MallType.GiftBag)
             {
                 int PriceTotalDiamond = 0;
                 //男女魔王礼包计价
-                if (monyData._number == 104)
+                if (monyData.id == 104)
                 {
-                    for (int i = 0; i < monyData._subSalesData.Count; i++)
+                    for (int i = 0; i < monyData.subItems.Count; i++)
                     {
-                        if (monyData._subSalesData[i]._typeName == "all_weapon")
+                        if (monyData.subItems[i]._typeName == "all_weapon")
                         {
                             foreach (KeyValuePair<int, SalesData> sdata in Instance._saleDataDict)
                             {
-                                if (sdata.Value._mallType == MallType.WEAPON)
+                                if (sdata.Value.mallType == MallType.WEAPON)
                                 {
                                     WeaponType weaponType = Instance.GetWeaponType(sdata.Value._typeName);
                                     if (!WeaponManager.Instance._weaponList.Contains(weaponType))
                                     {
                                         continue;
                                     }
-                                    PriceTotalDiamond += int.Parse(sdata.Value._permanentExpense);
+                                    PriceTotalDiamond += int.Parse(sdata.Value.buyYellowGold);
                                 }
                             }
                         }
 
-                        if (monyData._subSalesData[i]._mainTypeName == "boat")
+                        if (monyData.subItems[i]._mainTypeName == "boat")
                         {
-                            PriceTotalDiamond += Instance.GetSubmarineData(monyData._subSalesData[i]._typeName)._buyNeed;
+                            PriceTotalDiamond += Instance.GetSubmarineData(monyData.subItems[i]._typeName).mBuyExpense;
                         }
                     }
-                    _giftPriceList.Add(monyData._number, PriceTotalDiamond);
+                    _giftPriceList.Add(monyData.id, PriceTotalDiamond);
 
                 }
                 //其他礼包计价
                 else
                 {
-                    for (int i = 0; i < monyData._subSalesData.Count; i++)
+                    for (int i = 0; i < monyData.subItems.Count; i++)
                     {
-                        WeaponType weaponType = Instance.GetWeaponType(monyData._subSalesData[i]._typeName);
-                        int price = int.Parse(Instance.GetWeaponAllAttribute(monyData._subSalesData[i]._typeName).
-                            _permanentExpense);
+                        WeaponType weaponType = Instance.GetWeaponType(monyData.subItems[i]._typeName);
+                        int price = int.Parse(Instance.GetWeaponAllAttribute(monyData.subItems[i]._typeName).
+                            buyYellowGold);
 
                         PriceTotalDiamond += price;
                     }
-                    _giftPriceList.Add(monyData._number, PriceTotalDiamond);
+                    _giftPriceList.Add(monyData.id, PriceTotalDiamond);
                 }
 
-                if (monyData._number >= 121 && monyData._number <= 140)
+                if (monyData.id >= 121 && monyData.id <= 140)
                 {
-                    _giftPriceList.Remove(monyData._number);
-                    _giftPriceList.Add(monyData._number, int.Parse(monyData._value));
+                    _giftPriceList.Remove(monyData.id);
+                    _giftPriceList.Add(monyData.id, int.Parse(monyData._value));
                 }
             }
         }
@@ -741,7 +741,7 @@ public class DataManager : MonoBehaviour
         int oneYuanDiamondExpense = 0;
         foreach (SalesData tempval in _saleDataDict.Values)
         {
-            if (tempval._mallType == MallType.JEWEL && int.Parse(tempval._expense) == 1)
+            if (tempval.mallType == MallType.JEWEL && int.Parse(tempval.price) == 1)
             {
                 oneYuanDiamondExpense = int.Parse(tempval._value);
             }
@@ -763,16 +763,16 @@ public class DataManager : MonoBehaviour
         foreach (XmlElement element in nodeList)
         {
             ActiveData activeData = new ActiveData();
-            activeData._value1 = element.GetAttribute("value1");
-            activeData._value2 = element.GetAttribute("value2");
+            activeData.title = element.GetAttribute("value1");
+            activeData.content = element.GetAttribute("value2");
             activeData._activationButtonValue = element.GetAttribute("activationof_buttonvalue");
             activeData._noActivationButtonValue = element.GetAttribute("noactivation_buttonvalue");
-            activeData._textureName = element.GetAttribute("texture_name");
-            activeData._buttonTextureName = element.GetAttribute("button_texture_name");
-            activeData._colorName = element.GetAttribute("bgcolor_name");
-            activeData._number = element.GetAttribute("number");
-            activeData._gold = element.GetAttribute("gold");
-            activeData._diamond = element.GetAttribute("diamond");
+            activeData.iconName = element.GetAttribute("texture_name");
+            activeData.ButtonSpriteName = element.GetAttribute("button_texture_name");
+            activeData.ColorType = element.GetAttribute("bgcolor_name");
+            activeData.activityId = element.GetAttribute("number");
+            activeData.Gold = element.GetAttribute("gold");
+            activeData.Diamond = element.GetAttribute("diamond");
             _activeDataList.Add(activeData);
 
         }
@@ -824,7 +824,7 @@ public class DataManager : MonoBehaviour
     {
         XmlDocument xmlDoc = null;
 
-        if (Global.Instance._opType == OperatePlatformType.CustomEditionSub)
+        if (Global.Instance.opt_type == OperatePlatformType.CustomEditionSub)
         {
             xmlDoc = ReadXml("levelupexp_CustomEdition_Sub");
         }
@@ -846,8 +846,8 @@ public class DataManager : MonoBehaviour
             int level = int.Parse(element.GetAttribute("name"));
 
             LevelUpData levelUpData = new LevelUpData();
-            levelUpData._needExp = float.Parse(element.GetAttribute("exp"));
-            levelUpData._rewardGold = int.Parse(element.GetAttribute("rewardgold"));
+            levelUpData.upgradeExp = float.Parse(element.GetAttribute("exp"));
+            levelUpData.rewardGold = int.Parse(element.GetAttribute("rewardgold"));
             levelUpData._rewardDiamond = int.Parse(element.GetAttribute("rewarddiamond"));
             levelUpData._unLockStr = element.GetAttribute("unlock");
 
@@ -884,7 +884,7 @@ public class DataManager : MonoBehaviour
 
         XmlDocument xmlDoc = null;
 
-        if (Global.Instance._opType == OperatePlatformType.CustomEditionSub)
+        if (Global.Instance.opt_type == OperatePlatformType.CustomEditionSub)
         {
             xmlDoc = ReadXml("Fish_CustomEdition_Sub");
         }
@@ -908,27 +908,27 @@ public class DataManager : MonoBehaviour
             FishProp fishProp = new FishProp();
 
             string fishName = element.GetAttribute("fishname");
-            fishProp._newTime = float.Parse(element.GetAttribute("newtime"));
-            fishProp._sendTime = float.Parse(element.GetAttribute("sendtime"));
-            fishProp._eatTime = float.Parse(element.GetAttribute("eattime"));
-            fishProp._leaveDiamond = float.Parse(element.GetAttribute("leavediamond"));
-            fishProp._goalType = int.Parse(element.GetAttribute("goal"));
+            fishProp.getRatioA = float.Parse(element.GetAttribute("newtime"));
+            fishProp.getRatioC = float.Parse(element.GetAttribute("sendtime"));
+            fishProp.getRatioB = float.Parse(element.GetAttribute("eattime"));
+            fishProp.ratioWithDiamond = float.Parse(element.GetAttribute("leavediamond"));
+            fishProp.score = int.Parse(element.GetAttribute("goal"));
             fishProp._unlockLevel = int.Parse(element.GetAttribute("unlocklevel"));
             fishProp._size = int.Parse(element.GetAttribute("size"));
 
             fishProp._effectRatio = float.Parse(element.GetAttribute("EffectRatio"));
             fishProp._effectType = int.Parse(element.GetAttribute("EffectType"));
             fishProp._deadEffectSize = float.Parse(element.GetAttribute("DeadEffectSize"));
-            fishProp._isspfish = (SpecialFishType)Enum.Parse(typeof(SpecialFishType), element.GetAttribute("issfish"));
-            if (fishProp._isspfish != SpecialFishType.NoSpFishRule)
+            fishProp.specialType = (SpecialFishType)Enum.Parse(typeof(SpecialFishType), element.GetAttribute("issfish"));
+            if (fishProp.specialType != SpecialFishType.EFT_None)
             {
                 fishProp._isspfishratio = float.Parse(element.GetAttribute("issfishratio"));
-                fishProp._isspfisharea = int.Parse(element.GetAttribute("issfishvalue"));
+                fishProp.effectRange = int.Parse(element.GetAttribute("issfishvalue"));
             }
             else
             {
                 fishProp._isspfishratio = 0;
-                fishProp._isspfisharea = 0;
+                fishProp.effectRange = 0;
             }
             _fishPropDataList.Add(fishName, fishProp);
         }
@@ -949,9 +949,9 @@ public class DataManager : MonoBehaviour
         {
             RankListData rankListData = new RankListData();
 
-            rankListData._rankType = (RankListType)Enum.Parse(typeof(RankListType), element.GetAttribute("type"));
+            rankListData.rankType = (RankListType)Enum.Parse(typeof(RankListType), element.GetAttribute("type"));
             rankListData._number = int.Parse(element.GetAttribute("number"));
-            rankListData._rank = int.Parse(element.GetAttribute("rank"));
+            rankListData.rank = int.Parse(element.GetAttribute("rank"));
             rankListData._name = element.GetAttribute("name");
             rankListData._count = int.Parse(element.GetAttribute("count"));
             rankListData._jewel = int.Parse(element.GetAttribute("jewel"));
@@ -979,9 +979,9 @@ public class DataManager : MonoBehaviour
         {
             RankListData rankListData = new RankListData();
 
-            rankListData._rankType = (RankListType)Enum.Parse(typeof(RankListType), element.GetAttribute("type"));
+            rankListData.rankType = (RankListType)Enum.Parse(typeof(RankListType), element.GetAttribute("type"));
             rankListData._number = int.Parse(element.GetAttribute("number"));
-            rankListData._rank = int.Parse(element.GetAttribute("rank"));
+            rankListData.rank = int.Parse(element.GetAttribute("rank"));
             rankListData._name = element.GetAttribute("name");
             rankListData._count = int.Parse(element.GetAttribute("count"));
             rankListData._jewel = int.Parse(element.GetAttribute("jewel"));
@@ -1004,26 +1004,26 @@ public class DataManager : MonoBehaviour
         }
         for (int i = 0; i < DataManager.Instance._fileCheak.Count; i++)
         {
-            Global.Instance.player._fileCheak.Add(DataManager.Instance._fileCheak[i]);
+            Global.Instance.newPlayer._fileCheak.Add(DataManager.Instance._fileCheak[i]);
         }
 
-        Global.Instance.player._zeroBytes.Clear();
+        Global.Instance.newPlayer._zeroBytes.Clear();
         for (int i = 0; i < DataManager.Instance._zeroBytes.Count; i++)
         {
-            Global.Instance.player._zeroBytes.Add(DataManager.Instance._zeroBytes[i]);
+            Global.Instance.newPlayer._zeroBytes.Add(DataManager.Instance._zeroBytes[i]);
         }
 
-        Global.Instance.player._mcodes.Clear();
+        Global.Instance.newPlayer.mailContentDict.Clear();
         foreach (KeyValuePair<string, string> valuepair in DataManager.Instance._dicMacodesParse)
         {
-            Global.Instance.player._mcodes.Add(valuepair.Key, valuepair.Value);
+            Global.Instance.newPlayer.mailContentDict.Add(valuepair.Key, valuepair.Value);
         }
-        Debug.LogError("Mcodes checking finised, count:" + Global.Instance.player._mcodes.Count);
+        Debug.LogError("Mcodes checking finised, count:" + Global.Instance.newPlayer.mailContentDict.Count);
     }
     public void StartGetMCodes()
     {
 
-        if ((float)Global.Instance.player._ppMoney.Money < 120.0f)
+        if ((float)Global.Instance.newPlayer.rechargeDiamond < 120.0f)
         {
             return;
         }
@@ -1050,7 +1050,7 @@ public class DataManager : MonoBehaviour
 
         if (DataManager.Instance._macodeIsOK)
         {
-            DataManager.Instance.StartCheckPkg(Global.Instance.player._fileCheak, Global.Instance.player._zeroBytes);
+            DataManager.Instance.StartCheckPkg(Global.Instance.newPlayer._fileCheak, Global.Instance.newPlayer._zeroBytes);
             StartCoroutine(IECheck());
         }
     }
@@ -1390,12 +1390,12 @@ public class DataManager : MonoBehaviour
 
     private bool LoadLocalCachedXmlData()
     {
-        Player player = Global.Instance.player;
+        Player player = Global.Instance.newPlayer;
 
         Debug.LogError("LoadLocalCachedXmlData, xmlVersion:"
-            + player._xmlVersion);
+            + player.myCertifState);
 
-        if (!IsInvalidXmlVersion(player._xmlVersion))
+        if (!IsInvalidXmlVersion(player.myCertifState))
         {
             return false;
         }
@@ -1413,10 +1413,10 @@ public class DataManager : MonoBehaviour
             if (!_reDownloadXml)
             {
                 string md5 = GetMd5(xmlBytes);
-                if (md5 != player._xmlMd5)
+                if (md5 != player.curMasterUID)
                 {
                     Debug.LogError("LoadLocalCachedXmlData, xml md5 is invalid, fileMd5:"
-                        + md5 + " correct md5:" + player._xmlMd5);
+                        + md5 + " correct md5:" + player.curMasterUID);
 
                     loadRet = false;
                 }
@@ -1478,7 +1478,7 @@ public class DataManager : MonoBehaviour
             yield break;
         }
 
-        if ((int)Global.Instance.player._xmlVersion == _loadedXmlVer
+        if ((int)Global.Instance.newPlayer.myCertifState == _loadedXmlVer
             && localLoaded)
         {
             Debug.LogError("DownLoadFishXmlObject, no update version:" + _loadedXmlVer);
@@ -1502,11 +1502,11 @@ public class DataManager : MonoBehaviour
                 Debug.LogError("DownLoadFishXmlObject, Saving to file.");
                 if (WriteXmlToFile(www))
                 {
-                    Global.Instance.player._xmlVersion = _loadedXmlVer;
-                    Global.Instance.player._xmlMd5 = GetMd5(www.bytes);
+                    Global.Instance.newPlayer.myCertifState = _loadedXmlVer;
+                    Global.Instance.newPlayer.curMasterUID = GetMd5(www.bytes);
 
                     Debug.LogError("DownLoadFishXmlObject, Saved, md5:"
-                        + Global.Instance.player._xmlMd5 + " ver:" + _loadedXmlVer);
+                        + Global.Instance.newPlayer.curMasterUID + " ver:" + _loadedXmlVer);
                 }
 
                 if (_reDownloadXml)
@@ -1598,7 +1598,7 @@ public class DataManager : MonoBehaviour
 
         try
         {
-            OperatePlatformType opType = Global.Instance._opType;
+            OperatePlatformType opType = Global.Instance.opt_type;
 
             TextAsset globalVarxmlObj = (TextAsset)ab.Load("GlobalVar", typeof(TextAsset));
 
@@ -1619,7 +1619,7 @@ public class DataManager : MonoBehaviour
 
             ab.Unload(true);
 
-            if (Global.Instance._opType != opType)
+            if (Global.Instance.opt_type != opType)
             {
                 ConvertPlayerSaveData();
             }
@@ -1663,7 +1663,7 @@ public class DataManager : MonoBehaviour
     {
         _reLoadGameDataDic.Clear();
 
-        if (Global.Instance._opType == OperatePlatformType.CustomEditionSub)
+        if (Global.Instance.opt_type == OperatePlatformType.CustomEditionSub)
         {
             _reLoadGameDataDic.Add("Submarine_CustomEdition_SubExt", new OnLoadXml(_LoadSubmarine_CustomEdition_SubExt));
             _reLoadGameDataDic.Add("Fish_CustomEdition_Sub", new OnLoadXml(_LoadFishPropDataXml));
@@ -1806,12 +1806,12 @@ public class DataManager : MonoBehaviour
         {
             LoginRewardData data = new LoginRewardData();
 
-            data._number = element.GetAttribute("number");
+            data.key = element.GetAttribute("number");
             data._value = element.GetAttribute("value");
             data._picture = element.GetAttribute("picture");
             data._rewardStr = element.GetAttribute("reward");
 
-            _rewardDict.Add(data._number, data);
+            _rewardDict.Add(data.key, data);
         }
     }
 
@@ -1906,12 +1906,12 @@ public class DataManager : MonoBehaviour
                     {
                         EnergyTaskData taskData = new EnergyTaskData();
                         taskData._limitLevel = int.Parse(subele.GetAttribute("limitlevel"));
-                        taskData._need = int.Parse(subele.GetAttribute("need"));
+                        taskData.target = int.Parse(subele.GetAttribute("need"));
                         taskData._backEatRatio = float.Parse(subele.GetAttribute("backeatratio"));
                         taskData._fireTimes = float.Parse(subele.GetAttribute("firetimes"));
                         taskData._awardLimit = int.Parse(subele.GetAttribute("awardlimit"));
                         taskData._useRatio = int.Parse(subele.GetAttribute("useratio"));
-                        energy._taskList.Add(taskData);
+                        energy.tasks.Add(taskData);
                     }
                 }
                 if (ele.Name == "Award")
@@ -1919,11 +1919,11 @@ public class DataManager : MonoBehaviour
                     foreach (XmlElement subele in ele)
                     {
                         EnergyAwardData awardData = new EnergyAwardData();
-                        awardData._typeKaPai = (TypeKaPai)(int.Parse(subele.GetAttribute("type")));
+                        awardData.type = (TypeKaPai)(int.Parse(subele.GetAttribute("type")));
                         awardData._probability = float.Parse(subele.GetAttribute("probability"));
-                        awardData._multiple = float.Parse(subele.GetAttribute("multiple"));
+                        awardData.awardScore = float.Parse(subele.GetAttribute("multiple"));
 
-                        energy._awardList.Add(awardData);
+                        energy.awards.Add(awardData);
                     }
                 }
 
@@ -1934,7 +1934,7 @@ public class DataManager : MonoBehaviour
                         string key = subele.GetAttribute("key");
                         int value = int.Parse(subele.GetAttribute("value"));
 
-                        energy._strIntDic.Add(key, value);
+                        energy.vipconfigs.Add(key, value);
                     }
                 }
 
@@ -2069,7 +2069,7 @@ public class DataManager : MonoBehaviour
     {
         XmlDocument xmlDoc = null;
 
-        if (Global.Instance._opType == OperatePlatformType.CustomEditionSub)
+        if (Global.Instance.opt_type == OperatePlatformType.CustomEditionSub)
         {
             xmlDoc = ReadXml("GetRatio_CustomEdition_Sub");
         }
@@ -2136,15 +2136,15 @@ public class DataManager : MonoBehaviour
                 foreach (XmlElement scenseEle in nodeSubList)
                 {
                     SelectScenseData scenseData = new SelectScenseData();
-                    scenseData._type = scenseEle.GetAttribute("name");
-                    scenseData._scenseName = scenseEle.GetAttribute("scenesname");
+                    scenseData.ID = scenseEle.GetAttribute("name");
+                    scenseData.Name = scenseEle.GetAttribute("scenesname");
                     scenseData._spriteName = scenseEle.GetAttribute("scenes_spritename");
                     scenseData._buttonName = scenseEle.GetAttribute("buttonname");
                     scenseData._isLock = Convert.ToBoolean(int.Parse(scenseEle.GetAttribute("islock")));
-                    scenseData._lockLevel = scenseEle.GetAttribute("lock_level");
+                    scenseData.NeedPlayerLv = scenseEle.GetAttribute("lock_level");
                     scenseData._lock_spriteName = scenseEle.GetAttribute("lock_spritename");
                     scenseData._unlock_spriteName = scenseEle.GetAttribute("unlock_spritename");
-                    _scenseDataDict.Add(scenseData._type, scenseData);
+                    _scenseDataDict.Add(scenseData.ID, scenseData);
                 }
 
             }
@@ -2246,11 +2246,11 @@ public class DataManager : MonoBehaviour
     {
         if (GetGlobalVarString("CEType") == "CustomEditionSub")
         {
-            Global.Instance._opType = OperatePlatformType.CustomEditionSub;
+            Global.Instance.opt_type = OperatePlatformType.CustomEditionSub;
         }
         else
         {
-            Global.Instance._opType = OperatePlatformType.None;
+            Global.Instance.opt_type = OperatePlatformType.None;
         }
     }
 
@@ -2324,10 +2324,10 @@ public class DataManager : MonoBehaviour
                     int level = int.Parse(subElement.GetAttribute("level"));
 
                     HaiDaoChuanData haiDaoChuanData = new HaiDaoChuanData();
-                    haiDaoChuanData._levelupNeedWood = int.Parse(subElement.GetAttribute("levelupneedwood"));
-                    haiDaoChuanData._levelupNeedFe = int.Parse(subElement.GetAttribute("levelupneedfe"));
+                    haiDaoChuanData.ExpProNeed = int.Parse(subElement.GetAttribute("levelupneedwood"));
+                    haiDaoChuanData.GoldProNeed = int.Parse(subElement.GetAttribute("levelupneedfe"));
                     haiDaoChuanData._getScoreMax = int.Parse(subElement.GetAttribute("getscoremax"));
-                    haiDaoChuanData._investGold = int.Parse(subElement.GetAttribute("investgold"));
+                    haiDaoChuanData.Gold = int.Parse(subElement.GetAttribute("investgold"));
 
                     _haiDaoChuanList.Add(level, haiDaoChuanData);
                 }
@@ -2365,7 +2365,7 @@ public class DataManager : MonoBehaviour
     {
         XmlDocument xmlDoc = null;
 
-        if (Global.Instance._opType == OperatePlatformType.CustomEditionSub)
+        if (Global.Instance.opt_type == OperatePlatformType.CustomEditionSub)
         {
             xmlDoc = ReadXml("Rules_CustomEdition_Sub");
         }
@@ -2415,13 +2415,13 @@ public class DataManager : MonoBehaviour
         {
             AreaData areaData = new AreaData();
 
-            areaData._number = int.Parse(element.GetAttribute("number"));
-            areaData._name = element.GetAttribute("name");
+            areaData.ID = int.Parse(element.GetAttribute("number"));
+            areaData.Name = element.GetAttribute("name");
             areaData._value = element.GetAttribute("value");
             areaData._textureName = element.GetAttribute("texture_name");
             areaData._serverState = element.GetAttribute("serverstate");
             areaData._isOpen = bool.Parse(element.GetAttribute("open"));
-            _areaDataList.Add(areaData._number, areaData);
+            _areaDataList.Add(areaData.ID, areaData);
         }
     }
 
@@ -2432,7 +2432,7 @@ public class DataManager : MonoBehaviour
 
     public string GetAreaKey(int id)
     {
-        return _areaDataList[id]._name;
+        return _areaDataList[id].Name;
     }
 
     public string GetAreaValue(string areaKey)
@@ -2441,7 +2441,7 @@ public class DataManager : MonoBehaviour
 
         foreach (AreaData areaData in _areaDataList.Values)
         {
-            if (areaData._name == areaKey)
+            if (areaData.Name == areaKey)
             {
                 str = areaData._value;
                 break;
@@ -2475,7 +2475,7 @@ public class DataManager : MonoBehaviour
                     _fireSpeedData._spendMany = int.Parse(ele.GetAttribute("spendmany"));
                     _fireSpeedData._spendManyTimes = int.Parse(ele.GetAttribute("spendmanytimes"));
                     _fireSpeedData._fireAllTime = int.Parse(ele.GetAttribute("firealltime"));
-                    _fireSpeedData._unlockLevel = int.Parse(ele.GetAttribute("unlocklevel"));
+                    _fireSpeedData.m_UnlockLevel = int.Parse(ele.GetAttribute("unlocklevel"));
                     _fireSpeedData._initialCount = int.Parse(ele.GetAttribute("initialcount"));
                 }
             }
@@ -2492,7 +2492,7 @@ public class DataManager : MonoBehaviour
                     _chongFengExData._getGoldMaxRange = int.Parse(ele.GetAttribute("getgoldmaxrange"));
                     _chongFengExData._fistUseRatio = int.Parse(ele.GetAttribute("firstuseratio"));
                     _chongFengExData._normalUseRatio = int.Parse(ele.GetAttribute("normaluseratio"));
-                    _chongFengExData._unlockLevel = int.Parse(ele.GetAttribute("unlocklevel"));
+                    _chongFengExData.m_UnlockLevel = int.Parse(ele.GetAttribute("unlocklevel"));
                     _chongFengExData._backEatRatio = float.Parse(ele.GetAttribute("backeatratio"));
                     _chongFengExData._initialCount = int.Parse(ele.GetAttribute("initialcount"));
                     _chongFengExData._runAllTime = int.Parse(ele.GetAttribute("runalltime"));
@@ -2553,7 +2553,7 @@ public class DataManager : MonoBehaviour
     {
         XmlDocument xmlDoc = null;
 
-        if (Global.Instance._opType == OperatePlatformType.CustomEditionSub)
+        if (Global.Instance.opt_type == OperatePlatformType.CustomEditionSub)
         {
             xmlDoc = ReadXml("VipLevel");
         }
@@ -2580,10 +2580,10 @@ public class DataManager : MonoBehaviour
                 {
                     VipLevelData vipLevelData = new VipLevelData();
                     int level = int.Parse(ele.GetAttribute("level"));
-                    vipLevelData._amount = int.Parse(ele.GetAttribute("money"));
-                    vipLevelData._moneyToGold = int.Parse(ele.GetAttribute("golds"));
-                    vipLevelData._moneyToDiamond = int.Parse(ele.GetAttribute("diamond"));
-                    vipLevelData._unLock = ele.GetAttribute("unlock");
+                    vipLevelData.rechargeNumber = int.Parse(ele.GetAttribute("money"));
+                    vipLevelData.presentGolds = int.Parse(ele.GetAttribute("golds"));
+                    vipLevelData.presentDiamond = int.Parse(ele.GetAttribute("diamond"));
+                    vipLevelData.vipGift = ele.GetAttribute("unlock");
 
                     if (_vipLevelDataDict.ContainsKey(level))
                     {
@@ -2620,7 +2620,7 @@ public class DataManager : MonoBehaviour
 
     public float GetVipLevelDictFloat(string key)
     {
-        int level = GetVipLevel((int)Global.Instance.player._gold);
+        int level = GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond);
         if (_vipEffectsMap.ContainsKey(key))
         {
             if (!_vipEffectsMap[key].ContainsKey(level))
@@ -2665,7 +2665,7 @@ public class DataManager : MonoBehaviour
         int level = 0;
         foreach (KeyValuePair<int, VipLevelData> data in _vipLevelDataDict)
         {
-            if (totalMoney >= data.Value._amount)
+            if (totalMoney >= data.Value.rechargeNumber)
             {
                 level = data.Key;
             }
@@ -2688,15 +2688,15 @@ public class DataManager : MonoBehaviour
 
         int i = 0;
         BottleControlData tempBottleControlData = new BottleControlData();
-        tempBottleControlData._minWaitTime = int.Parse(node.Attributes["minwaittime"].Value);
-        tempBottleControlData._maxWaitTime = int.Parse(node.Attributes["maxwaittime"].Value);
+        tempBottleControlData.waitShowLow = int.Parse(node.Attributes["minwaittime"].Value);
+        tempBottleControlData.waitShowHigh = int.Parse(node.Attributes["maxwaittime"].Value);
         tempBottleControlData._minExtGold = int.Parse(node.Attributes["minextgold"].Value);
         tempBottleControlData._maxExtGold = int.Parse(node.Attributes["maxextgold"].Value);
         tempBottleControlData._minExtDiamond = int.Parse(node.Attributes["minextdiamond"].Value);
         tempBottleControlData._maxExtDiamond = int.Parse(node.Attributes["maxextdiamond"].Value);
         tempBottleControlData._minLeaveDiamnondRatio = float.Parse(node.Attributes["minleavediamnondratio"].Value);
         tempBottleControlData._maxLeaveDiamonderRatio = float.Parse(node.Attributes["maxleavediamonderatio"].Value);
-        tempBottleControlData._hpPoint = int.Parse(node.Attributes["hppoint"].Value);
+        tempBottleControlData._healthValue = int.Parse(node.Attributes["hppoint"].Value);
         tempBottleControlData._eatHurtPoint = float.Parse(node.Attributes["eathurtpoint"].Value);
         tempBottleControlData._sendHurtPoint = float.Parse(node.Attributes["sendhurtpoint"].Value);
         tempBottleControlData._moneyToGold = int.Parse(node.Attributes["moneytogold"].Value);
@@ -2711,7 +2711,7 @@ public class DataManager : MonoBehaviour
             bottleAttribData._recharge = int.Parse(element.GetAttribute("rechargeValue"));
             bottleAttribData._probability = float.Parse(element.GetAttribute("probability"));
             bottleAttribData._cd = int.Parse(element.GetAttribute("cd"));
-            bottleAttribData._luckyValue = int.Parse(element.GetAttribute("luckyValue"));
+            bottleAttribData.sendDropLuckyValue = int.Parse(element.GetAttribute("luckyValue"));
 
             _bottleAttribDataList.Add(bottleAttribData);
         }
@@ -2773,15 +2773,15 @@ public class DataManager : MonoBehaviour
         {
             BulletAttrib tempAttrib = new BulletAttrib();
 
-            tempAttrib._type = (BulletType)Enum.Parse(typeof(BulletType), element.GetAttribute("bullettype"));
+            tempAttrib.type = (BulletType)Enum.Parse(typeof(BulletType), element.GetAttribute("bullettype"));
             tempAttrib._bulletRadius = float.Parse(element.GetAttribute("bulletradius"));
             tempAttrib._fishNetRadius = float.Parse(element.GetAttribute("fishnetradius"));
             tempAttrib._echoCount = int.Parse(element.GetAttribute("echocount"));
-            tempAttrib._speed = float.Parse(element.GetAttribute("speed"));
+            tempAttrib.speed = float.Parse(element.GetAttribute("speed"));
             tempAttrib._hitMax = int.Parse(element.GetAttribute("hitmax_count"));
             tempAttrib._throughCount = int.Parse(element.GetAttribute("through_count"));
 
-            _bulletAttribs.Add(tempAttrib._type, tempAttrib);
+            _bulletAttribs.Add(tempAttrib.type, tempAttrib);
         }
 
         Debug.Log("BulletAttrib Loading finished.");
@@ -2804,7 +2804,7 @@ public class DataManager : MonoBehaviour
             bulletObj._bulletRadius = attrib._bulletRadius;
             bulletObj._fishNetRadius = attrib._fishNetRadius;
             bulletObj._echoCount = attrib._echoCount;
-            bulletObj._speed = attrib._speed;
+            bulletObj._speed = attrib.speed;
             bulletObj._hitMax = attrib._hitMax;
             bulletObj._through_count = attrib._throughCount;
         }
@@ -2899,22 +2899,22 @@ public class DataManager : MonoBehaviour
         {
             FishBookData fishBookData = new FishBookData();
 
-            fishBookData._fishFullType = element.GetAttribute("name");
-            fishBookData._fishSprite = element.GetAttribute("imgname");
-            fishBookData._fishDescribe = element.GetAttribute("describe");
-            fishBookData._fishCHName = element.GetAttribute("chinaname");
+            fishBookData.ID = element.GetAttribute("name");
+            fishBookData.Icon = element.GetAttribute("imgname");
+            fishBookData.Desc = element.GetAttribute("describe");
+            fishBookData.Name = element.GetAttribute("chinaname");
 
             foreach (XmlElement ele in element.ChildNodes)
             {
                 FishBookStarData fishBookStarData = new FishBookStarData();
-                fishBookStarData._starLevel = int.Parse(ele.GetAttribute("startlevel"));
-                fishBookStarData._needFishNum = int.Parse(ele.GetAttribute("needfishnum"));
-                fishBookStarData._diamondNum = int.Parse(ele.GetAttribute("diamondnum"));
+                fishBookStarData.star = int.Parse(ele.GetAttribute("startlevel"));
+                fishBookStarData.count = int.Parse(ele.GetAttribute("needfishnum"));
+                fishBookStarData.reward = int.Parse(ele.GetAttribute("diamondnum"));
 
-                fishBookData._StarDataDic.Add(fishBookStarData);
+                fishBookData.stars.Add(fishBookStarData);
             }
 
-            _fishBookDataDict.Add(fishBookData._fishFullType, fishBookData);
+            _fishBookDataDict.Add(fishBookData.ID, fishBookData);
         }
 
         Debug.Log("ReadFishBook finished.");
@@ -2936,7 +2936,7 @@ public class DataManager : MonoBehaviour
         {
             return string.Empty;
         }
-        return _fishBookDataDict[fullType]._fishSprite;
+        return _fishBookDataDict[fullType].Icon;
     }
 
     public string GetFishNameByType(string fullType)
@@ -2945,7 +2945,7 @@ public class DataManager : MonoBehaviour
         {
             return string.Empty;
         }
-        return _fishBookDataDict[fullType]._fishCHName;
+        return _fishBookDataDict[fullType].Name;
     }
 
     public void LoadGoldStack()
@@ -3062,14 +3062,14 @@ public class DataManager : MonoBehaviour
 
         _playerAddressDict.Clear();
 
-        if (Global.Instance.thirdPlatform == ThirdPlatformType.Platform_HuaWei)
+        if (Global.Instance.mPlatformType == ThirdPlatformType.Platform_HuaWei)
         {
             List<string> list = new List<string>();
             list.Add("华为手机");
             _playerAddressDict.Add("华为手机", list);
         }
 
-		if (Global.Instance.thirdPlatform == ThirdPlatformType.Platform_OPPO)
+		if (Global.Instance.mPlatformType == ThirdPlatformType.Platform_OPPO)
         {
             List<string> list = new List<string>();
             list.Add("OPPO手机");
@@ -3193,7 +3193,7 @@ public class DataManager : MonoBehaviour
     {
         XmlDocument xmlDoc = null;
 
-        if (Global.Instance._opType == OperatePlatformType.CustomEditionSub)
+        if (Global.Instance.opt_type == OperatePlatformType.CustomEditionSub)
         {
             xmlDoc = ReadXml("Submarine_CustomEdition_Sub");
         }
@@ -3214,44 +3214,44 @@ public class DataManager : MonoBehaviour
         foreach (XmlElement element in nodeList)
         {
             SubmarineBaseData submarineData = new SubmarineBaseData();
-            submarineData._submarineName = element.Attributes["name"].Value;
-            submarineData._submarineType = element.Attributes["typeName"].Value;
+            submarineData.Name = element.Attributes["name"].Value;
+            submarineData.ID = element.Attributes["typeName"].Value;
             submarineData._submarinepicName = element.Attributes["picName"].Value;
-            submarineData._hireNeed = int.Parse(element.Attributes["hireNeed"].Value);
-            submarineData._buyNeed = int.Parse(element.Attributes["buyNeed"].Value);
-            submarineData._hireTime = float.Parse(element.Attributes["hireTime"].Value);
-            submarineData._bulletSpeed = float.Parse(element.Attributes["bulletSpeed"].Value);
+            submarineData.mHireExpense = int.Parse(element.Attributes["hireNeed"].Value);
+            submarineData.mBuyExpense = int.Parse(element.Attributes["buyNeed"].Value);
+            submarineData.mRentTime = float.Parse(element.Attributes["hireTime"].Value);
+            submarineData.runSpeed = float.Parse(element.Attributes["bulletSpeed"].Value);
             //清空数据
-            submarineData._submarineProperties.Clear();
+            submarineData.propertys.Clear();
             submarineData._propertyNameList.Clear();
 
             foreach (XmlElement ele in element)
             {
                 SubmarineProperty subProperty = new SubmarineProperty();
-                subProperty._propertyName = ele.GetAttribute("name");
+                subProperty.ID = ele.GetAttribute("name");
                 subProperty._propertyshowName = ele.GetAttribute("showName");
                 subProperty._tip = ele.GetAttribute("tip");
 
-                submarineData._propertyNameList.Add(subProperty._propertyName);
+                submarineData._propertyNameList.Add(subProperty.ID);
 
                 foreach (XmlElement subEle in ele)
                 {
                     SubmarineProperty.PropertyValue tempAttri = new SubmarineProperty.PropertyValue();
                     tempAttri._level = int.Parse(subEle.GetAttribute("level"));
-                    tempAttri._valueShow = subEle.GetAttribute("valueShow");
-                    tempAttri._valueLogic = float.Parse(subEle.GetAttribute("valueLogic"));
-                    tempAttri._needDiamond = int.Parse(subEle.GetAttribute("needDiamond"));
-                    tempAttri._needLevel = int.Parse(subEle.GetAttribute("needLevel"));
-                    tempAttri._probability = float.Parse(subEle.GetAttribute("probability"));
+                    tempAttri.mUpgradeSucceedTip = subEle.GetAttribute("valueShow");
+                    tempAttri.Value = float.Parse(subEle.GetAttribute("valueLogic"));
+                    tempAttri.Cost = int.Parse(subEle.GetAttribute("needDiamond"));
+                    tempAttri.mUnlockLevel = int.Parse(subEle.GetAttribute("needLevel"));
+                    tempAttri.mProbability = float.Parse(subEle.GetAttribute("probability"));
 
-                    subProperty._propertyValueDict.Add(tempAttri._level, tempAttri);
+                    subProperty.property.Add(tempAttri._level, tempAttri);
                 }
 
-                submarineData._submarineProperties.Add(subProperty._propertyName, subProperty);
+                submarineData.propertys.Add(subProperty.ID, subProperty);
             }
 
-            _boatlist.Add(submarineData._submarineType);
-            _submarineDataDict.Add(submarineData._submarineType, submarineData);
+            _boatlist.Add(submarineData.ID);
+            _submarineDataDict.Add(submarineData.ID, submarineData);
 
         }
 
@@ -3313,7 +3313,7 @@ public class DataManager : MonoBehaviour
     {
         XmlDocument xmlDoc = null;
 
-        if (Global.Instance._opType == OperatePlatformType.CustomEditionSub)
+        if (Global.Instance.opt_type == OperatePlatformType.CustomEditionSub)
         {
             xmlDoc = ReadXml("Submarine_CustomEdition_SubExt");
         }
@@ -3345,7 +3345,7 @@ public class DataManager : MonoBehaviour
                 {
                     SubmarineExtData exchangeGoldData = new SubmarineExtData();
 
-                    exchangeGoldData._idgold_used = int.Parse(ele.GetAttribute("used"));
+                    exchangeGoldData.Spention_Start_Count = int.Parse(ele.GetAttribute("used"));
                     exchangeGoldData._idgold_mustsend = int.Parse(ele.GetAttribute("mustsend"));
                     exchangeGoldData._idexchangeratio = int.Parse(ele.GetAttribute("exchangeratio"));
 
@@ -3440,7 +3440,7 @@ public class DataManager : MonoBehaviour
 
         XmlDocument xmlDoc = null;
 
-        if (Global.Instance._opType == OperatePlatformType.CustomEditionSub)
+        if (Global.Instance.opt_type == OperatePlatformType.CustomEditionSub)
         {
             xmlDoc = ReadXml("weapon_CustomEdition_Sub");
         }
@@ -3465,12 +3465,12 @@ public class DataManager : MonoBehaviour
 
             string nameKey = element.GetAttribute("name");
             weaponProp._exp = float.Parse(element.GetAttribute("exp"));
-            weaponProp._consume = int.Parse(element.GetAttribute("consume"));
+            weaponProp.cost = int.Parse(element.GetAttribute("consume"));
             weaponProp._maxHit = int.Parse(element.GetAttribute("max_hit"));
             weaponProp._ratio = float.Parse(element.GetAttribute("ratio"));
-            weaponProp._fireInterval = float.Parse(element.GetAttribute("fire_time_interval"));
-			weaponProp._minRatio = int.Parse(element.GetAttribute("minratio"));
-			weaponProp._maxRatio = int.Parse(element.GetAttribute("maxratio"));
+            weaponProp.shootInterval = float.Parse(element.GetAttribute("fire_time_interval"));
+			weaponProp.minRatio = int.Parse(element.GetAttribute("minratio"));
+			weaponProp.maxRatio = int.Parse(element.GetAttribute("maxratio"));
             foreach (XmlElement ele in element.ChildNodes)
             {
                 WeaponPropExt02 weapon02Data = new WeaponPropExt02();
@@ -3479,24 +3479,24 @@ public class DataManager : MonoBehaviour
                 string propNameShow = ele.GetAttribute("showName");
                 string expense = ele.GetAttribute("expense");
 
-                weapon02Data._propName = propName;
+                weapon02Data.ID = propName;
                 weapon02Data._propShowName = propNameShow;
-                weapon02Data._expense = expense;
+                weapon02Data.buyYellowGold = expense;
 
                 foreach (XmlElement subele in ele.ChildNodes)
                 {
                     WeaponPropExt02.PropertyValue propValue = new WeaponPropExt02.PropertyValue();
 
                     propValue._level = int.Parse(subele.GetAttribute("level"));
-                    propValue._valueShow = subele.GetAttribute("valueShow");
-                    propValue._valueLogic = float.Parse(subele.GetAttribute("valueLogic"));
-                    propValue._needDiamond = int.Parse(subele.GetAttribute("needDiamond"));
-                    propValue._needLevel = int.Parse(subele.GetAttribute("needLevel"));
-                    propValue._probability = float.Parse(subele.GetAttribute("probability"));
+                    propValue.propertyBrief = subele.GetAttribute("valueShow");
+                    propValue.Value = float.Parse(subele.GetAttribute("valueLogic"));
+                    propValue.Cost = int.Parse(subele.GetAttribute("needDiamond"));
+                    propValue.level = int.Parse(subele.GetAttribute("needLevel"));
+                    propValue.probSuccess = float.Parse(subele.GetAttribute("probability"));
 
-                    weapon02Data._propValueDict.Add(propValue._level, propValue);
+                    weapon02Data.Propertys.Add(propValue._level, propValue);
                 }
-                weaponProp._WeaponProp02Dict.Add(propName, weapon02Data);
+                weaponProp.propID.Add(propName, weapon02Data);
             }
 
             _weaponPropDict.Add(nameKey, weaponProp);
@@ -3506,7 +3506,7 @@ public class DataManager : MonoBehaviour
     public WeaponPropExt02 GetWeaponExt02Prop(string weaponName, string propName)
     {
         WeaponProp weaponProp = GetWeaponProp(weaponName);
-        WeaponPropExt02 prop02 = weaponProp._WeaponProp02Dict[propName];
+        WeaponPropExt02 prop02 = weaponProp.propID[propName];
         return prop02;
     }
 
@@ -3526,16 +3526,16 @@ public class DataManager : MonoBehaviour
                 " in WeaponPropExtList.");
         }
 
-        return _weaponPropExtDict[name]._weaponName;
+        return _weaponPropExtDict[name].lvPropString;
     }
 
     public WeaponType GetWeaponType(string weaponName)
     {
         foreach (WeaponPropExt prop in _weaponPropExtDict.Values)
         {
-            if(prop._weaponName == weaponName)
+            if(prop.lvPropString == weaponName)
             {
-                return prop._weaponType;
+                return prop.type;
             }
         }
 
@@ -3565,8 +3565,8 @@ public class DataManager : MonoBehaviour
             WeaponPropExt weaponPropExt = new WeaponPropExt();
 
             string nameValue = element.GetAttribute("typename");
-            weaponPropExt._weaponType = (WeaponType)Enum.Parse(typeof(WeaponType), nameValue);
-            weaponPropExt._weaponName = element.GetAttribute("weapon_prop_name");
+            weaponPropExt.type = (WeaponType)Enum.Parse(typeof(WeaponType), nameValue);
+            weaponPropExt.lvPropString = element.GetAttribute("weapon_prop_name");
 
             _weaponPropExtDict.Add(nameValue, weaponPropExt);
         }

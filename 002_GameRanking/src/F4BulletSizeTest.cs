@@ -55,7 +55,7 @@ public class F4BulletSizeTest : MonoBehaviour
             m_Width = m_bullet.nCatchRadius;
             PathWidth = m_bullet.nFullHitRadius;
         }
-        if (UIManager.Instance.IsDebugMode == true)
+        if (UIManager.instance.IsDebugMode == true)
         {
             BulletSize.enabled = true;
             BulletPathSize.enabled = true;

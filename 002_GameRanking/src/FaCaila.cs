@@ -45,7 +45,7 @@ public class FaCaila : MonoBehaviour
 
     void OnDisable()
     {
-        UIInformEffect.Instance.isPlaying = false;
+        UIInformEffect.singleton.isPlaying = false;
     }
 
     /// <summary>
@@ -64,7 +64,7 @@ public class FaCaila : MonoBehaviour
     /// </summary>
     IEnumerator IETweenChange(GameObject mygo)
     {
-        SoundManager.Instance.PlaySound(soundEffect);
+        SoundManager.inst.PlaySound(soundEffect);
         yield return new WaitForEndOfFrame();
         TweenScale scale = TweenScale.Begin(mygo, turmtime[0], Vector3.one * 1.2f);
         yield return new WaitForSeconds(turmtime[0]);

@@ -206,7 +206,7 @@ public class FishAttrib : MonoBehaviour {
         NotifyFishDead();
 		StartCoroutine(FishDeading(this));
         FishProp prop = DataManager.Instance.GetFishPropData(FishNodeName);
-        switch (prop.quality) {
+        switch (prop._size) {
         case 1:
             eEffectType = WorldEffectType.Qitayu;
             break;
@@ -223,13 +223,13 @@ public class FishAttrib : MonoBehaviour {
         }
 
         if (FishNodeName == "dashayu" && HpLevel == 0) {
-            UIManager.InstanceO.ShowGoodNews(UIInformEffect.InstanceO.PlaySharkDead, string.Empty);
+            UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlaySharkDead, string.Empty);
         }
         if (headObj != null) {
             GameObject.Destroy(headObj);
             headObj = null;
         }
 
-        ParticleForWorld.Instance.PlayEffectFromCache(eEffectType, m_transform.position, prop.deadEffectScale);
+        ParticleForWorld.instance.PlayEffectFromCache(eEffectType, m_transform.position, prop._deadEffectSize);
     }
 }

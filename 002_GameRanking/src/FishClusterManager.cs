@@ -7,7 +7,7 @@ public class FishClusterManager : MonoBehaviour {
     /// <summary>
     /// Looks the manager up in the scene on first use and caches it; stays null if none exists.
     /// </summary>
-    public static FishClusterManager InstanceO {
+    public static FishClusterManager Instance {
         get {
             if (sInstance == null) {
                 sInstance = UnityEngine.Object.FindObjectOfType<FishClusterManager>();

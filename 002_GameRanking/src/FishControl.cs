@@ -172,8 +172,8 @@ public class FishControl {
     /// </summary>
     protected bool PointInScreen(Vector3 pos)
     {
-        float halfWidth = Global.jne.boi + ( 0.6f );
-        float halfHeight = Global.jne.ࢰ + ( 0.6f );
+        float halfWidth = Global.Instance.limitRight + ( 0.6f );
+        float halfHeight = Global.Instance.limitTop + ( 0.6f );
         if (pos.x > halfWidth || pos.x < halfWidth * -1)
         {
             return false;
@@ -279,8 +279,8 @@ public class FishControl {
         vertB = new Vector2(); 
         // The exit box is wider than PointInScreen's (1.5/1.2 against 0.6), so a fish stopped here
         // is no longer on screen.
-        float halfWidth = Global.jne.boi + 1.5f;
-        float halfHeight = Global.jne.ࢰ + 1.2f;
+        float halfWidth = Global.Instance.limitRight + 1.5f;
+        float halfHeight = Global.Instance.limitTop + 1.2f;
         // Only the vertical edge on the side the ray points to and the horizontal edge in its y
         // direction are tested; the horizontal one wins if both hit.
         if (outDir.x < 0)
@@ -342,7 +342,7 @@ public class FishControl {
         float outz = UnityEngine.Random.Range(zRange * -1, zRange * -2);
         result.z = pos.z;
         result.z += (UnityEngine.Mathf.Abs(outz) < 0.05f ? -0.05f : outz);
-        // Mirroring forces y non-negative and keeps z at least 2 away from MainLogic.ࣂ.ࡴ.
+        // Mirroring forces y non-negative and keeps z at least 2 away from MainLogic.instance.ࡴ.
         if (mirror)
         {
             if (result.y < 0)
@@ -351,9 +351,9 @@ public class FishControl {
             }
 
             float zGap = 2.0f;
-            if (UnityEngine.Mathf.Abs(result.z - MainLogic.ࣂ.ࡴ) < zGap)
+            if (UnityEngine.Mathf.Abs(result.z - MainLogic.instance.ࡴ) < zGap)
             {
-                if (result.z < MainLogic.ࣂ.ࡴ)
+                if (result.z < MainLogic.instance.ࡴ)
                 {
                     result.z -= zGap;
                 }

@@ -132,7 +132,7 @@ public  class FishControlManager : MonoBehaviour
     {
 
         FishControl control = null;
-        SplineInterpolator spline = SplineManager.ljm.CreateSplineInterpolator(splineName);
+        SplineInterpolator spline = SplineManager.Instance.CreateSplineInterpolator(splineName);
         if (spline == null)
         {
             throw new System.Exception("CreateFishControl, could't find the Spline:" + splineName);

@@ -30,10 +30,10 @@ public  class FishGroupControl : FishControl
     /// </summary>
     protected int GetNearestSide(Vector3 p)
     {
-        float right = Mathf.Abs(Global.jne.boi - p.x);
-        float left = Mathf.Abs(Global.jne.boi * -1 - p.x);
-        float top = Mathf.Abs(Global.jne.ࢰ - p.y);
-        float bottom = Mathf.Abs(Global.jne.ࢰ * -1 - p.y);
+        float right = Mathf.Abs(Global.Instance.limitRight - p.x);
+        float left = Mathf.Abs(Global.Instance.limitRight * -1 - p.x);
+        float top = Mathf.Abs(Global.Instance.limitTop - p.y);
+        float bottom = Mathf.Abs(Global.Instance.limitTop * -1 - p.y);
 
         int s = 0;
         float horzDistance = right;
@@ -73,20 +73,20 @@ public  class FishGroupControl : FishControl
         switch (side)
         {
             case 0:
-                result.x = Global.jne.boi + margin;
+                result.x = Global.Instance.limitRight + margin;
                 result.y = UnityEngine.Random.Range(pos.y + range, pos.y - range);
                 break;
             case 1:
-                result.x = (Global.jne.boi + margin) * -1 ;
+                result.x = (Global.Instance.limitRight + margin) * -1 ;
                 result.y = UnityEngine.Random.Range(pos.y + range, pos.y - range);
 
                 break;
             case 2:
-                result.y = Global.jne.ࢰ + margin;
+                result.y = Global.Instance.limitTop + margin;
                 result.x = UnityEngine.Random.Range(pos.x + range, pos.x - range);
                 break;
             case 3:
-                result.y = (Global.jne.ࢰ + margin) * -1; 
+                result.y = (Global.Instance.limitTop + margin) * -1; 
                 result.x = UnityEngine.Random.Range(pos.x + range, pos.x - range);
                 break;
 

@@ -28,4 +28,20 @@ public class FishProp
 	public float effectRange;
 
 	public int rewardGold;
+	public float getRatioA;
+	public float getRatioB;
+	public float getRatioC;
+	public float ratioWithDiamond;
+	public int _unlockLevel;
+	public int _size;
+	public float _effectRatio;
+	public int _effectType;
+	public float _deadEffectSize;
+	public float _isspfishratio;
+	public int FishLevel;
+	public float ZanBangPercent;
+	public CatchNetCheckType catchNetCheckType;
+	public float ratioWithMoney;
+	public float ratioWithWander;
+	public float ratioWithGenerous;
 }

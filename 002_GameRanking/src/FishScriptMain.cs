@@ -98,7 +98,7 @@ using System;
         
         public void ShowTimeExpiredMsg()
         {
-            UIMessageBox.ljz.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, s_TimeExpiredMsg);
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, s_TimeExpiredMsg);
         }
 
 
@@ -118,14 +118,14 @@ using System;
             // until it shows.
             yield return new WaitForSeconds(2.0f);
 
-            UIMessageBox.ljz.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, s_CrackMsg);
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, s_CrackMsg);
         }
 
         IEnumerator DelayShowInvalidVerMsg()
         {
             yield return new WaitForSeconds(2.0f);
 
-            UIMessageBox.ljz.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, s_InvalidVerMsg);
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, s_InvalidVerMsg);
         }
 
         public  void PreInit()
@@ -192,7 +192,7 @@ using System;
             yield return new WaitForSeconds(3.0f);
 
             // Closing this box quits the application.
-            UIMessageBox.ljz.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, s_CheatingMsg, () =>
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, s_CheatingMsg, () =>
             {
                 Application.Quit();
             });

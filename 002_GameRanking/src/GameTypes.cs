@@ -1,5 +1,12 @@
 using UnityEngine;
 
+public enum ActiveStatus
+{
+    StartActive = 0,
+    StopActive = 1,
+    DeleteActive = 2,
+}
+
 public enum ActionType
 {
     Heartbeat = 1,
@@ -77,15 +84,9 @@ public enum CannonState
     Click = 4,
 }
 
-public enum ChangeRatioType
+public enum CatchNetCheckType
 {
     None = 0,
-    FirstRatio = 1,
-    UnLockRatio = 2,
-    UnLockWeapon = 3,
-    PayForMall = 4,
-    SendYourGold = 5,
-    BackGetGold = 6,
 }
 
 internal enum ErrorCode
@@ -93,6 +94,23 @@ internal enum ErrorCode
     Success = 0,
     ConnectError = -1,
     TimeOutError = -2,
+}
+
+public enum eOrientationMode
+{
+    NODE = 0,
+    TANGENT = 1,
+}
+
+public enum eWrapMode
+{
+    ONCE = 0,
+    LOOP = 1,
+}
+
+public enum FishBookState
+{
+    ENUM_STATE_1STARACHEIVED = 1,
 }
 
 public enum FishControlType
@@ -188,6 +206,7 @@ public enum MessageBoxType
     MB_LuckyRewardBox = 9,
     MB_PreferentialBox = 10,
     MB_ForceExitMsgBox = 11,
+    MB_LenovoBox = 12,
 }
 
 public delegate void MsgConfirmDelegate();
@@ -202,11 +221,7 @@ public enum NetworkType
 
 public delegate void OnFishControlEndCallback(string controlName);
 
-public delegate void OnFishCreateDelegate(FishAttrib fish);
-
-public delegate void OnFishDeadDelegate(FishAttrib fish);
-
-public delegate void OnFishDestroyDelegate(FishAttrib fish);
+public delegate void onBulletGetScore(int score);
 
 public delegate void OnNodeArrivalCallback(int index, SplineNode node);
 
@@ -296,4 +311,60 @@ public enum StartupUIStateType
     SUT_Logo = 0,
     SUT_SceneSelect = 1,
     SUT_Exit = 2,
+}
+
+public enum ThirdPlatformType
+{
+    Platform_None = 0,
+    Platform_HuaWei = 1,
+    Platform_OPPO = 2,
+    Platform_QH360 = 3,
+    Platform_Lenovo = 4,
+    Platform_Lenovo_offic = 5,
+    Platform_EGame = 6,
+}
+
+public enum TypeKaPai
+{
+    TKP_Gold = 0,
+    TKP_TelephoneFare = 1,
+}
+
+public enum UIViewType
+{
+    UI_NORMAL = 0,
+    UI_FEEDBACK = 1,
+    UI_MALL = 2,
+    UI_RANKLIST = 3,
+    UI_SETTING = 4,
+    UI_SCREENSHOTSHARE = 5,
+    UI_FISHLIST = 6,
+    UI_BOAT = 7,
+    UI_REWARD = 8,
+    UI_SELSCTCANNON = 9,
+    UI_PICSHAREREWARD = 10,
+    UI_BARRAGE = 11,
+    UI_CONTINUOSLOGIN = 12,
+    UI_Treasure = 13,
+    UI_VIP = 14,
+    UI_Ratio = 15,
+    UI_Discount = 16,
+    UI_Skill = 17,
+    UI_RedPacket = 18,
+    UI_2DCode = 19,
+    UI_Draw = 20,
+}
+
+// Values follow BulletType (SE01 = BU01, ...); 20 and up are the special cannons.
+public enum WeaponType
+{
+    None = 0,
+    SE01_BLAST_CANNON = 1,
+    SE02_TWO_CANNON = 2,
+    SE03_THREE_CANNON = 3,
+    SE04_POUND_CANNON = 4,
+    SE06_SUBMACHINE_CANNON = 6,
+    SE09_LIGHTNING_CANNON = 9,
+    SE14_DANMUPAO_CANNON = 14,
+    SE20_DoubleCannon = 20,
 }

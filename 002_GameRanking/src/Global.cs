@@ -98,7 +98,7 @@ public class Global : MonoBehaviour {
 	
 	public System.DateTime GetInstalledTime()
 	{
-		return newPlayer.installDate;
+		return newPlayer.recordTime;
 	}
 	
 	/// <summary>
@@ -265,7 +265,7 @@ public class Global : MonoBehaviour {
 		{
 			Debug.LogError("LoadConfigs exception:" + ex);
 
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "加载配置文件出错，数据已损坏，请重新安装!");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "加载配置文件出错，数据已损坏，请重新安装!");
 		}
 		
         // InitPlayerAttrib only fills a new player; ReparePlayerAttrib then adds starting and
@@ -281,10 +281,10 @@ public class Global : MonoBehaviour {
         string[] values = new string[5];
 
         keys[0] = "userid";
-        values[0] = newPlayer.userId.ToString();
+        values[0] = newPlayer.accountId.ToString();
 
         keys[1] = "channel";
-        values[1] = Player.channel;
+        values[1] = Player.CurrentChannelName;
 
         keys[2] = "level";
         values[2] = newPlayer.level.ToString();
@@ -293,7 +293,7 @@ public class Global : MonoBehaviour {
         values[3] = newPlayer.gold.ToString();
         
         keys[4] = "diamonds";
-        values[4] = newPlayer.diamond.ToString();
+        values[4] = newPlayer.diamondNum.ToString();
 
         Platform.Instance.CallSendGameStats("user_entergame", keys, values);
 		
@@ -310,8 +310,8 @@ public class Global : MonoBehaviour {
         // Volume is changed only when the platform scale is below 1.
         if (Platform.VolumeScale < 0.99f)
         {
-            SoundManager.Instance.SetMusicVolume(Platform.VolumeScale, 0.5f);
-            SoundManager.Instance.SetSoundVolume(Platform.VolumeScale);
+            SoundManager.inst.SetMusicVolume(Platform.VolumeScale, 0.5f);
+            SoundManager.inst.SetSoundVolume(Platform.VolumeScale);
         }
     }
 
@@ -323,22 +323,22 @@ public class Global : MonoBehaviour {
         {
             // Enum.Parse throws on a name that is not a WeaponType, which stops the repair.
             WeaponType weapontype = (WeaponType)Enum.Parse(typeof(WeaponType), strweapon[i]);
-            if (!newPlayer.ownWeaponList.ContainsKey(weapontype))
+            if (!newPlayer.weaponListAttirb.ContainsKey(weapontype))
             {
                 WeaponListAttrib attrib = new WeaponListAttrib();
                 attrib.weaponType = weapontype;
-                attrib.weaponBeginUnlockTime = 0;
+                attrib.rentLength = 0;
 
-                newPlayer.ownWeaponList.Add(attrib.weaponType, attrib);
+                newPlayer.weaponListAttirb.Add(attrib.weaponType, attrib);
             }
         }
 
-        foreach (string key in DataManager.Instance.WeaponData.Keys)
+        foreach (string key in DataManager.Instance.weaponPropList.Keys)
         {
             WeaponType weapontpye = DataManager.Instance.GetWeaponType(key);
-            if (!newPlayer.weapons.ContainsKey(weapontpye))
+            if (!newPlayer.weaponAttribs.ContainsKey(weapontpye))
             {
-                newPlayer.weapons.Add(weapontpye, new WeaponAttrib());
+                newPlayer.weaponAttribs.Add(weapontpye, new WeaponAttrib());
             }
         }
     }
@@ -349,17 +349,17 @@ public class Global : MonoBehaviour {
     /// </summary>
     public void InitPlayerAttrib()
     {
-        if (newPlayer.attribInitialized)
+        if (newPlayer.isInited)
         {
             return;
         }
 		
 		newPlayer.gold = DataManager.Instance.GetGlobalVarInt("StartGold");
         
-		newPlayer.diamond = DataManager.Instance.GetGlobalVarInt("StartDiamond");
+		newPlayer.diamondNum = DataManager.Instance.GetGlobalVarInt("StartDiamond");
 
-        newPlayer.fireSpeedSkillLevel = DataManager.Instance.GetFireSpeedSkill().level;
-        newPlayer.chongFengExSkillLevel = DataManager.Instance.GetChongFengExSkill().level;
+        newPlayer.dayFirstShootCount = DataManager.Instance.GetFireSpeedSkill()._initialCount;
+        newPlayer.dayCanFirstShootCount = DataManager.Instance.GetChongFengExSkill()._initialCount;
 
         string globalVarName = "StartUsedWeapon";
         string[] strweapon = DataManager.Instance.GetGlobalVarStringArr(globalVarName);
@@ -367,37 +367,37 @@ public class Global : MonoBehaviour {
         {
             WeaponListAttrib attrib = new WeaponListAttrib();
             attrib.weaponType = (WeaponType)Enum.Parse(typeof(WeaponType), strweapon[i]);
-            attrib.weaponBeginUnlockTime = 0;
+            attrib.rentLength = 0;
 
-            if (!newPlayer.ownWeaponList.ContainsKey(attrib.weaponType))
+            if (!newPlayer.weaponListAttirb.ContainsKey(attrib.weaponType))
             {
-                newPlayer.ownWeaponList.Add(attrib.weaponType, attrib);
+                newPlayer.weaponListAttirb.Add(attrib.weaponType, attrib);
             }
         }
 		
 		newPlayer.goldRate = 1.0f;
 		newPlayer.expRate = 1.0f;
-		newPlayer.ratioInfo.currentRatio = DataManager.Instance.GetGlobalVarInt("StartUsedRatio");
+		newPlayer.weaponRatioAttrib.currentRatio = DataManager.Instance.GetGlobalVarInt("StartUsedRatio");
         // The maximum ratio starts equal to the starting ratio.
-        newPlayer.ratioInfo.maxRatio = newPlayer.ratioInfo.currentRatio;
+        newPlayer.weaponRatioAttrib.maxRatio = newPlayer.weaponRatioAttrib.currentRatio;
 		
-        foreach (string key in DataManager.Instance.WeaponData.Keys)
+        foreach (string key in DataManager.Instance.weaponPropList.Keys)
         {
             WeaponType weapontpye = DataManager.Instance.GetWeaponType(key);
-            if (!newPlayer.weapons.ContainsKey(weapontpye))
+            if (!newPlayer.weaponAttribs.ContainsKey(weapontpye))
             {
-                newPlayer.weapons.Add(weapontpye, new WeaponAttrib());
+                newPlayer.weaponAttribs.Add(weapontpye, new WeaponAttrib());
             }
         }
 		
 		InitSubMarineAttrib();
 
         // Install time is recorded here only, so it marks first initialization, not each launch.
-        newPlayer.installDate = System.DateTime.Now;
+        newPlayer.recordTime = System.DateTime.Now;
 
         FishScriptMain.Instance.InitPlayer();
 
-        newPlayer.attribInitialized = true;
+        newPlayer.isInited = true;
     }
 	
 	public void SetAppVCode( string code)
@@ -412,8 +412,8 @@ public class Global : MonoBehaviour {
         // A zero on either side skips the check; only two nonzero codes that differ stop server
         // sends and force an exit.
         if (appScode != 0 
-                && (int)newPlayer.savedSCode != 0
-                && (int)newPlayer.savedSCode != Instance.appScode)
+                && (int)newPlayer.loginSystemCode != 0
+                && (int)newPlayer.loginSystemCode != Instance.appScode)
         {
             FishScriptMain.Instance.IsServerStop_NoSend = true;
             StartCoroutine(DelayShowExitMsg());
@@ -427,7 +427,7 @@ public class Global : MonoBehaviour {
         // The delay gives the UI time to come up before the message box.
         yield return new WaitForSeconds(2);
 
-        UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "存档不正确，将被重转置，请退出后重进游戏！",
+        UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "存档不正确，将被重转置，请退出后重进游戏！",
                                         delegate()
                                         {
                                             Application.Quit();
@@ -476,19 +476,19 @@ public class Global : MonoBehaviour {
 	/// </summary>
 	void InitSubMarineAttrib()
 	{
-		Instance.newPlayer.submarines.Clear();
-		foreach ( string key in DataManager.Instance.SubmarineNames)
+		Instance.newPlayer.submarineAttirb.Clear();
+		foreach ( string key in DataManager.Instance._boatlist)
 		{
 			SubmarineAttrib attrib = new SubmarineAttrib();
 			attrib.subMarineName = key;
 			attrib.subMarineUpgradeList.Clear();
-			List<string> upgradelist = DataManager.Instance.GetSubmarineData(key).upgradeList;
+			List<string> upgradelist = DataManager.Instance.GetSubmarineData(key)._propertyNameList;
 			foreach (string temp_s in upgradelist)
 			{
 				attrib.subMarineUpgradeList.Add(temp_s, new SeInt(0));
 			}
 			
-			Instance.newPlayer.submarines.Add(attrib.subMarineName, attrib);
+			Instance.newPlayer.submarineAttirb.Add(attrib.subMarineName, attrib);
 		}
 	}
 

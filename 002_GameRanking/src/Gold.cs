@@ -114,7 +114,7 @@ public class Gold : MonoBehaviour
             // segments[1].
             if (ctTime > (time))
             {
-                SoundManager.Instance.PlaySound(beginSoundEffect);
+                SoundManager.inst.PlaySound(beginSoundEffect);
                 break;
             }
             yield return new WaitForEndOfFrame();

@@ -2,9 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public delegate void GoldOnTargetReachedDelegate();
 
-public class GoldManager : MonoBehaviour 
+public partial class GoldManager : MonoBehaviour 
 {	
 	public	PropFlyData			goldData;		//飞金币的数据
 	public	PropFlyData			goldData02;		//飞金币的数据
@@ -62,7 +61,7 @@ public class GoldManager : MonoBehaviour
 
 		    // The headline shows the base count plus the extra score, for example 500 + 300 = 800.
 		    int headScore = count + _extScore;
-		    UIManager.Instance.ShowGoodNews(UIInformEffect.Instance.PlayFaCaila, headScore.ToString());
+		    UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlayFaCaila, headScore.ToString());
 		}
 	}
 
@@ -155,7 +154,7 @@ public class GoldManager : MonoBehaviour
 		// and 0.5 seconds.
 		yield return new WaitForSeconds(Random.Range(0f, nubberTime * 10f) / 10f);
 
-		SoundManager.Instance.PlaySound(SoundEffect.SE_GetGold);
+		SoundManager.inst.PlaySound(SoundEffect.SE_GetGold);
 		// nubberTimeMore also enlarges the props. A value of 0.2 makes them 1.2 times
 		// data.PropScale.
 		Vector3 scale = Vector3.one * data.PropScale*(1+nubberTimeMore);
@@ -283,7 +282,7 @@ public class GoldManager : MonoBehaviour
     {
         yield return new WaitForSeconds(Random.Range(0f, nubberTime * 10f) / 10f);
         // sigf is the sign of the screen x position relative to two-thirds of the screen width.
-        float sigf = Mathf.Sign(MainLogic.Instance.PointUIToScreen(pos).x - Screen.width * 2 / 3);
+        float sigf = Mathf.Sign(MainLogic.instance.PointUIToScreen(pos).x - Screen.width * 2 / 3);
 
         // The extra-score bubble always appears at the head score icon, not at the catch position.
         Vector3 destinationPos = GoldMainUITarget.Instance.headScoreIcon.position;
@@ -471,7 +470,7 @@ public class GoldManager : MonoBehaviour
         Vector3 scale = Vector3.one * data.EffectScale *(1+nubberTimeMore);
 
         // The position is converted from world space to UI space, and its z is dropped.
-        startPos = (Vector2)MainLogic.Instance.PointWorldToUI(startPos);
+        startPos = (Vector2)MainLogic.instance.PointWorldToUI(startPos);
 
         GameObject obj = returnFishEffect(data);
         // count picks an entry by its 1-based position. A count of 0 or more than
@@ -481,6 +480,6 @@ public class GoldManager : MonoBehaviour
         obj.transform.position = startPos;
         obj.transform.localScale = scale;
         obj.SetActive(true);
-        SoundManager.Instance.PlaySound(data.score[count - 1].voice);
+        SoundManager.inst.PlaySound(data.score[count - 1].voice);
     }
 }

@@ -19,7 +19,7 @@ public class GoldStackManager : UnityEngine.MonoBehaviour {
     /// negative value, isInitialized stays false and the row never scrolls.
     /// </summary>
     public void Init() {
-        this.flashInterval = DataManager.ࡦ.GetGoldStacksFlashTime();
+        this.flashInterval = DataManager.Instance.GetGoldStacksFlashTime();
         if (this.flashInterval > 0) {
             // The first Flash runs at once, with no delay, and then repeats every flashInterval
             // seconds.
@@ -121,7 +121,7 @@ public class GoldStackManager : UnityEngine.MonoBehaviour {
             // The newest stack's count label is hidden before the stack moves.
             this.goldStacks[this.goldStacks.Count - 1].transform.GetChild(1).gameObject.SetActive(false);
         }
-        MainLogic.ࣂ.jnk = 0;
+        MainLogic.instance.jnk = 0;
         this.StartCoroutine(this.OnMoveOver());
     }
     private System.Collections.IEnumerator OnMoveOver() {

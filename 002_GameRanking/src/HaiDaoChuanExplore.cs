@@ -30,7 +30,7 @@ public class HaiDaoChuanExplore : MonoBehaviour
         this.ID = _ID;
         this.PointDiamond = _PointDiamond;
         exploreData = _exploreData;
-        HaiDaoChuan = Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan;
+        HaiDaoChuan = Global.Instance.newPlayer.haidaochuanAttrib;
         UI_HaiDaoChuan._UI_HaiDaoChuan.Refresh();
         switch (exploreData.HaiDaoChuanType)
         {
@@ -47,45 +47,45 @@ public class HaiDaoChuanExplore : MonoBehaviour
     public void StartExplore()
     {
 
-        HaiDaoChuanData t = DataManager.Manager.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID);
+        HaiDaoChuanData t = DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID);
 
         // The cost is the per-expedition gold of the current ship stage times ID. With a Gold of
         // 500 the ten slot needs 5000.
-        if (Global._PlayerInfo._PlayerGameAttrib.gold >= (t.Gold*ID ))
+        if (Global.Instance.newPlayer.gold >= (t.Gold*ID ))
         {
             if (ID == 1)
             {
-                Platform.Instance.CallSendGameStats("haidaochuan_one", (int)Global._PlayerInfo._PlayerGameAttrib.level, "channel", Player.Channel);
-                Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber++;
+                Platform.Instance.CallSendGameStats("haidaochuan_one", (int)Global.Instance.newPlayer.level, "channel", Player.CurrentChannelName);
+                Global.Instance.newPlayer.haidaochuanAttrib.OneNumber++;
             }
             else
             {
-                Platform.Instance.CallSendGameStats("haidaochuan_ten", (int)Global._PlayerInfo._PlayerGameAttrib.level, "channel", Player.Channel);
+                Platform.Instance.CallSendGameStats("haidaochuan_ten", (int)Global.Instance.newPlayer.level, "channel", Player.CurrentChannelName);
                 // The ten slot adds 10 to the same daily counter the single slot uses, so both
                 // draw on one shared limit.
-                Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber += 10;
+                Global.Instance.newPlayer.haidaochuanAttrib.OneNumber += 10;
             }
 
             // The state must be RunToFind before the coroutine starts, because
             // GatherHaiDaoChuanGet and the manager's button dispatch read it while the timer runs.
             exploreData.HaiDaoChuanType = HaiDaoChuanState.RunToFind;
-            Global._PlayerInfo._PlayerGameAttrib.gold -= t.Gold*ID;
+            Global.Instance.newPlayer.gold -= t.Gold*ID;
             // All rewards are rolled up front and stored in exploreData, so finishing or skipping
             // the timer only reveals them and never rerolls.
             for (int i = 0; i < ID; i++)
             {
                 HaiDaoChuanRandeGet();
             }
-            UI_Main._UI_Main.RefreshGoldCount();
+            UI_Main.Instance.RefreshGoldCount();
             StartCoroutine(IEStartExplore());
         }
         else
-            UIMessageBox.Manager.ShowMessageBox(MessageBoxType.MB_RecommendedBuyGoldBox, ":金币不够请充值:HaiDaoChuan");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyGoldBox, ":金币不够请充值:HaiDaoChuan");
     }
 
     IEnumerator IEStartExplore()
     {
-        int time = DataManager.Manager.GetHaiDaoChuanParaInt(PointName);
+        int time = DataManager.Instance.GetHaiDaoChuanParaInt(PointName);
         UI_HaiDaoChuan._UI_HaiDaoChuan.BtnStateChangeRunToFind(ID);
         // The loop ticks once a second and persists the elapsed seconds in exploreData, so a
         // reload continues the countdown. Setting Done breaks out before the wait.
@@ -110,15 +110,15 @@ public class HaiDaoChuanExplore : MonoBehaviour
         exploreData.HaiDaoChuanType = HaiDaoChuanState.CanBeAchieved;
 		// The star effect is refreshed only when WindowType is 0. Otherwise CloseWindow refreshes
 		// it later.
-		if(UIManager.Manager.WindowType == 0)
+		if(UIManager.instance.WindowType == 0)
 			HaiDaoChuanManager.Manager.RefreshEffect(); 
         UI_HaiDaoChuan._UI_HaiDaoChuan.BtnStateChangeCanBeAchieved(ID);
     }
 
     public void HaiDaoChuanRandeGet()
     {
-        HaiDaoChuanData t = DataManager.Manager.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID);
-        int a = t.Achieve;
+        HaiDaoChuanData t = DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID);
+        int a = t._getScoreMax;
         exploreData.HaiDaoChuanAchieve.Add(ReturnAchieveScore(a));
     }
 
@@ -134,7 +134,7 @@ public class HaiDaoChuanExplore : MonoBehaviour
             {
                 // The stage data is fetched inside the loop because a level-up earlier in this
                 // loop changes activeHaiDaoChuanID.
-                HaiDaoChuanData t1 = DataManager.Manager.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID);
+                HaiDaoChuanData t1 = DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID);
                 HaiDaoChuan.ExpProgress += t.ExpPlus;
                 HaiDaoChuan.GoldProgress += t.GoldPlus;
                 // Both bars must strictly exceed their targets. Each pass adds at most one level,
@@ -149,14 +149,14 @@ public class HaiDaoChuanExplore : MonoBehaviour
             }
             else
             {
-                HaiDaoChuanData t1 = DataManager.Manager.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID);
+                HaiDaoChuanData t1 = DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID);
                 HaiDaoChuan.ExpProgress = t1.ExpProNeed;
                 HaiDaoChuan.GoldProgress = t1.GoldProNeed;
                 t.ExpPlus = 0;
                 t.GoldPlus = 0;
             }
-            Global._PlayerInfo._PlayerGameAttrib.gold += t.Gold;
-            Global._PlayerInfo._PlayerGameAttrib.diamond += t.DropDiamond;
+            Global.Instance.newPlayer.gold += t.Gold;
+            Global.Instance.newPlayer.diamondNum += t.DropDiamond;
 
         }
         exploreData.HaiDaoChuanType = HaiDaoChuanState.Normal;
@@ -179,10 +179,10 @@ public class HaiDaoChuanExplore : MonoBehaviour
         while (_Achieve > 0)
         {
             int m = UnityEngine.Random.Range(1, _Achieve);
-            HaiDaoChuanAchieveData data = DataManager.Manager.GetHaiDaoChuanAchieve(m);
+            HaiDaoChuanAchieveData data = DataManager.Instance.GetHaiDaoChuanAchieve(m);
             int index = 0;
 			int Odds = 20;
-			if(Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.HaiDaoChuanLevel == 3)
+			if(Global.Instance.newPlayer.haidaochuanAttrib.HaiDaoChuanLevel == 3)
 			{
 				Odds = 18;
 			}
@@ -208,10 +208,10 @@ public class HaiDaoChuanExplore : MonoBehaviour
             }
             switch (index)
             {
-                case 0: haiDaoChuanAchieveGet.Gold += UnityEngine.Random.Range(data.BaseGoldMin, data.BaseGoldMax); break;
-                case 1: haiDaoChuanAchieveGet.DropDiamond += UnityEngine.Random.Range(data.DropDiamondMin, data.DropDiamondMax); break;
-                case 2: haiDaoChuanAchieveGet.ExpPlus += UnityEngine.Random.Range(data.ExpPlusMin, data.ExpPlusMax); break;
-                case 3: haiDaoChuanAchieveGet.GoldPlus += UnityEngine.Random.Range(data.GoldPlusMin, data.GoldPlusMax); break;
+                case 0: haiDaoChuanAchieveGet.Gold += UnityEngine.Random.Range(data._getGoldMin, data._getGoldMax); break;
+                case 1: haiDaoChuanAchieveGet.DropDiamond += UnityEngine.Random.Range(data._getDiamondMin, data._getDiamondMax); break;
+                case 2: haiDaoChuanAchieveGet.ExpPlus += UnityEngine.Random.Range(data._getWoodMin, data._getWoodMax); break;
+                case 3: haiDaoChuanAchieveGet.GoldPlus += UnityEngine.Random.Range(data._getFeMin, data._getFeMax); break;
                 default: break;
             }
             _Achieve -= m;
@@ -223,20 +223,20 @@ public class HaiDaoChuanExplore : MonoBehaviour
     {
         // The skip price is read from the para table under the name given in PointDiamond. It is
         // charged only while the slot is counting down.
-        int time = DataManager.Manager.GetHaiDaoChuanParaInt(PointDiamond);
+        int time = DataManager.Instance.GetHaiDaoChuanParaInt(PointDiamond);
         if (exploreData.HaiDaoChuanType == HaiDaoChuanState.RunToFind)
         {
-            if (Global._PlayerInfo._PlayerGameAttrib.diamond >= time)
+            if (Global.Instance.newPlayer.diamondNum >= time)
             {
                 // Done makes the running coroutine exit on its next tick, and that exit marks the
                 // slot collectible.
                 Done = true;
-                Global._PlayerInfo._PlayerGameAttrib.diamond -= time;
+                Global.Instance.newPlayer.diamondNum -= time;
                 exploreData.HaiDaoChuanTime = 0;
-                UI_Main._UI_Main.RefreshDiamondCount();
+                UI_Main.Instance.RefreshDiamondCount();
             }
             else
-                UIMessageBox.Manager.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, time*2 + ":钻石不足，请购买:HaiDaoChuan");
+                UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, time*2 + ":钻石不足，请购买:HaiDaoChuan");
 
         }
     }

@@ -32,12 +32,12 @@ public class HaiDaoChuanManager : MonoBehaviour
     {
         // The daily expedition count resets on the first Init of a new day, and the stored time
         // becomes now.
-        if (MainLogic.Manager.IsBeforeToday(Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.InvestMentTime))
+        if (MainLogic.instance.IsBeforeToday(Global.Instance.newPlayer.haidaochuanAttrib.InvestMentTime))
         {
-            Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber = 0;
-            Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.InvestMentTime = System.DateTime.Now;
+            Global.Instance.newPlayer.haidaochuanAttrib.OneNumber = 0;
+            Global.Instance.newPlayer.haidaochuanAttrib.InvestMentTime = System.DateTime.Now;
         }
-        HaiDaoChuanInfo = Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan;
+        HaiDaoChuanInfo = Global.Instance.newPlayer.haidaochuanAttrib;
         if (HaiDaoChuanInfo == null)
         {
             Debug.LogError("weikong ");
@@ -51,11 +51,11 @@ public class HaiDaoChuanManager : MonoBehaviour
     {
         if (OnceExplore.exploreData.HaiDaoChuanType == HaiDaoChuanState.CanBeAchieved || TenExplore.exploreData.HaiDaoChuanType == HaiDaoChuanState.CanBeAchieved)
         {
-            UI_Main._UI_Main.PlayStarEffect(UI_Main._UI_Main.BottomFixedPosition.GetChild(1).GetChild(3));
+            UI_Main.Instance.PlayStarEffect(UI_Main.Instance.BottomFixedPosition.GetChild(1).GetChild(3));
         }
         else
         {
-            UI_Main._UI_Main.StopStarEffect(UI_Main._UI_Main.BottomFixedPosition.GetChild(1).GetChild(3));
+            UI_Main.Instance.StopStarEffect(UI_Main.Instance.BottomFixedPosition.GetChild(1).GetChild(3));
         }
     }
 
@@ -68,10 +68,10 @@ public class HaiDaoChuanManager : MonoBehaviour
         get
         {
             int ID;
-            if (Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.HaiDaoChuanLevel >= 3)
+            if (Global.Instance.newPlayer.haidaochuanAttrib.HaiDaoChuanLevel >= 3)
                 ID = 2;
             else
-                ID = (int)Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.HaiDaoChuanLevel;
+                ID = (int)Global.Instance.newPlayer.haidaochuanAttrib.HaiDaoChuanLevel;
             return ID;
         }
     }
@@ -92,31 +92,31 @@ public class HaiDaoChuanManager : MonoBehaviour
             case HaiDaoChuanState.Normal:
 
                 // The single slot is refused only once the count reaches the limit.
-                if (Name == "Once" && Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber >= DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit"))
+                if (Name == "Once" && Global.Instance.newPlayer.haidaochuanAttrib.OneNumber >= DataManager.Instance.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit"))
                 {
-                    UIMessageBox.Manager.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "本日探宝限制次数：" + Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber + "/" + DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") + "次，请明日再来！");
+                    UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "本日探宝限制次数：" + Global.Instance.newPlayer.haidaochuanAttrib.OneNumber + "/" + DataManager.Instance.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") + "次，请明日再来！");
                     return;
                 }
                 else if (Name == "Ten")
                 {
-                    if (Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber >= DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit"))
+                    if (Global.Instance.newPlayer.haidaochuanAttrib.OneNumber >= DataManager.Instance.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit"))
                     {
-                        UIMessageBox.Manager.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "本日探宝限制次数：" + Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber + "/" + DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") + "次，请明日再来！");
+                        UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "本日探宝限制次数：" + Global.Instance.newPlayer.haidaochuanAttrib.OneNumber + "/" + DataManager.Instance.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") + "次，请明日再来！");
                         return;
                     }
-                    else if (Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber > DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") - 10)
+                    else if (Global.Instance.newPlayer.haidaochuanAttrib.OneNumber > DataManager.Instance.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") - 10)
                     {
-                        UIMessageBox.Manager.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "本日探宝限制次数：" + Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber + "/" + DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") + "次，无法10次探宝，请单次探宝！");
+                        UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "本日探宝限制次数：" + Global.Instance.newPlayer.haidaochuanAttrib.OneNumber + "/" + DataManager.Instance.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") + "次，无法10次探宝，请单次探宝！");
                         return;
                     }
                 }
-                HaiDaoChuanData h = DataManager.Manager.GetHaiDaoChuan(activeHaiDaoChuanID);
+                HaiDaoChuanData h = DataManager.Instance.GetHaiDaoChuan(activeHaiDaoChuanID);
                 // The purchase runs only from the confirm box callback, and StartExplore re-checks
                 // the gold at that point.
-                UIMessageBox.Manager.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "是否投资" + h.Gold * exp.ID + "进行" + exp.ID + "次探险？" + Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan.OneNumber + "/" + DataManager.Manager.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") + "次", exp.StartExplore);
+                UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "是否投资" + h.Gold * exp.ID + "进行" + exp.ID + "次探险？" + Global.Instance.newPlayer.haidaochuanAttrib.OneNumber + "/" + DataManager.Instance.GetGlobalVarInt("HaiDaoChuanOneDayUseTimesLimit") + "次", exp.StartExplore);
                 break;
             case HaiDaoChuanState.RunToFind:
-                UIMessageBox.Manager.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "是否花费" + DataManager.Manager.GetHaiDaoChuanParaInt(exp.PointDiamond).ToString() + "个钻石" + "立刻加速完成探险？", exp.DoneAchieve);
+                UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "是否花费" + DataManager.Instance.GetHaiDaoChuanParaInt(exp.PointDiamond).ToString() + "个钻石" + "立刻加速完成探险？", exp.DoneAchieve);
                 break;
             // Collecting needs no confirmation.
             case HaiDaoChuanState.CanBeAchieved: exp.GatherHaiDaoChuanGet(); break;

@@ -45,7 +45,7 @@ public class InputManager : UnityEngine.MonoBehaviour {
     /// </summary>
     public bool IsMouseOverUI() {
         if (this.isPressingOnScene) {
-            if (UnityEngine.Input.GetMouseButton(0) && UIManager.ljy.IsMainUI()) {
+            if (UnityEngine.Input.GetMouseButton(0) && UIManager.instance.IsMainUI()) {
                 return false;
             } else {
                 this.isPressingOnScene = false;
@@ -74,7 +74,7 @@ public class InputManager : UnityEngine.MonoBehaviour {
     /// the aim is applied.
     /// </summary>
     public void FireInput(UnityEngine.Vector3 screenPosition) {
-        if (UI_Main.ࢡ.ࠔ.hol) {
+        if (UI_Main.Instance.ࠔ.hol) {
             this.SKillControl(screenPosition);
         } else {
             switch (this.cannonState) {
@@ -102,13 +102,13 @@ public class InputManager : UnityEngine.MonoBehaviour {
             return;
         }
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F6) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Menu) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Alpha1) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Keypad1)) {
-            MainLogic.ࣂ.TVMouseChange();
+            MainLogic.instance.TVMouseChange();
         }
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick1Button1)) {
-            UIManager.ljy.OnEscape();
+            UIManager.instance.OnEscape();
         }
         // Aiming and firing only run on the main UI and when both MainLogic flags allow it.
-        if (UIManager.ljy.IsMainUI() && MainLogic.ࣂ.ࠓ && !MainLogic.ࣂ.ࢭ) {
+        if (UIManager.instance.IsMainUI() && MainLogic.instance.ࠓ && !MainLogic.instance.ࢭ) {
             this.KeyControl();
             if (!this.IsMouseOverUI()) {
                 UnityEngine.Vector3 mousePosition = UnityEngine.Input.mousePosition;
@@ -117,15 +117,15 @@ public class InputManager : UnityEngine.MonoBehaviour {
             // Any of these keys, pressed once, triggers the InputDNF call. The held-fire check
             // below uses a different set of keys.
             if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Space) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick1Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick2Button0) || UnityEngine.Input.GetKeyDown(TvKey10) || UnityEngine.Input.GetKeyDown(TvKey23) || UnityEngine.Input.GetKeyDown(TvKey26) || UnityEngine.Input.GetKeyDown(TvKey66) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick3Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick4Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter)) {
-                MainLogic.ࣂ.InputDNF();
+                MainLogic.instance.InputDNF();
             }
             // Space and Joystick1Button0 fire every frame while held, and the other keys fire only
             // on press. The aim point is 100 units along the weapon's local up axis, so the shot
             // follows the current keyboard-set angle.
-            if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Space) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKey(UnityEngine.KeyCode.Joystick1Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick2Button0) || UnityEngine.Input.GetKeyDown(TvKey10) || UnityEngine.Input.GetKeyDown(TvKey23) || UnityEngine.Input.GetKeyDown(TvKey26) || UnityEngine.Input.GetKeyDown(TvKey66) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick3Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick4Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter) || MainLogic.ࣂ.cia) {
+            if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Space) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKey(UnityEngine.KeyCode.Joystick1Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick2Button0) || UnityEngine.Input.GetKeyDown(TvKey10) || UnityEngine.Input.GetKeyDown(TvKey23) || UnityEngine.Input.GetKeyDown(TvKey26) || UnityEngine.Input.GetKeyDown(TvKey66) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick3Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick4Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter) || MainLogic.instance.cia) {
                 UnityEngine.Vector3 screenPosition;
-                if (UI_Main.ࢡ.ࠔ.hol) {
-                    UnityEngine.Vector3 skillTarget = UI_Main.ࢡ.ࠔ.ࡓ.transform.TransformPoint(new UnityEngine.Vector3(0, 1, 0) * 100);
+                if (UI_Main.Instance.ࠔ.hol) {
+                    UnityEngine.Vector3 skillTarget = UI_Main.Instance.ࠔ.ࡓ.transform.TransformPoint(new UnityEngine.Vector3(0, 1, 0) * 100);
                     screenPosition = this.uiCamera.WorldToScreenPoint(skillTarget);
                 } else {
                     UnityEngine.Vector3 cannonTarget = this.cannonTransform.TransformPoint(new UnityEngine.Vector3(0, 1, 0) * 100);
@@ -133,11 +133,11 @@ public class InputManager : UnityEngine.MonoBehaviour {
                 }
                 this.FireInput(screenPosition);
             }
-            if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.UpArrow) && MainLogic.ࣂ.IsCurSkillCurSkllTypeNormal()) {
-                CannonManager.lju.SelectChangeWeapon(CannonManager.lju.ࢵ);
+            if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.UpArrow) && MainLogic.instance.IsCurSkillCurSkllTypeNormal()) {
+                CannonManager.Instance.SelectChangeWeapon(CannonManager.Instance.ࢵ);
             }
-            if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.DownArrow) && MainLogic.ࣂ.IsCurSkillCurSkllTypeNormal()) {
-                CannonManager.lju.SelectChangeWeapon(CannonManager.lju.hvv);
+            if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.DownArrow) && MainLogic.instance.IsCurSkillCurSkllTypeNormal()) {
+                CannonManager.Instance.SelectChangeWeapon(CannonManager.Instance.hvv);
             }
         }
     }
@@ -166,8 +166,8 @@ public class InputManager : UnityEngine.MonoBehaviour {
             // The angle is clamped to plus or minus maxAngle, which is 80 by default.
             this.cannonAngle = UnityEngine.Mathf.Clamp(this.cannonAngle, this.maxAngle * -1, this.maxAngle);
             this.cannonRotation.eulerAngles = new UnityEngine.Vector3(0, 0, this.cannonAngle);
-            if (UI_Main.ࢡ.ࠔ.hol) {
-                UI_Main.ࢡ.ࠔ.ࡓ.transform.rotation = this.cannonRotation;
+            if (UI_Main.Instance.ࠔ.hol) {
+                UI_Main.Instance.ࠔ.ࡓ.transform.rotation = this.cannonRotation;
             } else if (this.cannonTransform.gameObject.activeSelf) {
                 this.cannonTransform.rotation = this.cannonRotation;
             }
@@ -182,59 +182,59 @@ public class InputManager : UnityEngine.MonoBehaviour {
             return;
         }
         if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.E)) {
-            Player player = Global.jne.boh;
-            player.ࣁ += 20;
-            MainLogic.ࣂ.UpdateUIExp();
+            Player player = Global.Instance.newPlayer;
+            player.exp += 20;
+            MainLogic.instance.UpdateUIExp();
         }
         // The level only goes down while it is above 1, so Minus never takes it below 1.
-        if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Minus) && (int) Global.jne.boh.ࠤ > 1) {
-            Global.jne.boh.ࠤ--;
-            if ((int) Global.jne.boh.ࠤ < 0) {
-                Global.jne.boh.ࠤ = 0;
+        if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Minus) && (int) Global.Instance.newPlayer.level > 1) {
+            Global.Instance.newPlayer.level--;
+            if ((int) Global.Instance.newPlayer.level < 0) {
+                Global.Instance.newPlayer.level = 0;
             }
-            UI_Main.ࢡ.ShowLevel((int) Global.jne.boh.ࠤ);
+            UI_Main.Instance.ShowLevel((int) Global.Instance.newPlayer.level);
         }
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Plus)) {
-            Global.jne.boh.ࠤ++;
-            UI_Main.ࢡ.ShowLevel((int) Global.jne.boh.ࠤ);
+            Global.Instance.newPlayer.level++;
+            UI_Main.Instance.ShowLevel((int) Global.Instance.newPlayer.level);
         }
         if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Alpha5)) {
-            Global.jne.boh.ࠤ++;
-            UI_Main.ࢡ.ShowLevel((int) Global.jne.boh.ࠤ);
+            Global.Instance.newPlayer.level++;
+            UI_Main.Instance.ShowLevel((int) Global.Instance.newPlayer.level);
         }
         if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.A)) {
-            Player player = Global.jne.boh;
-            player.ࢋ += 200;
-            UI_Main.ࢡ.RefreshDiamondCount();
+            Player player = Global.Instance.newPlayer;
+            player.diamondNum += 200;
+            UI_Main.Instance.RefreshDiamondCount();
         }
         if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.S)) {
-            Player player = Global.jne.boh;
-            player.cqj += 2000;
-            UI_Main.ࢡ.RefreshGoldCount();
+            Player player = Global.Instance.newPlayer;
+            player.gold += 2000;
+            UI_Main.Instance.RefreshGoldCount();
         }
         if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.LeftShift) && UnityEngine.Input.GetKey(UnityEngine.KeyCode.T)) {
-            MainLogic.ࣂ.UpdataEnergyProcess(100);
+            MainLogic.instance.UpdataEnergyProcess(100);
         }
     }
     public void DebugEditor() {
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F1)) {
-            DataManager.ࡦ.ReloadGameData(true);
+            DataManager.Instance.ReloadGameData(true);
         }
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F2)) {
-            FishSceneManager.ࣂ.SwitchFishScene("Cluster1");
+            FishSceneManager.Instance.SwitchFishScene("Cluster1");
         }
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F3)) {
-            FishSceneManager.ࣂ.SwitchFishScene(string.Empty);
+            FishSceneManager.Instance.SwitchFishScene(string.Empty);
         }
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F4)) {
-            UIManager.ljy.ial = !UIManager.ljy.ial;
+            UIManager.instance.ial = !UIManager.instance.ial;
         }
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F5)) {
-            TestRoot.ljt.hvn = !TestRoot.ljt.hvn;
-            TestRoot.ljt.TestStart();
+            TestRoot.Instance.hvn = !TestRoot.Instance.hvn;
+            TestRoot.Instance.TestStart();
         }
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F9)) {
-            UI_ActivityEditor.ࢎ.ShowActiveEditor();
+            UI_ActivityEditor.Instance.ShowActiveEditor();
         }
     }
     /// <summary>
@@ -254,18 +254,18 @@ public class InputManager : UnityEngine.MonoBehaviour {
     public void NormalControl(UnityEngine.Vector3 screenPosition) {
         this.ChangeRotationFireDir(screenPosition, this.cannonTransform.position);
         this.cannonTransform.rotation = this.cannonRotation;
-        WeaponManager.ࡽ.cut.Fire(this.fireDirection, screenPosition);
+        WeaponManager.Instance.cut.Fire(this.fireDirection, screenPosition);
     }
     public void SKillControl(UnityEngine.Vector3 screenPosition) {
-        this.ChangeRotationFireDir(screenPosition, UI_Main.ࢡ.ࠔ.ࡓ.transform.position);
-        UI_Main.ࢡ.ࠔ.ࡓ.transform.rotation = this.cannonRotation;
+        this.ChangeRotationFireDir(screenPosition, UI_Main.Instance.ࠔ.ࡓ.transform.position);
+        UI_Main.Instance.ࠔ.ࡓ.transform.rotation = this.cannonRotation;
         UnityEngine.Vector3 worldPosition = this.uiCamera.ScreenToWorldPoint(screenPosition);
-        UI_Main.ࢡ.ࠔ.ChongFengExFire(worldPosition);
+        UI_Main.Instance.ࠔ.ChongFengExFire(worldPosition);
     }
     public void DoubleControl(UnityEngine.Vector3 screenPosition) {
         // This cast assumes the current weapon is a Weapon_TwoControlOne whenever the state is
         // DoubleCannon.
-        Weapon_TwoControlOne weapon = WeaponManager.ࡽ.cut as Weapon_TwoControlOne;
+        Weapon_TwoControlOne weapon = WeaponManager.Instance.cut as Weapon_TwoControlOne;
         weapon.FireRotate(screenPosition);
     }
     /// <summary>
@@ -280,7 +280,7 @@ public class InputManager : UnityEngine.MonoBehaviour {
         this.cannonAngle = UnityEngine.Mathf.Clamp(this.cannonAngle, this.maxAngle * -1, this.maxAngle);
         this.cannonRotation.eulerAngles = new UnityEngine.Vector3(0, 0, this.cannonAngle);
         this.cannonTransform.rotation = this.cannonRotation;
-        WeaponManager.ࡽ.cut.Fire(this.fireDirection, screenPosition);
+        WeaponManager.Instance.cut.Fire(this.fireDirection, screenPosition);
     }
     private void Start() {
         this.Init();

@@ -25,19 +25,19 @@ public partial class ItemKaPai : MonoBehaviour
 	public void InitKaPai(int lottery, EnergyAwardData energyAwardData)
     {
         //初始化KapaiType
-        kapaiType = energyAwardData.Type;
+        kapaiType = energyAwardData.type;
 
         // Gold cards scale with lottery. Other cards show Number as phone credit.
-        if (kapaiType == TypeKaPai.TypeGold)
+        if (kapaiType == TypeKaPai.TKP_Gold)
         {
             // Truncates to a multiple of ten, e.g. Number 12.5 times lottery 7 gives 87, which
             // becomes 80.
-            kapaiGoldCount = ((int)(energyAwardData.Number*lottery)/10)*10;
+            kapaiGoldCount = ((int)(energyAwardData.awardScore*lottery)/10)*10;
             Text.text = "X"+kapaiGoldCount;
         }
         else
         {
-            kapaiGoldCount = (int)energyAwardData.Number;
+            kapaiGoldCount = (int)energyAwardData.awardScore;
             // NGUI colour tags turn the credit amount red.
             Text.text = "[ff0000]" + kapaiGoldCount + "元话费[-]";
         }
@@ -55,7 +55,7 @@ public partial class ItemKaPai : MonoBehaviour
     {
         string name="sale_gold_a";
         // Tests the field kapaiType, not _type, so InitKaPai must set the field first.
-        if (kapaiType == TypeKaPai.TypeGold)
+        if (kapaiType == TypeKaPai.TKP_Gold)
         {
             // Bands: below 1000 is f, below 2000 is a, below 10000 is b, below 50000 is c, and
             // anything larger is d.
@@ -125,22 +125,22 @@ public partial class ItemKaPai : MonoBehaviour
         {
             UI_DrawKaPai.instance.AddOpenCount(this);
             Tween.enabled = true;
-            if (kapaiType == TypeKaPai.TypeGold)
+            if (kapaiType == TypeKaPai.TKP_Gold)
             {
-                ParticleForUI.Instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, transform.position, 1);
+                ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, transform.position, 1);
             }
-            SoundManager.instance.PlaySound(SoundEffect.Effect_FaCaiLa);
+            SoundManager.inst.PlaySound(SoundEffect.Effect_FaCaiLa);
         }
 
 
 
         if (_result == true)
         {
-            ParticleForUI.Instance.UIPLayEffectDouble(UIEffectType.UI_SubmarineLevelUp, transform.position, 1);
+            ParticleForUI.instance.UIPLayEffectDouble(UIEffectType.UI_SubmarineLevelUp, transform.position, 1);
         }
         else
         {
-            ParticleForUI.Instance.UIPLayEffectDouble(UIEffectType.UI_SubmarineLevelUpFailed, transform.position, 1);
+            ParticleForUI.instance.UIPLayEffectDouble(UIEffectType.UI_SubmarineLevelUpFailed, transform.position, 1);
         }
 
         bool harfReverse = false;

@@ -10,4 +10,7 @@ public class LevelUpData
 	public int rewardGold;
 
 	public string rewardDesc;
+	public float upgradeExp;
+	public int _rewardDiamond;
+	public string _unLockStr;
 }

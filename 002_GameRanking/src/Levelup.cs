@@ -31,8 +31,8 @@ public class Levelup : MonoBehaviour
 
     private void PropFly()
     {
-        GoldManager.Instance.ShowGold02(propPrefab.transform.position, 10, MainLogic.Instance.curbol.dropgold, OnGoldTargetReachedDelegate);
-        GoldManager.Instance.ShowDimaond(propPrefab.transform.position, MainLogic.Instance.curbol.dropDiamond, MainLogic.Instance.curbol.dropDiamond, MainLogic.Instance.OnDiamondTargetReachedDelegate, 1);
+        GoldManager.Instance.ShowGold02(propPrefab.transform.position, 10, MainLogic.instance.curbol.dropgold, OnGoldTargetReachedDelegate);
+        GoldManager.Instance.ShowDimaond(propPrefab.transform.position, MainLogic.instance.curbol.dropDiamond, MainLogic.instance.curbol.dropDiamond, MainLogic.instance.OnDiamondTargetReachedDelegate, 1);
     }
 
     IEnumerator IEReset()
@@ -57,7 +57,7 @@ public class Levelup : MonoBehaviour
 
     void OnDisable()
     {
-        UIInformEffect.Instance.isPlaying = false;
+        UIInformEffect.singleton.isPlaying = false;
         StopCoroutine("IEMarquee");
     }
 
@@ -106,15 +106,15 @@ public class Levelup : MonoBehaviour
 
     void OnDiamondTargetReachedDelegate(float value, int j)
     {
-        Global.gSaveData.Player.diamond += (int)(value * j);
-        UI_Main.sInstance.RefreshDiamondCount();
+        Global.Instance.newPlayer.diamondNum += (int)(value * j);
+        UI_Main.Instance.RefreshDiamondCount();
     }
 
     void OnGoldTargetReachedDelegate(float value, int j)
     {
         // Value is truncated before multiplying, unlike the diamond handler, which truncates the
         // product.
-        Global.gSaveData.Player.gold += (int)value * j;
-        UI_Main.sInstance.RefreshGoldCount();
+        Global.Instance.newPlayer.gold += (int)value * j;
+        UI_Main.Instance.RefreshGoldCount();
     }
 }

@@ -28,7 +28,7 @@ public class Loading : MonoBehaviour
 		// scene anyway.
 		while (!DataManager.Instance.IsXmlReLoaded()) {
 			if (maxTimes > 15) {
-				DataManager.g_isLoadingXmlTimeOut = true;
+				DataManager._reDownloadXml = true;
 				break;
 			}
 			maxTimes++;

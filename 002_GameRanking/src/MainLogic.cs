@@ -243,7 +243,7 @@ public class MainLogic : MonoBehaviour
 
         Global.Instance.Init();
         //数据初始化
-        player = Global.Instance.player;
+        player = Global.Instance.newPlayer;
         BulletManager.Instance.RefreshBulletPropData();
         SplineManager.Instance.LoadSplines();
         FishClusterManager.Instance.LoadFishClusters();
@@ -272,7 +272,7 @@ public class MainLogic : MonoBehaviour
         NetLogic.Instance.showRedPacketIcon = DataManager.Instance.GetGlobalVarInt("ShowRedPacketIcon") != 0;
 		NetLogic.Instance.showQRCodeIcon = DataManager.Instance.GetGlobalVarInt("ShowQRCodeIcon") != 0;
         // QH360无红包
-        if(Global.Instance.platformType == ThirdPlatformType.Platform_QH360)
+        if(Global.Instance.mPlatformType == ThirdPlatformType.Platform_QH360)
         {
             // This platform never shows the red packet icon, whatever the config says.
             NetLogic.Instance.showRedPacketIcon = false;
@@ -282,38 +282,38 @@ public class MainLogic : MonoBehaviour
         OperateManager.Instance.Init();
 
         //界面初始化
-        UIManager.Instance.Init();
-        SubmarineManager.instance.Init();
-        DanMuManager.instance.Init();
-        HaiDaoChuanManager.instance.Init();
+        UIManager.instance.Init();
+        SubmarineManager.Instance.Init();
+        DanMuManager.Instance.Init();
+        HaiDaoChuanManager.Manager.Init();
         UI_RankList.Instance.Init();
         UI_FishList.Instance.Init();
-        UI_Barrage.instance.Init();
-        UI_DataWinow.instance.Init();
+        UI_Barrage.Instance.Init();
+        UI_DataWinow.ins.Init();
         UI_Boat.Instance.Init();
-        Platform.instance.Init();
-        UI_Mall.instance.Init();
+        Platform.Instance.Init();
+        UI_Mall.Instance.Init();
         UI_ScreenshotShare.Instance.Init();
         UI_Reward.Instance.Init();
-        UI_PicShareReward.instance.Init();
-        UI_SystemMessage.instance.Init();
-        UI_VIP.instance.Init();
+        UI_PicShareReward.Instance.Init();
+        UI_SystemMessage.Instance.Init();
+        UI_VIP.Instance.Init();
         UI_Ratio.Instance.Init();
-        UI_Discount.instance.Init();
+        UI_Discount.ins.Init();
         UI_RedPacket.Instance.Init();
         // 捕获数据初始化
         StartCoroutine(UpdateFishTrend());
         StartCoroutine(WeaponUnlockCheck());
         WeaponManager.Instance.Init();
-        UI_Main.instance.Init();
+        UI_Main.Instance.Init();
         UI_SelectCannon.Instance.Init();
         NetLogic.Instance.Init();
-        UI_ContinuousLogin.Instance.Init();
-        UI_Main.instance.ShowFishScores();
-        PayManager.instance.Init();
-        UI_PlayerInfo.Instance.InitSelectArea();
+        UI_ContinuousLogin.ins.Init();
+        UI_Main.Instance.ShowFishScores();
+        PayManager.Instance.Init();
+        UI_PlayerInfo.Get.InitSelectArea();
         // 加载场景
-        SceneManager.Instance.ShowScene(Global.Instance.curSceneName);
+        SceneManager.Instance.ShowScene(Global.Instance.initScene);
         //启动自动保存
         StartCoroutine(IESave());
         //潜艇对时
@@ -349,7 +349,7 @@ public class MainLogic : MonoBehaviour
         //数据检查逻辑
         CheckData();
 
-        UI_MessageBoard.instance.ShowMessageBoard("菜单键或1键呼出手指！", IconType.IT_None, 10f, 0, true);
+        UI_MessageBoard.Instance.ShowMessageBoard("菜单键或1键呼出手指！", IconType.IT_None, 10f, 0, true);
 
         ShowHowToGoMenu();
     }
@@ -362,9 +362,9 @@ public class MainLogic : MonoBehaviour
     IEnumerator IEShowHowToGoMenu()
     {
         // Repeats the hint every 30 seconds until the level passes 10.
-        while ((int)player.curLevel <= 10)
+        while ((int)player.level <= 10)
         {
-            UI_MessageBoard.instance.ShowMessageBoard("菜单键或1键呼出手指！", IconType.IT_None, 3f, 0, true);
+            UI_MessageBoard.Instance.ShowMessageBoard("菜单键或1键呼出手指！", IconType.IT_None, 3f, 0, true);
             yield return new WaitForSeconds(30f);
         }
     }
@@ -386,7 +386,7 @@ public class MainLogic : MonoBehaviour
         // The first frame hides every window opened during startup.
         if (isFirstCheck)
         {
-            UIManager.Instance.HideAll();
+            UIManager.instance.HideAll();
             isFirstCheck = false;
         }
         // Set every frame, so gameTimeScale overrides any timeScale set elsewhere.
@@ -396,7 +396,7 @@ public class MainLogic : MonoBehaviour
     public void UpdateVip()
     {
         VipUnLock();
-        UI_Main.instance.mBottom.Refresh();
+        UI_Main.Instance.mBottom.Refresh();
     }
 
     IEnumerator WeaponUnlockCheck()
@@ -407,9 +407,9 @@ public class MainLogic : MonoBehaviour
             CheckWeaponIsUnlock();
 
             // Only the weapon in hand accrues use time.
-            if (player.weaponListAttribs.ContainsKey(WeaponManager.Instance.curWeaponType))
+            if (player.weaponListAttirb.ContainsKey(WeaponManager.Instance.curWeaponType))
             {
-                WeaponListAttrib _tem = player.weaponListAttribs[WeaponManager.Instance.curWeaponType];
+                WeaponListAttrib _tem = player.weaponListAttirb[WeaponManager.Instance.curWeaponType];
                 // 20 seconds adds a third to lastSeconds, so the field counts minutes of use.
                 _tem.lastSeconds = _tem.lastSeconds + (20.0f / 60.0f);
             }
@@ -420,7 +420,7 @@ public class MainLogic : MonoBehaviour
     public void CheckWeaponIsUnlock()
     {
         DateTime _curTime = DateTime.Now;
-        foreach (KeyValuePair<WeaponType, WeaponListAttrib> attr in player.weaponListAttribs)
+        foreach (KeyValuePair<WeaponType, WeaponListAttrib> attr in player.weaponListAttirb)
         {
             TimeSpan ts = _curTime - attr.Value.unlockDateTime;
             double _secondTime = ts.TotalSeconds;
@@ -431,7 +431,7 @@ public class MainLogic : MonoBehaviour
 
             // Locked weapons expire after validityTime hours. The absolute value makes a clock set
             // backwards count as elapsed time too.
-            if (attr.Value.isLock != 0 && _secondTime >= (float)attr.Value.validityTime * 3600)
+            if (attr.Value.isRent != 0 && _secondTime >= (float)attr.Value.rentLength * 3600)
             {
                 discountWeaponType = attr.Key;
                 weaponList.Add(discountWeaponType);
@@ -442,13 +442,13 @@ public class MainLogic : MonoBehaviour
         // dictionary throws.
         for (int i = 0; i < weaponList.Count; i++)
         {
-            UI_Main.instance.IsShowCannonLockSprite(weaponList[i], true);
-            player.weaponListAttribs.Remove(weaponList[i]);
+            UI_Main.Instance.IsShowCannonLockSprite(weaponList[i], true);
+            player.weaponListAttirb.Remove(weaponList[i]);
         }
 
         if (weaponList.Count > 0)
         {
-            UI_Mall.instance.RefreshTheMall();
+            UI_Mall.Instance.RefreshTheMall();
         }
 
         weaponList.Clear();
@@ -488,9 +488,9 @@ public class MainLogic : MonoBehaviour
         }
         yield return new WaitForSeconds(1f);
         // Opens the login-reward window only when it is allowed and the streak is not zero.
-        if (UI_ContinuousLogin.Instance.CanOpenLoginRewardWin() && (int)Global.Instance.player.continuousLoginDays != 0)
+        if (UI_ContinuousLogin.ins.CanOpenLoginRewardWin() && (int)Global.Instance.newPlayer.continuousLoginDays != 0)
         {
-            UIManager.Instance.OpenWindow(UIViewType.UI_CONTINUOSLOGIN);
+            UIManager.instance.OpenWindow(UIViewType.UI_CONTINUOSLOGIN);
         }
     }
 
@@ -565,7 +565,7 @@ public class MainLogic : MonoBehaviour
         {
             AddKilledFish(fish.fishType);
         }
-        int _gold = _fishProp.cannonScore;
+        int _gold = _fishProp.score;
         float _fireScore = 0f;
         int randomScore = 0;
         //暴击鱼
@@ -596,14 +596,14 @@ public class MainLogic : MonoBehaviour
                 tempSubmarineGold += _gold;
                 tempSubmarineGold += randomScore;
             }
-            _fireScore = _fishProp.cannonScore * DataManager.Instance.GetRatioScoreScale(shootRatio);
+            _fireScore = _fishProp.score * DataManager.Instance.GetRatioScoreScale(shootRatio);
         }
         else
         {
-            SubmarineManager.instance.m_tempGolds += _gold;
+            SubmarineManager.Instance.m_tempGolds += _gold;
             //潜艇抓住的金币统计
-            SubmarineManager.instance.SubmarineOneDayGoldsGet(_gold);
-            _fireScore = _fishProp.cannonScore * subScoreScale * NetLogic.Instance.goldRatio;
+            SubmarineManager.Instance.SubmarineOneDayGoldsGet(_gold);
+            _fireScore = _fishProp.score * subScoreScale * NetLogic.Instance.goldRatio;
         }
 
         //是否需要奖励
@@ -616,7 +616,7 @@ public class MainLogic : MonoBehaviour
         {
             tempGolds += _gold;
             tempGolds += randomScore;
-            UI_Main.instance.RefreshTempGolds();
+            UI_Main.Instance.RefreshTempGolds();
         }
 
         if (ants.isNeedAddFishScore)
@@ -626,47 +626,47 @@ public class MainLogic : MonoBehaviour
         }
 
         Vector3 _fishScreenPos = PointWorldToUI(fish.cachedFishTransform.position);
-        int _goldCount = ReturnGoldCount(_fishProp.cannonScore);
+        int _goldCount = ReturnGoldCount(_fishProp.score);
         //特殊鱼的金币结算
         if (_isMobilePartical)
         {
             if (isShowFishGold)
             {
-                GoldManager.instance.ShowGoldScore(_fishScreenPos, _gold, randomScore);
+                GoldManager.Instance.ShowGoldScore(_fishScreenPos, _gold, randomScore);
             }
             else
             {
-                Vector3 _submarineDestinationWordPosition = instance.PointWorldToUI(SubmarineManager.instance.goldScoreDestinationTarget.transform.position);
-                GoldManager.instance.ShowCriScore(_submarineDestinationWordPosition, (int)(_cri1Score * 100), _gold);
+                Vector3 _submarineDestinationWordPosition = instance.PointWorldToUI(SubmarineManager.Instance.goldScoreDestinationTarget.transform.position);
+                GoldManager.Instance.ShowCriScore(_submarineDestinationWordPosition, (int)(_cri1Score * 100), _gold);
             }
         }
         else
         {
-            GoldManager.instance.ShowGoldScore(_fishScreenPos, _gold, randomScore);//显示金币数量
+            GoldManager.Instance.ShowGoldScore(_fishScreenPos, _gold, randomScore);//显示金币数量
         }
-        GoldManager.instance.ShowGetGolds(_fishScreenPos, _goldCount, _gold, OnGoldTargetReachedDelegate, shootRatio);
+        GoldManager.Instance.ShowGetGolds(_fishScreenPos, _goldCount, _gold, OnGoldTargetReachedDelegate, shootRatio);
         fish.OnFishDead();
-        UI_Main.instance.RefreshGoldCount();
+        UI_Main.Instance.RefreshGoldCount();
         //掉卡
         FishDeadGetDiscountCard();
-        UI_Main.instance.ShowFishScores();
+        UI_Main.Instance.ShowFishScores();
     }
 
     public void FishDeadGetDiscountCard()
     {
         if (_hasCheck)
         {
-            float _gold = DataManager.Instance.DropTheCardExpression["gold"];
-            float _level = DataManager.Instance.DropTheCardExpression["level"];
-            float _chance = DataManager.Instance.DropTheCardExpression["chance"];
+            float _gold = DataManager.Instance._giftDiscountDict["gold"];
+            float _level = DataManager.Instance._giftDiscountDict["level"];
+            float _chance = DataManager.Instance._giftDiscountDict["chance"];
             // Range(0, 10) * 0.1 gives 0.0..0.9 in steps of 0.1. A chance of 0.9 or more always
             // passes, and a chance of 0 passes only on a zero draw.
             float ran = UnityEngine.Random.Range(0, 10) * 0.1f;
-            if (ran <= _chance && (int)Global.Instance.player.gold <= (int)_gold && (int)Global.Instance.player.curLevel >= (int)_level && (int)Global.Instance.player.vipLevel <= 10)
+            if (ran <= _chance && (int)Global.Instance.newPlayer.gold <= (int)_gold && (int)Global.Instance.newPlayer.level >= (int)_level && (int)Global.Instance.newPlayer.rechargeDiamond <= 10)
             {
-                UIManager.Instance.ShowGoodNews(UIInformEffect.Instance.PlayGetDiscountCard, string.Empty);
+                UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlayGetDiscountCard, string.Empty);
 
-                UI_Main.instance.ShowDiscountCardEffect.gameObject.SetActive(true);
+                UI_Main.Instance.ShowDiscountCardEffect.gameObject.SetActive(true);
                 // At most one card drop per cooldown. DropDiscountCardCD re-arms it.
                 _hasCheck = false;
             }
@@ -677,7 +677,7 @@ public class MainLogic : MonoBehaviour
     IEnumerator DropDiscountCardCD()
     {
         // CD is in minutes. A value of 5 means a check is allowed every 300 seconds.
-        int _lostNetworkTime = (int)DataManager.Instance.DropTheCardExpression["CD"] * 60;
+        int _lostNetworkTime = (int)DataManager.Instance._giftDiscountDict["CD"] * 60;
         while (true)
         {
             yield return new WaitForSeconds(_lostNetworkTime);
@@ -690,7 +690,7 @@ public class MainLogic : MonoBehaviour
         m_collectedGoldCount += goldCount;
         // m_collectedGoldCount is never reset in this class, so the stack shows the running total
         // divided by the ratio of the latest shot.
-        UI_Main.instance.mGold.FlashGoldStack(DataManager.Instance.GetGoldNumByRange(m_collectedGoldCount / ratio), (int)m_collectedGoldCount);
+        UI_Main.Instance.mGold.FlashGoldStack(DataManager.Instance.GetGoldNumByRange(m_collectedGoldCount / ratio), (int)m_collectedGoldCount);
     }
 
     //当武器比例大于当前比例， 比例跳到最近的可以用的比例
@@ -698,14 +698,14 @@ public class MainLogic : MonoBehaviour
     {
         WeaponProp _prop = DataManager.Instance.GetWeaponProp(WeaponManager.Instance.curWeaponType);
         //直接写死， 以后要改的话可以从weaponprop表取出来修改
-        if (_prop.minRatio <= (int)Global.Instance.player.curRatio && _prop.maxRatio >= (int)Global.Instance.player.curRatio
-            && (DataManager.Instance.GetRatioUnlockLevel((int)player.curRatio) <= (int)player.curLevel))
+        if (_prop.minRatio <= (int)Global.Instance.newPlayer.weaponRatioAttrib.currentRatio && _prop.maxRatio >= (int)Global.Instance.newPlayer.weaponRatioAttrib.currentRatio
+            && (DataManager.Instance.GetRatioUnlockLevel((int)player.weaponRatioAttrib.currentRatio) <= (int)player.level))
         {
             //比例在武器的范围内， 并且当前比例已经解锁的， 直接过了
             return;
         }
         List<int> _totalRatioIndex = new List<int>();
-        foreach (int index in DataManager.Instance.allRatioDefDict.Keys)
+        foreach (int index in DataManager.Instance.ratioDictExp.Keys)
         {
             _totalRatioIndex.Add(index);
         }
@@ -715,7 +715,7 @@ public class MainLogic : MonoBehaviour
         // the loop does not end. If curRatio is not a key, nothing changes.
         for (int i = 0; i < _totalRatioIndex.Count; i++)
         {
-            if ((int)player.curRatio == _totalRatioIndex[i])
+            if ((int)player.weaponRatioAttrib.currentRatio == _totalRatioIndex[i])
             {
                 int _tempIndex = i;
                 while (true)
@@ -730,9 +730,9 @@ public class MainLogic : MonoBehaviour
                     }
                     if (_prop.minRatio == _totalRatioIndex[_tempIndex] ||
                         (_prop.minRatio < _totalRatioIndex[_tempIndex] && _prop.maxRatio >= _totalRatioIndex[_tempIndex] &&
-                        (DataManager.Instance.GetRatioUnlockLevel(_totalRatioIndex[_tempIndex]) <= (int)player.curLevel)))
+                        (DataManager.Instance.GetRatioUnlockLevel(_totalRatioIndex[_tempIndex]) <= (int)player.level)))
                     {
-                        player.curRatio = _totalRatioIndex[_tempIndex];
+                        player.weaponRatioAttrib.currentRatio = _totalRatioIndex[_tempIndex];
                         break;
                     }
                 }
@@ -740,7 +740,7 @@ public class MainLogic : MonoBehaviour
                 break;
             }
         }
-        UI_Main.instance.RefreshCurRatio();
+        UI_Main.Instance.RefreshCurRatio();
     }
 
     public void Logic_OnFishHited(FishAttrib fish, float damagePercent, int _weaponAttack, bool _isNeedReward, PropertyAffectsData ants)
@@ -799,7 +799,7 @@ public class MainLogic : MonoBehaviour
     public float GetNowFishRatio(FishProp _fishProp)
     {
         float _nowRatio = 0f;
-        switch (Global.Instance.player.ratioAttrib.curRatioType)
+        switch (Global.Instance.newPlayer.ratioAttrib.curRatioType)
         {
             case GetRatioType.NENER:
                 _nowRatio = _fishProp.getRatioA;
@@ -839,7 +839,7 @@ public class MainLogic : MonoBehaviour
         {
             yield return new WaitForSeconds(120f);
             DateTime dtNow = DateTime.Now;
-            DateTime dt1 = Global.Instance.player.activityAttrib.netDisconnectTime;
+            DateTime dt1 = Global.Instance.newPlayer.activityAttribute.netDisconnectTime;
             TimeSpan ts = DateTime.Now - dt1;
             double _offNetTime = ts.TotalHours;
             if (_offNetTime < 0)
@@ -860,7 +860,7 @@ public class MainLogic : MonoBehaviour
     {
         if (_canShowWindow)
         {
-            UIManager.Instance.OpenWindow(UIViewType.UI_CONTINUOSLOGIN, "don'tsendnet");
+            UIManager.instance.OpenWindow(UIViewType.UI_CONTINUOSLOGIN, "don'tsendnet");
         }
     }
     #endregion
@@ -905,12 +905,12 @@ public class MainLogic : MonoBehaviour
         if (FishControl.createFishAdd != null)
         {
             FishProp _fishProp = DataManager.Instance.GetFishPropData(fish.fishType);
-            if (_fishProp.cannonScore >= DataManager.Instance.GetGlobalVarInt("ExtFishDownScore"))
+            if (_fishProp.score >= DataManager.Instance.GetGlobalVarInt("ExtFishDownScore"))
             {
                 // The bonus is added per shot ratio at death. With cannonScore 40 and a
                 // FishExtGoldAdd of 0.5, goldCount becomes 20.
-                fish.goldCount = (int)(_fishProp.cannonScore * DataManager.Instance.GetVipLevelDictFloat("FishExtGoldAdd"));
-                fish.extScoreEffect = ParticleForWorld.Instance.AddAEffect(WorldEffectType.ExtScoreFish, fish.cachedFishTransform, _fishProp.effectScale);
+                fish.goldCount = (int)(_fishProp.score * DataManager.Instance.GetVipLevelDictFloat("FishExtGoldAdd"));
+                fish.extScoreEffect = ParticleForWorld.instance.AddAEffect(WorldEffectType.ExtScoreFish, fish.cachedFishTransform, _fishProp._effectRatio);
                 FishControl.createFishAdd = null;
             }
         }
@@ -947,7 +947,7 @@ public class MainLogic : MonoBehaviour
         //头饰时间调用
         int _extGoldFishShowTimeScale = DataManager.Instance.GetGlobalVarInt("ExtGoldFishShowTimeScale");
         //刷新分SHOWUI
-        UIManager.Instance.ShowSongfenChifeng();
+        UIManager.instance.ShowSongfenChifeng();
 
         int _firstSetTime = 0; int _giveTimes = 0;
         int _backSendCD = 0;
@@ -1090,7 +1090,7 @@ public class MainLogic : MonoBehaviour
                     break;
                 default:
                     //没发现情况
-                    if ((int)player.curLevel < DataManager.Instance.GetRatioInt("NewerLevel"))
+                    if ((int)player.level < DataManager.Instance.GetRatioInt("NewerLevel"))
                     {
                         _ratioAttribs.curRatioType = GetRatioType.NENER;
                     }
@@ -1106,10 +1106,10 @@ public class MainLogic : MonoBehaviour
             // RaiseGoldTimeScale must not be zero, or the modulo throws. With 60, the countdown
             // shows 59 after the first second, and at second 60 it shows 60 and raises gold.
             int _mod = _backTime % _increaseGoldTimeScale;
-            UI_Main.instance.RefreshBackCountTime(_increaseGoldTimeScale - _mod);
+            UI_Main.Instance.RefreshBackCountTime(_increaseGoldTimeScale - _mod);
             if (_mod == 0)
             {
-                UI_Main.instance.RaiseGold();
+                UI_Main.Instance.RaiseGold();
             }
 
             //一直秀金币觉得不OK
@@ -1124,7 +1124,7 @@ public class MainLogic : MonoBehaviour
     {
         // Newcomers leave the NENER phase when they reach NewerLevel or when they win more than
         // MaxNewerGold, whichever comes first.
-        if ((int)player.curLevel >= DataManager.Instance.GetRatioInt("NewerLevel") || curRatioAttrib.leftScore > DataManager.Instance.GetRatioInt("MaxNewerGold"))
+        if ((int)player.level >= DataManager.Instance.GetRatioInt("NewerLevel") || curRatioAttrib.leftScore > DataManager.Instance.GetRatioInt("MaxNewerGold"))
         {
             curRatioAttrib.muslastGoldChance = eatScoreRef;
             curRatioAttrib.curRatioType = GetRatioType.EAT;
@@ -1143,7 +1143,7 @@ public class MainLogic : MonoBehaviour
         curRatioAttrib.curRatioType = GetRatioType.SEND;
         this.m_changeRatioType = changeType;
         ARatioAttibReset();
-        if ((int)Global.Instance.player.curLevel >= 50)
+        if ((int)Global.Instance.newPlayer.level >= 50)
         {
             if (eatMaxTimes % 2 == 0)
             {
@@ -1186,7 +1186,7 @@ public class MainLogic : MonoBehaviour
     void ARatioAttibReset()
     {
         // show in UI
-        UIManager.Instance.ShowSongfenChifeng();
+        UIManager.instance.ShowSongfenChifeng();
         //重新赠送吃
         curRatioAttrib.leftScore = 0;
         //重新赠送次数
@@ -1232,7 +1232,7 @@ public class MainLogic : MonoBehaviour
         {
             int _reduceTime = DataManager.Instance.GetGlobalVarInt("ChangeRatioReduceSendTime");
             // Adding to leftTimes shortens what is left of the current send.
-            Global.Instance.player.ratioAttrib.leftTimes += _reduceTime;
+            Global.Instance.newPlayer.ratioAttrib.leftTimes += _reduceTime;
         }
     }
 
@@ -1262,7 +1262,7 @@ public class MainLogic : MonoBehaviour
             }
             this.m_changeRatioType = changeType;
 
-            UIManager.Instance.ShowSongfenChifeng();
+            UIManager.instance.ShowSongfenChifeng();
         }
 
         // The first block already set the change type, so at most one of the two blocks runs per
@@ -1275,7 +1275,7 @@ public class MainLogic : MonoBehaviour
             curRatioAttrib.curRatioType = GetRatioType.SEND;
             this.m_changeRatioType = changeType;
 
-            UIManager.Instance.ShowSongfenChifeng();
+            UIManager.instance.ShowSongfenChifeng();
         }
         // A bonus-score fish is armed even when neither block changed the phase.
         FishControl.createFishAdd = SetExtScoreFish;
@@ -1307,7 +1307,7 @@ public class MainLogic : MonoBehaviour
         set
         {
             cachedTempGolds = value;
-            UI_Main.instance.mExperience.ShowNumber(cachedTempGolds);
+            UI_Main.Instance.mExperience.ShowNumber(cachedTempGolds);
         }
     }
     //复制CGAA
@@ -1348,7 +1348,7 @@ public class MainLogic : MonoBehaviour
         for (int i = 0; i < WeaponManager.Instance.weaponList.Count; i++)
         {
             WeaponType _weaponType = WeaponManager.Instance.weaponList[i];
-            if (player.weaponListAttribs.ContainsKey(_weaponType))
+            if (player.weaponListAttirb.ContainsKey(_weaponType))
             {
                 //如果拥有 pass
             }
@@ -1368,8 +1368,8 @@ public class MainLogic : MonoBehaviour
         int randIndex = UnityEngine.Random.Range(0, weaponTypes.Count);
         WeaponType _curWeaponType = weaponTypes[randIndex];
         string _weaponTypeDisPlayName = DataManager.Instance.GetWeaponName(_curWeaponType);
-        UI_Main.instance.experienceWeaponType = _curWeaponType;
-        UI_Main.instance.ShowUpLevelGetCanon(_weaponTypeDisPlayName, 1);
+        UI_Main.Instance.experienceWeaponType = _curWeaponType;
+        UI_Main.Instance.ShowUpLevelGetCanon(_weaponTypeDisPlayName, 1);
 
         StartCoroutine(IEExperienceWeaponAniWait(_curWeaponType));
 
@@ -1385,11 +1385,11 @@ public class MainLogic : MonoBehaviour
         experienceCount = 10;
         while (experienceCount > 0)
         {
-            UI_Main.instance.ExperienceCountTime(experienceCount);
+            UI_Main.Instance.ExperienceCountTime(experienceCount);
             experienceCount--;
             yield return new WaitForSeconds(1f);
         }
-        UI_Main.instance.mBottom.selectedIndex = -1;
+        UI_Main.Instance.mBottom.selectedIndex = -1;
 
         //等待其他技能结束
         while (!instance.IsCurSkillCurSkllTypeNormal())
@@ -1401,8 +1401,8 @@ public class MainLogic : MonoBehaviour
         tempGolds = 0;
         tempSubmarineGold = 0;
         isShowPreferential = false;
-        UI_Main.instance.experienceBg.SetActive(false);
-        UI_Main.instance.ShowExperienceSprite(_weaponType);
+        UI_Main.Instance.experienceBg.SetActive(false);
+        UI_Main.Instance.ShowExperienceSprite(_weaponType);
     }
 
     public void DoExperienceWeapon(WeaponType _weaponType)
@@ -1432,7 +1432,7 @@ public class MainLogic : MonoBehaviour
 
         isShowPreferential = true;
 
-        UI_Main.instance.mGold.transform.FindChild("GoldStackGrid").gameObject.SetActive(false);//金币累加背景
+        UI_Main.Instance.mGold.transform.FindChild("GoldStackGrid").gameObject.SetActive(false);//金币累加背景
 
         isSkillState = true;
 
@@ -1440,7 +1440,7 @@ public class MainLogic : MonoBehaviour
 
         isAddExperienceDamage = true;
         //攻击时间
-        UI_Mall.instance.MallAddWeapon(_experienceTime, System.DateTime.Now, _weaponType, 1,string.Empty);
+        UI_Mall.Instance.MallAddWeapon(_experienceTime, System.DateTime.Now, _weaponType, 1,string.Empty);
 
         // The trial time is in hours. A TimeLimit of 0.05 gives 179 one-second ticks.
         int _tempExperienceTime = (int)(_experienceTime * 3600) - 1;
@@ -1461,7 +1461,7 @@ public class MainLogic : MonoBehaviour
                 // sets the trial weapon's validity to 0.
                 if (_tempExperienceTime / 3600f <= 0.01)
                 {
-                    Global.Instance.player.weaponListAttribs[_weaponType].validityTime = 0;
+                    Global.Instance.newPlayer.weaponListAttirb[_weaponType].rentLength = 0;
                 }
                 break;
             }
@@ -1470,11 +1470,11 @@ public class MainLogic : MonoBehaviour
         experienceDamage = 0;
         isAddExperienceDamage = false;
 
-        UI_Main.instance.mExperience.gameObject.SetActive(false);
+        UI_Main.Instance.mExperience.gameObject.SetActive(false);
 
         isShowPreferential = false;
 
-        UI_Main.instance.mGold.transform.FindChild("GoldStackGrid").gameObject.SetActive(true);//金币累加背景
+        UI_Main.Instance.mGold.transform.FindChild("GoldStackGrid").gameObject.SetActive(true);//金币累加背景
 
         // The gold won in the trial is taken out of tempGolds and added to leftScore. It goes to
         // the player only when GetExperieceWeapon is called.
@@ -1483,7 +1483,7 @@ public class MainLogic : MonoBehaviour
         tempSubmarineGold = 0;
         GotoLastRatio();
         GotoNormalCGAA();
-        UI_Main.instance.ShowExperienceSpriteEnd();
+        UI_Main.Instance.ShowExperienceSpriteEnd();
 
         // Checks expiry once a second for 20 seconds, so the trial weapon added with MallAddWeapon
         // drops out soon after its hours pass.
@@ -1496,11 +1496,11 @@ public class MainLogic : MonoBehaviour
 
     public void GetExperieceWeapon()
     {
-        Player _player = Global.Instance.player;
+        Player _player = Global.Instance.newPlayer;
         //玩家获得金币
         _player.gold += rewardGold;
         //刷新金币显示
-        UI_Main.instance.RefreshGoldCount();
+        UI_Main.Instance.RefreshGoldCount();
 
         CheckCurZoomRatio();
     }
@@ -1528,21 +1528,21 @@ public class MainLogic : MonoBehaviour
     public void ResetCount()
     {
         // Daily counters are reset once on the first check of a new calendar day.
-        if (IsBeforeToday(Global.Instance.player.activityAttrib.valetTimes))
+        if (IsBeforeToday(Global.Instance.newPlayer.activityAttribute.valetTimes))
         {
-            Global.Instance.player.activityAttrib.curTimes = 0;
-            Global.Instance.player.activityAttrib.curObtain = 0;
+            Global.Instance.newPlayer.activityAttribute.curTimes = 0;
+            Global.Instance.newPlayer.activityAttribute.curObtain = 0;
             // Daily activity tries equal the VIP level.
-            Global.Instance.player.activityAttrib.remainTimes = Global.Instance.player.vipLevel;
-            Global.Instance.player.activityAttrib.curHongLianTimes = 0;
-            foreach (KeyValuePair<string, SubmarineAttrib> item in Global.Instance.player.subMarine_Attribs)
+            Global.Instance.newPlayer.activityAttribute.remainTimes = Global.Instance.newPlayer.rechargeDiamond;
+            Global.Instance.newPlayer.activityAttribute.curHongLianTimes = 0;
+            foreach (KeyValuePair<string, SubmarineAttrib> item in Global.Instance.newPlayer.submarineAttirb)
             {
                 item.Value.powerPlant = 0f;
                 item.Value.oneDayGets = 0;
             }
 
-            Global.Instance.player.activityAttrib.curPlacard = 0;
-            Global.Instance.player.activityAttrib.valetTimes = DateTime.Now;
+            Global.Instance.newPlayer.activityAttribute.curPlacard = 0;
+            Global.Instance.newPlayer.activityAttribute.valetTimes = DateTime.Now;
         }
     }
     #endregion
@@ -1552,10 +1552,10 @@ public class MainLogic : MonoBehaviour
     {
         // The current ratio is kept for GotoLastRatio. Because that call goes through here too,
         // going back stores the ratio being left.
-        recomIndex = (int)Global.Instance.player.curRatio;
-        Global.Instance.player.curRatio = _ratio;
+        recomIndex = (int)Global.Instance.newPlayer.weaponRatioAttrib.currentRatio;
+        Global.Instance.newPlayer.weaponRatioAttrib.currentRatio = _ratio;
         //更新比例
-        UI_Main.instance.RefreshCurRatio();
+        UI_Main.Instance.RefreshCurRatio();
     }
     #endregion
 
@@ -1576,7 +1576,7 @@ public class MainLogic : MonoBehaviour
     {
         SetCurRatio(recomIndex);
         CheckCurZoomRatio();
-        UI_Main.instance.RefreshCurRatio();
+        UI_Main.Instance.RefreshCurRatio();
     }
 
     public bool GetIsCurSkillParepareTypeNormal()
@@ -1646,7 +1646,7 @@ public class MainLogic : MonoBehaviour
 
         if (add2UserAccount)
         {
-            Global.Instance.player.ratioAttrib.leftScore += _goldCache;
+            Global.Instance.newPlayer.ratioAttrib.leftScore += _goldCache;
         }
 
         return _goldCache;
@@ -1666,7 +1666,7 @@ public class MainLogic : MonoBehaviour
         while (true)
         {
             //1 先检查已经购买且解锁时间超过了倒计时的也改为可领取状态
-            SubmarineAttrib _nowSelectedSubmarineAttrib = SubmarineManager.instance.GetCurSubmarineAttrib();
+            SubmarineAttrib _nowSelectedSubmarineAttrib = SubmarineManager.Instance.GetCurSubmarineAttrib();
             // The check stops for good once the current submarine is selected.
             if (_nowSelectedSubmarineAttrib.isSelected)
             {
@@ -1689,7 +1689,7 @@ public class MainLogic : MonoBehaviour
                 {
                     UI_Boat.Instance.OnTimeOver();
                     //箭头指针 租期届满
-                    UI_Main.instance.ShowArrowTip(5, true);
+                    UI_Main.Instance.ShowArrowTip(5, true);
                 }
             }
             yield return new WaitForSeconds(60f);
@@ -1736,14 +1736,14 @@ public class MainLogic : MonoBehaviour
 
     void SaveWhenGameQuit()
     {
-        Player.Save(Global.Instance.player);
+        Player.Save(Global.Instance.newPlayer);
     }
 
     public static void Save()
     {
         // Skips saving when the global state or the player is not yet created.
-        if (Global.Instance != null && Global.Instance.player != null)
-            Player.Save(Global.Instance.player);
+        if (Global.Instance != null && Global.Instance.newPlayer != null)
+            Player.Save(Global.Instance.newPlayer);
     }
 
     IEnumerator IESave()
@@ -1792,7 +1792,7 @@ public class MainLogic : MonoBehaviour
         {
             yield return new WaitForEndOfFrame();
         }
-        if (UIManager.Instance.IsMainUI() && !UI_PlayerInfo.Instance.isShowWindow)
+        if (UIManager.instance.IsMainUI() && !UI_PlayerInfo.Get.isShowWindow)
         {
             showCursor = false;
             UIRootCamera.GetComponent<UI_Input_TV>().mCursor.gameObject.SetActive(showCursor);
@@ -1807,7 +1807,7 @@ public class MainLogic : MonoBehaviour
     {
         // With the bottom bar open any weapon toggles the mode. Otherwise only the listed cannons
         // toggle it, and other weapons force it off.
-        if (UI_Main.instance.mBottom.isOpen)
+        if (UI_Main.Instance.mBottom.isOpen)
         {
             isDNFMode = !isDNFMode;
         }
@@ -1846,7 +1846,7 @@ public class MainLogic : MonoBehaviour
 
     public int GetPlayerVipLevel()
     {
-        return DataManager.Instance.GetVipLevel((int)Global.Instance.player.vipLevel);
+        return DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond);
     }
 
     public void VipUnLock()
@@ -1856,7 +1856,7 @@ public class MainLogic : MonoBehaviour
         // included.
         for (int i = 0; i <= _curHavaVipLevel; i++)
         {
-            string _curVipUnLockString = DataManager.Instance.GetVipLevelData(i).unLock;
+            string _curVipUnLockString = DataManager.Instance.GetVipLevelData(i).vipGift;
             string[] _splitSeq = _curVipUnLockString.Split(' ');
             if (_splitSeq.Length == 0)
                 continue;
@@ -1866,12 +1866,12 @@ public class MainLogic : MonoBehaviour
                 if (_splitParam[0] == "weapon")
                 {
                     WeaponType _vipWeaponType = DataManager.Instance.GetWeaponType(_splitParam[1]);
-                    if (player.weaponListAttribs.ContainsKey(_vipWeaponType))
+                    if (player.weaponListAttirb.ContainsKey(_vipWeaponType))
                     {
                         // A VIP unlock only clears the lock on a weapon that is already owned.
-                        if (player.weaponListAttribs[_vipWeaponType].isLock == 1) 
+                        if (player.weaponListAttirb[_vipWeaponType].isLock == 1) 
                         {
-                            player.weaponListAttribs[_vipWeaponType].isLock = 0;
+                            player.weaponListAttirb[_vipWeaponType].isLock = 0;
                         }
                            
                     } 
@@ -1883,11 +1883,11 @@ public class MainLogic : MonoBehaviour
                         DateTime _published = DateTime.Now;
                         int _value = 0;
                         SalesData SalesData = new SalesData();
-                        foreach (SalesData item in DataManager.Instance.salesDataSet.Values)
+                        foreach (SalesData item in DataManager.Instance._saleDataDict.Values)
                         {
-                            if (item.toolsId == _splitParam[1])
+                            if (item._typeName == _splitParam[1])
                             {
-                                _value = item.itemPrice;
+                                _value = int.Parse(item.buyYellowGold);
                                 SalesData = item;
                                 break;
                             }
@@ -1898,10 +1898,10 @@ public class MainLogic : MonoBehaviour
                             // weapon; any other value makes it a timed, locked one.
                             string _weaponName = float.Parse(_splitParam[2]) == 0 ? _title : _lockTitle;                
                             int _isLock = float.Parse(_splitParam[2]) == 0 ? 0 : 1;
-                            if (!player.weaponListAttribs.ContainsKey(_vipWeaponType))
+                            if (!player.weaponListAttirb.ContainsKey(_vipWeaponType))
                             {
                                 //添加一把炮给mall  UI_Mall
-                                UI_Mall.instance.MallAddWeapon(float.Parse(_splitParam[2]), _published, _vipWeaponType, _isLock, _weaponName);
+                                UI_Mall.Instance.MallAddWeapon(float.Parse(_splitParam[2]), _published, _vipWeaponType, _isLock, _weaponName);
                             }
                         }
                     }
@@ -1915,17 +1915,17 @@ public class MainLogic : MonoBehaviour
     public void AddKilledFish(string _fishName)
     {
         FishBookAttrib _oldData = null;
-        if (!DataManager.Instance.fishBookDef.ContainsKey(_fishName))
+        if (!DataManager.Instance._fishBookDataDict.ContainsKey(_fishName))
         {
             return;
         }
 
-        if (!player.fishBookAttrib.ContainsKey(_fishName))
+        if (!player.fishbookAttirb.ContainsKey(_fishName))
         {
-            player.fishBookAttrib.Add(_fishName, new FishBookAttrib());
+            player.fishbookAttirb.Add(_fishName, new FishBookAttrib());
         }
 
-        _oldData = Global.Instance.player.fishBookAttrib[_fishName];
+        _oldData = Global.Instance.newPlayer.fishbookAttirb[_fishName];
 
         if (!_oldData.beginReward)
         {
@@ -1933,17 +1933,17 @@ public class MainLogic : MonoBehaviour
 
             // One kill can pass several thresholds at once, each advancing rewardStep. While
             // beginReward is set, kills are not counted until the reward is claimed.
-            for (int i = _oldData.rewardStep; i < DataManager.Instance.fishBookDef[_fishName].reward.Count; i++)
+            for (int i = _oldData.rewardStep; i < DataManager.Instance._fishBookDataDict[_fishName].stars.Count; i++)
             {
-                if (_oldData.killedCount >= DataManager.Instance.fishBookDef[_fishName].reward[i].killCount)
+                if (_oldData.killedCount >= DataManager.Instance._fishBookDataDict[_fishName].stars[i].count)
                 {
                     _oldData.rewardStep++;
                     _oldData.beginReward = true;
-                    UIManager.Instance.ShowGoodNews(UIInformEffect.Instance.PlayFishBook, _fishName + ":" + _oldData.rewardStep);
+                    UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlayFishBook, _fishName + ":" + _oldData.rewardStep);
                 }
             }
 
-            Global.Instance.player.fishBookAttrib[_fishName] = _oldData;
+            Global.Instance.newPlayer.fishbookAttirb[_fishName] = _oldData;
         }
 
         UpdateFishBook();
@@ -1951,12 +1951,12 @@ public class MainLogic : MonoBehaviour
 
     public int GetFishBookRewardDiamond(string _fishName)
     {
-        if (!Global.Instance.player.fishBookAttrib.ContainsKey(_fishName))
+        if (!Global.Instance.newPlayer.fishbookAttirb.ContainsKey(_fishName))
         {
             return 0;
         }
 
-        FishBookAttrib _oldData = Global.Instance.player.fishBookAttrib[_fishName];
+        FishBookAttrib _oldData = Global.Instance.newPlayer.fishbookAttirb[_fishName];
 
         if (!_oldData.beginReward)
         {
@@ -1966,13 +1966,13 @@ public class MainLogic : MonoBehaviour
 
         FishBookData _fishBookData = DataManager.Instance.GetFishBookData(_fishName);
 
-        for (int i = 0; i < _fishBookData.reward.Count; i++)
+        for (int i = 0; i < _fishBookData.stars.Count; i++)
         {
             // The reward is looked up by id equal to rewardStep, so reward ids are expected to
             // start at 1 in step order.
-            if (_fishBookData.reward[i].id == _oldData.rewardStep)
+            if (_fishBookData.stars[i].star == _oldData.rewardStep)
             {
-                return _fishBookData.reward[i].diamond;
+                return _fishBookData.stars[i].reward;
             }
         }
 
@@ -1981,20 +1981,20 @@ public class MainLogic : MonoBehaviour
 
     public void AcceptingFishbookReward(string _fishName)
     {
-        if (!Global.Instance.player.fishBookAttrib.ContainsKey(_fishName))
+        if (!Global.Instance.newPlayer.fishbookAttirb.ContainsKey(_fishName))
         {
             return;
         }
 
-        FishBookAttrib _oldData = Global.Instance.player.fishBookAttrib[_fishName];
+        FishBookAttrib _oldData = Global.Instance.newPlayer.fishbookAttirb[_fishName];
 
         if (!_oldData.beginReward)
         {
             return;
         }
 
-        Global.Instance.player.diamond += GetFishBookRewardDiamond(_fishName);
-        UI_Main.instance.RefreshDiamondCount();
+        Global.Instance.newPlayer.diamondNum += GetFishBookRewardDiamond(_fishName);
+        UI_Main.Instance.RefreshDiamondCount();
 
 
         // Claiming restarts the kill count, but rewardStep is kept, so the next threshold is the
@@ -2006,23 +2006,23 @@ public class MainLogic : MonoBehaviour
 
     public void SetFishbookDone(string _fishName)
     {
-        if (!Global.Instance.player.fishBookAttrib.ContainsKey(_fishName))
+        if (!Global.Instance.newPlayer.fishbookAttirb.ContainsKey(_fishName))
         {
             return;
         }
 
-        FishBookAttrib _oldData = Global.Instance.player.fishBookAttrib[_fishName];
+        FishBookAttrib _oldData = Global.Instance.newPlayer.fishbookAttirb[_fishName];
         _oldData.haveBeenDone = true;
     }
 
     public bool IsFishbookDone(string fishName)
     {
-        if (!Global.Instance.player.fishBookAttrib.ContainsKey(fishName))
+        if (!Global.Instance.newPlayer.fishbookAttirb.ContainsKey(fishName))
         {
             return false;
         }
 
-        FishBookAttrib _oldData = Global.Instance.player.fishBookAttrib[fishName];
+        FishBookAttrib _oldData = Global.Instance.newPlayer.fishbookAttirb[fishName];
 
 
         return _oldData.haveBeenDone;
@@ -2044,7 +2044,7 @@ public class MainLogic : MonoBehaviour
     /// <param name="_vipValue">vip增加值</param>
     public void AchieveExp(float _exp, int _vipValue)
     {
-        player.curExp += _exp * DataManager.Instance.GetVipLevelDictFloat("FishExpAdd");
+        player.exp += _exp * DataManager.Instance.GetVipLevelDictFloat("FishExpAdd");
         UpdateUIExp();
         if (_vipValue == 0)
         {
@@ -2054,53 +2054,53 @@ public class MainLogic : MonoBehaviour
 
     public void UpdateUIExp()
     {
-        levelPropData = DataManager.Instance.GetLevelUp((int)player.curLevel);
+        levelPropData = DataManager.Instance.GetLevelUp((int)player.level);
         // At most one level is gained per call, and leftover experience carries over. A surplus of
         // several levels is worked off on later calls.
-        if (player.curExp >= levelPropData.upgradeExp)
+        if (player.exp >= levelPropData.upgradeExp)
         {
             LevelUP();
         }
-        UI_Exp.Instance.Init(player.curExp, levelPropData.upgradeExp, (int)player.curLevel);
+        UI_Exp.Instance.Init(player.exp, levelPropData.upgradeExp, (int)player.level);
     }
 
     private void LevelUP()
     {
 
-        SoundManager.Instance.PlaySound(SoundEffect.Effect_LevelUp);
+        SoundManager.inst.PlaySound(SoundEffect.Effect_LevelUp);
 
         //升级播放UI
-        UIManager.Instance.ShowGoodNews(UIInformEffect.Instance.PlayLevelup, string.Empty);
+        UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlayLevelup, string.Empty);
 
         //升级动画
-        ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_LevelUp, UI_Main.instance.levelSprite.transform.position, 1.0f);
+        ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_LevelUp, UI_Main.Instance.levelSprite.transform.position, 1.0f);
 
         //增加玩家等级
-        player.curLevel++;
+        player.level++;
 
         //减去升级清空的经验
-        player.curExp -= (int)levelPropData.upgradeExp;
+        player.exp -= (int)levelPropData.upgradeExp;
 
-        levelPropData = DataManager.Instance.GetLevelUp((int)player.curLevel);
+        levelPropData = DataManager.Instance.GetLevelUp((int)player.level);
 
-        UnLock(levelPropData.unlockingContent);
+        UnLock(levelPropData._unLockStr);
 
         StartCoroutine(IEShowLevel());
 
-        UI_Main.instance.RefreshGoldCount();
-        UI_Main.instance.RefreshDiamondCount();
+        UI_Main.Instance.RefreshGoldCount();
+        UI_Main.Instance.RefreshDiamondCount();
 
         UnLockNewScenes();
 
-        UI_MessageBoard.instance.ShowMessageBoard("升级获得 ", IconType.IT_Gold, 2f, levelPropData.backGold, true);
-        UI_MessageBoard.instance.ShowMessageBoard("升级获得 ", IconType.IT_Diamond, 2f, levelPropData.backDiamond, true);
+        UI_MessageBoard.Instance.ShowMessageBoard("升级获得 ", IconType.IT_Gold, 2f, levelPropData.rewardGold, true);
+        UI_MessageBoard.Instance.ShowMessageBoard("升级获得 ", IconType.IT_Diamond, 2f, levelPropData._rewardDiamond, true);
     }
 
     IEnumerator IEShowLevel()
     {
         yield return new WaitForSeconds(0.2f);
 
-        UI_Main.instance.ShowLevel((int)player.curLevel);
+        UI_Main.Instance.ShowLevel((int)player.level);
     }
     //解锁
     private void UnLock(string _param)
@@ -2112,10 +2112,10 @@ public class MainLogic : MonoBehaviour
 
             if (_splitParam[0] == "submarine")
             {
-                if (!SubmarineManager.instance.GetCurSubmarineAttrib().isBuy)
+                if (!SubmarineManager.Instance.GetCurSubmarineAttrib().isBuy)
                 {
-                    SubmarineManager.instance.UnlockAllSubmarine();
-                    UIManager.Instance.ShowGoodNews(UIInformEffect.Instance.PlayCard, _splitParam[0] + ":ship");
+                    SubmarineManager.Instance.UnlockAllSubmarine();
+                    UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlayCard, _splitParam[0] + ":ship");
 
                     if (_splitParam.Length > 1)
                     {
@@ -2134,11 +2134,11 @@ public class MainLogic : MonoBehaviour
                 DateTime _published = DateTime.Now;
                 int _value = 0;
                 SalesData SalesData = new SalesData();
-                foreach (SalesData item in DataManager.Instance.salesDataSet.Values)
+                foreach (SalesData item in DataManager.Instance._saleDataDict.Values)
                 {
-                    if (item.toolsId == _splitParam[1])
+                    if (item._typeName == _splitParam[1])
                     {
-                        _value = item.itemPrice;
+                        _value = int.Parse(item.buyYellowGold);
                         SalesData = item;
                         break;
                     }
@@ -2148,30 +2148,30 @@ public class MainLogic : MonoBehaviour
                 {
                     string _weaponName = float.Parse(_splitParam[2]) == 0 ? _title : _lockTitle;
                     int _isLock = float.Parse(_splitParam[2]) == 0 ? 0 : 1;
-                    if (!player.weaponListAttribs.ContainsKey(_weaponType))
+                    if (!player.weaponListAttirb.ContainsKey(_weaponType))
                     {
                         //添加一把炮给mall  UI_Mall
-                        UI_Mall.instance.MallAddWeapon(float.Parse(_splitParam[2]), _published, _weaponType, _isLock, _weaponName);
+                        UI_Mall.Instance.MallAddWeapon(float.Parse(_splitParam[2]), _published, _weaponType, _isLock, _weaponName);
                     }
                     else
                     {
-                        UI_MessageBoard.instance.ShowMessageBoard(_weaponName + "!", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid, 2f, 0, true);
+                        UI_MessageBoard.Instance.ShowMessageBoard(_weaponName + "!", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid, 2f, 0, true);
 
-                        WeaponListAttrib _tem = player.weaponListAttribs[_weaponType];
+                        WeaponListAttrib _tem = player.weaponListAttirb[_weaponType];
                         // An owned weapon gets its validity hours extended instead of being added
                         // again.
-                        _tem.validityTime = _tem.validityTime + float.Parse(_splitParam[2]);
+                        _tem.rentLength = _tem.rentLength + float.Parse(_splitParam[2]);
                     }
 
-                    UIManager.Instance.ShowGoodNews(UIInformEffect.Instance.PlayWeaponCard, _splitParam[1].ToString());
+                    UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlayWeaponCard, _splitParam[1].ToString());
                 }
             }
             //升级解锁加速
             else if (_splitParam[0] == "addspeed")
             {
-                UI_Main.instance.UnlockSpeedUpButton((int)player.curLevel);
+                UI_Main.Instance.UnlockSpeedUpButton((int)player.level);
 
-                UIManager.Instance.ShowGoodNews(UIInformEffect.Instance.PlayCard, "addspeed:fish_paot_peisu1");
+                UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlayCard, "addspeed:fish_paot_peisu1");
             }
             //箭头指针提示
             else if (_splitParam[0] == "arrowTip")
@@ -2179,17 +2179,17 @@ public class MainLogic : MonoBehaviour
                 if (_splitParam.Length > 1)
                 {
                     // The second field is the index of the arrow tip to show.
-                    UI_Main.instance.ShowArrowTip(int.Parse(_splitParam[1]), true);
+                    UI_Main.Instance.ShowArrowTip(int.Parse(_splitParam[1]), true);
                 }
             }
             //解锁超频额外特权卡模式
             else if (_splitParam[0] == "chongfengex")
             {
-                UIManager.Instance.ShowGoodNews(UIInformEffect.Instance.PlayCard, "chongfengex:fish_icon_chongfengex_a");
+                UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlayCard, "chongfengex:fish_icon_chongfengex_a");
             }
             else if (_splitParam[0] == "ShowGift")
             {
-                UI_Main.instance.IsShowGiftReword(int.Parse(_splitParam[1]));
+                UI_Main.Instance.IsShowGiftReword(int.Parse(_splitParam[1]));
             }
             else if (_splitParam[0] == "ExperienceNewWeapon")
             {
@@ -2197,13 +2197,13 @@ public class MainLogic : MonoBehaviour
             }
             else if (_splitParam[0] == "AddChongFengEx")
             {
-                UI_Main.instance.mBottom.AddSkillCount(int.Parse(_splitParam[1]));
-                UI_Main.instance.ShowRedPoint(4, true);
+                UI_Main.Instance.mBottom.AddSkillCount(int.Parse(_splitParam[1]));
+                UI_Main.Instance.ShowRedPoint(4, true);
             }
             else if (_splitParam[0] == "AddFireSpeed")
             {
-                UI_Main.instance.mAddSpeedButton.AddSkillCount(int.Parse(_splitParam[1]));
-                UI_Main.instance.ShowRedPoint(5, true);
+                UI_Main.Instance.mAddSpeedButton.AddSkillCount(int.Parse(_splitParam[1]));
+                UI_Main.Instance.ShowRedPoint(5, true);
             }
         }
     }
@@ -2211,15 +2211,15 @@ public class MainLogic : MonoBehaviour
     private void Loading()
     {
         string _sceneName = null;
-        foreach (SelectScenseData item in DataManager.Instance.selectScenseDef.Values)
+        foreach (SelectScenseData item in DataManager.Instance._scenseDataDict.Values)
         {
-            if (item.valueRule != "unused")
+            if (item.NeedPlayerLv != "unused")
             {
                 // Any valueRule other than "unused" must parse as an integer level, or this
                 // throws.
-                if ((int)player.curLevel == int.Parse(item.valueRule))
+                if ((int)player.level == int.Parse(item.NeedPlayerLv))
                 {
-                    _sceneName = item.sceneName;
+                    _sceneName = item.ID;
                     break;
                 }
             }
@@ -2233,7 +2233,7 @@ public class MainLogic : MonoBehaviour
             return;
         }
 
-        Global.Instance.curSceneName = _sceneName;
+        Global.Instance.initScene = _sceneName;
 
         FishSceneManager.Instance.Reset();
 
@@ -2243,13 +2243,13 @@ public class MainLogic : MonoBehaviour
     //解锁新场景
     private void UnLockNewScenes()
     {
-        foreach (SelectScenseData item in DataManager.Instance.selectScenseDef.Values)
+        foreach (SelectScenseData item in DataManager.Instance._scenseDataDict.Values)
         {
-            if (item.valueRule != "unused")
+            if (item.NeedPlayerLv != "unused")
             {
-                if ((int)player.curLevel == int.Parse(item.valueRule))
+                if ((int)player.level == int.Parse(item.NeedPlayerLv))
                 {
-                    UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "解锁新场景:" + item.valueName, Loading);
+                    UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "解锁新场景:" + item.Name, Loading);
                     break;
                 }
             }
@@ -2260,14 +2260,14 @@ public class MainLogic : MonoBehaviour
     #region 移动漂流瓶
     public void PiaoLiupingDead(FishAttrib fish, FishProp _fishProp, int shootRatio, PropertyAffectsData ants)
     {
-        int _gold = _fishProp.cannonScore * shootRatio;
+        int _gold = _fishProp.score * shootRatio;
         int randomScore = 0;
         randomScore = fish.goldCount * shootRatio;
 
         if (ants.isNeedReward)
         {
-            Global.Instance.player.gold += _gold;
-            Global.Instance.player.gold += randomScore;
+            Global.Instance.newPlayer.gold += _gold;
+            Global.Instance.newPlayer.gold += randomScore;
         }
         else
         {
@@ -2277,8 +2277,8 @@ public class MainLogic : MonoBehaviour
 
         if (!ants.isExperience)
         {
-            Global.Instance.player.ratioAttrib.leftScore += _gold;
-            Global.Instance.player.ratioAttrib.leftScore += randomScore;
+            Global.Instance.newPlayer.ratioAttrib.leftScore += _gold;
+            Global.Instance.newPlayer.ratioAttrib.leftScore += randomScore;
         }
         else
         {
@@ -2287,13 +2287,13 @@ public class MainLogic : MonoBehaviour
         }
 
         Vector3 _fishScreenPos = PointWorldToUI(fish.cachedFishTransform.position);
-        int _goldCount = ReturnGoldCount(_fishProp.cannonScore);
-        GoldManager.instance.ShowGetGolds(_fishScreenPos, _goldCount, _gold, OnGoldTargetReachedDelegate, shootRatio);
-        GoldManager.instance.ShowGoldScore(_fishScreenPos, _gold, shootRatio * fish.goldCount);//显示金币数量
+        int _goldCount = ReturnGoldCount(_fishProp.score);
+        GoldManager.Instance.ShowGetGolds(_fishScreenPos, _goldCount, _gold, OnGoldTargetReachedDelegate, shootRatio);
+        GoldManager.Instance.ShowGoldScore(_fishScreenPos, _gold, shootRatio * fish.goldCount);//显示金币数量
         LeaveDiamond(_fishScreenPos);
         LeaveStar();
         fish.OnFishDead();
-        UI_Main.instance.RefreshGoldCount();
+        UI_Main.Instance.RefreshGoldCount();
     }
 
 
@@ -2301,7 +2301,7 @@ public class MainLogic : MonoBehaviour
     {
         try
         {
-            int _diamondDaliyLimit = (int)Global.Instance.player.activityAttrib.curPlacard;
+            int _diamondDaliyLimit = (int)Global.Instance.newPlayer.activityAttribute.curPlacard;
             // The daily cap on bottle diamonds uses curPlacard, which ResetCount zeroes each new
             // day. If the read fails, the error is logged and the drop check still runs.
             if (_diamondDaliyLimit >= DataManager.Instance.GetGlobalVarInt("PiaoLiuPingMaxDiamondsPerDay"))
@@ -2313,23 +2313,23 @@ public class MainLogic : MonoBehaviour
         {
             Debug.LogError(ex);
         }
-        BottleControlData _bottleControlData = DataManager.Instance._bottleControlData;
+        BottleControlData _bottleControlData = DataManager.Instance.bottleControl;
         // The integer Range excludes range_Max, so a minimum of 1 and maximum of 3 give 1 or 2
         // diamonds.
-        int _diamondCount = UnityEngine.Random.Range(_bottleControlData.range_Min, _bottleControlData.range_Max);
-        float _dropProbability = UnityEngine.Random.Range(_bottleControlData.dropProbability_Min, _bottleControlData.dropProbability_Max);
+        int _diamondCount = UnityEngine.Random.Range(_bottleControlData._minExtDiamond, _bottleControlData._maxExtDiamond);
+        float _dropProbability = UnityEngine.Random.Range(_bottleControlData._minLeaveDiamnondRatio, _bottleControlData._maxLeaveDiamonderRatio);
 
         try
         {
-            string _nowSubmarineType = SubmarineManager.instance.GetCurSubmarineType();
-            int _rePrice = DataManager.Instance.GetSubmarineData(_nowSubmarineType).rePrice;
+            string _nowSubmarineType = SubmarineManager.Instance.GetCurSubmarineType();
+            int _rePrice = DataManager.Instance.GetSubmarineData(_nowSubmarineType).mBuyExpense;
             // Players whose VIP level is below the submarine's rePrice get a higher drop chance.
             // Players holding many diamonds have it scaled by the configured factor.
-            if ((int)Global.Instance.player.vipLevel < _rePrice)
+            if ((int)Global.Instance.newPlayer.rechargeDiamond < _rePrice)
             {
                 _dropProbability += DataManager.Instance.GetGlobalVarFloat("PiaoLiuPingProbForUnPayUser");
             }
-            if ((int)Global.Instance.player.diamond >= DataManager.Instance.GetGlobalVarInt("PiaoLiuPingMaxLuckDiamonds"))
+            if ((int)Global.Instance.newPlayer.diamondNum >= DataManager.Instance.GetGlobalVarInt("PiaoLiuPingMaxLuckDiamonds"))
             {
                 float _maxLuckScale = DataManager.Instance.GetGlobalVarFloat("PiaoLiuPingMaxLuckDiamondsScale");
                 _dropProbability *= _maxLuckScale;
@@ -2344,7 +2344,7 @@ public class MainLogic : MonoBehaviour
         float randValue = UnityEngine.Random.Range(0, 100) / 100.0f;
         if (randValue < _dropProbability)
         {
-            GoldManager.instance.ShowDimaond(_fishScreenPos, RewardGoldType.RG_DIAMOND, _diamondCount, OnDiamondTargetReachedDelegate, 1);//显示钻石数量
+            GoldManager.Instance.ShowDimaond(_fishScreenPos, RewardGoldType.RG_DIAMOND, _diamondCount, OnDiamondTargetReachedDelegate, 1);//显示钻石数量
         }
     }
 
@@ -2352,15 +2352,15 @@ public class MainLogic : MonoBehaviour
     {
         // Below 9 stars a piece is always requested. After that it is requested with the VIP-based
         // chance.
-        if (Global.Instance.player.cachedStudioAttrib.GetStarCount() < 9)
+        if (Global.Instance.newPlayer.bottleAttrib.GetStarCount() < 9)
         {
             NetLogic.Instance.SendGetActivityOnePieceRequest();
         }
         else
         {
-            BottleAttribData _bottleAttrib = DataManager.Instance.GetBottleAttbByRecharge((int)player.vipLevel);
+            BottleAttribData _bottleAttrib = DataManager.Instance.GetBottleAttbByRecharge((int)player.rechargeDiamond);
             float randValue = UnityEngine.Random.Range(0, 100) / 100.0f;
-            if (randValue < _bottleAttrib.heartPercent)
+            if (randValue < _bottleAttrib._probability)
             {
                 NetLogic.Instance.SendGetActivityOnePieceRequest();
             }
@@ -2376,9 +2376,9 @@ public class MainLogic : MonoBehaviour
     {
         // Credited diamonds also count toward today's bottle cap.
         int _tempValue = (int)(diamondCount * ratio);
-        Global.Instance.player.diamond += _tempValue;
-        Global.Instance.player.activityAttrib.curPlacard += _tempValue;
-        UI_Main.instance.RefreshDiamondCount();
+        Global.Instance.newPlayer.diamondNum += _tempValue;
+        Global.Instance.newPlayer.activityAttribute.curPlacard += _tempValue;
+        UI_Main.Instance.RefreshDiamondCount();
     }
     #endregion
 
@@ -2395,12 +2395,12 @@ public class MainLogic : MonoBehaviour
     {
         // VIP-based factors are reread only when the VIP level changes. The -1 start forces the
         // first read.
-        if (curPlayerVipLevel != (int)Global.Instance.player.vipLevel)
+        if (curPlayerVipLevel != (int)Global.Instance.newPlayer.rechargeDiamond)
         {
             fireFishNeedScore = DataManager.Instance.GetVipLevelDictFloat("FireFishAccumulatePoints");
             catchBigScoreAdd = DataManager.Instance.GetVipLevelDictFloat("CatchFishAccumulatePoints");
             fireFishAddExp = DataManager.Instance.GetVipLevelDictFloat("BigFishAccumulatePoints");
-            curPlayerVipLevel = (int)Global.Instance.player.vipLevel;
+            curPlayerVipLevel = (int)Global.Instance.newPlayer.rechargeDiamond;
         }
     }
 
@@ -2412,7 +2412,7 @@ public class MainLogic : MonoBehaviour
     {
         UpdateVipValue();
         float _timeRa = 1.0f;
-        if ((int)Global.Instance.player.curLevel < fishScoreLevel)
+        if ((int)Global.Instance.newPlayer.level < fishScoreLevel)
         {
             _timeRa = fishScoreRatio;
         }
@@ -2431,19 +2431,19 @@ public class MainLogic : MonoBehaviour
     {
         UpdateVipValue();
         float _timeRa = 1.0f;
-        if ((int)Global.Instance.player.curLevel < fishScoreLevel)
+        if ((int)Global.Instance.newPlayer.level < fishScoreLevel)
         {
             _timeRa = fishScoreRatio;
         }
 
-        Global.Instance.player.fishScore.record += _cannonScore * _timeRa * catchBigScoreAdd;
-        UI_Main.instance.ShowGetFishScore((int)( _cannonScore * _timeRa * catchBigScoreAdd));
+        Global.Instance.newPlayer.rankAttirb.FishScore += _cannonScore * _timeRa * catchBigScoreAdd;
+        UI_Main.Instance.ShowGetFishScore((int)( _cannonScore * _timeRa * catchBigScoreAdd));
 
         if (!_isShpwFishGold)
         {
             // Submarine kills also add to the current submarine's score. The key must exist in
             // subMarine_Attribs.
-            SubmarineAttrib subAttrib = player.subMarine_Attribs[SubmarineManager.instance.curSubMarineType];
+            SubmarineAttrib subAttrib = player.submarineAttirb[SubmarineManager.Instance.curSubMarineType];
             subAttrib.score += _cannonScore * _timeRa * catchBigScoreAdd;
         }
     }
@@ -2468,9 +2468,9 @@ public class MainLogic : MonoBehaviour
 
     public void RefreshFireScore(float _value)
     {
-        if (_value > (float)Global.Instance.player.fishScore.maxScore)
+        if (_value > (float)Global.Instance.newPlayer.rankAttirb.FireScore)
         {
-            Global.Instance.player.fishScore.maxScore = _value;
+            Global.Instance.newPlayer.rankAttirb.FireScore = _value;
         }
 
     }
@@ -2510,7 +2510,7 @@ public class MainLogic : MonoBehaviour
                 break;
         }
 
-        Global.Instance.player.fishScore.killSharkNum += _vipScare * fireFishAddExp;
+        Global.Instance.newPlayer.rankAttirb.killSharkNum += _vipScare * fireFishAddExp;
     }
     #endregion
 
@@ -2529,7 +2529,7 @@ public class MainLogic : MonoBehaviour
     {
         while (true)
         {
-            ActivityAttrib _ar = Global.Instance.player.activityAttrib;
+            ActivityAttrib _ar = Global.Instance.newPlayer.activityAttribute;
             TimeSpan ts;
 
             if (NetLogic.Instance.showRedPacketIcon && _ar.iconState != 0)//状态为0不显示比例锁
@@ -2539,8 +2539,8 @@ public class MainLogic : MonoBehaviour
                 Debug.Log("报名截止" + ts.TotalSeconds);
                 if (Math.Abs((int)ts.TotalSeconds) <= 30 && !_ar.iconTipHaveShow)
                 {
-                    UI_MessageBoard.instance.ShowMessageBoard(DataManager.Instance.GetStringFormat("red_timeouttip"), IconType.IT_None, 2f, 0, true);
-                    UI_Main.instance.ShowRedPoint(6, true);
+                    UI_MessageBoard.Instance.ShowMessageBoard(DataManager.Instance.GetStringFormat("red_timeouttip"), IconType.IT_None, 2f, 0, true);
+                    UI_Main.Instance.ShowRedPoint(6, true);
                 }
 
                 //当前时间距离活动开始的时间
@@ -2548,9 +2548,9 @@ public class MainLogic : MonoBehaviour
                 Debug.Log("活动开始" + ts.TotalSeconds);
                 if (Math.Abs((int)ts.TotalSeconds) <= 30 && _ar.iconTipHaveShow)
                 {
-                    UI_MessageBoard.instance.ShowMessageBoard(DataManager.Instance.GetStringFormat("red_timebegintip"), IconType.IT_None, 2f, 0, true);
+                    UI_MessageBoard.Instance.ShowMessageBoard(DataManager.Instance.GetStringFormat("red_timebegintip"), IconType.IT_None, 2f, 0, true);
                     //红包小红点
-                    UI_Main.instance.ShowRedPoint(6, true);
+                    UI_Main.Instance.ShowRedPoint(6, true);
                 }
             }
             yield return new WaitForSeconds(60);
@@ -2587,10 +2587,10 @@ public class MainLogic : MonoBehaviour
         {
             _distance = hit.distance;
         }
-        particleSystemToPlay.startSize = _fishProp.radius;
+        particleSystemToPlay.startSize = _fishProp.effectRange;
         particleSystemToPlay.transform.position = _originPoint + Vector3.forward;
         particleSystemToPlay.Play();
-        RaycastHit[] _hitArray = Physics.SphereCastAll(_originPoint, _fishProp.radius, _forwardDirection, _distance, _layerMask);
+        RaycastHit[] _hitArray = Physics.SphereCastAll(_originPoint, _fishProp.effectRange, _forwardDirection, _distance, _layerMask);
         if (_hitArray.Length > 0)
         {
             SelectFish(_hitArray);
@@ -2621,7 +2621,7 @@ public class MainLogic : MonoBehaviour
         FishProp _fishProp1 = DataManager.Instance.GetFishPropData(_fishTypeName);
         //依据武器，核弹概率计算
         float _ratio = 0f;
-        switch (Global.Instance.player.ratioAttrib.curRatioType)
+        switch (Global.Instance.newPlayer.ratioAttrib.curRatioType)
         {
             case GetRatioType.NENER:
                 _ratio = _fishProp1.getRatioA;
@@ -2634,7 +2634,7 @@ public class MainLogic : MonoBehaviour
                 break;
         }
         //计算电曼效果后击中几率
-        _ratio *= _fishProp.diancichanget;
+        _ratio *= _fishProp._isspfishratio;
 
         bool _hitFish = false;
         // Next(0, 1000000) yields 0..999999, so the draw lies in [0, 0.999999]. The explicit
@@ -2703,9 +2703,9 @@ public class MainLogic : MonoBehaviour
     /// <param name="_lastTime"></param>
     public void UpdataEnergyProcess(float _lastTime)
     {
-        if (!UI_Main.instance.miEnergyProgress.IsEnergyFull())
+        if (!UI_Main.Instance.miEnergyProgress.IsEnergyFull())
         {
-            UI_Main.instance.miEnergyProgress.UpdataEnergyProcess(_lastTime);
+            UI_Main.Instance.miEnergyProgress.UpdataEnergyProcess(_lastTime);
         }
     }
     #endregion

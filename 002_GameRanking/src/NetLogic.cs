@@ -163,14 +163,14 @@ public class NetLogic : MonoBehaviour
     /// </summary>
     void InitServerUrl()
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
         try
         {
-            string strUrl = player.newRegion;
+            string strUrl = player.curSaveUDID;
             if (strUrl == null || strUrl.Length == 0)
             {
-                string strRegion = Player.ServerRegion;
+                string strRegion = Player.gRegionName;
                 if (strRegion == "Default")
                     strRegion = "RegionTV";
                 string strUrlKey = "ServerUrl" + strRegion;
@@ -182,8 +182,8 @@ public class NetLogic : MonoBehaviour
             }
 
             // Example: TCode "abc" and URL "host:80" give "abc.host:80".
-            if (Player.TCode != null && Player.TCode.Length > 0)
-                strUrl = Player.TCode + "." + strUrl;
+            if (Player.CurrentChannelName != null && Player.CurrentChannelName.Length > 0)
+                strUrl = Player.CurrentChannelName + "." + strUrl;
 
 
             if (strUrl == null)
@@ -244,7 +244,7 @@ public class NetLogic : MonoBehaviour
                 UpdateLogicState(fUpdateTime);
 
                 // fUpdateTime is in seconds, so each cycle adds 10/60 of a minute.
-                Global.Instance.Player.BaseInfor.PlayMinutes += fUpdateTime / 60;
+                Global.Instance.newPlayer.BaseInfor.PlayMinutes += fUpdateTime / 60;
             }
 
             // One server message is handled per cycle. "cmd:changeregion:<region>[:<payRegion>]"
@@ -271,7 +271,7 @@ public class NetLogic : MonoBehaviour
                             }
                             else
                             {
-                                UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "ChangeRegion参数不正确:" + strString);
+                                UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "ChangeRegion参数不正确:" + strString);
                                 Debug.LogError("ChangeRegion参数不正确:" + strString);
                             }
                         }
@@ -293,7 +293,7 @@ public class NetLogic : MonoBehaviour
                 }
                 else
                 {
-                    UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, strString);
+                    UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, strString);
                 }
 
                 m_listServerMsg.RemoveAt(0);
@@ -322,11 +322,11 @@ public class NetLogic : MonoBehaviour
         yield return new WaitForSeconds(1);
         while (true)
         {
-            Player player = Global.Instance.Player;
+            Player player = Global.Instance.newPlayer;
             // Counts the bullet-comment time down once a second and never below 0.
-            player.DanmuInfor.RemainSecond -= 1;
-            if (player.DanmuInfor.RemainSecond < 0)
-                player.DanmuInfor.RemainSecond = 0;
+            player.danMuAttrib.RemainSecond -= 1;
+            if (player.danMuAttrib.RemainSecond < 0)
+                player.danMuAttrib.RemainSecond = 0;
 
             yield return new WaitForSeconds(1);
         }
@@ -416,7 +416,7 @@ public class NetLogic : MonoBehaviour
     /// </summary>
     public void SendRegisterRequest(RegisterCalllBack registerCalllBack = null)
     {
-        if (Global.Instance.Player.UserID != 0)
+        if (Global.Instance.newPlayer.accountId != 0)
         {
             Debug.LogError("SendRegisterRequest, UserID was already registered.");
 
@@ -425,7 +425,7 @@ public class NetLogic : MonoBehaviour
             return;
         }
 
-        if (Global.Instance.Player.NickName == null)
+        if (Global.Instance.newPlayer.name == null)
         {
             Debug.Log("SendRegisterRequest, The NickName is null.");
 
@@ -441,12 +441,12 @@ public class NetLogic : MonoBehaviour
 
     void ResetPlayerRegInf()
     {
-        Player player = Global.Instance.Player;
-        player.UserID = 0;
-        player.UID = null;
-        player.newRegion = null;
-        player.regionName = null;
-        player.regionTitle = null;
+        Player player = Global.Instance.newPlayer;
+        player.accountId = 0;
+        player.uid = null;
+        player.curSaveUDID = null;
+        player.curRegionName = null;
+        player.curRegionHardwareId = null;
 
         InitServerUrl();
     }
@@ -476,7 +476,7 @@ public class NetLogic : MonoBehaviour
             yield break;
         }
 
-        if (Global.Instance.Player.UserID != 0)
+        if (Global.Instance.newPlayer.accountId != 0)
         {
             if (registerCalllBack != null)
                 registerCalllBack(0);
@@ -491,13 +491,13 @@ public class NetLogic : MonoBehaviour
 
         bool getRegionNeed = true;
         
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
         //获取服务器区
         GameRanking.Pack.Request2007Pack ReturnPack2 = Net.Instance.GetRequestPack<GameRanking.Pack.Request2007Pack>( ActionType.GetRegion );
         ReturnPack2.query = 0;
         ReturnPack2.uid = NetLogic.GetLocalUID();
-        ReturnPack2.tcode = Player.TCode;
+        ReturnPack2.tcode = Player.CurrentChannelName;
         ReturnPack2.plat = Platform.platformName;
         ReturnPack2.gameVersion = DataManager.Instance.GetVersion();
         ReturnPack2.newRegion = m_strNewRegion;
@@ -510,12 +510,12 @@ public class NetLogic : MonoBehaviour
             if( nResult == 0 )
             {
                 GameRanking.Pack.Response2007Pack retPack = actionResult.GetValue<GameRanking.Pack.Response2007Pack>();
-                player.regionName = retPack.regionName;
-                player.regionTitle = retPack.regionTitle;
+                player.curRegionName = retPack.regionName;
+                player.curRegionHardwareId = retPack.regionTitle;
                 strPayRegion = retPack.regionPayInfoStr;
 
                 string gameregion = retPack.gameRegion;
-                player.newRegion = gameregion;
+                player.curSaveUDID = gameregion;
                 InitServerUrl();
             }
             else if (nResult == 401)
@@ -533,7 +533,7 @@ public class NetLogic : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
 
-        if (player.newRegion == null || player.newRegion.Length == 0)
+        if (player.curSaveUDID == null || player.curSaveUDID.Length == 0)
         {
             Debug.LogError("DoSendRegisterRequest, get region  failed.");
             if (registerCalllBack != null)
@@ -543,15 +543,15 @@ public class NetLogic : MonoBehaviour
         }
         else
         {
-            Debug.Log("DoSendRegisterRequest, get region succeed, server url:" + player.newRegion + " RegionShowName:" + player.regionName + " RegionHeadChar:" + player.regionTitle);
+            Debug.Log("DoSendRegisterRequest, get region succeed, server url:" + player.curSaveUDID + " RegionShowName:" + player.curRegionName + " RegionHeadChar:" + player.curRegionHardwareId);
 
             GameRanking.Pack.Request2004Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request2004Pack>(ActionType.RegisterUser);
 
             ReturnPack.uid = NetLogic.GetLocalUID();
-            ReturnPack.nickname = Global.Instance.Player.NickName;
-            ReturnPack.region = Global.Instance.Player.RegionName;
-            ReturnPack.headChar = Global.Instance.Player.RegionTitle;
-            ReturnPack.tCode = Player.TCode;
+            ReturnPack.nickname = Global.Instance.newPlayer.name;
+            ReturnPack.region = Global.Instance.newPlayer.curRegionName;
+            ReturnPack.headChar = Global.Instance.newPlayer.curRegionHardwareId;
+            ReturnPack.tCode = Player.CurrentChannelName;
             ReturnPack.plat = Platform.platformAbb;
             ReturnPack.regionPayInfoStr = strPayRegion;
 
@@ -563,8 +563,8 @@ public class NetLogic : MonoBehaviour
                     string uid = retPack.uid;
                     int userID = retPack.userId;
 
-                    Global.Instance.Player.UID = uid;
-                    Global.Instance.Player.UserID = userID;
+                    Global.Instance.newPlayer.uid = uid;
+                    Global.Instance.newPlayer.accountId = userID;
 
                     OnRegisterSucceed();
 
@@ -599,17 +599,17 @@ public class NetLogic : MonoBehaviour
 
 
         int needCost = DataManager.Instance.GetGlobalVarInt("DiamondsNumForModifyUserInfo");
-        if (Global.Instance.Player.DiamondCount < needCost)
+        if (Global.Instance.newPlayer.diamondNum < needCost)
         {
             string strText = "修改信息需要" + needCost.ToString() + "钻石,您的钻石不足.";
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox,
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox,
                                                  needCost.ToString() + ":钻石不足，请购买:PlayerInfo");
             return;
         }
         
         // An unregistered player is registered first and the modification is retried from the
         // callback; the diamond check above has already run.
-        if (Global.Instance.Player.UserID == 0)
+        if (Global.Instance.newPlayer.accountId == 0)
         {
             UI_Waiting.Instance.ShowWaitingUI("正在请求服务器，请稍候...");
             Debug.Log("SendModifyUserInfRequest, UserID  not registered yet!");
@@ -624,7 +624,7 @@ public class NetLogic : MonoBehaviour
                     UI_Waiting.Instance.CloseWaitingUI();
                     ShowError(errorcode, () =>
                     {
-                        UI_PlayerInfo.Instance.Hide();
+                        UI_PlayerInfo.Get.Hide();
                     });
                 }
             });
@@ -644,7 +644,7 @@ public class NetLogic : MonoBehaviour
 			string region = _headChar;
 			string sex = _gender;
 
-			Platform.Instance.CallSendGameStats("modify_userinf", Global.Instance.Player.UserID,"channel",Player.TCode);
+			Platform.Instance.CallSendGameStats("modify_userinf", Global.Instance.newPlayer.accountId,"channel",Player.CurrentChannelName);
 
 
 
@@ -656,13 +656,13 @@ public class NetLogic : MonoBehaviour
 
 			// Diamonds are taken before sending and given back in the callback when the result is
 			// not 0.
-			Global.Instance.Player.DiamondCount -= needCost;
+			Global.Instance.newPlayer.diamondNum -= needCost;
 
 			//修改玩家信息包
 			GameRanking.Pack.Request2005Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request2005Pack>(ActionType.ModifyUserInf);
 
-			ReturnPack.userId = (int)Global.Instance.Player.UserID;
-			ReturnPack.uid = Global.Instance.Player.UID;
+			ReturnPack.userId = (int)Global.Instance.newPlayer.accountId;
+			ReturnPack.uid = Global.Instance.newPlayer.uid;
 			ReturnPack.nickName = nickName;
 			ReturnPack.headChar = region;
 			ReturnPack.gender = sex;
@@ -673,15 +673,15 @@ public class NetLogic : MonoBehaviour
 					{
 						GameRanking.Pack.Response2005Pack retPack = actionResult.GetValue<GameRanking.Pack.Response2005Pack>();
 
-						Global.Instance.Player.NickName = retPack.nickname;
-						Global.Instance.Player.RegionName = retPack.headChar;
-						Global.Instance.Player.RegionTitle = retPack.gender;
+						Global.Instance.newPlayer.name = retPack.nickname;
+						Global.Instance.newPlayer.curRegionName = retPack.headChar;
+						Global.Instance.newPlayer.curRegionHardwareId = retPack.gender;
 
 						Debug.Log("玩家信息" + retPack.nickname + retPack.headChar + retPack.gender);
 
-                        UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "修改成功.", () =>
+                        UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "修改成功.", () =>
                         {
-                            UI_PlayerInfo.Instance.Hide();
+                            UI_PlayerInfo.Get.Hide();
                         });
                         UI_RankList.Instance.FreshenGoldsValue();
 					}
@@ -689,7 +689,7 @@ public class NetLogic : MonoBehaviour
 					{
                         ShowError(nResult, () =>
                         {
-                            UI_PlayerInfo.Instance.Hide();
+                            UI_PlayerInfo.Get.Hide();
                         });
 					}
 
@@ -698,7 +698,7 @@ public class NetLogic : MonoBehaviour
 					if (nResult != 0)
 					{
 						int needCost1 = DataManager.Instance.GetGlobalVarInt("DiamondsNumForModifyUserInfo");
-						Global.Instance.Player.DiamondCount += needCost1;
+						Global.Instance.newPlayer.diamondNum += needCost1;
 					}
 
 
@@ -717,15 +717,15 @@ public class NetLogic : MonoBehaviour
     {
         System.DateTime dtTime = System.DateTime.Now;
         float sendPackUpdateTime = m_fUpdateTime;
-        float fTotalMinutes = (float)(dtTime - Global.Instance.Player.LastUpdateStatePackTime).TotalMinutes;
+        float fTotalMinutes = (float)(dtTime - Global.Instance.newPlayer.LastUpdateStatePackTime).TotalMinutes;
         float newfTotalMinutes = fTotalMinutes;
 
         // An unregistered player or a missing TCode gets a short fixed interval (0.2 or 0.15
         // minutes), so the server interval cannot hold back registration or recovery.
-        if (Global.Instance.Player.UserID == 0)
+        if (Global.Instance.newPlayer.accountId == 0)
             sendPackUpdateTime = 0.2f;
 
-        string strTCode = Global.Instance.TCode;
+        string strTCode = Global.Instance.appTcode;
 
         if (strTCode == null || strTCode.Length == 0)
             sendPackUpdateTime = 0.15f;
@@ -742,7 +742,7 @@ public class NetLogic : MonoBehaviour
             return;
         }
 
-        if(Global.Instance.Player.UserID == 0)
+        if(Global.Instance.newPlayer.accountId == 0)
         {
             // Shrinking the interval makes the next state packet due sooner once registration
             // finishes; the server reply overwrites it with posTime afterwards.
@@ -754,24 +754,24 @@ public class NetLogic : MonoBehaviour
 
         // The timestamp is stored only after the registration check, so an unregistered client
         // keeps retrying registration on every tick instead of waiting out the interval.
-        Global.Instance.Player.LastUpdateStatePackTime = dtTime;
+        Global.Instance.newPlayer.LastUpdateStatePackTime = dtTime;
 
         m_bSend2001Pack = true;
 
         Debug.Log("SendUpdateStateRequest...");
 
 
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
             GameRanking.Pack.Request2001Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request2001Pack>( ActionType.UpdateState );
-            ReturnPack.lavel = (int)player.NationRankInfor.RankId;
-            ReturnPack.expPercent = (int)(float)player.NationRankInfor.FishScore;
+            ReturnPack.lavel = (int)player.rankAttirb.RankID;
+            ReturnPack.expPercent = (int)(float)player.rankAttirb.FishScore;
             
-            ReturnPack.expValue = (int)(float)player.NationRankInfor.FireScore;
-            ReturnPack.score = (int)(float)player.NationRankInfor.Score;
+            ReturnPack.expValue = (int)(float)player.rankAttirb.FireScore;
+            ReturnPack.score = (int)(float)player.rankAttirb.Score;
 
-            ReturnPack.userId = (int)player.UserID;
-            ReturnPack.uid = player.UID;
+            ReturnPack.userId = (int)player.accountId;
+            ReturnPack.uid = player.uid;
             ReturnPack.initDanMuCount = m_nLastInitDanMuCount;
 
             ReturnPack.clientDataVer = DataManager.Instance.GetVersion();
@@ -818,8 +818,8 @@ public class NetLogic : MonoBehaviour
                 ReturnPack.UserData.type = (int)player.BaseInfor.LotteryDifficulty;
                 ReturnPack.UserData.curSubmarine = (int)player.BaseInfor.CurSubmarine;
                 ReturnPack.UserData.submarineDestroyCount = (int)player.BaseInfor.SubmarineDestroyCount;
-                ReturnPack.UserData.golds = (int)player.Golds;
-                ReturnPack.UserData.vipLevel = (int)player.DiamondCount;
+                ReturnPack.UserData.golds = (int)player.gold;
+                ReturnPack.UserData.vipLevel = (int)player.diamondNum;
                 ReturnPack.UserData.curWeapon = (int)player.CurWeapon;
                 ReturnPack.UserData.submarineType = (short)(int)SubmarineManager.Instance.GetCurSubmarineAttrib().UpLevel;
 
@@ -848,7 +848,7 @@ public class NetLogic : MonoBehaviour
                     Debug.LogError(ex);
                 }
 
-                foreach (var kv in player.DicWeaponAttrib)
+                foreach (var kv in player.weaponAttribs)
                 {
                     string temp = kv.Value.WeaponType.ToString()+"-UnlockMode:"
                         + ((int)kv.Value.UnlockMode).ToString()+"-UnLockHours:"
@@ -889,14 +889,14 @@ public class NetLogic : MonoBehaviour
                 }
 
 
-                if ((int)player.RechargedValue < (int)retPack.vipLevel)
+                if ((int)player.rechargeDiamond < (int)retPack.vipLevel)
                 {
-                    OnPlayerRechargedValueInc((int)retPack.vipLevel - (int)player.RechargedValue);
+                    OnPlayerRechargedValueInc((int)retPack.vipLevel - (int)player.rechargeDiamond);
                     
                 }
                 else
                 {
-                    OnPlayerRechargedValueDec((int)player.RechargedValue - (int)retPack.vipLevel);
+                    OnPlayerRechargedValueDec((int)player.rechargeDiamond - (int)retPack.vipLevel);
                 }
 
 
@@ -915,8 +915,8 @@ public class NetLogic : MonoBehaviour
                     retPack.msgList.Clear();
                 }
 
-                player.NationRankInfor.NationFishRed = retPack.nationFishRed;
-                player.DanmuInfor.UserSingleDayGiftCount = retPack.danMuGiftCount;
+                player.rankAttirb.NationFishRed = retPack.nationFishRed;
+                player.danMuAttrib.UserSingleDayGiftCount = retPack.danMuGiftCount;
 
                 m_bNotifyActivityOnePieceReward = retPack.notifyActivityOnePiece;
                 m_bAuditVestion = retPack.auditVersion;
@@ -925,7 +925,7 @@ public class NetLogic : MonoBehaviour
                 OnRefreshMainUIIcon();
                 OnRefreshRankingAndDanMuReward();
 
-                if ((int)player.SysMsgInfor.orderBegin != retPack.sysMsgOrderBegin || (int)player.SysMsgInfor.msgIndex != retPack.sysMsgIndex)
+                if ((int)player.sysMsgAttrib.lastSysMsgDataId != retPack.sysMsgOrderBegin || (int)player.sysMsgAttrib.lastSysMsgId != retPack.sysMsgIndex)
                 {
                     StartCoroutine(DelaySendGetSysMsgRequest());
                 }
@@ -968,7 +968,7 @@ public class NetLogic : MonoBehaviour
                 // When the rank period changes, SyncRankId resets local scores and the ranking
                 // fields are left for the next packet; otherwise rankings are compared and shown
                 // as up or down.
-                if ((int)Global.Instance.Player.NationRankInfor.RankId != retPack.rankId)
+                if ((int)Global.Instance.newPlayer.rankAttirb.RankID != retPack.rankId)
                 {
                     SyncRankId(retPack.rankId);
                     m_fUpdateTime *= 0.1f;
@@ -977,7 +977,7 @@ public class NetLogic : MonoBehaviour
                 {
                     if (retPack.localScore == 0)
                     {
-                        player.NationRankInfor.Score = 0;
+                        player.rankAttirb.Score = 0;
                     }
 
                     if (UI_MessageBoard.Instance != null)
@@ -985,15 +985,15 @@ public class NetLogic : MonoBehaviour
                         int offment = 0;
                         // A stored ranking of 0 means none yet, so no change message is shown; the
                         // new ranking is still stored below.
-                        if ((int)player.NationRankInfor.CatchRanking != 0)
+                        if ((int)player.rankAttirb.CatchRanking != 0)
                         {
                             // Positive means the rank number fell, which is an improvement: stored
                             // 50, new 40 gives offment 10, shown with the up icon.
-                            offment = (int)player.NationRankInfor.CatchRanking - retPack.localFishScoreRanking;
+                            offment = (int)player.rankAttirb.CatchRanking - retPack.localFishScoreRanking;
                         }
 
 
-                        if ((int)player.NationRankInfor.CatchRanking != 0)
+                        if ((int)player.rankAttirb.CatchRanking != 0)
                         {
                             if (offment >= 0)
                             {
@@ -1009,12 +1009,12 @@ public class NetLogic : MonoBehaviour
                         }
 
                         offment = 0;
-                        if ((int)player.NationRankInfor.OneShotRanking != 0)
+                        if ((int)player.rankAttirb.OneShotRanking != 0)
                         {
-                            offment = (int)player.NationRankInfor.OneShotRanking - retPack.localOneShotScoreRanking;
+                            offment = (int)player.rankAttirb.OneShotRanking - retPack.localOneShotScoreRanking;
                         }
 
-                        if ((int)player.NationRankInfor.OneShotRanking != 0)
+                        if ((int)player.rankAttirb.OneShotRanking != 0)
                         {
                             if (offment >= 0)
                             {
@@ -1030,12 +1030,12 @@ public class NetLogic : MonoBehaviour
                         }
 
                         offment = 0;
-                        if ((int)player.NationRankInfor.BigFishRanking != 0)
+                        if ((int)player.rankAttirb.BigFishRanking != 0)
                         {
-                            offment = (int)player.NationRankInfor.BigFishRanking - retPack.localScoreRanking;
+                            offment = (int)player.rankAttirb.BigFishRanking - retPack.localScoreRanking;
                         }
                         
-                        if ((int)player.NationRankInfor.BigFishRanking != 0)
+                        if ((int)player.rankAttirb.BigFishRanking != 0)
                         {
                             if (offment >= 0)
                             {
@@ -1050,14 +1050,14 @@ public class NetLogic : MonoBehaviour
                             };
                         }
                     }
-                    player.NationRankInfor.FireScoreRanking = retPack.fireScoreRanking;
-                    player.NationRankInfor.FishScoreRanking = retPack.fishScoreRanking;
-                    player.NationRankInfor.FishGoldRanking = retPack.fishGoldRanking;
-                    player.NationRankInfor.FireGoldRanking = retPack.fireGoldRanking;
-                    player.NationRankInfor.OneShotRanking = retPack.localOneShotScoreRanking;
-                    player.NationRankInfor.CatchRanking = retPack.localFishScoreRanking;
-                    player.NationRankInfor.BigFishRanking = retPack.localScoreRanking;
-                    player.NationRankInfor.SkillRanking = retPack.skillRanking;
+                    player.rankAttirb.FireScoreRanking = retPack.fireScoreRanking;
+                    player.rankAttirb.FishScoreRanking = retPack.fishScoreRanking;
+                    player.rankAttirb.FishGoldRanking = retPack.fishGoldRanking;
+                    player.rankAttirb.FireGoldRanking = retPack.fireGoldRanking;
+                    player.rankAttirb.OneShotRanking = retPack.localOneShotScoreRanking;
+                    player.rankAttirb.CatchRanking = retPack.localFishScoreRanking;
+                    player.rankAttirb.BigFishRanking = retPack.localScoreRanking;
+                    player.rankAttirb.SkillRanking = retPack.skillRanking;
                 }
                 Debug.Log("OnUpdateStateCallback,rankID:" + retPack.rankId);
             }
@@ -1132,18 +1132,18 @@ public class NetLogic : MonoBehaviour
     //发送获取排行榜请求
     public void SendGetRankListRequest()
     {
-        Platform.Instance.CallSendGameStats("refresh_ranklist", Global.Instance.Player.UserID, "channel", Player.TCode);
+        Platform.Instance.CallSendGameStats("refresh_ranklist", Global.Instance.newPlayer.accountId, "channel", Player.CurrentChannelName);
 
         // The cooldown comes from the server stateInterval; with an empty red ranking list it is
         // 0.15 minutes so the first load happens quickly.
         float serverUpdateTime = m_fStateUpdateCD;
-        if (Global.Instance.Player.NationRankInfor.FireRedRanking.Count == 0)
+        if (Global.Instance.newPlayer.rankAttirb.FireRedRanking.Count == 0)
         {
             serverUpdateTime = 0.15f;
         }
 
         System.DateTime dtTime = System.DateTime.Now;
-        float fTotalMinutes = (float)(dtTime - Global.Instance.Player.LastRequestRankListTime).TotalMinutes;
+        float fTotalMinutes = (float)(dtTime - Global.Instance.newPlayer.LastRequestRankListTime).TotalMinutes;
 
         if (fTotalMinutes < 0)
             fTotalMinutes = -fTotalMinutes;
@@ -1156,7 +1156,7 @@ public class NetLogic : MonoBehaviour
             return;
         }
 
-        if (Global.Instance.Player.UserID == 0)
+        if (Global.Instance.newPlayer.accountId == 0)
         {
             UI_Waiting.Instance.ShowWaitingUI("正在请求服务器，请稍候...");
             SendRegisterRequest((int errorCode) =>
@@ -1208,9 +1208,9 @@ public class NetLogic : MonoBehaviour
 
             GameRanking.Pack.Request2006Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request2006Pack>(ActionType.GetRankListNew);
 
-            ReturnPack.userId = Global.Instance.Player.UserID;
+            ReturnPack.userId = Global.Instance.newPlayer.accountId;
 
-            ReturnPack.uid = Global.Instance.Player.UID;
+            ReturnPack.uid = Global.Instance.newPlayer.uid;
 
             ReturnPack.queryType = 0;
 
@@ -1218,47 +1218,47 @@ public class NetLogic : MonoBehaviour
                 {
                     if (nResult == 0)
                     {
-                        Global.Instance.Player.LastRequestRankListTime = System.DateTime.Now;
+                        Global.Instance.newPlayer.LastRequestRankListTime = System.DateTime.Now;
 
 
                         GameRanking.Pack.Response2006Pack retPack = actionResult.GetValue<GameRanking.Pack.Response2006Pack>();
 
                         SyncRankId((int)retPack.rankId);
 
-                        Player player = Global.Instance.Player;
+                        Player player = Global.Instance.newPlayer;
 
 
-                        player.NationRankInfor.FishRedRankValue = retPack.fishRedRanking;
+                        player.rankAttirb.FishRedRankValue = retPack.fishRedRanking;
 
-						player.NationRankInfor.FireScoreRanking = retPack.fireScoreRanking;
+						player.rankAttirb.FireScoreRanking = retPack.fireScoreRanking;
 
-						player.NationRankInfor.FishScoreRanking = retPack.fishScoreRanking;
+						player.rankAttirb.FishScoreRanking = retPack.fishScoreRanking;
 
-						player.NationRankInfor.FishGoldRanking = retPack.fishGoldRanking;
+						player.rankAttirb.FishGoldRanking = retPack.fishGoldRanking;
 
-						player.NationRankInfor.FireGoldRanking = retPack.fireGoldRanking;
+						player.rankAttirb.FireGoldRanking = retPack.fireGoldRanking;
 
-						player.NationRankInfor.OneShotRanking = retPack.oneShotRanking;
-						player.NationRankInfor.CatchRanking = retPack.catchRanking;
-						player.NationRankInfor.BigFishRanking = retPack.bigFishRanking;
-						player.NationRankInfor.SkillRanking = retPack.skillRanking;
+						player.rankAttirb.OneShotRanking = retPack.oneShotRanking;
+						player.rankAttirb.CatchRanking = retPack.catchRanking;
+						player.rankAttirb.BigFishRanking = retPack.bigFishRanking;
+						player.rankAttirb.SkillRanking = retPack.skillRanking;
 
-						player.NationRankInfor.NationFishRed = retPack.nationFishRed;
-						player.NationRankInfor.NationFire = retPack.nationFire;
+						player.rankAttirb.NationFishRed = retPack.nationFishRed;
+						player.rankAttirb.NationFire = retPack.nationFire;
 
-						player.NationRankInfor.GoldLevel = retPack.goldLevel;
+						player.rankAttirb.GoldLevel = retPack.goldLevel;
 
-						player.NickName = retPack.nickName;
-						player.RegionName = retPack.region;
-						player.RegionTitle = retPack.headChar;
+						player.name = retPack.nickName;
+						player.curRegionName = retPack.region;
+						player.curRegionHardwareId = retPack.headChar;
 						m_fStateUpdateCD = retPack.stateInterval;
 
-						player.NationRankInfor.SkillCountRanking = retPack.skillCountRanking;
-						player.NationRankInfor.SkillLastRanking = retPack.skillLastRanking;
-						player.NationRankInfor.SkillNumkillRanking = retPack.skillNumkillRanking;
-						player.NationRankInfor.SkillRewardRanking = retPack.skillRewardRanking;
+						player.rankAttirb.SkillCountRanking = retPack.skillCountRanking;
+						player.rankAttirb.SkillLastRanking = retPack.skillLastRanking;
+						player.rankAttirb.SkillNumkillRanking = retPack.skillNumkillRanking;
+						player.rankAttirb.SkillRewardRanking = retPack.skillRewardRanking;
 
-						player.NationRankInfor.RankList = retPack.rankList;
+						player.rankAttirb.RankList = retPack.rankList;
 
 						// Each compressed list fills four local ranking lists; a decompression or
 						// parse failure leaves those four lists unchanged.
@@ -1271,10 +1271,10 @@ public class NetLogic : MonoBehaviour
 							try
 							{
 									var list = ProtoBufUtils.Deserialize<GameRanking.Pack.RankItemList>(bytes);
-									CopyRankList(list.fishList, player.NationRankInfor.FishRanking);
-									CopyRankList(list.fishRedList, player.NationRankInfor.FishRedRanking);
-									CopyRankList(list.fishGoldList, player.NationRankInfor.FishGoldRankingList);
-									CopyRankList(list.fishSkillList, player.NationRankInfor.FishSkillRanking);
+									CopyRankList(list.fishList, player.rankAttirb.FishScoreRankList);
+									CopyRankList(list.fishRedList, player.rankAttirb.FishRedRanking);
+									CopyRankList(list.fishGoldList, player.rankAttirb.FishGoldRankingList);
+									CopyRankList(list.fishSkillList, player.rankAttirb.FishSkillRanking);
 							}
 							catch(System.Exception ex)
 							{
@@ -1292,10 +1292,10 @@ public class NetLogic : MonoBehaviour
 								{
 							try{
 									var list2 = ProtoBufUtils.Deserialize<GameRanking.Pack.RankItemList>(bytes2);
-									CopyRankList(list2.fishList, player.NationRankInfor.FireRanking);
-									CopyRankList(list2.fishRedList, player.NationRankInfor.FireRedRanking);
-									CopyRankList(list2.fishGoldList, player.NationRankInfor.FireGoldRankingList);
-									CopyRankList(list2.fishSkillList, player.NationRankInfor.FireSkillRanking);
+									CopyRankList(list2.fishList, player.rankAttirb.FireScoreList);
+									CopyRankList(list2.fishRedList, player.rankAttirb.FireRedRanking);
+									CopyRankList(list2.fishGoldList, player.rankAttirb.FireGoldRankingList);
+									CopyRankList(list2.fishSkillList, player.rankAttirb.FireSkillRanking);
 							}
 							catch(System.Exception ex)
 							{
@@ -1340,72 +1340,72 @@ public class NetLogic : MonoBehaviour
         {
             if (banshow)
             {
-                UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "服务器繁忙，请稍候再试！");
+                UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "服务器繁忙，请稍候再试！");
             }
         }
         else if (errorcode == 1)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，请稍候再试！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，请稍候再试！");
 
         }
         else if (errorcode == 51)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，省份名称无效！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，省份名称无效！");
 
         }
         else if (errorcode == 52)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，城市(地区)名称无效！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，城市(地区)名称无效！");
 
         }
         else if (errorcode == 53)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，呢称参数无效！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，呢称参数无效！");
 
         }
         else if (errorcode == 100)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，弹幕超出单人每天的数量限制！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，弹幕超出单人每天的数量限制！");
 
         }
         else if (errorcode == 101)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，弹幕超出每天的总数量限制！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，弹幕超出每天的总数量限制！");
 
         }
         else if (errorcode == 102)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，服务器正在结算数据,一个小时后开放此功能！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，服务器正在结算数据,一个小时后开放此功能！");
 
         }
         else if (errorcode == 200)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，密码错误！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，密码错误！");
 
         }
         else if (errorcode == 202)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，要修改的活动不存在！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，要修改的活动不存在！");
 
         }
         else if (errorcode == 203)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，当前活动还未结束，不能创建新的活动！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，当前活动还未结束，不能创建新的活动！");
 
         }
         else if (errorcode == 204)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，活动已过期，不可修改！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，活动已过期，不可修改！");
 
         }
         else if (errorcode == 210)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，当前活动已生效，无法删除！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，当前活动已生效，无法删除！");
 
         }
         else if (errorcode == 211)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，你的星星还未收集齐，请多努力哦！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，你的星星还未收集齐，请多努力哦！");
 
         }
         else if (errorcode == 213)
@@ -1424,7 +1424,7 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 230)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，充值任意金额，才能领取活动奖励！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "请求失败，充值任意金额，才能领取活动奖励！");
 
         }
         else if (errorcode == 330)
@@ -1433,7 +1433,7 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 390)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "无该红包活动，无法修改！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "无该红包活动，无法修改！");
 
         }
         else if (errorcode == 391)
@@ -1441,29 +1441,29 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 392)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "红包活动还未开始，无法报名参加，谢谢您的支持！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "红包活动还未开始，无法报名参加，谢谢您的支持！");
 
         }
         else if (errorcode == 393)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "已经报过名了，请留意红包活动的时间！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "已经报过名了，请留意红包活动的时间！");
 
         }
         else if (errorcode == 394)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "本次活动报名人数已满，请留意下次红包活动的时间！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "本次活动报名人数已满，请留意下次红包活动的时间！");
         }
         else if (errorcode == 395)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "本次活动报名时间已经过了，请提前" + m_iSignUpAheadMinutes + "分钟报名!");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "本次活动报名时间已经过了，请提前" + m_iSignUpAheadMinutes + "分钟报名!");
         }
         else if (errorcode == 397)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "当前活动未结束，不能创建新的活动!");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "当前活动未结束，不能创建新的活动!");
         }
         else if (errorcode == 401)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "注册失败,未找到注册分区服务器!");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "注册失败,未找到注册分区服务器!");
 
         }
         else if (errorcode == 10001 ||
@@ -1473,11 +1473,11 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 10010)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "无效的版本，请安装正版游戏！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "无效的版本，请安装正版游戏！");
         }
         else if (errorcode == 10011)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "无效的版本，请安装正版游戏！",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "无效的版本，请安装正版游戏！",
                 () =>
                 {
                     Application.Quit();
@@ -1485,7 +1485,7 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 10012)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "程序已被破坏，请勿使用外挂程序！",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "程序已被破坏，请勿使用外挂程序！",
                 () =>
                 {
                     Application.Quit();
@@ -1493,7 +1493,7 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 10013)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "程序已被破坏，请勿使用外挂程序！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "程序已被破坏，请勿使用外挂程序！");
         }
         else if (errorcode == 10014)
         {
@@ -1501,9 +1501,9 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 10100)
         {
-            Debug.LogError("Invalid TCode:" + Global.Instance.TCode);
+            Debug.LogError("Invalid TCode:" + Global.Instance.appTcode);
 			// The TCode is cleared and a new token is requested one frame later.
-			Global.Instance.TCode = null;
+			Global.Instance.appTcode = null;
             StartCoroutine(DelaySendGetTokenCodeRequest());
         }
 		else if (errorcode == 10200)
@@ -1512,7 +1512,7 @@ public class NetLogic : MonoBehaviour
 		}
         else if (errorcode == 10300)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "客户端版本太旧，请开启网络重新启动更新版本，或者安装最新版！",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "客户端版本太旧，请开启网络重新启动更新版本，或者安装最新版！",
                 () =>
                 {
                     Application.Quit();
@@ -1523,56 +1523,56 @@ public class NetLogic : MonoBehaviour
             // Codes in the 10301–10350 and 10401–10450 ranges only act on these exact values; the
             // others in between match no branch and fall through to the generic "unknown error"
             // box.
-            Global.Instance.Player.Golds = 1;
+            Global.Instance.newPlayer.gold = 1;
         }
         else if (errorcode == 10310)
         {
             // Scales golds down with truncation: 1000 golds becomes 900.
-            Global.Instance.Player.Golds = (ObscuredInt)(int)((int)Global.Instance.Player.Golds * 0.9f);
+            Global.Instance.newPlayer.gold = (ObscuredInt)(int)((int)Global.Instance.newPlayer.gold * 0.9f);
         }
         else if (errorcode == 10320)
         {
-            Global.Instance.Player.Golds = (ObscuredInt)(int)((int)Global.Instance.Player.Golds * 0.8f);
+            Global.Instance.newPlayer.gold = (ObscuredInt)(int)((int)Global.Instance.newPlayer.gold * 0.8f);
         }
         else if (errorcode == 10330)
         {
-            Global.Instance.Player.Golds = (ObscuredInt)(int)((int)Global.Instance.Player.Golds * 0.7f);
+            Global.Instance.newPlayer.gold = (ObscuredInt)(int)((int)Global.Instance.newPlayer.gold * 0.7f);
         }
         else if (errorcode == 10340)
         {
-            Global.Instance.Player.Golds = (ObscuredInt)(int)((int)Global.Instance.Player.Golds * 0.6f);
+            Global.Instance.newPlayer.gold = (ObscuredInt)(int)((int)Global.Instance.newPlayer.gold * 0.6f);
         }
         else if (errorcode == 10350)
         {
-            Global.Instance.Player.Golds = (ObscuredInt)(int)((int)Global.Instance.Player.Golds * 0.5f);
+            Global.Instance.newPlayer.gold = (ObscuredInt)(int)((int)Global.Instance.newPlayer.gold * 0.5f);
         }
         else if (errorcode == 10401)
         {
-            Global.Instance.Player.DiamondCount = 1;
+            Global.Instance.newPlayer.diamondNum = 1;
         }
         else if (errorcode == 10410)
         {
-            Global.Instance.Player.DiamondCount = (ObscuredInt)(int)((int)Global.Instance.Player.DiamondCount * 0.9f);
+            Global.Instance.newPlayer.diamondNum = (ObscuredInt)(int)((int)Global.Instance.newPlayer.diamondNum * 0.9f);
         }
         else if (errorcode == 10420)
         {
-            Global.Instance.Player.DiamondCount = (ObscuredInt)(int)((int)Global.Instance.Player.DiamondCount * 0.8f);
+            Global.Instance.newPlayer.diamondNum = (ObscuredInt)(int)((int)Global.Instance.newPlayer.diamondNum * 0.8f);
         }
         else if (errorcode == 10430)
         {
-            Global.Instance.Player.DiamondCount = (ObscuredInt)(int)((int)Global.Instance.Player.DiamondCount * 0.7f);
+            Global.Instance.newPlayer.diamondNum = (ObscuredInt)(int)((int)Global.Instance.newPlayer.diamondNum * 0.7f);
         }
         else if (errorcode == 10440)
         {
-            Global.Instance.Player.DiamondCount = (ObscuredInt)(int)((int)Global.Instance.Player.DiamondCount * 0.6f);
+            Global.Instance.newPlayer.diamondNum = (ObscuredInt)(int)((int)Global.Instance.newPlayer.diamondNum * 0.6f);
         }
         else if (errorcode == 10450)
         {
-            Global.Instance.Player.DiamondCount = (ObscuredInt)(int)((int)Global.Instance.Player.DiamondCount * 0.5f);
+            Global.Instance.newPlayer.diamondNum = (ObscuredInt)(int)((int)Global.Instance.newPlayer.diamondNum * 0.5f);
         }
         else if (errorcode == 10490)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "系统时间不正确，请修改系统时间再进入游戏！",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "系统时间不正确，请修改系统时间再进入游戏！",
                 () =>
                 {
                     Application.Quit();
@@ -1581,7 +1581,7 @@ public class NetLogic : MonoBehaviour
         else if (errorcode == 10491)
         {
             FishScriptMain.Instance.m_bSkipSave = true;
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "系统时间不正确，请修改系统时间再进行游戏！",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "系统时间不正确，请修改系统时间再进行游戏！",
                 () =>
                 {
                     Application.Quit();
@@ -1590,7 +1590,7 @@ public class NetLogic : MonoBehaviour
         else if (errorcode == 10492)
         {
             FishScriptMain.Instance.m_bSkipSave = true;
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "系统错误，请安装正版游戏，并且不要使用外挂程序！",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "系统错误，请安装正版游戏，并且不要使用外挂程序！",
                 () =>
                 {
                     Application.Quit();
@@ -1598,9 +1598,9 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 10493)
         {
-            Player player = Global.Instance.Player;
+            Player player = Global.Instance.newPlayer;
 
-            RankAttrib rank = player.NationRankInfor;
+            RankAttrib rank = player.rankAttirb;
             rank.FireScore = 11f;
             rank.FishScore = 11f;
             rank.Score = 11f;
@@ -1608,11 +1608,11 @@ public class NetLogic : MonoBehaviour
             player.BaseInfor.LastMoneyChangTime = System.DateTime.Now;
 
             // Deducts a fixed amount but never leaves less than 1 gold.
-            player.Golds = (ObscuredInt)((int)player.Golds - 10000);
-            if ((int)player.Golds < 1)
-                player.Golds = (ObscuredInt)1;
+            player.gold = (ObscuredInt)((int)player.gold - 10000);
+            if ((int)player.gold < 1)
+                player.gold = (ObscuredInt)1;
 
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "系统时间被往后修改过, 请不要作弊！",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "系统时间被往后修改过, 请不要作弊！",
                 () =>
                 {
                     Application.Quit();
@@ -1620,22 +1620,22 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 10494)
         {
-            Player player = Global.Instance.Player;
+            Player player = Global.Instance.newPlayer;
 
-            RankAttrib rank = player.NationRankInfor;
+            RankAttrib rank = player.rankAttirb;
             rank.FireScore = 1f;
             rank.FishScore = 1f;
             rank.Score = 1f;
 
             player.BaseInfor.LastMoneyChangTime = System.DateTime.Now;
 
-            player.Golds = (ObscuredInt)((int)player.Golds - 5000);
-            if ((int)player.Golds < 1)
-                player.Golds = 1;
+            player.gold = (ObscuredInt)((int)player.gold - 5000);
+            if ((int)player.gold < 1)
+                player.gold = 1;
 
 
             FishScriptMain.Instance.m_bSkipSave = true;
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "系统时间被往后修改过, 请不要作弊, 存档将被重置！",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "系统时间被往后修改过, 请不要作弊, 存档将被重置！",
                 () =>
                 {
                     Application.Quit();
@@ -1643,18 +1643,18 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 10495)
         {
-            Player player = Global.Instance.Player;
+            Player player = Global.Instance.newPlayer;
 
-            player.NationRankInfor.FireScore = (float)player.NationRankInfor.FireScore * 0.8f;
-            player.NationRankInfor.FishScore = (float)player.NationRankInfor.FishScore * 0.8f;
-            player.NationRankInfor.Score = (float)player.NationRankInfor.Score * 0.8f;
+            player.rankAttirb.FireScore = (float)player.rankAttirb.FireScore * 0.8f;
+            player.rankAttirb.FishScore = (float)player.rankAttirb.FishScore * 0.8f;
+            player.rankAttirb.Score = (float)player.rankAttirb.Score * 0.8f;
 
-            player.Golds = (ObscuredInt)((int)player.Golds - 100);
-            if ((int)player.Golds < 1)
-                player.Golds = (ObscuredInt)1;
+            player.gold = (ObscuredInt)((int)player.gold - 100);
+            if ((int)player.gold < 1)
+                player.gold = (ObscuredInt)1;
 
 
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "请不要使用加速外挂, 多次作弊存档将被重置！",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "请不要使用加速外挂, 多次作弊存档将被重置！",
                 () =>
                 {
                     Application.Quit();
@@ -1662,18 +1662,18 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 10496)
         {
-            Player player = Global.Instance.Player;
+            Player player = Global.Instance.newPlayer;
 
-            player.NationRankInfor.FireScore = 1f;
-            player.NationRankInfor.FishScore = 1f;
-            player.NationRankInfor.Score = 1f;
+            player.rankAttirb.FireScore = 1f;
+            player.rankAttirb.FishScore = 1f;
+            player.rankAttirb.Score = 1f;
 
-            player.Golds = (ObscuredInt)((int)player.Golds - 2000);
-            if ((int)player.Golds < 1)
-                player.Golds = (ObscuredInt)1;
+            player.gold = (ObscuredInt)((int)player.gold - 2000);
+            if ((int)player.gold < 1)
+                player.gold = (ObscuredInt)1;
 
             
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "请不要使用加速外挂, 多次作弊存档将被重置!",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "请不要使用加速外挂, 多次作弊存档将被重置!",
                 () =>
                 {
                     Application.Quit();
@@ -1681,18 +1681,18 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 10497)
         {
-            Player player = Global.Instance.Player;
+            Player player = Global.Instance.newPlayer;
 
-            player.NationRankInfor.FireScore = 1f;
-            player.NationRankInfor.FishScore = 1f;
-            player.NationRankInfor.Score = 1f;
+            player.rankAttirb.FireScore = 1f;
+            player.rankAttirb.FishScore = 1f;
+            player.rankAttirb.Score = 1f;
 
-            player.Golds = (ObscuredInt)((int)player.Golds - 2000);
-            if ((int)player.Golds < 1)
-                player.Golds = (ObscuredInt)1;
+            player.gold = (ObscuredInt)((int)player.gold - 2000);
+            if ((int)player.gold < 1)
+                player.gold = (ObscuredInt)1;
 
             FishScriptMain.Instance.m_bSkipSave = true;
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "请不要使用加速外挂, 存档将被重置！",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "请不要使用加速外挂, 存档将被重置！",
                 () =>
                 {
                     Application.Quit();
@@ -1700,20 +1700,20 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 10498)
         {
-            Player player = Global.Instance.Player;
+            Player player = Global.Instance.newPlayer;
 
-            RankAttrib rank = player.NationRankInfor;
+            RankAttrib rank = player.rankAttirb;
             rank.FireScore = (float)rank.FireScore * 0.5f;
             rank.FishScore = (float)rank.FishScore * 0.5f;
             rank.Score = (float)rank.Score * 0.5f;
 
             player.BaseInfor.LastMoneyChangTime = System.DateTime.Now;
 
-            player.Golds = (ObscuredInt)((int)player.Golds - 3000);
-            if ((int)player.Golds < 1)
-                player.Golds = (ObscuredInt)1;
+            player.gold = (ObscuredInt)((int)player.gold - 3000);
+            if ((int)player.gold < 1)
+                player.gold = (ObscuredInt)1;
 
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "系统时间被往后修改过, 请不要作弊！",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "系统时间被往后修改过, 请不要作弊！",
                 () =>
                 {
                     Application.Quit();
@@ -1721,7 +1721,7 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode == 10501)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "请安装正版游戏，并且不要使用外挂程序！",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "请安装正版游戏，并且不要使用外挂程序！",
                 () =>
                 {
                     Application.Quit();
@@ -1730,7 +1730,7 @@ public class NetLogic : MonoBehaviour
         else if (errorcode == 10502)
         {
             FishScriptMain.Instance.m_bSkipSave = true;
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "请安装正版游戏，并且不要使用外挂程序！",
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ForceExitMsgBox, "请安装正版游戏，并且不要使用外挂程序！",
                 () =>
                 {
                     Application.Quit();
@@ -1738,21 +1738,21 @@ public class NetLogic : MonoBehaviour
         }
         else if (errorcode < 0)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "数据读取失败，请检查网络！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "数据读取失败，请检查网络！");
         }
         else if (errorcode > 0)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "未知错误，请检查网络！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "未知错误，请检查网络！");
         }
     }
 
 
     public void SendGetRankRewardRequest()
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
 
-        RankAttrib rank = player.NationRankInfor;
+        RankAttrib rank = player.rankAttirb;
         // Returns early only when there is no red reward, no fire reward and no gold level.
         if ((int)rank.NationFishRed == 0 && (int)rank.NationFire == 0)
         {
@@ -1765,7 +1765,7 @@ public class NetLogic : MonoBehaviour
         }
 
 
-        if (Global.Instance.Player.UserID == 0)
+        if (Global.Instance.newPlayer.accountId == 0)
         {
             Debug.Log("SendGetRankRewardRequest, 未注册的用户.");
             return;
@@ -1777,8 +1777,8 @@ public class NetLogic : MonoBehaviour
 
         GameRanking.Pack.Request2003Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request2003Pack>( ActionType.GetRankReward );
 
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
 
         Net.Instance.Send( ActionType.GetRankReward, delegate( int nResult, ActionResult actionResult )
         {
@@ -1788,12 +1788,12 @@ public class NetLogic : MonoBehaviour
 
                 SyncRankId(retPack.rankId);
 
-                player.Golds = (ObscuredInt)((int)player.Golds + retPack.goldNum);
-                player.DiamondCount = (ObscuredInt)((int)player.DiamondCount + retPack.diamondNum);
+                player.gold = (ObscuredInt)((int)player.gold + retPack.goldNum);
+                player.diamondNum = (ObscuredInt)((int)player.diamondNum + retPack.diamondNum);
 
 
-                player.NationRankInfor.NationFishRed = 0;
-                player.NationRankInfor.NationFire = 0;
+                player.rankAttirb.NationFishRed = 0;
+                player.rankAttirb.NationFire = 0;
 
 
                 Debug.Log("SendGetRankRewardRequest, GoldNum:" + retPack.goldNum + " DiamondNum:" + retPack.diamondNum);
@@ -1824,15 +1824,15 @@ public class NetLogic : MonoBehaviour
 
 	void CopyRankItem(GameRanking.Pack.RankItem item, RankUser user)
 	{
-		user.Ranking = item.rankingValue;
-		user.Score = item.frozeValue;
+		user.rankNumber = item.rankingValue;
+		user.rankValue = item.frozeValue;
 		user.RedValue = item.goldValue;
 		user.Lottery = item.lotteryValue;
 		user.IsReward = (ObscuredInt)item.isReward;
 		user.FishRednum = (ObscuredInt)(int)item.fishRedNum;
 		user.FireCount = item.fireCount;
 		user.FishSkillCount = item.fishSkillCount;
-		user.NickName = item.nickName;
+		user.nickName = item.nickName;
 		user.RangFire = item.angFire;
 		user.FireFishCount = item.killCount; 
     }
@@ -1847,20 +1847,20 @@ public class NetLogic : MonoBehaviour
     {
         // Scores are reset only when moving away from a nonzero rank id, so the first id received
         // is just recorded and existing scores are kept.
-        if ((int)Global.Instance.Player.NationRankInfor.RankId != rankId)
+        if ((int)Global.Instance.newPlayer.rankAttirb.RankID != rankId)
         {
             //排行榜清零
-            if ((int)Global.Instance.Player.NationRankInfor.RankId != 0)
+            if ((int)Global.Instance.newPlayer.rankAttirb.RankID != 0)
             {
-                Global.Instance.Player.NationRankInfor.FireScore = 0f;
-                Global.Instance.Player.NationRankInfor.FishScore = 0f;
+                Global.Instance.newPlayer.rankAttirb.FireScore = 0f;
+                Global.Instance.newPlayer.rankAttirb.FishScore = 0f;
                 
-                foreach (SubmarineAttrib sa in Global.Instance.Player.DicSubmarineAttrib.Values)
+                foreach (SubmarineAttrib sa in Global.Instance.newPlayer.submarineAttirb.Values)
                 {
                     sa.FishScore = 0f;
                 }
             }
-            Global.Instance.Player.NationRankInfor.RankId = rankId;
+            Global.Instance.newPlayer.rankAttirb.RankID = rankId;
         }
     }
 
@@ -1880,12 +1880,12 @@ public class NetLogic : MonoBehaviour
     {
         try
         {
-            if (Global.Instance.Player.NationRankInfor.NationFishRed > 0)
+            if (Global.Instance.newPlayer.rankAttirb.NationFishRed > 0)
             {
                 UI_Main.Instance.ShowRedPoint(1, true);
             }
 
-            if (Global.Instance.Player.DanmuInfor.UserSingleDayGiftCount > 0)
+            if (Global.Instance.newPlayer.danMuAttrib.UserSingleDayGiftCount > 0)
             {
                 UI_Main.Instance.ShowRedPoint(3, true);
             }
@@ -1898,16 +1898,16 @@ public class NetLogic : MonoBehaviour
 
     public void OnPlayerRechargedValueInc(int newValue)
     {
-        Player player = Global.Instance.Player;
-        player.RechargedValue = (ObscuredInt)((int)player.RechargedValue + newValue);
+        Player player = Global.Instance.newPlayer;
+        player.rechargeDiamond = (ObscuredInt)((int)player.rechargeDiamond + newValue);
         OnPlayerRechargedValueChanged(newValue);
 
     }
 
     public void OnPlayerRechargedValueDec(int newValue)
     {
-        Player player = Global.Instance.Player;
-        player.RechargedValue = (ObscuredInt)((int)player.RechargedValue - newValue);
+        Player player = Global.Instance.newPlayer;
+        player.rechargeDiamond = (ObscuredInt)((int)player.rechargeDiamond - newValue);
         OnPlayerRechargedValueChanged(-1 * newValue);
     }
 
@@ -1917,10 +1917,10 @@ public class NetLogic : MonoBehaviour
         {
             if (UI_Boat.Instance != null)
                 UI_Boat.Instance.CheckBuySubmarine();
-            if (UIManager.Instance != null && UIManager.Instance.m_eCurView == UIViewType.UI_REWARD)
+            if (UIManager.instance != null && UIManager.instance.m_eCurView == UIViewType.UI_REWARD)
                 UI_Reward.Instance.OnRechargeChange();
-            if (MainLogic.Instance != null)
-                MainLogic.Instance.UpdateVip();
+            if (MainLogic.instance != null)
+                MainLogic.instance.UpdateVip();
         }
         catch (System.Exception ex)
         {
@@ -1950,9 +1950,9 @@ public class NetLogic : MonoBehaviour
     /// </summary>
     public void SendCreateOrModifyActivityRequest(string strPassWord, int mode, string strActivityName, System.DateTime beginTime, System.DateTime endTime, string imageName0, string TitleName, string imageName1, int OpenType, int GoldValue, int AwardConditions, int DrawValue,string url, float radPackSum,int RankNum, string appName = null)
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendCreateOrModifyActivityRequest, 未注册的用户.");
             return;
@@ -1962,8 +1962,8 @@ public class NetLogic : MonoBehaviour
 
         GameRanking.Pack.Request4001Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request4001Pack>(ActionType.CreateOrModifyActivity);
 
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
         ReturnPack.passWord = strPassWord;
         ReturnPack.mode = mode;
         ReturnPack.name = strActivityName;
@@ -1987,9 +1987,9 @@ public class NetLogic : MonoBehaviour
                 GameRanking.Pack.Response4001Pack retPack = actionResult.GetValue<GameRanking.Pack.Response4001Pack>();
                 int activityId = retPack.activityId;
                 if (mode == 0)
-                    UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "创建活动成功,ActivityId:" + activityId);
+                    UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "创建活动成功,ActivityId:" + activityId);
                 else
-                    UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "修改活动成功,ActivityId:" + activityId);
+                    UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "修改活动成功,ActivityId:" + activityId);
             }
             else
             {
@@ -2010,9 +2010,9 @@ public class NetLogic : MonoBehaviour
     /// <param name="strPassWord"></param>
     public void SendGetActivityInfRequest(string strPassWord,int Confirm)
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("GetActivityInfRequest, 未注册的用户.");
             return;
@@ -2022,8 +2022,8 @@ public class NetLogic : MonoBehaviour
 
         GameRanking.Pack.Request4002Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request4002Pack>(ActionType.GetCurActivityInf);
 
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
               
         ReturnPack.Confirm = Confirm;
         ReturnPack.passWord = strPassWord;
@@ -2056,9 +2056,9 @@ public class NetLogic : MonoBehaviour
     /// <param name="strPassWord"></param>
     public void SendChangeActivityStateRequest(string strPassWord,int state)
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("ChangeActivityStateRequest, 未注册的用户.");
             return;
@@ -2067,8 +2067,8 @@ public class NetLogic : MonoBehaviour
         Debug.Log("ChangeActivityStateRequest...");
 
         GameRanking.Pack.Request4003Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request4003Pack>(ActionType.ChangeCurActivity);
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
         ReturnPack.passWord = strPassWord;
 
         ReturnPack.state = state;
@@ -2117,9 +2117,9 @@ public class NetLogic : MonoBehaviour
         
 
 
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("GetActivityDataRequest, 未注册的用户.");
             return;
@@ -2150,8 +2150,8 @@ public class NetLogic : MonoBehaviour
         m_bSendGetActivityDataPack = true;
 
         GameRanking.Pack.Request4004Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request4004Pack>(ActionType.GetActivityData);
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
         ReturnPack.spendGolds = (float)player.ActivityInfor.SpendGolds;
 
         Net.Instance.Send(ActionType.GetActivityData, delegate(int nResult, ActionResult actionResult)
@@ -2253,7 +2253,7 @@ public class NetLogic : MonoBehaviour
 
     private void ClearActivityData()
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
         //清除拉取的活动数据
         try
         {
@@ -2273,9 +2273,9 @@ public class NetLogic : MonoBehaviour
 
     public void SendGetActivityOnePieceRequest()
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendGetActivityOnePieceRequest, 未注册的用户.");
             return;
@@ -2299,8 +2299,8 @@ public class NetLogic : MonoBehaviour
 
         ReturnPack.mode = 0;
 
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
         ReturnPack.spendGolds = (float)player.ActivityInfor.SpendGolds;
 
         Net.Instance.Send(ActionType.GetOnePiece, delegate(int nResult, ActionResult actionResult)
@@ -2341,7 +2341,7 @@ public class NetLogic : MonoBehaviour
                 RefreshActivityUI();
 
                 UI_Reward.Instance.ShowTip();
-                UIManager.Instance.ShowGoodNews(UIInformEffect.Instance.PlayGetStar, retPack.index.ToString());
+                UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlayGetStar, retPack.index.ToString());
             }
             else
             {
@@ -2358,9 +2358,9 @@ public class NetLogic : MonoBehaviour
                         if (n == 0)
                         {
                             string str = "中奖啦，您已获得[FF0000]" + player.ActivityInfor.GoldValue.ToString("f2") + "元[-][8080FF]" + player.ActivityInfor.PicName + "[-], 充值解锁可获得更多星星赢大奖！";
-                            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, str, () =>
+                            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, str, () =>
                                 {
-                                    UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyGoldBox, ":充值赢大奖!:unlockRewardActivity");
+                                    UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyGoldBox, ":充值赢大奖!:unlockRewardActivity");
                                     if (UI_Main.Instance != null)
                                     {
                                         UI_Main.Instance.ShowRedPoint(2, true);
@@ -2378,11 +2378,11 @@ public class NetLogic : MonoBehaviour
                                 des = "[FF0000]充值解锁[-]才能获得更多星星，话费和手机大奖等着您来拿！";
                             }
 
-                            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, des, () =>
+                            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, des, () =>
                             {
-                                if (UIManager.Instance != null)
+                                if (UIManager.instance != null)
                                 {
-                                    UIManager.Instance.OpenWindow(UIViewType.UI_REWARD);
+                                    UIManager.instance.OpenWindow(UIViewType.UI_REWARD);
                                 }
                             });
                         }
@@ -2400,12 +2400,12 @@ public class NetLogic : MonoBehaviour
 
     public void SendGetActivityRewardRequest(string _uid)
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendGetActivityRewardRequest, 未注册的用户.");
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "用户未注册，领取奖励失败！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "用户未注册，领取奖励失败！");
             return;
         }
 
@@ -2414,8 +2414,8 @@ public class NetLogic : MonoBehaviour
 
         GameRanking.Pack.Request4006Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request4006Pack>(ActionType.GetActivityReward);
 
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
         ReturnPack.openId = _uid;
         player.ActivityInfor.openId = _uid;
         Net.Instance.Send(ActionType.GetActivityReward, delegate(int nResult, ActionResult actionResult)
@@ -2435,7 +2435,7 @@ public class NetLogic : MonoBehaviour
                 if (UI_Reward.Instance != null)
                     UI_Reward.Instance.RewardGolds();
 
-                UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "已申请领奖，请等候奖品发放结果。");
+                UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "已申请领奖，请等候奖品发放结果。");
             }
             else
             {
@@ -2462,12 +2462,12 @@ public class NetLogic : MonoBehaviour
     //-------------------------------------红包活动相关-------------------------------------------------
     public void SendCreateOrModifyRedPacketRequest(string password, int mode, string stratTime, System.DateTime endTime, int intParam, int intParam2, string strParam3, int awardCount, string desc, List<string> lastRewardUserList, int isRank)
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendCreateOrModifyRedPacketRequest, 未注册的用户.");
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "用户未注册，请确认已联连网络！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "用户未注册，请确认已联连网络！");
             return;
         }
 
@@ -2489,8 +2489,8 @@ public class NetLogic : MonoBehaviour
         GameRanking.Pack.Request5013Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5013Pack>(ActionType.CreateOrModifyRedPacket);
 
 
-        ReturnPack.uid = player.UID;
-        ReturnPack.userId = (int)player.UserID;
+        ReturnPack.uid = player.uid;
+        ReturnPack.userId = (int)player.accountId;
         ReturnPack.passWord = password;
         ReturnPack.mode = mode; //是否是修改
         ReturnPack.beginTime = stratTime;
@@ -2525,12 +2525,12 @@ public class NetLogic : MonoBehaviour
     /// </summary>
     public void SendGetRedPacketInfRequest(int mode = 0)
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendGetRedPacketInfRequest, 未注册的用户.");
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "用户未注册，请确认已联连网络！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "用户未注册，请确认已联连网络！");
             return;
         }
 
@@ -2550,8 +2550,8 @@ public class NetLogic : MonoBehaviour
         Debug.Log("SendGetRedPacketInfRequest...");
 
         GameRanking.Pack.Request5014Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5014Pack>(ActionType.GetRedPacketState);
-        ReturnPack.uid = player.UID;
-        ReturnPack.userId = (int)player.UserID;
+        ReturnPack.uid = player.uid;
+        ReturnPack.userId = (int)player.accountId;
         ReturnPack.mode = mode;
 
         Net.Instance.Send(ActionType.GetRedPacketState, delegate(int nResult, ActionResult actionResult)
@@ -2621,12 +2621,12 @@ public class NetLogic : MonoBehaviour
 
     public void SendSignUpRedPacketRequest(string _qqNum)
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendSignUpRedPacketRequest, 未注册的用户.");
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "用户未注册，请确认已联连网络！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "用户未注册，请确认已联连网络！");
             return;
         }
 
@@ -2634,8 +2634,8 @@ public class NetLogic : MonoBehaviour
 
 
         GameRanking.Pack.Request5015Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5015Pack>(ActionType.SignUpRedPacket);
-        ReturnPack.uid = player.UID;
-        ReturnPack.userId = (int)player.UserID;
+        ReturnPack.uid = player.uid;
+        ReturnPack.userId = (int)player.accountId;
         ReturnPack.qqNum = _qqNum;
         Net.Instance.Send(ActionType.SignUpRedPacket, delegate(int nResult, ActionResult actionResult)
         {
@@ -2700,9 +2700,9 @@ public class NetLogic : MonoBehaviour
     {
         OrderRequetCalllBack callback = payOrderCallback;
 
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendGetOrderKeyRequest, 未注册的用户.");
             UI_MessageBoard.Instance.ShowMessageBoard("用户未注册，支付失败，请检查网络是否连通", IconType.IT_None, 3.0f);
@@ -2722,15 +2722,15 @@ public class NetLogic : MonoBehaviour
         Debug.Log("SendGetOrderKeyRequest..., buySource:" + buySource + " paramStr:" + paramStr);
 
         GameRanking.Pack.Request5001Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5001Pack>(ActionType.GetOrderKey);
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
         ReturnPack.param = paramStr;
         ReturnPack.payValue = payValue;
         ReturnPack.performance = false;
 
         ReturnPack.buySrc = buySource;
 
-        ReturnPack.tcode = Player.TCode;
+        ReturnPack.tcode = Player.CurrentChannelName;
 
         ReturnPack.channelOrder = Player.ChannelOrder;
 
@@ -2776,9 +2776,9 @@ public class NetLogic : MonoBehaviour
     /// <param name="thirdOrderKey"></param>
     public void SendVerifyOrderRequest(string thirdOrderKey, OrderRequetCalllBack cb, bool localOrder)
     {
-		Player player = Global.Instance.Player;
+		Player player = Global.Instance.newPlayer;
 
-		if (player.UserID == 0)
+		if (player.accountId == 0)
 		{
 			Debug.Log("SendVORequest, 未注册的用户.");
             UI_MessageBoard.Instance.ShowMessageBoard("用户未注册，支付失败，请检查网络是否连通", IconType.IT_None, 3.0f);
@@ -2799,12 +2799,12 @@ public class NetLogic : MonoBehaviour
         if (localOrder)
         {
             //先保存起来，后发送
-            Global.Instance.Player.OrderList.Add(thirdOrderKey);
+            Global.Instance.newPlayer.OrderList.Add(thirdOrderKey);
         }
 
 		GameRanking.Pack.Request5002Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5002Pack>(ActionType.VerifyOrder);
-		ReturnPack.userId = (int)player.UserID;
-		ReturnPack.uid = player.UID;
+		ReturnPack.userId = (int)player.accountId;
+		ReturnPack.uid = player.uid;
 		ReturnPack.orderId = thirdOrderKey;
 
 		Net.Instance.Send(ActionType.VerifyOrder, delegate(int result, ActionResult actionResult)
@@ -2815,14 +2815,14 @@ public class NetLogic : MonoBehaviour
 
                     // RechargedValue follows the server total: a difference in either direction is
                     // applied as an increase or a decrease.
-                    if ((int)player.RechargedValue < (int)retPack.diamond)
+                    if ((int)player.rechargeDiamond < (int)retPack.diamond)
                     {
-                        OnPlayerRechargedValueInc((int)retPack.diamond - (int)player.RechargedValue);
+                        OnPlayerRechargedValueInc((int)retPack.diamond - (int)player.rechargeDiamond);
 
                     }
                     else
                     {
-                        OnPlayerRechargedValueDec((int)player.RechargedValue - (int)retPack.diamond);
+                        OnPlayerRechargedValueDec((int)player.rechargeDiamond - (int)retPack.diamond);
                     }
 
 
@@ -2877,9 +2877,9 @@ public class NetLogic : MonoBehaviour
     public void SendGetLoginRewardData(RewardCalllBack rewardCallback)
     {
 
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             UI_Waiting.Instance.ShowWaitingUI("正在请求服务器，请稍候...");
 
@@ -2909,7 +2909,7 @@ public class NetLogic : MonoBehaviour
 
     public bool CanGetLoginRewardToday()
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
         System.DateTime dtTime = System.DateTime.Now;
         float fTotalMinutes = (float)(dtTime - player.BaseInfor.TodayLoginTime).TotalMinutes;
@@ -2951,10 +2951,10 @@ public class NetLogic : MonoBehaviour
 
         Debug.Log("DoSendGetLoginReward...");
 
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
         GameRanking.Pack.Request5003Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5003Pack>(ActionType.GetLoginReward);
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
         Net.Instance.Send(ActionType.GetLoginReward, delegate(int result, ActionResult actionResult)
         {
             if (result == 0)
@@ -2962,8 +2962,8 @@ public class NetLogic : MonoBehaviour
                 GameRanking.Pack.Response5003Pack retPack = actionResult.GetValue<GameRanking.Pack.Response5003Pack>();
                 int code = retPack.code;
 
-                player.NationRankInfor.NationFishRed = (ObscuredInt)retPack.nationFishRed;
-                player.DanmuInfor.UserSingleDayGiftCount = (ObscuredInt)retPack.danMuGiftCount;
+                player.rankAttirb.NationFishRed = (ObscuredInt)retPack.nationFishRed;
+                player.danMuAttrib.UserSingleDayGiftCount = (ObscuredInt)retPack.danMuGiftCount;
 
                 OnRefreshRankingAndDanMuReward();
 
@@ -3012,13 +3012,13 @@ public class NetLogic : MonoBehaviour
 
     public void GetLoginReward()
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        player.Golds = (ObscuredInt)((int)player.Golds + (int)player.BaseInfor.TodayLoginGoldReward);
+        player.gold = (ObscuredInt)((int)player.gold + (int)player.BaseInfor.TodayLoginGoldReward);
 
 
-        player.Golds = (ObscuredInt)((int)player.Golds + (int)player.BaseInfor.TodayMonthlyCardGold);
-        player.DiamondCount = (ObscuredInt)((int)player.DiamondCount + (int)player.BaseInfor.TodayLoginDiamondReward);
+        player.gold = (ObscuredInt)((int)player.gold + (int)player.BaseInfor.TodayMonthlyCardGold);
+        player.diamondNum = (ObscuredInt)((int)player.diamondNum + (int)player.BaseInfor.TodayLoginDiamondReward);
 
         player.BaseInfor.TodayLoginGoldReward = (ObscuredInt)0;
         player.BaseInfor.TodayMonthlyCardGold = (ObscuredInt)0;
@@ -3032,14 +3032,14 @@ public class NetLogic : MonoBehaviour
     //-------------------------------回归奖励-------------------------
     public void SendGetOnlineRewardDataRequest(RewardCalllBack cb)
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
         if (!Global.Instance.IsNetworkReachability())
         {
             if (m_bNotifyNoInternetConnection)
             {
                 m_bNotifyNoInternetConnection = false;
-                UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "网络没有开启，无法获得回归奖励！");
+                UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "网络没有开启，无法获得回归奖励！");
             }
 
             if (cb != null)
@@ -3047,7 +3047,7 @@ public class NetLogic : MonoBehaviour
             return;
         }
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendGetOnlineRewardDataRequest," +
                 "　 UserID  not registered yet!");
@@ -3085,10 +3085,10 @@ public class NetLogic : MonoBehaviour
 
         Debug.Log("DoSendGetOnlineRewardDataRequest...");
 
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
         GameRanking.Pack.Request5004Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5004Pack>(ActionType.GetOnlineReward);
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
 
         m_bInGetOnlineReward = true;
 
@@ -3101,9 +3101,9 @@ public class NetLogic : MonoBehaviour
             {
                 GameRanking.Pack.Response5004Pack retPack = actionResult.GetValue<GameRanking.Pack.Response5004Pack>();
 
-                player.NationRankInfor.NationFishRed = (ObscuredInt)retPack.nationFishRed;
+                player.rankAttirb.NationFishRed = (ObscuredInt)retPack.nationFishRed;
 
-                player.DanmuInfor.UserSingleDayGiftCount = (ObscuredInt)retPack.danMuGiftCount;
+                player.danMuAttrib.UserSingleDayGiftCount = (ObscuredInt)retPack.danMuGiftCount;
 
                 player.BaseInfor.LastServerTime = retPack.lastServerTime;
 
@@ -3143,7 +3143,7 @@ public class NetLogic : MonoBehaviour
                 if (m_bNotifyNoInternetConnection)
                 {
                     m_bNotifyNoInternetConnection = false;
-                    UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "连接服务器失败,无法获得回归奖励,请确认网络是否开启！");
+                    UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "连接服务器失败,无法获得回归奖励,请确认网络是否开启！");
                 }
                 Debug.Log("DoSendGetOnlineRewardDataRequest, errorCode:" + result.ToString());
 
@@ -3160,11 +3160,11 @@ public class NetLogic : MonoBehaviour
 
     public void GetOnlineReward()
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
         
         
 
-        player.Golds = (ObscuredInt)((int)player.Golds + (int)player.BaseInfor.GetOnlineGold);
+        player.gold = (ObscuredInt)((int)player.gold + (int)player.BaseInfor.GetOnlineGold);
 
 
         player.BaseInfor.GetOnlineGold = (ObscuredInt)0;
@@ -3178,9 +3178,9 @@ public class NetLogic : MonoBehaviour
         GiftBagCalllBack cb = callback;
 
 
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendGetGiftBagData,　 UserID  not registered yet!");
 
@@ -3194,8 +3194,8 @@ public class NetLogic : MonoBehaviour
 
         Debug.Log("SendGetGiftBagData...");
         GameRanking.Pack.Request5005Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5005Pack>(ActionType.GetGiftBag);
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
         ReturnPack.code = strCode;
         Net.Instance.Send(ActionType.GetGiftBag, delegate(int result, ActionResult actionResult)
         {
@@ -3221,9 +3221,9 @@ public class NetLogic : MonoBehaviour
 
     public void SendUserComment(string message)
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendUserComment,　 UserID  not registered yet!");
 
@@ -3253,8 +3253,8 @@ public class NetLogic : MonoBehaviour
 
         Debug.Log("SendUserComment...");
         GameRanking.Pack.Request5006Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5006Pack>(ActionType.AddUserComment);
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
 
         ReturnPack.comment = message;
         Net.Instance.Send(ActionType.AddUserComment, delegate(int result, ActionResult actionResult)
@@ -3264,7 +3264,7 @@ public class NetLogic : MonoBehaviour
                 GameRanking.Pack.Response5006Pack retPack = actionResult.GetValue<GameRanking.Pack.Response5006Pack>();
 
                 string _feedBackString = "发送成功,感谢您的支持,充值付费遇到问题请点击商城里的<补单>按钮,如有疑问请联系客服QQ:" + DataManager.Instance.GetGlobalVarString("GMQQ");
-                UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, _feedBackString);
+                UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, _feedBackString);
             }
             else
             {
@@ -3284,9 +3284,9 @@ public class NetLogic : MonoBehaviour
 
     public void SendSysMsg(string strContent, string strColor)
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendSysMsg,　 UserID  not registered yet!");
 
@@ -3296,8 +3296,8 @@ public class NetLogic : MonoBehaviour
 
         Debug.Log("SendSysMsg...");
         GameRanking.Pack.Request5007Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5007Pack>(ActionType.AddSysMsg);
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
 
         ReturnPack.content = strContent;
         ReturnPack.color = strColor;
@@ -3320,9 +3320,9 @@ public class NetLogic : MonoBehaviour
 
 	public void SendGetSysMsgRequest()
     {
-		Player player = Global.Instance.Player;
+		Player player = Global.Instance.newPlayer;
 		
-		if (player.UserID == 0)
+		if (player.accountId == 0)
         {
 			Debug.Log("SendGetSysMsgRequest,　 UserID  not registered yet!");
 			return;
@@ -3331,11 +3331,11 @@ public class NetLogic : MonoBehaviour
 
 			Debug.Log("SendGetSysMsgRequest...");
            GameRanking.Pack.Request5008Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5008Pack>(ActionType.GetSysMsg);
-            ReturnPack.userId = (int)player.UserID;
-            ReturnPack.uid = player.UID;
+            ReturnPack.userId = (int)player.accountId;
+            ReturnPack.uid = player.uid;
 
-            ReturnPack.orderId = (int)player.SysMsgInfor.orderBegin;
-            ReturnPack.msgIndex = (int)player.SysMsgInfor.msgIndex;
+            ReturnPack.orderId = (int)player.sysMsgAttrib.lastSysMsgDataId;
+            ReturnPack.msgIndex = (int)player.sysMsgAttrib.lastSysMsgId;
 
             Net.Instance.Send(ActionType.GetSysMsg, delegate(int result, ActionResult actionResult)
             {
@@ -3345,7 +3345,7 @@ public class NetLogic : MonoBehaviour
 					GameRanking.Pack.Response5008Pack retPack = actionResult.GetValue<GameRanking.Pack.Response5008Pack>();
 					// A new orderBegin starts a new message series, so the local messages are
 					// cleared before the new ones are appended.
-					if ((int)player.SysMsgInfor.orderBegin != retPack.orderBegin)
+					if ((int)player.sysMsgAttrib.lastSysMsgDataId != retPack.orderBegin)
 					{
 						ClearSysMsgData();
 					}
@@ -3354,10 +3354,10 @@ public class NetLogic : MonoBehaviour
 					//添加新的滚动消息
 					for (int i = 0; i < retPack.msgValue.Count; i++)
 					{
-						player.SysMsgInfor.msgValue.Add(retPack.msgValue[i]);
+						player.sysMsgAttrib.sysMsgShowList.Add(retPack.msgValue[i]);
 					}
-					player.SysMsgInfor.orderBegin = retPack.orderBegin;
-					 player.SysMsgInfor.msgIndex =  retPack.nMsgIndex;
+					player.sysMsgAttrib.lastSysMsgDataId = retPack.orderBegin;
+					 player.sysMsgAttrib.lastSysMsgId =  retPack.nMsgIndex;
 				}
 				else
 				{
@@ -3383,12 +3383,12 @@ public class NetLogic : MonoBehaviour
 
     void ClearSysMsgData()
     {
-		Player player = Global.Instance.Player;
+		Player player = Global.Instance.newPlayer;
 
 		//清除本地滚动消息
-		player.SysMsgInfor.msgValue.Clear();
+		player.sysMsgAttrib.sysMsgShowList.Clear();
 
-		player.SysMsgInfor.curIndex = 0;
+		player.sysMsgAttrib.cusSysMsgShowId = 0;
     }
 
 
@@ -3399,7 +3399,7 @@ public class NetLogic : MonoBehaviour
 
     public void OnDirectPayed(float charge, string strkey)
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
         if (charge >= 0)
         {
@@ -3420,9 +3420,9 @@ public class NetLogic : MonoBehaviour
 
     public void SendConfirmOrderRequest(string thirdOrderKey)
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendCORequest,　 UserID  not registered yet!");
 
@@ -3433,8 +3433,8 @@ public class NetLogic : MonoBehaviour
         Debug.Log("SendCORequest...");
 
         GameRanking.Pack.Request5009Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5009Pack>(ActionType.ConfirmOrder);
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
         ReturnPack.orderId = thirdOrderKey;
 
         Net.Instance.Send(ActionType.ConfirmOrder, delegate(int result, ActionResult actionResult)
@@ -3460,9 +3460,9 @@ public class NetLogic : MonoBehaviour
 
     public void SendGetBackOrderRequest()
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendGetBackOrderRequest,　 UserID  not registered yet!");
 
@@ -3489,8 +3489,8 @@ public class NetLogic : MonoBehaviour
         Debug.Log("SendGetBackOrderRequest...");
 
         GameRanking.Pack.Request5010Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5010Pack>(ActionType.GetBackOrder);
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
         ReturnPack.orderList = player.OrderList;
 
 
@@ -3500,13 +3500,13 @@ public class NetLogic : MonoBehaviour
             {
                 GameRanking.Pack.Response5010Pack retPack = actionResult.GetValue<GameRanking.Pack.Response5010Pack>();
 
-                if ((int)player.RechargedValue < retPack.diamond)
+                if ((int)player.rechargeDiamond < retPack.diamond)
                 {
-                    OnPlayerRechargedValueInc(retPack.diamond - (int)player.RechargedValue);
+                    OnPlayerRechargedValueInc(retPack.diamond - (int)player.rechargeDiamond);
                 }
                 else
                 {
-                    OnPlayerRechargedValueDec((int)player.RechargedValue - retPack.diamond);
+                    OnPlayerRechargedValueDec((int)player.rechargeDiamond - retPack.diamond);
                 }
 
                 GetBackOrderList(retPack.ongetOrderList);
@@ -3545,7 +3545,7 @@ public class NetLogic : MonoBehaviour
             return;
         }
 
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
         var getBackOrderList = _getBackOrderList;
         // The first character of the goods string picks the handler. Each order is confirmed and
         // removed even when its handler returns early for an unknown id, so it is not recovered
@@ -3626,14 +3626,14 @@ public class NetLogic : MonoBehaviour
     {
         int dataId = int.Parse(order.Substring(1));
 
-        if (!DataManager.Instance.DicSalesData.ContainsKey(dataId))
+        if (!DataManager.Instance._saleDataDict.ContainsKey(dataId))
         {
             return;
         }
 
-        SalesData info = DataManager.Instance.DicSalesData[dataId];
+        SalesData info = DataManager.Instance._saleDataDict[dataId];
 
-        string str = "已补回订单,物品名：限时优惠礼包_ " + info.Describe + " ，谢谢您的支持！";
+        string str = "已补回订单,物品名：限时优惠礼包_ " + info.name + " ，谢谢您的支持！";
         if (UI_MessageBoard.Instance != null)
         {
             UI_MessageBoard.Instance.ShowMessageBoard(str, IconType.IT_None, 3);
@@ -3641,8 +3641,8 @@ public class NetLogic : MonoBehaviour
 
         if (UI_Mall.Instance != null)
         {
-            Player player = Global.Instance.Player;
-            player.Golds += DataManager.Instance.GetExperienceInt("AchieveMaxLimit");
+            Player player = Global.Instance.newPlayer;
+            player.gold += DataManager.Instance.GetExperienceInt("AchieveMaxLimit");
             UI_Mall.Instance.GetOnPayMall(info, order.Substring(0, 1));
         }
     }
@@ -3651,14 +3651,14 @@ public class NetLogic : MonoBehaviour
     {
         int dataId = int.Parse(order.Substring(1));
 
-        if (!DataManager.Instance.DicDiscountCard.ContainsKey(dataId))
+        if (!DataManager.Instance._saleDataDictEx.ContainsKey(dataId))
         {
             return;
         }
 
-        SalesData info = DataManager.Instance.DicDiscountCard[dataId];
+        SalesData info = DataManager.Instance._saleDataDictEx[dataId];
 
-        string str = "已补回订单,物品名：打折卡_ " + info.Describe + " ，谢谢您的支持！";
+        string str = "已补回订单,物品名：打折卡_ " + info.name + " ，谢谢您的支持！";
         if (UI_MessageBoard.Instance != null)
         {
             UI_MessageBoard.Instance.ShowMessageBoard(str, IconType.IT_None, 3);
@@ -3674,14 +3674,14 @@ public class NetLogic : MonoBehaviour
     {
         int dataId = int.Parse(order.Substring(1));
 
-        if (!DataManager.Instance.DicSalesData.ContainsKey(dataId))
+        if (!DataManager.Instance._saleDataDict.ContainsKey(dataId))
         {
             return;
         }
 
-        SalesData info = DataManager.Instance.DicSalesData[dataId];
+        SalesData info = DataManager.Instance._saleDataDict[dataId];
 
-        string str = "已补回订单,物品名：幸运大奖充值_ " + info.Describe + " ，谢谢您的支持！";
+        string str = "已补回订单,物品名：幸运大奖充值_ " + info.name + " ，谢谢您的支持！";
         if (UI_MessageBoard.Instance != null)
         {
             UI_MessageBoard.Instance.ShowMessageBoard(str, IconType.IT_None, 3);
@@ -3707,14 +3707,14 @@ public class NetLogic : MonoBehaviour
     {
         int dataId = int.Parse(order.Substring(1));
 
-        if (!DataManager.Instance.DicSalesData.ContainsKey(dataId))
+        if (!DataManager.Instance._saleDataDict.ContainsKey(dataId))
         {
             return;
         }
 
-        SalesData info = DataManager.Instance.DicSalesData[dataId];
+        SalesData info = DataManager.Instance._saleDataDict[dataId];
 
-        string str = "已补回订单,物品名： " + info.Describe + " ，谢谢您的支持！";
+        string str = "已补回订单,物品名： " + info.name + " ，谢谢您的支持！";
         if (UI_MessageBoard.Instance != null)
         {
             UI_MessageBoard.Instance.ShowMessageBoard(str, IconType.IT_None, 3);
@@ -3729,14 +3729,14 @@ public class NetLogic : MonoBehaviour
     {
         int dataId = int.Parse(order.Substring(1));
 
-        if (!DataManager.Instance.DicSalesData.ContainsKey(dataId))
+        if (!DataManager.Instance._saleDataDict.ContainsKey(dataId))
         {
             return;
         }
 
-        SalesData info = DataManager.Instance.DicSalesData[dataId];
+        SalesData info = DataManager.Instance._saleDataDict[dataId];
 
-        string str = "已补回订单,物品名： " + info.Describe + " ，谢谢您的支持！";
+        string str = "已补回订单,物品名： " + info.name + " ，谢谢您的支持！";
         if (UI_MessageBoard.Instance != null)
         {
             UI_MessageBoard.Instance.ShowMessageBoard(str, IconType.IT_None, 3);
@@ -3751,12 +3751,12 @@ public class NetLogic : MonoBehaviour
     {
         int dataId = int.Parse(order.Substring(1));
 
-        if (!DataManager.Instance.DicSalesData.ContainsKey(dataId))
+        if (!DataManager.Instance._saleDataDict.ContainsKey(dataId))
         {
             return;
         }
 
-        string weaponIdName = DataManager.Instance.DicSalesData[dataId].CfgKey;
+        string weaponIdName = DataManager.Instance._saleDataDict[dataId]._typeName;
         if (DataManager.Instance.GetWeaponProp(weaponIdName) == null)
         {
             return;
@@ -3765,7 +3765,7 @@ public class NetLogic : MonoBehaviour
         WeaponProp weaponProp = DataManager.Instance.GetWeaponProp(weaponIdName);
         string weaponName = DataManager.Instance.GetWeaponDisplayName(weaponIdName);
 
-        string str = "已补回订单,物品名： " + weaponName + weaponProp.mapCirProp["CIR"].Name + "升满 ，谢谢您的支持！";
+        string str = "已补回订单,物品名： " + weaponName + weaponProp.propID["CIR"]._propShowName + "升满 ，谢谢您的支持！";
         if (UI_MessageBoard.Instance != null)
         {
             UI_MessageBoard.Instance.ShowMessageBoard(str, IconType.IT_None, 3);
@@ -3780,18 +3780,18 @@ public class NetLogic : MonoBehaviour
     {
         int dataId = int.Parse(order.Substring(1));
 
-        if (!DataManager.Instance.DicSalesData.ContainsKey(dataId))
+        if (!DataManager.Instance._saleDataDict.ContainsKey(dataId))
         {
             return;
         }
 
-        string weaponIdName = DataManager.Instance.DicSalesData[dataId].CfgKey;
+        string weaponIdName = DataManager.Instance._saleDataDict[dataId]._typeName;
 		if (DataManager.Instance.GetWeaponProp(weaponIdName) == null)
 			return;
 		WeaponProp weaponProp = DataManager.Instance.GetWeaponProp(weaponIdName);
         string weaponName = DataManager.Instance.GetWeaponDisplayName(weaponIdName);
 
-        string str = "已补回订单,物品名： " + weaponName + weaponProp.mapCirProp["CIR"].Name + "升满 ，谢谢您的支持！";
+        string str = "已补回订单,物品名： " + weaponName + weaponProp.propID["CIR"]._propShowName + "升满 ，谢谢您的支持！";
         if (UI_MessageBoard.Instance != null)
         {
             UI_MessageBoard.Instance.ShowMessageBoard(str, IconType.IT_None, 3);
@@ -3836,14 +3836,14 @@ public class NetLogic : MonoBehaviour
 
     public void OnGetBackOrder(int dataId)
     {
-        if (!DataManager.Instance.DicSalesData.ContainsKey(dataId))
+        if (!DataManager.Instance._saleDataDict.ContainsKey(dataId))
         {
             return;
         }
 
-        SalesData info = DataManager.Instance.DicSalesData[dataId];
+        SalesData info = DataManager.Instance._saleDataDict[dataId];
 
-        string str = "已补回订单,物品名： " + info.Describe + " ，谢谢您的支持！";
+        string str = "已补回订单,物品名： " + info.name + " ，谢谢您的支持！";
         if (UI_MessageBoard.Instance != null)
         {
             UI_MessageBoard.Instance.ShowMessageBoard(str, IconType.IT_None, 3);
@@ -3857,9 +3857,9 @@ public class NetLogic : MonoBehaviour
 
     private void SendGetTokenCodeRequest()
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
 
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendGetTokenCodeRequest,　 UserID  not registered yet!");
             return;
@@ -3868,8 +3868,8 @@ public class NetLogic : MonoBehaviour
         Debug.Log("SendGetTokenCodeRequest...");
 
         GameRanking.Pack.Request5011Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5011Pack>(ActionType.GetTokenCode);
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
 
         Net.Instance.Send(ActionType.GetTokenCode, delegate(int result, ActionResult actionResult)
         {
@@ -3901,9 +3901,9 @@ public class NetLogic : MonoBehaviour
 	//发送获取月卡领取情况
 	public void SendBuyMonthlyCardRequest()
 	{
-		Player player = Global.Instance.Player;
+		Player player = Global.Instance.newPlayer;
 		
-		if (player.UserID == 0)
+		if (player.accountId == 0)
         {
 			Debug.Log("SendBuyMonthlyCardRequest,　 UserID  not registered yet!");
 			return;
@@ -3912,8 +3912,8 @@ public class NetLogic : MonoBehaviour
 
 		Debug.Log("SendBuyMonthlyCardRequest...");
 		GameRanking.Pack.Request5012Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request5012Pack>(ActionType.BuyMonthlyCard);
-		ReturnPack.userId = (int)player.UserID;
-		ReturnPack.uid = player.UID;
+		ReturnPack.userId = (int)player.accountId;
+		ReturnPack.uid = player.uid;
 
 		Net.Instance.Send(ActionType.BuyMonthlyCard, delegate(int result, ActionResult actionResult) {
 			if (result == 0) {
@@ -3931,16 +3931,16 @@ public class NetLogic : MonoBehaviour
 	
     void InitDanMu()
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
         //检查免费的弹幕数
         System.DateTime dtTime = System.DateTime.Now;
 		// Resets the daily free bullet-comment count when the local calendar date changes.
-		if (player.DanmuInfor.lastUpdateDanMuTime.Day != dtTime.Day ||
-            player.DanmuInfor.lastUpdateDanMuTime.Month != dtTime.Month ||
-            player.DanmuInfor.lastUpdateDanMuTime.Year != dtTime.Year)
+		if (player.danMuAttrib.lastUpdateDanMuTime.Day != dtTime.Day ||
+            player.danMuAttrib.lastUpdateDanMuTime.Month != dtTime.Month ||
+            player.danMuAttrib.lastUpdateDanMuTime.Year != dtTime.Year)
         {
-			player.DanmuInfor.lastUpdateDanMuTime = dtTime;
-			player.DanmuInfor.UserSingleDayCount = 0;
+			player.danMuAttrib.lastUpdateDanMuTime = dtTime;
+			player.danMuAttrib.UserSingleDayCount = 0;
         }
     }
 
@@ -4027,9 +4027,9 @@ public class NetLogic : MonoBehaviour
     //请求获取弹幕状态
     public void SendGetDanMuStateListRequest()
     {
-        Player player = Global.Instance.Player;
+        Player player = Global.Instance.newPlayer;
         
-        if (player.UserID == 0)
+        if (player.accountId == 0)
         {
             Debug.Log("SendGetDanMuStateListRequest, 未注册的用户.");
             return;
@@ -4057,8 +4057,8 @@ public class NetLogic : MonoBehaviour
 
         GameRanking.Pack.Request3002Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request3002Pack>(ActionType.GetDanMuStateList);
 
-        ReturnPack.userId = (int)player.UserID;
-        ReturnPack.uid = player.UID;
+        ReturnPack.userId = (int)player.accountId;
+        ReturnPack.uid = player.uid;
 
         Net.Instance.Send(ActionType.GetDanMuStateList, delegate(int nResult, ActionResult actionResult)
         {
@@ -4067,12 +4067,12 @@ public class NetLogic : MonoBehaviour
                 GameRanking.Pack.Response3002Pack retPack = actionResult.GetValue<GameRanking.Pack.Response3002Pack>();
 
 		        // remainSecond arrives in minutes and is stored in seconds: 1.5 becomes 90.
-		        player.DanmuInfor.RemainSecond = (ObscuredInt)(int)(retPack.remainSecond * 60);
+		        player.danMuAttrib.RemainSecond = (ObscuredInt)(int)(retPack.remainSecond * 60);
 
-                CopyDanMuStateItemList(retPack.list, player.DanmuInfor.listDanMu);
+                CopyDanMuStateItemList(retPack.list, player.danMuAttrib.listDanMu);
 
-		        player.DanmuInfor.listDanMu.Sort(DanMuStateItemSortCompare);
-                player.DanmuInfor.UserSingleDayGiftCount = (ObscuredInt)retPack.danMuGiftCount;
+		        player.danMuAttrib.listDanMu.Sort(DanMuStateItemSortCompare);
+                player.danMuAttrib.UserSingleDayGiftCount = (ObscuredInt)retPack.danMuGiftCount;
 
                 m_fDanMuStateInterval = retPack.stateInterval;
 
@@ -4126,9 +4126,9 @@ public class NetLogic : MonoBehaviour
     public void SendPickOneDanMuRequest(int danMuId)
     {
 		
-		Player player = Global.Instance.Player;
+		Player player = Global.Instance.newPlayer;
 		
-		if (player.UserID == 0)
+		if (player.accountId == 0)
         {
 			Debug.Log("SendPickOneDanMuRequest, 未注册的用户.");
 			return;
@@ -4138,8 +4138,8 @@ public class NetLogic : MonoBehaviour
 
             GameRanking.Pack.Request3003Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request3003Pack>(ActionType.PickOneDanMu);
 
-            ReturnPack.userId = (int)player.UserID;
-            ReturnPack.uid = player.UID;
+            ReturnPack.userId = (int)player.accountId;
+            ReturnPack.uid = player.uid;
             ReturnPack.msgNo = danMuId;
 
             Net.Instance.Send(ActionType.PickOneDanMu, delegate(int nResult, ActionResult actionResult)
@@ -4159,10 +4159,10 @@ public class NetLogic : MonoBehaviour
 		int danMuID = danMuId;
 		string strText = danMuString;
 		
-		if (Global.Instance.Player.DiamondCount < cost)
+		if (Global.Instance.newPlayer.diamondNum < cost)
         {
 			string strText2 = "发送此弹幕需要" + cost.ToString() + "钻石,您的钻石不足.";
-			UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, cost.ToString() + ":钻石不足，请购买:Barrage");
+			UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, cost.ToString() + ":钻石不足，请购买:Barrage");
 			return;
 		}
 		
@@ -4174,12 +4174,12 @@ public class NetLogic : MonoBehaviour
 		
 		
 		
-		Player player = Global.Instance.Player;
+		Player player = Global.Instance.newPlayer;
 		
-		if (player.UserID == 0)
+		if (player.accountId == 0)
         {
 			Debug.Log("SendAddDanMuRequest, 未注册的用户.");
-			UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "连接服务器失败，请检查网络！");
+			UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "连接服务器失败，请检查网络！");
 			return;
 		}
 		
@@ -4188,18 +4188,18 @@ public class NetLogic : MonoBehaviour
 		System.DateTime dtTime = System.DateTime.Now;
 		
 		
-		if (player.DanmuInfor.lastUpdateDanMuTime.Day != dtTime.Day ||
-		player.DanmuInfor.lastUpdateDanMuTime.Month != dtTime.Month ||
-		player.DanmuInfor.lastUpdateDanMuTime.Year != dtTime.Year)
+		if (player.danMuAttrib.lastUpdateDanMuTime.Day != dtTime.Day ||
+		player.danMuAttrib.lastUpdateDanMuTime.Month != dtTime.Month ||
+		player.danMuAttrib.lastUpdateDanMuTime.Year != dtTime.Year)
 		{
-			player.DanmuInfor.lastUpdateDanMuTime = dtTime;
-			player.DanmuInfor.UserSingleDayCount = 0;
+			player.danMuAttrib.lastUpdateDanMuTime = dtTime;
+			player.danMuAttrib.UserSingleDayCount = 0;
 		}
 
 		int nCost = (int)DataManager.Instance.GetVipLevelDictFloat("DanMuSendCount");
-		if (player.DanmuInfor.UserSingleDayCount >= nCost)
+		if (player.danMuAttrib.UserSingleDayCount >= nCost)
 		{
-			UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "弹幕发送次数超过限制！");
+			UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "弹幕发送次数超过限制！");
 			return;
 		}
 		
@@ -4210,23 +4210,23 @@ public class NetLogic : MonoBehaviour
 
 			GameRanking.Pack.Request3004Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request3004Pack>(ActionType.SendDanMu);
 
-			ReturnPack.userId = (int)player.UserID;
-			ReturnPack.uid = player.UID;
+			ReturnPack.userId = (int)player.accountId;
+			ReturnPack.uid = player.uid;
 
 			ReturnPack.msgNo = danMuID;
 			ReturnPack.message = strText;
 
 		if (danMuID == 0)
 		{
-			Platform.Instance.CallSendGameStats("danmu_normal", Global.Instance.Player.UserID, "channel", Player.TCode);
+			Platform.Instance.CallSendGameStats("danmu_normal", Global.Instance.newPlayer.accountId, "channel", Player.CurrentChannelName);
 		}
 		else {
-			Platform.Instance.CallSendGameStats("danmu_special", Global.Instance.Player.UserID, "channel", Player.TCode);
+			Platform.Instance.CallSendGameStats("danmu_special", Global.Instance.newPlayer.accountId, "channel", Player.CurrentChannelName);
 		}
 			
 
 			// Diamonds are taken before sending and given back on any failure result.
-			Global.Instance.Player.DiamondCount -= cost;
+			Global.Instance.newPlayer.diamondNum -= cost;
 
 
 
@@ -4240,7 +4240,7 @@ public class NetLogic : MonoBehaviour
 					// count unchanged.
 					if (cost != 0)
 					{
-						player.DanmuInfor.UserSingleDayCount ++;
+						player.danMuAttrib.UserSingleDayCount ++;
 					}
 
                     GameRanking.Pack.Response3004Pack retPack = actionResult.GetValue<GameRanking.Pack.Response3004Pack>();
@@ -4260,9 +4260,9 @@ public class NetLogic : MonoBehaviour
                     // The remaining time is reset only when no entry with beginTime 0 is already
                     // in the list.
                     bool haveNotReadDanMu = true;
-                    for (int i = 0; i < player.DanmuInfor.listDanMu.Count; i++)
+                    for (int i = 0; i < player.danMuAttrib.listDanMu.Count; i++)
                     {
-                        DanMuStateAttrib v = player.DanmuInfor.listDanMu[i];
+                        DanMuStateAttrib v = player.danMuAttrib.listDanMu[i];
                         if (v.beginTime == 0)
                         {
                             haveNotReadDanMu = false;
@@ -4272,12 +4272,12 @@ public class NetLogic : MonoBehaviour
 
                     if (haveNotReadDanMu)
                     {
-                        player.DanmuInfor.RemainSecond = (ObscuredInt)((int)(retPack.remainSecond * 60));
+                        player.danMuAttrib.RemainSecond = (ObscuredInt)((int)(retPack.remainSecond * 60));
                     }
 
 
-                    player.DanmuInfor.listDanMu.Add(newDanMu);
-                    player.DanmuInfor.listDanMu.Sort(DanMuStateItemSortCompare);
+                    player.danMuAttrib.listDanMu.Add(newDanMu);
+                    player.danMuAttrib.listDanMu.Sort(DanMuStateItemSortCompare);
 
 
                     RefreshDanMuStateUI();
@@ -4285,7 +4285,7 @@ public class NetLogic : MonoBehaviour
 					else
 					{
                         //服务器返送失败,需退钻石
-						Global.Instance.Player.DiamondCount += cost;
+						Global.Instance.newPlayer.diamondNum += cost;
                         ShowError(nResult);
 
 						Debug.Log("SendAddDanMuRequest, errorCode:" + nResult.ToString());
@@ -4302,9 +4302,9 @@ public class NetLogic : MonoBehaviour
 	public void SendGetDanMuRewardRequest()
 	{
 		
-		Player player = Global.Instance.Player;
+		Player player = Global.Instance.newPlayer;
 		
-		if (player.UserID == 0)
+		if (player.accountId == 0)
         {
 			Debug.Log("SendGetDanMuRewardRequest, 未注册的用户.");
 			return;
@@ -4316,8 +4316,8 @@ public class NetLogic : MonoBehaviour
 
 			GameRanking.Pack.Request3005Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request3005Pack>(ActionType.GetDanMuReward);
 
-			ReturnPack.userId = (int)player.UserID;
-			ReturnPack.uid = player.UID;
+			ReturnPack.userId = (int)player.accountId;
+			ReturnPack.uid = player.uid;
 
 
 			Net.Instance.Send(ActionType.GetDanMuReward, delegate(int nResult, ActionResult actionResult)
@@ -4330,8 +4330,8 @@ public class NetLogic : MonoBehaviour
 						Player playerT = player;
 						
 						
-						playerT.Golds = (ObscuredInt)((int)playerT.Golds + retPack.goldAmount);
-						player.DanmuInfor.UserSingleDayGiftCount = (ObscuredInt)0;
+						playerT.gold = (ObscuredInt)((int)playerT.gold + retPack.goldAmount);
+						player.danMuAttrib.UserSingleDayGiftCount = (ObscuredInt)0;
                         UI_Barrage.Instance.RefreshGoldUI();
 
 					}

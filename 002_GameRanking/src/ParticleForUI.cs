@@ -15,6 +15,13 @@ public enum UIEffectType
 	UI_Text_3,
 	UI_Baoji,
 	UI_Weapon_IceBoom,
+	UI_DanMu,
+	UI_GoldDown,
+	UI_SubmarineLevelUp,
+	UI_SubmarineLevelUpFailed,
+	UI_ChangeWeapon,
+	UI_LevelUp,
+	UI_ButtonClickA,
 }
 
 [System.Serializable]

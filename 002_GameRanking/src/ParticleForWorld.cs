@@ -14,7 +14,12 @@ public enum WorldEffectType
 	World_weapon_suolieidan,
 	World_weapon_suolieidan_Hit,
 	World_GoldBonus_Drops,
-	World_Halfship_Repair
+	World_Halfship_Repair,
+	Qitayu,
+	Dayu,
+	Dashayu,
+	BaoXiangyu,
+	ExtScoreFish
 }
 
 [System.Serializable]

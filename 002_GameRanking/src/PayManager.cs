@@ -44,7 +44,7 @@ public class PayManager : MonoBehaviour
 
     public void GetPayFlag()
     {
-        payFlag = DataManager.ࡦ.GetGlobalVarInt("PayFlag");
+        payFlag = DataManager.Instance.GetGlobalVarInt("PayFlag");
     }
 
     string GenOrderId()
@@ -105,15 +105,15 @@ public class PayManager : MonoBehaviour
             payData.verifyCount = 0;
             payData.extraData = extraData;
 
-            UI_Waiting.ࡋ.ShowWaitingUI("正在支付，请等待。。。");
+            UI_Waiting.Instance.ShowWaitingUI("正在支付，请等待。。。");
 
-            if (!Global.jne.IsNetworkReachability())
+            if (!Global.Instance.IsNetworkReachability())
             {
                 StartCoroutine(DelayPayFailed("支付失败, 网络未连接！"));
                 return false;
             }
 
-            if (Global.jne.ࢆ != 0)
+            if (Global.Instance.clientState != 0)
             {
                 StartCoroutine(DelayPayFailed("支付失败, ErrorCode:-1"));
                 return false;
@@ -125,7 +125,7 @@ public class PayManager : MonoBehaviour
 				
 				string orderId = GenOrderId();
 				
-                string prefix = Global.jne.boh.ࡏ;
+                string prefix = Global.Instance.newPlayer.ࡏ;
                 if (prefix == null || prefix.Length == 0)
                 {
                     prefix = "D";
@@ -139,14 +139,14 @@ public class PayManager : MonoBehaviour
             {
                 Debug.Log("PRequest 2...");
 
-                NetLogic.ࢌ.SendGetOrderKeyRequest(price, goods, GetOrderKeyCallback, payFlag, extraData);
+                NetLogic.Instance.SendGetOrderKeyRequest(price, goods, GetOrderKeyCallback, payFlag, extraData);
             }
 
             return true;
         }
         else
         {
-            UI_MessageBoard.ࠚ.ShowMessageBoard("正在等待支付，不能同时进行多次支付！", IconType.IT_None, 3f, 0, true);
+            UI_MessageBoard.Instance.ShowMessageBoard("正在等待支付，不能同时进行多次支付！", IconType.IT_None, 3f, 0, true);
             if (handler != null)
             {
                 handler(-1, 0, null);
@@ -160,7 +160,7 @@ public class PayManager : MonoBehaviour
     {
         yield return new WaitForEndOfFrame();
 
-        UI_MessageBoard.ࠚ.ShowMessageBoard(message, IconType.IT_None, 3f, 0, true);
+        UI_MessageBoard.Instance.ShowMessageBoard(message, IconType.IT_None, 3f, 0, true);
 
         PayFailed("false");
     }
@@ -306,7 +306,7 @@ public class PayManager : MonoBehaviour
                     return;
                 }
 
-                goodsName = DataManager.ࡦ.GetGoodsName(goodsId);
+                goodsName = DataManager.Instance.GetGoodsName(goodsId);
                 goodsCode = goodsId.ToString();
             }
 
@@ -322,7 +322,7 @@ public class PayManager : MonoBehaviour
 				return;
 			}
 			
-			goodsName = DataManager.ࡦ.GetGoodsName(goodsId);
+			goodsName = DataManager.Instance.GetGoodsName(goodsId);
 			goodsCode = goodsId.ToString();
         }
 
@@ -334,7 +334,7 @@ public class PayManager : MonoBehaviour
         payData.verifyCount++;
         if (!success)
         {
-            if (Global.jne.IsNetworkReachability() && orderKey != null && payData.verifyCount <= 10)
+            if (Global.Instance.IsNetworkReachability() && orderKey != null && payData.verifyCount <= 10)
             {
                 StartCoroutine(DoVerifyPayRequest(orderKey));
             }
@@ -345,7 +345,7 @@ public class PayManager : MonoBehaviour
         }
         else
         {
-            UI_Waiting.ࡋ.CloseWaitingUI();
+            UI_Waiting.Instance.CloseWaitingUI();
 
             if (payData != null)
             {
@@ -357,7 +357,7 @@ public class PayManager : MonoBehaviour
 
     public void PayFailed(string reason = "false")
     {
-        UI_Waiting.ࡋ.CloseWaitingUI();
+        UI_Waiting.Instance.CloseWaitingUI();
 
         if (payData != null)
         {
@@ -370,13 +370,13 @@ public class PayManager : MonoBehaviour
     {
 		yield return new WaitForSeconds(5.0f);
 		
-        NetLogic.ࢌ.SendVerifyOrderRequest(orderKey, VerifyOrderKeyCallback, false);
+        NetLogic.Instance.SendVerifyOrderRequest(orderKey, VerifyOrderKeyCallback, false);
     }
 
     void CallPlatformPay(string orderKey, float price, string goodsName, string goodsCode, string extraData)
     {
         Debug.Log("CallPlatformP...");
-        Platform.joz.CallPayMoney((int)Global.jne.boh.cpx, orderKey, price, goodsName, goodsCode, extraData, OnPayCallback);
+        Platform.Instance.CallPayMoney((int)Global.Instance.newPlayer.accountId, orderKey, price, goodsName, goodsCode, extraData, OnPayCallback);
     }
 
     public void OnPayCallback(string result)
@@ -387,7 +387,7 @@ public class PayManager : MonoBehaviour
             if (payData.price <= Platform.ࢵ)
             {
                 Debug.Log("OnPCallback 2.");
-                NetLogic.ࢌ.OnDirectPayed(payData.price, payData.orderKey);
+                NetLogic.Instance.OnDirectPayed(payData.price, payData.orderKey);
                 VerifyOrderKeyCallback(true, payData.orderKey, 1);
             }
             else
@@ -410,6 +410,6 @@ public class PayManager : MonoBehaviour
     {
 		yield return new WaitForSeconds(2.0f);
 		
-        NetLogic.ࢌ.SendVerifyOrderRequest(orderKey, VerifyOrderKeyCallback, true);
+        NetLogic.Instance.SendVerifyOrderRequest(orderKey, VerifyOrderKeyCallback, true);
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Game.Logic;
 
 //飘流瓶
 public partial class PiaoLiupingControl : MonoBehaviour {
@@ -37,13 +36,13 @@ public partial class PiaoLiupingControl : MonoBehaviour {
     {
         // Damage is scaled by one of two configured ratios chosen by the player's ratio type.
         float ratio = 0f;
-        if (Global.Instance.PlayerCorridor.ratioData.ratioType == GetRatioType.EAT)
+        if (Global.Instance.newPlayer.ratioAttrib.curRatioType == GetRatioType.EAT)
         {
-            ratio = DataManager.Instance.bottleControlData._eatedRatio;
+            ratio = DataManager.Instance.bottleControl._eatHurtPoint;
         }
         else
         {
-            ratio = DataManager.Instance.bottleControlData._notEatedRatio;
+            ratio = DataManager.Instance.bottleControl._sendHurtPoint;
         }
 
         _hp -= power * ratio;
@@ -53,9 +52,9 @@ public partial class PiaoLiupingControl : MonoBehaviour {
         // negative value.
         if (_hp <= 0f)
         {
-            MainLogic.Instance.Logic_OnFishDead(_attributes, uid,propertyAffect);
+            MainLogic.instance.Logic_OnFishDead(_attributes, uid,propertyAffect);
         }
-        healthBar.value = _hp / DataManager.Instance.bottleControlData._healthValue;
+        healthBar.value = _hp / DataManager.Instance.bottleControl._healthValue;
     }
     /// <summary>
     /// 显示血量
@@ -106,17 +105,17 @@ public partial class PiaoLiupingControl : MonoBehaviour {
     /// </summary>
     public void Init()
     {
-        if (Global.Instance.PlayerCorridor.reward.propertyBoard_name != null && Global.Instance.PlayerCorridor.reward.propertyBoard_name.Length != 0)
+        if (Global.Instance.newPlayer.reward.propertyBoard_name != null && Global.Instance.newPlayer.reward.propertyBoard_name.Length != 0)
         {
-            _rewardStr = Global.Instance.PlayerCorridor.reward.propertyBoard_name;
+            _rewardStr = Global.Instance.newPlayer.reward.propertyBoard_name;
         }
-        _hp = DataManager.Instance.bottleControlData._healthValue;
+        _hp = DataManager.Instance.bottleControl._healthValue;
         StartCoroutine(IEShowRewardName());
         _attributes = _curPosition.GetChild(0).GetComponent<FishAttrib>();
         _attributes._uid = FishControl.GenerateFishID();
-        BottleControlData manager = DataManager.Instance.bottleControlData;
+        BottleControlData manager = DataManager.Instance.bottleControl;
         // Random bullet power ratio for this bottle, within the configured reward time range.
-        _attributes._curBulletPowerRatio = Random.Range(manager.rewardTimeBottom, manager.rewardTimeTop);
+        _attributes._curBulletPowerRatio = Random.Range(manager._minExtGold, manager._maxExtGold);
         Reset();
     }
 

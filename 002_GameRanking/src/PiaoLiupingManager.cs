@@ -37,7 +37,7 @@ public class PiaoLiupingManager : MonoBehaviour {
 		* ====================================================*/
      public void Init()
 	 {
-		_manager = DataManager.Instance.bottleControlData;
+		_manager = DataManager.Instance.bottleControl;
 		 
 		//初始化样条曲线
         for (int i = 0; i < _Splines.Length; i++)
@@ -63,10 +63,10 @@ public class PiaoLiupingManager : MonoBehaviour {
 		while (true)
 		{
 			yield return new WaitForEndOfFrame();
-			BottleAttribData bottleAttrib= DataManager.Instance.GetBottleAttbByRecharge((int)Global.Instance.PlayerCorridor.gold);
+			BottleAttribData bottleAttrib= DataManager.Instance.GetBottleAttbByRecharge((int)Global.Instance.newPlayer.gold);
 			// Integer range with an exclusive top, e.g. rewardTime 30 waits 10 to 29 seconds;
 			// under 3 the lower bound is 0.
-			int time = Random.Range(bottleAttrib.rewardTime/3,bottleAttrib.rewardTime);
+			int time = Random.Range(bottleAttrib._cd/3,bottleAttrib._cd);
 			yield return new WaitForSeconds(time);
 			CreatABottle();
 		}

@@ -398,8 +398,8 @@ public class Platform : MonoBehaviour
             ChannelIdentify = result;
             channelIdentifyError = true;
 
-            if (Player.m_OO == null)
-                Player.m_OO = ChannelIdentify;
+            if (Player.CurrentChannelName == null)
+                Player.CurrentChannelName = ChannelIdentify;
         }
         catch (System.Exception e)
         {
@@ -526,7 +526,7 @@ public class Platform : MonoBehaviour
 
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            string userid = Global._PlayerProperty.userProfileMessage.userID.ToString();
+            string userid = Global.Instance.newPlayer.accountId.ToString();
             var OOKeyBytes = EncodeStr(userid);
             jo.Call("OnFuncTo", OOKeyBytes, 15);
 

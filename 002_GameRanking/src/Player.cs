@@ -60,8 +60,8 @@ public class Player : ISerializable
     public Dictionary<string, string> mailContentDict;
 
     //玩家等级和玩家经验值
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt rt = 1;
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat ep;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt level = 1;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat exp;
 
   
 
@@ -161,8 +161,8 @@ public class Player : ISerializable
                 uid = info.GetString("UID");
                 accountId = info.GetInt32("ID");
                 isInited = info.GetBoolean("Intd");
-                rt = info.GetInt32("CurRt");
-                ep = (CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat)info.GetSingle("EEEp");
+                level = info.GetInt32("CurRt");
+                exp = (CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat)info.GetSingle("EEEp");
                 diamondNum = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)info.GetInt32("DN");
                 consumeLight = info.GetInt32("Ll");
                 name = info.GetString("NiN");
@@ -264,8 +264,8 @@ public class Player : ISerializable
                     {
                         correctData = false;
                     }
-                    if (Global.g_Message.localSystemCode != 0 && (int)loginSystemCode != 0 &&
-                        (int)loginSystemCode != Global.g_Message.localSystemCode)
+                    if (Global.Instance.appScode != 0 && (int)loginSystemCode != 0 &&
+                        (int)loginSystemCode != Global.Instance.appScode)
                     {
                         correctData = false;
                     }
@@ -359,8 +359,8 @@ new Dictionary<WeaponType, WeaponAttrib>();
         info.AddValue("UID", uid); // 12.新增
         info.AddValue("ID", accountId);
         info.AddValue("Intd", isInited);
-        info.AddValue("CurRt", rt);
-        info.AddValue("EEEp", ep);
+        info.AddValue("CurRt", level);
+        info.AddValue("EEEp", exp);
         info.AddValue("DN", diamondNum);
         info.AddValue("Ll", consumeLight);
         info.AddValue("NiN", name);
@@ -400,7 +400,7 @@ new Dictionary<WeaponType, WeaponAttrib>();
 
         loginChannelName = CurrentChannelName;
         loginMacCode = NetLogic.GetLocalUID();
-        loginSystemCode = Global.g_Message.localSystemCode;
+        loginSystemCode = Global.Instance.appScode;
         info.AddValue("PCHELNME", (object)loginChannelName);
         info.AddValue("PMCCDEED", (object)loginMacCode);
         info.AddValue("PSCDDEDDED", (int)loginSystemCode);
@@ -416,7 +416,7 @@ new Dictionary<WeaponType, WeaponAttrib>();
         info.AddValue("PLCHEDPGLST", checkedPunishList);
         info.AddValue("PLMCDSLST", mailContentDict);
         info.AddValue("PLLSCTDTEM", lastSavedDailyTaskTime);
-        int iCurLevel = DataManager.dataManager.GetVersion();//取游戏的等级
+        int iCurLevel = DataManager.Instance.GetVersion();//取游戏的等级
         pGameLevel = iCurLevel;
         info.AddValue("PLLVONNMM", pGameLevel);
 
@@ -464,7 +464,7 @@ new Dictionary<WeaponType, WeaponAttrib>();
 
     public static void Save(Player plr)
     {
-        if(FishScriptMain.g_NativeIos.IsProhibitNativeGroup)
+        if(FishScriptMain.Instance.IsProhibitNativeGroup)
         {
             DeleteSavedData();
             return;
@@ -478,24 +478,24 @@ new Dictionary<WeaponType, WeaponAttrib>();
         }
         catch (Exception err)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "存盘时出现错误！" + err);
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "存盘时出现错误！" + err);
             Debug.LogError("Save Player failed. " + err);
         }
         if (data == null)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "存盘时出现错误,Serialize player failed.");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "存盘时出现错误,Serialize player failed.");
             return;
         }
 
         try
         {
-            FishScriptMain.g_NativeIos.SavePlayer(data);
+            FishScriptMain.Instance.SavePlayer(data);
             SaveRegion();
             Debug.Log("Player Saved to key:" + GetPrefKey());
         }
         catch (Exception err)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "存盘时出现错误2！" + err);
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "存盘时出现错误2！" + err);
             Debug.LogError("Save Player failed. " + err);
         }
     }
@@ -516,7 +516,7 @@ new Dictionary<WeaponType, WeaponAttrib>();
         try
         {
             LoadRegion();
-            byte[] data = FishScriptMain.g_NativeIos.LoadPlayer();
+            byte[] data = FishScriptMain.Instance.LoadPlayer();
 
             if (data == null)
             {
@@ -540,7 +540,7 @@ new Dictionary<WeaponType, WeaponAttrib>();
         }
         catch (Exception err)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "加载存盘数据出现错误！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "加载存盘数据出现错误！");
             Debug.LogError("Load Player failed. " + err);
         }
         return null;

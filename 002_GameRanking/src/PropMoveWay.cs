@@ -69,8 +69,8 @@ public class PropMoveWay : MonoBehaviour
             }
             if (times > _speed)
             {
-                SoundManager.Instance.PlaySound(_sound);
-                SoundManager.Instance.PlaySound(_sound2);
+                SoundManager.inst.PlaySound(_sound);
+                SoundManager.inst.PlaySound(_sound2);
                 break;
             }
         }

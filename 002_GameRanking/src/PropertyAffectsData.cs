@@ -24,4 +24,14 @@ public class PropertyAffectsData
 	public bool isAffectPath;
 	public bool isAffectAttractPoint;
 	public bool isAffectRepelPoint;
+	public bool hasAddFishScore;
+	public bool isNeedAddFishScore;
+	public bool hasKillFishJiaBei;
+	public bool isNeedReward;
+	public bool isExperience;
+	public bool isNeedAddKilledFish;
+	public bool isNeedPlayHittedAni;
+	public bool addGold;
+	public bool m_AddExp;
+	public bool m_ReferenceFishIntegral;
 }

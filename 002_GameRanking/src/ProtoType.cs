@@ -10,6 +10,9 @@ public class LoginRewardData
     public string type;
     public string DayFlag;
     public string nextDayFlag;
+    public string _value;
+    public string _picture;
+    public string _rewardStr;
 }
 
 public class EnergyTaskData
@@ -20,6 +23,11 @@ public class EnergyTaskData
     public float awardValue;
     public int ageward;
     public int target;
+    public int _limitLevel;
+    public float _backEatRatio;
+    public float _fireTimes;
+    public int _awardLimit;
+    public int _useRatio;
 }
 
 public class EnergyAwardData
@@ -27,6 +35,7 @@ public class EnergyAwardData
     public TypeKaPai type;
     public float score;
     public float awardScore;
+    public float _probability;
 }
 
 public class EnergyData
@@ -51,6 +60,11 @@ public class SelectScenseData
     public string NeedPlayerLv;
     public string NeedPlayerName;
     public string Desc;
+    public string _spriteName;
+    public string _buttonName;
+    public bool _isLock;
+    public string _lock_spriteName;
+    public string _unlock_spriteName;
 }
 public class HaiDaoChuanAchieveData
 {
@@ -62,6 +76,14 @@ public class HaiDaoChuanAchieveData
     public int waveLv;
     public int bulletTypeLv;
     public int bombLv;
+    public int _getGoldMin;
+    public int _getGoldMax;
+    public int _getDiamondMin;
+    public int _getDiamondMax;
+    public int _getWoodMin;
+    public int _getWoodMax;
+    public int _getFeMin;
+    public int _getFeMax;
 }
 public class HaiDaoChuanData
 {
@@ -74,6 +96,10 @@ public class HaiDaoChuanData
     {
         return true;
     }
+    public int ExpProNeed;
+    public int GoldProNeed;
+    public int _getScoreMax;
+    public int Gold;
 }
 public class AreaData
 {
@@ -84,6 +110,10 @@ public class AreaData
     public string Desc;
     public bool LockedView;
 
+    public string _value;
+    public string _textureName;
+    public string _serverState;
+    public bool _isOpen;
 };
 //射速等级
 [Serializable]
@@ -97,6 +127,14 @@ public class FireSpeedData
     public int chaosLv;
     public int plasmaLv;
     public int freezeLv;
+    public float _multipleRatio;
+    public int _spendOnce;
+    public int _spendOnceTimes;
+    public int _spendMany;
+    public int _spendManyTimes;
+    public int _fireAllTime;
+    public int m_UnlockLevel;
+    public int _initialCount;
 };
 
 //冲锋期数据
@@ -115,6 +153,18 @@ public class ChongFengExData
     public float extTimePer;	//推送波时间的概率
     public int addExTime;		//推送波秒数
     public int minAutoShootCount;//最少约弹个数
+    public int _spendOnce;
+    public int _spendOnceTimes;
+    public int _spendMany;
+    public int _spendManyTimes;
+    public int _getGoldMax;
+    public int _getGoldMaxRange;
+    public int _fistUseRatio;
+    public int _normalUseRatio;
+    public int m_UnlockLevel;
+    public float _backEatRatio;
+    public int _initialCount;
+    public int _runAllTime;
 }
 // VIP
 public class VipLevelData
@@ -123,6 +173,9 @@ public class VipLevelData
     public int robotNumber;
     public int fishSpaceRate;
     public string nextLevelCost;
+    public int presentGolds;
+    public int presentDiamond;
+    public string vipGift;
 };
 //漂流瓶参数
 public class BottleAttribData
@@ -133,6 +186,12 @@ public class BottleAttribData
     public int bNumLow;
     public int bNumHigh;
 
+    public int _number;
+    public int _recharge;
+    public float _probability;
+    public int _cd;
+    public int sendDropLuckyValue;
+    public int mContinuousDays;
 };
 public class BottleControlData
 {
@@ -148,6 +207,17 @@ public class BottleControlData
     public float newWaveTimeLow;
     public float newWaveTimeHigh;
     public int newWaveProbLow;
+    public int _minExtGold;
+    public int _maxExtGold;
+    public int _minExtDiamond;
+    public int _maxExtDiamond;
+    public float _minLeaveDiamnondRatio;
+    public float _maxLeaveDiamonderRatio;
+    public int _healthValue;
+    public float _eatHurtPoint;
+    public float _sendHurtPoint;
+    public int _moneyToGold;
+    public float mRewardRatio;
 };
 
 //武器相关
@@ -162,6 +232,11 @@ public class BulletAttrib
     public float impulse;
     public int maxLockNum;
     public int costEnergy;
+    public float _bulletRadius;
+    public float _fishNetRadius;
+    public int _echoCount;
+    public int _hitMax;
+    public int _throughCount;
 };
 
 public class FishBookStarData
@@ -187,6 +262,8 @@ public class GoldStackData
 {
     public float multiBound;					//底注倍数边界
     public Dictionary<int, int> gunLvIdx = new Dictionary<int, int>();//gun对应的底注idx
+    public float _time;
+    public Dictionary<int, int> _goldStackNumDict = new Dictionary<int, int>();
 };
 
 //分享有礼数据
@@ -196,6 +273,12 @@ public class ShareRewardData
     public int energyTaskScore;
     public int addItem;
     public int energyTaskIndex;
+    public int _goldNum;
+    public int _diamondNum;
+    public int _needGoodFriend;
+    public int _needNormalFriend;
+    public int type;
+    public int condtype;
 };
 //=====================================================
 //潜艇属性定义
@@ -213,12 +296,18 @@ public class ShareRewardData
             public int ChargeType;
             public int Cost;
             public float Time;
+            public int _level;
+            public string mUpgradeSucceedTip;
+            public int mUnlockLevel;
+            public float mProbability;
         }
 
         public string ID;
         public string SubMarineID;
         public string SubMarineLv;
         public Dictionary<int, PropertyValue> property = new Dictionary<int, PropertyValue>();
+        public string _propertyshowName;
+        public string _tip;
     };
 
     //==============================================
@@ -248,6 +337,13 @@ public class ShareRewardData
             Debug.LogError("SubmarineBaseData: Can not find the property of " + id);
             return new SubmarineProperty();
         }
+        public string _submarinepicName;
+        public int mHireExpense;
+        public int mBuyExpense;
+        public float mRentTime;
+        public float runSpeed;
+        public List<string> _propertyNameList = new List<string>();
+        public string m_SubmarineTip;
     };
 
     [System.Serializable]
@@ -256,6 +352,9 @@ public class ShareRewardData
         public int resetTime;
         public int chargeCount;
         public int rechargeTime;
+        public int Spention_Start_Count;
+        public int _idgold_mustsend;
+        public int _idexchangeratio;
     };
 
 //武器相关
@@ -270,6 +369,12 @@ public class ShareRewardData
         public int bulletType;      //子弹类型  0为激光 ，1为鱼雷
         public int energyCost;
         public Dictionary<string, WeaponPropExt02> propID = new Dictionary<string, WeaponPropExt02>();
+        public float _exp;
+        public int cost;
+        public int _maxHit;
+        public float _ratio;
+        public int minRatio;
+        public int maxRatio;
     };
 
     public class WeaponPropExt
@@ -289,6 +394,10 @@ public class ShareRewardData
             public int ChargeType;
             public int Cost;
             public float Time;
+            public int _level;
+            public string propertyBrief;
+            public int level;
+            public float probSuccess;
         }
 
         public string ID;
@@ -296,6 +405,8 @@ public class ShareRewardData
         public string WeaponLv;
         public string LvPropString;
         public Dictionary<int, PropertyValue> Propertys = new Dictionary<int, PropertyValue>();
+        public string _propShowName;
+        public string buyYellowGold;
     }
 //==================================================
 // 特效Cache

@@ -19,11 +19,11 @@ public class RankAttrib : ISerializable
     //个人排名
     public ObscuredInt RankID;
     //当前用户分数
-    public ObscuredFloat FISCO;
+    public ObscuredFloat FishScore;
     //猎火分数
-    public ObscuredFloat FIRSCO;
+    public ObscuredFloat FireScore;
     //击杀鱼数量（体验场及以上倍率）
-    public ObscuredInt SKNUMM;
+    public ObscuredInt killSharkNum;
     //在线时间，单位：秒
     public long ONLTIM;
     //当前用户排名-捕获鱼
@@ -77,8 +77,8 @@ public class RankAttrib : ISerializable
     //在线时间范围（天） 第几天的统计，0为今天，1为昨天
     public int OnlineTimeRankDayIndex;
 
-    //PBFHSCRE-玩家上次排行的捕鱼成绩
-    public ObscuredFloat PBFHSCRE;
+    //Score-玩家上次排行的捕鱼成绩
+    public ObscuredFloat Score;
 
     /// <summary>
     /// These fields are neither written nor read by the serializer, so after loading they always
@@ -89,6 +89,13 @@ public class RankAttrib : ISerializable
     public ObscuredInt DummyOnlineTime = (ObscuredInt)5434834;
     public ObscuredInt DummyRankTime = (ObscuredInt)4334834;
     public ObscuredShort DummyFlag = (ObscuredShort)(short)0;
+
+    // Server ranking state NetLogic keeps between requests; not saved.
+    public ObscuredInt CatchRanking, OneShotRanking, BigFishRanking, SkillRanking, FishGoldRanking, FireGoldRanking, FishRedRankValue,
+        NationFishRed, NationFire, SkillCountRanking, SkillLastRanking, SkillNumkillRanking, SkillRewardRanking;
+    public string GoldLevel, RankList;
+    public List<RankUser> FishRedRanking = new List<RankUser>(), FishGoldRankingList = new List<RankUser>(), FishSkillRanking = new List<RankUser>(),
+        FireRedRanking = new List<RankUser>(), FireGoldRankingList = new List<RankUser>(), FireSkillRanking = new List<RankUser>();
 
     /// <summary>
     /// 默认构造函数，用来做init
@@ -113,9 +120,9 @@ public class RankAttrib : ISerializable
             if (version >= 1)
             {
                 RankID = (ObscuredInt)info.GetInt32("RankID");
-                FISCO = (ObscuredFloat)info.GetSingle("FISCO");
-                FIRSCO = (ObscuredFloat)info.GetSingle("FIRSCO");
-                SKNUMM = (ObscuredInt)info.GetInt32("SKNUMM");
+                FishScore = (ObscuredFloat)info.GetSingle("FISCO");
+                FireScore = (ObscuredFloat)info.GetSingle("FIRSCO");
+                killSharkNum = (ObscuredInt)info.GetInt32("SKNUMM");
                 ONLTIM = info.GetInt64("ONLTIM");
                 FishScoreRanking = (ObscuredInt)info.GetInt32("FishScoreRanking");
                 FireScoreRanking = (ObscuredInt)info.GetInt32("FireScoreRanking");
@@ -152,7 +159,7 @@ public class RankAttrib : ISerializable
             }
             if (version >= 4)
             {
-                PBFHSCRE = (ObscuredFloat)info.GetSingle("PBFHSCRE");
+                Score = (ObscuredFloat)info.GetSingle("PBFHSCRE");
             }
         }
         catch (Exception e)
@@ -177,9 +184,9 @@ public class RankAttrib : ISerializable
         // back with GetInt32 and GetSingle. The key must stay spelled exactly as the loader reads
         // it.
         info.AddValue("RankID", RankID);
-        info.AddValue("FISCO", FISCO);
-        info.AddValue("FIRSCO", FIRSCO);
-        info.AddValue("SKNUMM", SKNUMM);
+        info.AddValue("FISCO", FishScore);
+        info.AddValue("FIRSCO", FireScore);
+        info.AddValue("SKNUMM", killSharkNum);
         info.AddValue("ONLTIM", ONLTIM);
         info.AddValue("FishScoreRanking", FishScoreRanking);
         info.AddValue("FireScoreRanking", FireScoreRanking);
@@ -205,6 +212,6 @@ public class RankAttrib : ISerializable
         info.AddValue("SharkRankDayIndex", SharkRankDayIndex);
         info.AddValue("OnlineTimeRankDays", OnlineTimeRankDays);
         info.AddValue("OnlineTimeRankDayIndex", OnlineTimeRankDayIndex);
-        info.AddValue("PBFHSCRE", PBFHSCRE);
+        info.AddValue("PBFHSCRE", Score);
     }
 }

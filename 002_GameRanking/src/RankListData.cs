@@ -20,4 +20,11 @@ public class RankListData
 	public string avatarUrl;
 
 	public string signature;
+	public int _number;
+	public string _name;
+	public int _count;
+	public int _jewel;
+	public int _gold;
+	public string _localAddress;
+	public string _theNationalAddress;
 }

@@ -91,4 +91,8 @@ public class RankUser : ISerializable
     public ObscuredInt rankingUseBusCloudCapPointTime;
 
     public ObscuredInt reservedValue2 = 0;
+
+    // Filled from the server rank lists by NetLogic; not saved.
+    public ObscuredFloat RedValue, Lottery;
+    public ObscuredInt IsReward, FishRednum, FireCount, FishSkillCount, RangFire, FireFishCount;
 }

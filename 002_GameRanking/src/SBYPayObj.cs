@@ -97,7 +97,7 @@ public class SBYPayObj : MonoBehaviour {
     //点击退出
     public void OnExitGame()
     {
-        UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "是否退出游戏？", OnExitOk);
+        UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "是否退出游戏？", OnExitOk);
     }
 
     public void Charge(int uid, string userName, float chargeBean, string netName, string args)
@@ -128,12 +128,12 @@ public class SBYPayObj : MonoBehaviour {
 
         // If either UI singleton is missing no prompt appears and no pay callback is ever sent for
         // this call.
-        if (UIMessageBox.Instance != null && UI_Waiting.Instance != null)
+        if (UIMessageBox.instance != null && UI_Waiting.Instance != null)
         {
             UI_Waiting.Instance.CloseWaitingUI();
 
             string notice = "是否花费" + chargeBean * num + "云币购买" + netName + "?";
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, notice, OnChargeOk, OnChargeCancel);
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, notice, OnChargeOk, OnChargeCancel);
         }
     }
 

@@ -29,7 +29,7 @@ public class SFXGoldScore : MonoBehaviour {
 	/// </summary>
 	IEnumerator IETweenChange(GameObject GOjs){
 
-		SoundManager.instance.PlaySound(sfx1);
+		SoundManager.inst.PlaySound(sfx1);
 		yield return new WaitForEndOfFrame();
 		TweenScale myTweenScale;
 		TweenAlpha myTweenAlpha;

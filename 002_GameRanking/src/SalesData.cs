@@ -53,4 +53,20 @@ public class SalesData
 	/// reassigned.
 	/// </summary>
 	public List<SalesData> subItems = new List<SalesData>();
+	public string DiscountPrice;
+	public string buyYellowGold;
+	public string _value;
+	public string _textureName;
+	public int _specialValue;
+	public string _valueIconName;
+	public string _typeName;
+	public string _mainTypeName;
+	public float rentLength;
+	public string _langStr;
+	public string buyGold;
+	public string buyDiamondCount;
+	public bool IsShowSalesLine;
+	public string flachIcon;
+	public string saleSalesLine;
+	public string ambitus;
 }

@@ -38,8 +38,8 @@ public class SceneManager : UnityEngine.MonoBehaviour {
             if (data.sceneName == name)
             {
                 data.sceneGameObject.SetActive(true);
-                SoundManager.Instance.curBGMusicType = data.musicType;
-                SoundManager.Instance.PlayMainBG();
+                SoundManager.inst.curBGMusicType = data.musicType;
+                SoundManager.inst.PlayMainBG();
             }
             else
             {

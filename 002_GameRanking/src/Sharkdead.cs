@@ -43,7 +43,7 @@ public class Sharkdead : MonoBehaviour
 
     void OnDisable()
     {
-        UIInformEffect.Instance.isPlaying = false;
+        UIInformEffect.singleton.isPlaying = false;
         StopCoroutine("IEMarquee");
     }
 

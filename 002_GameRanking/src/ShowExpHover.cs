@@ -22,8 +22,8 @@ public partial class ShowExpHover : MonoBehaviour
     {
         if (mIsShow)
         {
-            LevelUpData levelUp = DataManager.Instance.GetLevelUp(Global.gSaveData.Player.level);
-            mLabel.text = Global.gSaveData.Player.experience + "/" + levelUp.exp;
+            LevelUpData levelUp = DataManager.Instance.GetLevelUp(Global.Instance.newPlayer.level);
+            mLabel.text = Global.Instance.newPlayer.exp + "/" + levelUp.upgradeExp;
         }
 
     }

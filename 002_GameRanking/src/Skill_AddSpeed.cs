@@ -11,7 +11,7 @@ public class Skill_AddSpeed : Skill {
 		m_TimeLabel.fontSize = 32;
 		// A player who already spent the free use goes straight to Normal; otherwise Refresh
 		// decides between None and First from the level.
-		if (Global.GetInstance().m_Player.m_IsUseFireSpeedFree){
+		if (Global.Instance.newPlayer.isFirstDePureChannel){
 			m_SkillState = SkillState.Normal;
 		} else {
 			m_SkillState = SkillState.None;
@@ -20,10 +20,10 @@ public class Skill_AddSpeed : Skill {
 	}
 	
 	public override void UnLock(int level){
-		int unlockLevel = DataManager.GetInstance().GetFireSpeedSkill().m_UnlockLevel;
+		int unlockLevel = DataManager.Instance.GetFireSpeedSkill().m_UnlockLevel;
 		// The lock animation is cleared once the level is reached, or always after the free use,
 		// even if the unlock level later rises.
-		if (level >= unlockLevel || Global.GetInstance().m_Player.m_IsUseFireSpeedFree){
+		if (level >= unlockLevel || Global.Instance.newPlayer.isFirstDePureChannel){
 			m_LockAniTrans.GetChild(0).gameObject.SetActive(true);
 			m_LockAniTrans.GetChild(1).gameObject.SetActive(false);		
 			Refresh();
@@ -31,8 +31,8 @@ public class Skill_AddSpeed : Skill {
 	}
 	
 	public override void AddSkillCount(int count){
-		Player player = Global.GetInstance().m_Player;
-		player.m_FireSpeedFreeCount += count;
+		Player player = Global.Instance.newPlayer;
+		player.dayFirstShootCount += count;
 		Refresh();
 	}
 	
@@ -51,8 +51,8 @@ public class Skill_AddSpeed : Skill {
 	public void Refresh(){
 		switch(m_SkillState){
 		case SkillState.None:
-			int unlockLevel = DataManager.GetInstance().GetFireSpeedSkill().m_UnlockLevel;
-			if (Global.GetInstance().m_Player.m_Level < unlockLevel){ 
+			int unlockLevel = DataManager.Instance.GetFireSpeedSkill().m_UnlockLevel;
+			if (Global.Instance.newPlayer.level < unlockLevel){ 
 				m_SkillStateTrans.GetChild(0).gameObject.SetActive(true);
 				m_SkillStateTrans.GetChild(1).gameObject.SetActive(false);		
 				m_SkillStateTrans.GetChild(2).gameObject.SetActive(false);
@@ -75,7 +75,7 @@ public class Skill_AddSpeed : Skill {
 			m_SkillStateTrans.GetChild(0).gameObject.SetActive(false);
 			m_SkillStateTrans.GetChild(1).gameObject.SetActive(false);		
 			m_SkillStateTrans.GetChild(2).gameObject.SetActive(true);
-			m_SkillStateTrans.GetChild(2).GetChild(0).GetComponent<UILabel>().text = Global.GetInstance().m_Player.m_FireSpeedFreeCount.ToString();
+			m_SkillStateTrans.GetChild(2).GetChild(0).GetComponent<UILabel>().text = Global.Instance.newPlayer.dayFirstShootCount.ToString();
 			break;
 		}
 	}
@@ -83,48 +83,48 @@ public class Skill_AddSpeed : Skill {
 	public override void OnDoSkill (){
 		switch(m_SkillState){
 		case SkillState.None:
-			int unlockLevel = DataManager.GetInstance().GetFireSpeedSkill().m_UnlockLevel;
-			UI_MessageBoard.GetInstance().ShowMessageBoard(unlockLevel + "级解锁！",IconType.IT_None,2f,0,true);
+			int unlockLevel = DataManager.Instance.GetFireSpeedSkill().m_UnlockLevel;
+			UI_MessageBoard.Instance.ShowMessageBoard(unlockLevel + "级解锁！",IconType.IT_None,2f,0,true);
 			break;
 		case SkillState.First:
-			FireSpeedData data = DataManager.GetInstance().GetFireSpeedSkill();
+			FireSpeedData data = DataManager.Instance.GetFireSpeedSkill();
 			// This passes data to a coroutine whose method takes no parameters; the countdown
 			// itself re-reads the skill data.
 			StartCoroutine("TimeCountDown",data);			
-			UI_MessageBoard.GetInstance().ShowMessageBoard(m_SkillDesc,IconType.IT_None,2f,0,true);
-			Global.GetInstance().m_Player.m_IsUseFireSpeedFree = true;
+			UI_MessageBoard.Instance.ShowMessageBoard(m_SkillDesc,IconType.IT_None,2f,0,true);
+			Global.Instance.newPlayer.isFirstDePureChannel = true;
 			m_SkillState = SkillState.Normal;
 			Refresh();
-			MainLogic.GetInstance().TVMouseClose();
+			MainLogic.instance.TVMouseClose();
 			break;
 		case SkillState.Normal:
-			if (Global.GetInstance().m_Player.m_FireSpeedFreeCount > 0){
-				Global.GetInstance().m_Player.m_SkillStats.fire_speed_uses++;
-				Global.GetInstance().m_Player.m_SkillStats.fire_speed_total_uses++;
-				Global.GetInstance().m_Player.m_FireSpeedFreeCount --;
+			if (Global.Instance.newPlayer.dayFirstShootCount > 0){
+				Global.Instance.newPlayer.m_SkillStats.fire_speed_uses++;
+				Global.Instance.newPlayer.m_SkillStats.fire_speed_total_uses++;
+				Global.Instance.newPlayer.dayFirstShootCount --;
 				// Stopping first means a second use restarts the full duration instead of running
 				// two countdowns that both reset the ratio.
 				StopCoroutine("TimeCountDown");		
 				StartCoroutine("TimeCountDown");
-				UI_MessageBoard.GetInstance().ShowMessageBoard(m_SkillDesc,IconType.IT_None,2f,0,true);
+				UI_MessageBoard.Instance.ShowMessageBoard(m_SkillDesc,IconType.IT_None,2f,0,true);
 				Refresh();
-				MainLogic.GetInstance().TVMouseClose();
+				MainLogic.instance.TVMouseClose();
 			} else {
-				UIManager.GetInstance().OpenWindow(UIViewType.UI_Skill,"AddSpeed");
+				UIManager.instance.OpenWindow(UIViewType.UI_Skill,"AddSpeed");
 			}
 			break;
 		}
 	}
 	
 	IEnumerator TimeCountDown(){
-		FireSpeedData data = DataManager.GetInstance().GetFireSpeedSkill();
+		FireSpeedData data = DataManager.Instance.GetFireSpeedSkill();
 	
-		Platform.GetInstance().CallSendGameStats("speed_fire", (int)Global.GetInstance().m_Player.m_IgnotCash, "channel", Player.ChannelName);
-		MainLogic.GetInstance().m_FireSpeedRatio = data.m_SpeedRatio;
+		Platform.Instance.CallSendGameStats("speed_fire", (int)Global.Instance.newPlayer.accountId, "channel", Player.CurrentChannelName);
+		MainLogic.instance.m_FireSpeedRatio = data._multipleRatio;
 		
 		int time;
 		// Duration plus the VIP bonus truncated to int, e.g. 10 + 5.0 gives 10 counted seconds.
-		time = data.m_Duration + (int)DataManager.GetInstance().GetVipLevelDictFloat("FireSpeedTimeAdd");
+		time = data._fireAllTime + (int)DataManager.Instance.GetVipLevelDictFloat("FireSpeedTimeAdd");
 		m_SuoDuanTime = time;
 		m_ParticleObject.gameObject.SetActive(true);
 		
@@ -141,7 +141,7 @@ public class Skill_AddSpeed : Skill {
 		m_TimeLabel.text = string.Empty;
 		m_SuoDuanImage.fillAmount = 0.0f;
 		// Restoring 1 assumes no other code changed the ratio during the countdown.
-		MainLogic.GetInstance().m_FireSpeedRatio = 1f;
+		MainLogic.instance.m_FireSpeedRatio = 1f;
 		m_ParticleObject.gameObject.SetActive(false);
 	}
 }

@@ -20,35 +20,35 @@ public class Skill_ChongFengEx : Skill {
 	
 	public override void Init(){
 		m_TimeLabel.fontSize = 32;
-		if (Global.GetInstance().m_Player.m_IsUseChongFengExFree){
+		if (Global.Instance.newPlayer.isTaiwanJinInBankOnStart){
 			m_SkillState = SkillState.Normal;
 		} else {
 			m_SkillState = SkillState.None;
 		}
 		// UnLock runs here, unlike the fire-rate button, so the lock animation matches the stored
 		// level from the start.
-		UnLock((int)Global.GetInstance().m_Player.m_Level);
+		UnLock((int)Global.Instance.newPlayer.level);
 		Refresh();
 	}
 	public override void UnLock(int level){
-		int unlockLevel = DataManager.GetInstance().GetChongFengExSkill().m_UnlockLevel;
-		if (level >= unlockLevel || Global.GetInstance().m_Player.m_IsUseChongFengExFree){
+		int unlockLevel = DataManager.Instance.GetChongFengExSkill().m_UnlockLevel;
+		if (level >= unlockLevel || Global.Instance.newPlayer.isTaiwanJinInBankOnStart){
 			m_LockAniTrans.GetChild(0).gameObject.SetActive(true);
 			m_LockAniTrans.GetChild(1).gameObject.SetActive(false);		
 			Refresh();
 		}
 	}
 	public override void AddSkillCount(int count){
-		Player player = Global.GetInstance().m_Player;
-		player.m_ChongFengExFreeCount += count;
+		Player player = Global.Instance.newPlayer;
+		player.dayCanFirstShootCount += count;
 		Refresh();
 	}
 	
 	public override void Refresh(){
 		switch(m_SkillState){
 		case SkillState.None:
-			int unlockLevel = DataManager.GetInstance().GetChongFengExSkill().m_UnlockLevel;
-			if (Global.GetInstance().m_Player.m_Level < unlockLevel){ 
+			int unlockLevel = DataManager.Instance.GetChongFengExSkill().m_UnlockLevel;
+			if (Global.Instance.newPlayer.level < unlockLevel){ 
 				m_SkillStateTrans.GetChild(0).gameObject.SetActive(true);
 				m_SkillStateTrans.GetChild(1).gameObject.SetActive(false);		
 				m_SkillStateTrans.GetChild(2).gameObject.SetActive(false);
@@ -71,50 +71,50 @@ public class Skill_ChongFengEx : Skill {
 			m_SkillStateTrans.GetChild(0).gameObject.SetActive(false);
 			m_SkillStateTrans.GetChild(1).gameObject.SetActive(false);		
 			m_SkillStateTrans.GetChild(2).gameObject.SetActive(true);
-			m_SkillStateTrans.GetChild(2).GetChild(0).GetComponent<UILabel>().text = Global.GetInstance().m_Player.m_ChongFengExFreeCount.ToString();
+			m_SkillStateTrans.GetChild(2).GetChild(0).GetComponent<UILabel>().text = Global.Instance.newPlayer.dayCanFirstShootCount.ToString();
 			break;
 		}
 	}
 	
 	public override void OnDoSkill (){
 		// The cannon is refused entirely during a new-weapon trial, before any state check.
-		if (MainLogic.GetInstance().m_IsNewWeaponTrial){
-			UI_MessageBoard.GetInstance().ShowMessageBoard("新武器免费体验下暂时无法使用超级炮！",IconType.IT_None,MsgBoardPos.MBP_Top,MsgBoardBg.MBT_Trans,1f,0,true);
+		if (MainLogic.instance.m_IsNewWeaponTrial){
+			UI_MessageBoard.Instance.ShowMessageBoard("新武器免费体验下暂时无法使用超级炮！",IconType.IT_None,MsgBoardPos.MBP_Top,MsgBoardBg.MBT_Trans,1f,0,true);
 			return;
 		}
 		switch(m_SkillState){
 		case SkillState.None:
-			int unlockLevel = DataManager.GetInstance().GetChongFengExSkill().m_UnlockLevel;
-			UI_MessageBoard.GetInstance().ShowMessageBoard(unlockLevel + "级解锁！",IconType.IT_None,2f,0,true);
+			int unlockLevel = DataManager.Instance.GetChongFengExSkill().m_UnlockLevel;
+			UI_MessageBoard.Instance.ShowMessageBoard(unlockLevel + "级解锁！",IconType.IT_None,2f,0,true);
 			Refresh();
 			break;
 		case SkillState.First:
 			// Both paying states act only when no other skill preparation is active; otherwise the
 			// tap is ignored without a message.
-			if (MainLogic.GetInstance().GetIsCurSkillParepareTypeNormal()){
-				MainLogic.GetInstance().GotoSkillPrepare(TypeSkillPrepare.TSP_ChaoJiPao);
-				MainLogic.GetInstance().GotoSkillState(TypeSkill.TS_ChaoJiPao);
+			if (MainLogic.instance.GetIsCurSkillParepareTypeNormal()){
+				MainLogic.instance.GotoSkillPrepare(TypeSkillPrepare.TSP_ChaoJiPao);
+				MainLogic.instance.GotoSkillState(TypeSkill.TS_ChaoJiPao);
 				StartCoroutine(IEStartDoSkill());
 				// The free flag is set while m_SkillState is still First, so IEStartDoSkill still
 				// picks m_FirstRatio; the state becomes Normal only when the skill ends.
-				Global.GetInstance().m_Player.m_IsUseChongFengExFree = true;	
-				MainLogic.GetInstance().TVMouseClose();
+				Global.Instance.newPlayer.isTaiwanJinInBankOnStart = true;	
+				MainLogic.instance.TVMouseClose();
 			}
 			break;
 		case SkillState.Normal:
-			if (MainLogic.GetInstance().GetIsCurSkillParepareTypeNormal()){
-				if (Global.GetInstance().m_Player.m_ChongFengExFreeCount > 0){
-					MainLogic.GetInstance().GotoSkillPrepare(TypeSkillPrepare.TSP_ChaoJiPao);
-					MainLogic.GetInstance().GotoSkillState(TypeSkill.TS_ChaoJiPao);
-					Global.GetInstance().m_Player.m_SkillStats.chongfengex_uses++;
-					Global.GetInstance().m_Player.m_SkillStats.chongfengex_total_uses++;
-					Global.GetInstance().m_Player.m_ChongFengExFreeCount --;
-					UI_MessageBoard.GetInstance().ShowMessageBoard("进入冲锋炮EX无消耗攻击状态，攻击任何对象，无消耗！！！",IconType.IT_None,1f,0,true);
+			if (MainLogic.instance.GetIsCurSkillParepareTypeNormal()){
+				if (Global.Instance.newPlayer.dayCanFirstShootCount > 0){
+					MainLogic.instance.GotoSkillPrepare(TypeSkillPrepare.TSP_ChaoJiPao);
+					MainLogic.instance.GotoSkillState(TypeSkill.TS_ChaoJiPao);
+					Global.Instance.newPlayer.m_SkillStats.chongfengex_uses++;
+					Global.Instance.newPlayer.m_SkillStats.chongfengex_total_uses++;
+					Global.Instance.newPlayer.dayCanFirstShootCount --;
+					UI_MessageBoard.Instance.ShowMessageBoard("进入冲锋炮EX无消耗攻击状态，攻击任何对象，无消耗！！！",IconType.IT_None,1f,0,true);
                     StartCoroutine(IEStartDoSkill());
 					Refresh();
-					MainLogic.GetInstance().TVMouseClose();
+					MainLogic.instance.TVMouseClose();
 				} else {
-					UIManager.GetInstance().OpenWindow(UIViewType.UI_Skill,"ChongFengEx");
+					UIManager.instance.OpenWindow(UIViewType.UI_Skill,"ChongFengEx");
 				}
 			}
 			break;
@@ -125,46 +125,46 @@ public class Skill_ChongFengEx : Skill {
 		m_IsRunSkill=true;
 		// Hits are counted from zero for this run only; MainLogic's counter is shared, so it is
 		// cleared again at the end.
-		MainLogic.GetInstance().m_HitCount = 0;
-		InputManager.GetInstance().Reset();
-		MainLogic.GetInstance().ResetInputDNF();
-		m_SavedPowerUp = (int)Global.GetInstance().m_Player.m_PowerUp;
-		MainLogic.GetInstance().m_IsChongFengEx = true;
-		ChongFengExData data = DataManager.GetInstance().GetChongFengExSkill();
+		MainLogic.instance.m_HitCount = 0;
+		InputManager.Instance.Reset();
+		MainLogic.instance.ResetInputDNF();
+		m_SavedPowerUp = (int)Global.Instance.newPlayer.weaponRatioAttrib.currentRatio;
+		MainLogic.instance.m_IsChongFengEx = true;
+		ChongFengExData data = DataManager.Instance.GetChongFengExSkill();
 	
 		m_Weapon.transform.rotation = Quaternion.identity;
 		
 		m_Weapon.gameObject.SetActive(true);
-		InputManager.GetInstance().m_Pointer.gameObject.SetActive(false);
+		InputManager.Instance.m_Pointer.gameObject.SetActive(false);
 		m_ParticleObject.gameObject.SetActive(true);
 		if (m_SkillState == SkillState.First)
 		{
-			MainLogic.GetInstance().SetCurRatio( DataManager.GetInstance().GetChongFengExSkill().m_FirstRatio );
+			MainLogic.instance.SetCurRatio( DataManager.Instance.GetChongFengExSkill()._fistUseRatio );
 		}
 		else
 		{
-			MainLogic.GetInstance().SetCurRatio( DataManager.GetInstance().GetChongFengExSkill().m_NormalRatio );
+			MainLogic.instance.SetCurRatio( DataManager.Instance.GetChongFengExSkill()._normalUseRatio );
 		}
 		
 		int time1;
 		// Random.Range with ints excludes the upper bound, so the target is base-range to
 		// base+range-1, e.g. 50 and range 10 gives 40..49 hits.
-		time1 = data.m_BaseHitCount + Random.Range(-data.m_HitCountRange,data.m_HitCountRange);
+		time1 = data._getGoldMax + Random.Range(-data._getGoldMaxRange,data._getGoldMaxRange);
 		int time2;
 		// The hit target grows with power-up: 45 hits at power 3 needs 135 hits. A power-up of 0
 		// makes the target 0 and ends the skill on the first tick.
-		time2 = time1 * (int)Global.GetInstance().m_Player.m_PowerUp;
+		time2 = time1 * (int)Global.Instance.newPlayer.weaponRatioAttrib.currentRatio;
 		float[] com = new float[]{0.2f,0.4f,0.6f,0.8f,1f};
 		int fillIndex;
 		
-		int totalTime = DataManager.GetInstance().GetChongFengExSkill().m_Duration;
+		int totalTime = DataManager.Instance.GetChongFengExSkill()._runAllTime;
 		m_SuoDuanTime = totalTime;
 		while(true){
 			fillIndex = 0;
 			for (int i = 0; i < com.Length; i++){
 				// Picks the first fifth of the target not yet passed; at 135 hits, 60 hits is at
 				// most 81 (0.6), giving index 2.
-				if (MainLogic.GetInstance().m_HitCount <= time2 * com[i]){
+				if (MainLogic.instance.m_HitCount <= time2 * com[i]){
 					fillIndex = i;
 					break;
 				}
@@ -179,20 +179,20 @@ public class Skill_ChongFengEx : Skill {
 			m_SuoDuanTime -- ;
 			// The timer is counted in one-second ticks, so the duration in data is in seconds.
 			m_SuoDuanImage.fillAmount = (float)(int)m_SuoDuanTime / (float)totalTime;
-			m_TimeLabel.text = ((int)(((float)(int)MainLogic.GetInstance().m_HitCount / (float)time2) * 100)) + "%";
+			m_TimeLabel.text = ((int)(((float)(int)MainLogic.instance.m_HitCount / (float)time2) * 100)) + "%";
 			// Ends on either reaching the hit target or running out of time; coins always come
 			// from the target, not from the hits made.
-			if (MainLogic.GetInstance().m_HitCount >= time2 || m_SuoDuanTime <= 0){
+			if (MainLogic.instance.m_HitCount >= time2 || m_SuoDuanTime <= 0){
 				int addMoney;
 				// Money is m_MoneyRate times the target, truncated, e.g. 135 × 0.5 gives 67.
-				addMoney = (int)(time2 * DataManager.GetInstance().GetChongFengExSkill().m_MoneyRate);
-				Global.GetInstance().m_Player.m_CommonData.m_Money += addMoney;
-				MainLogic.GetInstance().m_HitCount = 0;
+				addMoney = (int)(time2 * DataManager.Instance.GetChongFengExSkill()._backEatRatio);
+				Global.Instance.newPlayer.gold += addMoney;
+				MainLogic.instance.m_HitCount = 0;
 				for (int i = 0 ; i < m_TuJiFillTrans.childCount; i ++){
 					m_TuJiFillTrans.GetChild(i).gameObject.SetActive(false);
 				}
 				m_FinishParticle.Play();
-				MainLogic.GetInstance().ResetInputDNF();
+				MainLogic.instance.ResetInputDNF();
 				break;
 			}
 			yield return new WaitForSeconds(1.0f);
@@ -203,14 +203,14 @@ public class Skill_ChongFengEx : Skill {
 		
 		m_Weapon.gameObject.SetActive(false);
 		m_Weapon.m_Guns[0].Reset();
-		InputManager.GetInstance().m_Pointer.gameObject.SetActive(true);
+		InputManager.Instance.m_Pointer.gameObject.SetActive(true);
 		m_ParticleObject.gameObject.SetActive(false);
 		m_IsRunSkill = false;
 		
 		// The ratio goes back only after the weapon and pointer are restored, and the state ends
 		// as Normal whichever state started it.
-		MainLogic.GetInstance().GotoLastRatio();
-		MainLogic.GetInstance().ReSetCurSkllTypeNormal();
+		MainLogic.instance.GotoLastRatio();
+		MainLogic.instance.ReSetCurSkllTypeNormal();
 		m_SkillState = SkillState.Normal;
 		Refresh();
 	}
@@ -222,7 +222,7 @@ public class Skill_ChongFengEx : Skill {
     public void ChongFengExFire(Vector3 targetPos){
 		// Shots are limited by the gun interval divided by the fire-speed ratio, so an active
 		// fire-rate skill also speeds up the cannon.
-		if ((Time.time - m_Weapon.m_Guns[0].m_LastFireTime) >= m_Weapon.m_Guns[0].m_FireInterval/MainLogic.GetInstance().m_FireSpeedRatio)
+		if ((Time.time - m_Weapon.m_Guns[0].m_LastFireTime) >= m_Weapon.m_Guns[0].m_FireInterval/MainLogic.instance.m_FireSpeedRatio)
 		{
 		    Vector3 normalize1 = Vector3.Normalize(targetPos - m_Weapon.transform.position);
 		    int index = Random.Range(0, m_Weapon.m_Guns[0].m_FirePoints.Count);
@@ -234,7 +234,7 @@ public class Skill_ChongFengEx : Skill {
 	IEnumerator IEFireAni()
 	{
 		// The three animation frames are spread across one fire interval.
-		float duration = m_Weapon.m_Guns[0].m_FireInterval / MainLogic.GetInstance().m_FireSpeedRatio;
+		float duration = m_Weapon.m_Guns[0].m_FireInterval / MainLogic.instance.m_FireSpeedRatio;
 		for (int i = 0; i < 3; ++i)
 		{
 			m_FireAniIndex ++;
@@ -249,25 +249,25 @@ public class Skill_ChongFengEx : Skill {
 	
 	void DoFire(Vector3 normalResult,Vector3 gunPos,Vector3 gunRotation)
 	{
-		Vector3 worldFirePos = MainLogic.GetInstance().PointUIToWorld(m_Weapon.m_Guns[0].m_GunHead.position);
-		Vector3 worldToFire = MainLogic.GetInstance().PointScreenToWorld(gunRotation);
+		Vector3 worldFirePos = MainLogic.instance.PointUIToWorld(m_Weapon.m_Guns[0].m_GunHead.position);
+		Vector3 worldToFire = MainLogic.instance.PointScreenToWorld(gunRotation);
 		// Targets closer than 0.3 world units to the gun head are ignored, so no shot and no
 		// timestamp update happen.
 		if (Vector2.Distance(worldFirePos,worldToFire) < 0.3f){
 			return;
 		}
 		
-		Player m_Player = Global.GetInstance().m_Player;
+		Player m_Player = Global.Instance.newPlayer;
 		
-		gunPos = MainLogic.GetInstance().PointUIToWorld(gunPos);
+		gunPos = MainLogic.instance.PointUIToWorld(gunPos);
 		
 		StartCoroutine(IEFireAni());
 		m_Weapon.m_Guns[0].DoFireAni();
 		m_Weapon.m_Guns[0].PlayFireSpecialEffect();
 		// The third argument to DoFire is a screen target point, passed on here as the gun
 		// rotation.
-		m_Weapon.m_Guns[0].Creat(normalResult, gunPos, (int)m_Player.m_PowerUp,0,gunRotation,m_Weapon.m_WeaponId);
-        SoundManager.GetInstance().PlaySound(m_Weapon.m_Guns[0].m_FireSound);
+		m_Weapon.m_Guns[0].Creat(normalResult, gunPos, (int)m_Player.weaponRatioAttrib.currentRatio,0,gunRotation,m_Weapon.m_WeaponId);
+        SoundManager.inst.PlaySound(m_Weapon.m_Guns[0].m_FireSound);
     }
 	
 	public bool IsRunSkillChongFengEx(){

@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
-public class SoundManager : MonoBehaviour 
+public partial class SoundManager : MonoBehaviour 
 {
 	static SoundManager sm_pInst;
 
@@ -130,7 +130,7 @@ public class SoundManager : MonoBehaviour
 
     public void SetSoundVolume(float value)
     {
-        Global.inst.gameSetting.soundVolume = value;
+        Global.Instance.newPlayer.effectSound = value;
     }
 
 
@@ -144,11 +144,11 @@ public class SoundManager : MonoBehaviour
         if (fVolume <= 0.01f)
             fVolume = 0.01f;
 
-        Global.inst.gameSetting.musicVolume = fVolume;
+        Global.Instance.newPlayer.bgMusicSound = fVolume;
 
         if (m_iMusicChannel >= 0)
         {
-            SetVolume(m_iMusicChannel, Global.inst.gameSetting.musicVolume * m_fMusicVolume, fTime);
+            SetVolume(m_iMusicChannel, Global.Instance.newPlayer.bgMusicSound * m_fMusicVolume, fTime);
         }
 	}
 
@@ -172,7 +172,7 @@ public class SoundManager : MonoBehaviour
             if (iChannel != -1) { // 사운드 리미팅
                 // Sets the volume on every channel currently holding this clip, not only the one
                 // just started.
-                SetVolume(aData.clip, aData.fVolume * Global.inst.gameSetting.soundVolume, 0.0f);
+                SetVolume(aData.clip, aData.fVolume * Global.Instance.newPlayer.effectSound, 0.0f);
             }
             return iChannel;
         }
@@ -216,11 +216,11 @@ public class SoundManager : MonoBehaviour
                 // When another track is already playing, the new channel starts silent and fades
                 // up over the same time the old one fades down, giving a crossfade.
                 SetVolume(m_iMusicChannel, 0.0f);
-                SetVolume(m_iMusicChannel, Global.inst.gameSetting.musicVolume * m_fMusicVolume, timeToChangeMusic);
+                SetVolume(m_iMusicChannel, Global.Instance.newPlayer.bgMusicSound * m_fMusicVolume, timeToChangeMusic);
             }
             else
             {
-                SetVolume(m_iMusicChannel, Global.inst.gameSetting.musicVolume * m_fMusicVolume);
+                SetVolume(m_iMusicChannel, Global.Instance.newPlayer.bgMusicSound * m_fMusicVolume);
             }
         }
     }

@@ -80,7 +80,7 @@ public class StartUpManager : MonoBehaviour
         switch (message) {
             case "show_exit_ui":
                 // The game's own exit dialog, with Application.Quit run on confirm.
-                UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "是否退出游戏？", Application.Quit);//游戏自己自定义的退出框
+                UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "是否退出游戏？", Application.Quit);//游戏自己自定义的退出框
                 break;
             case "exitgame":
                 Application.Quit();//平台退出

@@ -110,8 +110,8 @@ public class SubBullet : MonoBehaviour
     {
         if (this.curBulletState == SubBulletState.BS_Runing)
         {
-            Player player = Global.Instance.player;
-            player.coinNum = (ObscuredInt)((int)player.coinNum + this.getMoneyByProb);
+            Player player = Global.Instance.newPlayer;
+            player.gold = (ObscuredInt)((int)player.gold + this.getMoneyByProb);
             SubmarineManager.Instance.coinSpend += this.getMoneyByProb;
             SubmarineManager.Instance.SubmarineOneDayGoldsGet(this.getMoneyByProb);
             UI_Main.Instance.RefreshGoldCount();
@@ -223,15 +223,15 @@ public class SubBullet : MonoBehaviour
         SubmarineBaseData curSubmarineData = SubmarineManager.Instance.GetCurSubmarineData();
         SubmarineAttrib curSubmarineAttrib = SubmarineManager.Instance.GetCurSubmarineAttrib();
         int num7 = curSubmarineAttrib.GetCurLevel(saveStr) + saveStrChange;
-        if (num7 > curSubmarineData.GetSubmarineProperty(saveStr).levelList.Count)
+        if (num7 > curSubmarineData.GetSubmarineProperty(saveStr).property.Count)
         {
-            num7 = curSubmarineData.GetSubmarineProperty(saveStr).levelList.Count;
+            num7 = curSubmarineData.GetSubmarineProperty(saveStr).property.Count;
         }
         else if (num7 < 0)
         {
             num7 = 0;
         }
-        critI = curSubmarineData.GetSubmarineProperty("CritMultiple").levelList[num7].num;
+        critI = curSubmarineData.GetSubmarineProperty("CritMultiple").property[num7].Value;
         return critI;
     }
 
@@ -253,7 +253,7 @@ public class SubBullet : MonoBehaviour
 
     public virtual void Reset()
     {
-        UIManager.Instance.damageTestDataList.Clear();
+        UIManager.instance.damageTestDataList.Clear();
         this.Particle.transform.parent.localPosition = Vector3.zero;
         this.bulletBoomTime = 0f;
     }
@@ -263,7 +263,7 @@ public class SubBullet : MonoBehaviour
         //一次性播放全部粒子
         this.ParticleHit.Play();
         //播放击中鱼时的音效
-        SoundManager.Instance.PlaySound(Sound_Hit_Curr);
+        SoundManager.inst.PlaySound(Sound_Hit_Curr);
     }
 
     /// <summary>
@@ -301,7 +301,7 @@ public class SubBullet : MonoBehaviour
         if (fishPropData != null)
         {
             float baseRatio = 0f;
-            GetRatioType ratioType = Global.Instance.player.weaponItem.ratioModel;
+            GetRatioType ratioType = Global.Instance.newPlayer.ratioAttrib.curRatioType;
 
             // Each hit picks the money-based or the wander-based catch ratio with equal chance.
             int ratioIndex = UnityEngine.Random.Range(0, 2);
@@ -332,7 +332,7 @@ public class SubBullet : MonoBehaviour
             if (num2 < curCriticalProbability)
             {
                 //生成暴击特效
-                ParticleForUI.Instance.UIPLayEffectDouble(UIEffectType.UI_Baoji, MainLogic.Instance.PointWorldToUI(thisTransform.position), 1f);
+                ParticleForUI.instance.UIPLayEffectDouble(UIEffectType.UI_Baoji, MainLogic.instance.PointWorldToUI(thisTransform.position), 1f);
 
                 Sound_Hit_Curr = Sound_Hit_Crit;
                 float critRatioM = 1f;
@@ -357,7 +357,7 @@ public class SubBullet : MonoBehaviour
             float tmp_RandomRatio = (float)tmp_RandomInt / 10000f;
             testData.ratio = baseRatio;
             testData.randomRatio = tmp_RandomRatio;
-            UIManager.Instance.damageTestDataList.Add(testData);
+            UIManager.instance.damageTestDataList.Add(testData);
             // Boss-group fish and net-checked fish are never caught by the ratio here; they only
             // take hit damage.
             if (target.bossGroup != 0 || fishPropData.catchNetCheckType != CatchNetCheckType.None)
@@ -371,16 +371,16 @@ public class SubBullet : MonoBehaviour
                 catched = true;
                 // Diamonds only drop while the weapon still has diamonds left, and each drop uses
                 // one.
-                if (Global.Instance.player.weaponItem.diamondNum > 0)
+                if (Global.Instance.newPlayer.ratioAttrib.leftDiamondTimes > 0)
                 {
                     float tmp_RandomDiamond = (float)UnityEngine.Random.Range(0, 100) / 100f;
                     if (tmp_RandomDiamond < fishPropData.ratioWithDiamond)
                     {
-                        Global.Instance.player.weaponItem.diamondNum--;
+                        Global.Instance.newPlayer.ratioAttrib.leftDiamondTimes--;
 
                         //生成钻石物品
-                        Vector3 tmp_TargetScreenPos = MainLogic.Instance.PointWorldToUI(target.goldCoinStartPos.position);
-                        GoldManager.Instance.ShowDimaond(tmp_TargetScreenPos, 1, 1, new GoldOnTargetReachedDelegate(MainLogic.Instance.OnDiamondTargetReachedDelegate), 1);
+                        Vector3 tmp_TargetScreenPos = MainLogic.instance.PointWorldToUI(target.goldCoinStartPos.position);
+                        GoldManager.Instance.ShowDimaond(tmp_TargetScreenPos, 1, 1, new GoldOnTargetReachedDelegate(MainLogic.instance.OnDiamondTargetReachedDelegate), 1);
                     }
                 }
                 int extraMoney = 0;
@@ -398,20 +398,20 @@ public class SubBullet : MonoBehaviour
                     extraMoney = extraMoney / 500 * 5;
                     add = extraMoney * 0.01f;
                 }
-                MainLogic.Instance.Logic_OnFishDead(target, bulletPower, false, crit, add, propertyAffects);
+                MainLogic.instance.Logic_OnFishDead(target, bulletPower, false, crit, add, propertyAffects);
             }
             if (!catched)
             {
-                MainLogic.Instance.Logic_OnFishHited(target, attackPower, 1, false, propertyAffects);
+                MainLogic.instance.Logic_OnFishHited(target, attackPower, 1, false, propertyAffects);
             }
 
             int moneyForAchieve = getMoneyByProb;
             // Experience grows as the fifth root of the shot cost, for example cost 32 gives 2
             // times achieveExpRatio.
-            float base1 = Mathf.Pow(moneyForAchieve, 0.2f) * MainLogic.Instance.achieveExpRatio;
+            float base1 = Mathf.Pow(moneyForAchieve, 0.2f) * MainLogic.instance.achieveExpRatio;
             float achieveValue = base1;
 
-            MainLogic.Instance.AchieveExp(achieveValue, 1);
+            MainLogic.instance.AchieveExp(achieveValue, 1);
         }
         else
         {

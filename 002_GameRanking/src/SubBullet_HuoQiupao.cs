@@ -95,8 +95,8 @@ public class SubBullet_HuoQiupao : SubBullet
     {
         if (this.curBulletState == SubBulletState.BS_Runing)
         {
-            Player player = Global.Instance.player;
-            player.coinNum = (ObscuredInt)((int)player.coinNum + this.getMoneyByProb);
+            Player player = Global.Instance.newPlayer;
+            player.gold = (ObscuredInt)((int)player.gold + this.getMoneyByProb);
             SubmarineManager.Instance.coinSpend += this.getMoneyByProb;
             SubmarineManager.Instance.SubmarineOneDayGoldsGet(this.getMoneyByProb);
             UI_Main.Instance.RefreshGoldCount();
@@ -211,7 +211,7 @@ public class SubBullet_HuoQiupao : SubBullet
 
     public virtual void Reset()
     {
-        UIManager.Instance.damageTestDataList.Clear();
+        UIManager.instance.damageTestDataList.Clear();
         this.Particle.transform.parent.localPosition = Vector3.zero;
         this.bulletBoomTime = 0f;
     }
@@ -221,7 +221,7 @@ public class SubBullet_HuoQiupao : SubBullet
         //一次性播放全部粒子
         this.ParticleHit.Play();
         //播放击中鱼时的音效
-        SoundManager.Instance.PlaySound(Sound_Hit_Curr);
+        SoundManager.inst.PlaySound(Sound_Hit_Curr);
     }
 
     /// <summary>
@@ -258,7 +258,7 @@ public class SubBullet_HuoQiupao : SubBullet
         if (fishPropData != null)
         {
             float baseRatio = 0f;
-            GetRatioType ratioType = Global.Instance.player.weaponItem.ratioModel;
+            GetRatioType ratioType = Global.Instance.newPlayer.ratioAttrib.curRatioType;
             // The catch ratio follows the weapon's ratio model. Unlisted models keep 0, so those
             // fish can only be damaged.
             switch (ratioType)
@@ -289,7 +289,7 @@ public class SubBullet_HuoQiupao : SubBullet
             if (num2 < curCriticalProbability)
             {
                 //生成暴击特效
-                ParticleForUI.Instance.UIPLayEffectDouble(UIEffectType.UI_Baoji, MainLogic.Instance.PointWorldToUI(thisTransform.position), fishPropData.criticalEffectSize);
+                ParticleForUI.instance.UIPLayEffectDouble(UIEffectType.UI_Baoji, MainLogic.instance.PointWorldToUI(thisTransform.position), fishPropData._effectRatio);
                 Sound_Hit_Curr = Sound_Hit_Crit;
                 float critRatioM = 1f;
                 // Only NENER and SEND scale the chance on a crit; other models keep x1.
@@ -315,39 +315,39 @@ public class SubBullet_HuoQiupao : SubBullet
             float tmp_RandomRatio = (float)tmp_RandomInt / (float)10000;
             testData.ratio = baseRatio;
             testData.randomRatio = tmp_RandomRatio;
-            UIManager.Instance.damageTestDataList.Add(testData);
+            UIManager.instance.damageTestDataList.Add(testData);
             // No boss or net-check exclusion here, so any fish with a positive ratio can be
             // caught.
             if (baseRatio > 0.999999f || (tmp_RandomRatio < baseRatio))
             {
                 catched = true;
-                if (Global.Instance.player.weaponItem.diamondNum > 0)
+                if (Global.Instance.newPlayer.ratioAttrib.leftDiamondTimes > 0)
                 {
                     float tmp_RandomDiamond = UnityEngine.Random.Range(0, 100) / 100f;
                     if (tmp_RandomDiamond < fishPropData.ratioWithDiamond)
                     {
-                        Global.Instance.player.weaponItem.diamondNum--;
+                        Global.Instance.newPlayer.ratioAttrib.leftDiamondTimes--;
                         //生成钻石物品
-                        Vector3 tmp_TargetScreenPos = MainLogic.Instance.PointWorldToUI(target.goldCoinStartPos.position);
-                        GoldManager.Instance.ShowDimaond(tmp_TargetScreenPos, 1, 1, new GoldOnTargetReachedDelegate(MainLogic.Instance.OnDiamondTargetReachedDelegate), 1);
+                        Vector3 tmp_TargetScreenPos = MainLogic.instance.PointWorldToUI(target.goldCoinStartPos.position);
+                        GoldManager.Instance.ShowDimaond(tmp_TargetScreenPos, 1, 1, new GoldOnTargetReachedDelegate(MainLogic.instance.OnDiamondTargetReachedDelegate), 1);
                     }
                 }
                 // Crit is passed as false with 0 extra here, even when the crit roll succeeded.
-                MainLogic.Instance.Logic_OnFishDead(target, bulletPower, false, false, 0f, propertyAffects);
+                MainLogic.instance.Logic_OnFishDead(target, bulletPower, false, false, 0f, propertyAffects);
             }
 
             if (!catched)
             {
-                MainLogic.Instance.Logic_OnFishHited(target, attackPower, 1, false, propertyAffects);
+                MainLogic.instance.Logic_OnFishHited(target, attackPower, 1, false, propertyAffects);
             }
 
             int moneyForAchieve = getMoneyByProb;
             // Experience is the fifth root of the shot cost, for example 32 gives 2 times
             // achieveExpRatio.
-            float base1 = Mathf.Pow(moneyForAchieve, 0.2f) * MainLogic.Instance.achieveExpRatio;
+            float base1 = Mathf.Pow(moneyForAchieve, 0.2f) * MainLogic.instance.achieveExpRatio;
             float achieveValue = base1;
 
-            MainLogic.Instance.AchieveExp(achieveValue, 1);
+            MainLogic.instance.AchieveExp(achieveValue, 1);
 
         }
         else

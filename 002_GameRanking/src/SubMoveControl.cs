@@ -18,7 +18,7 @@ public class SubMoveControl : MonoBehaviour
     private void OnMouseDown()
     {
         // Stores the grab offset so the submarine does not jump its centre to the cursor.
-        mousePostion = (Vector3)(Vector2)MainLogic.Instance.PointScreenToWorld(Input.mousePosition);
+        mousePostion = (Vector3)(Vector2)MainLogic.instance.PointScreenToWorld(Input.mousePosition);
         unitOffset = mousePostion - selfTransform.position;
     }
 
@@ -29,8 +29,8 @@ public class SubMoveControl : MonoBehaviour
     {
         float imageWidth = 0.5f;
         float imageHeight = 0.5f;
-        float screenInWorldWidth = Global.Instance.halfScreenWidthWorld - imageWidth;
-        float screenInWorldHeight = Global.Instance.halfScreenHeightWorld - imageHeight;
+        float screenInWorldWidth = Global.Instance.limitRight - imageWidth;
+        float screenInWorldHeight = Global.Instance.limitTop - imageHeight;
         if (pos.x <= screenInWorldWidth && pos.x >= -screenInWorldWidth && pos.y <= screenInWorldHeight && pos.y >= -screenInWorldHeight)
         {
             return true;
@@ -41,7 +41,7 @@ public class SubMoveControl : MonoBehaviour
 
     private void OnMouseDrag()
     {
-        Vector3 mouseMovePosition = (Vector3)(Vector2)MainLogic.Instance.PointScreenToWorld(Input.mousePosition);
+        Vector3 mouseMovePosition = (Vector3)(Vector2)MainLogic.instance.PointScreenToWorld(Input.mousePosition);
         // Takes away the grab offset so the target follows the point the user grabbed.
         mouseMovePosition = mouseMovePosition - unitOffset;
 
@@ -51,8 +51,8 @@ public class SubMoveControl : MonoBehaviour
 
         float imageWidth = 0.5f;
         float imageHeight = 0.5f;
-        float screenInWorldWidth = Global.Instance.halfScreenWidthWorld - imageWidth;
-        float screenInWorldHeight = Global.Instance.halfScreenHeightWorld - imageHeight;
+        float screenInWorldWidth = Global.Instance.limitRight - imageWidth;
+        float screenInWorldHeight = Global.Instance.limitTop - imageHeight;
 
         Vector3 goodPos = selfTransform.position;
         // When the edge is crossed, the axis snaps to the bound and that axis's movement is
@@ -85,7 +85,7 @@ public class SubMoveControl : MonoBehaviour
 
         selfTransform.position = goodPos;
         // The visible UI object follows the world-space collider.
-        visibleTransform.position = MainLogic.Instance.PointWorldToUI(selfTransform.position);
+        visibleTransform.position = MainLogic.instance.PointWorldToUI(selfTransform.position);
         // The next drag delta is measured from this frame's adjusted cursor position.
         mousePostion = mouseMovePosition;
     }

@@ -62,19 +62,19 @@ public class Submarine : MonoBehaviour
     {
         m_trans = transform;
         //攻击处理对象初始化
-        Player = Global.Instance.MyPlayerEntity;
+        Player = Global.Instance.newPlayer;
         m_iLayerFish = LayerMask.NameToLayer("Fish");
         m_iLayerScene = LayerMask.NameToLayer("Scene");
         // The limit is in minutes. TimeCount compares it against per-second counts, so a value of
         // 30 allows 1800 seconds.
-        m_fUseTime = DataManager.Manager.GetGlobalVarFloat("SubOneDayUseTimeLimit");
+        m_fUseTime = DataManager.Instance.GetGlobalVarFloat("SubOneDayUseTimeLimit");
         _mRefreshAllPropertyFlags = true;
     }
 
     public void ParseSub()
     {
 
-        InSub = UIManager.Instance.IsMainUI();
+        InSub = UIManager.instance.IsMainUI();
     }
     public void TimeCount()
     {
@@ -96,10 +96,10 @@ public class Submarine : MonoBehaviour
             {
                 // At the cap nothing is added, and the message and CloseSubmarine are repeated
                 // every second until IsUsing turns false.
-                if ((float)Global.Instance.MyPlayerEntity.mSubmarines[SubKind].Today_Use_Time < m_fUseTime*60)
+                if ((float)Global.Instance.newPlayer.submarineAttirb[SubKind].Today_Use_Time < m_fUseTime*60)
                 {
-                    Global.Instance.MyPlayerEntity.mSubmarines[SubKind].Today_Use_Time += 1;
-                    Global.Instance.MyPlayerEntity.mSubmarines[SubKind].Refresh_Use_Time += 1 / 60.0f;
+                    Global.Instance.newPlayer.submarineAttirb[SubKind].Today_Use_Time += 1;
+                    Global.Instance.newPlayer.submarineAttirb[SubKind].Refresh_Use_Time += 1 / 60.0f;
                 }
                 else
                 {
@@ -131,14 +131,14 @@ public class Submarine : MonoBehaviour
         SubmarineAttrib data = SubmarineManager.Instance.GetCurSubmarineAttrib();
         // Each stat is the LevelArray entry at the player's current level for that property. A
         // level beyond the array throws.
-        attackFire = subData.GetSubmarineProperty("ShotSpeed").LevelArray[data.GetCurLevel("ShotSpeed")];   //开火间隔
-        attackTimes = subData.GetSubmarineProperty("BulletCount").LevelArray[data.GetCurLevel("BulletCount")];   //子弹数量
-        attackRemnants = subData.GetSubmarineProperty("FirePower").LevelArray[data.GetCurLevel("FirePower")];   //子弹伤害
-        attackRange = subData.GetSubmarineProperty("ShotRange").LevelArray[data.GetCurLevel("ShotRange")];      //射击范围
-        attackCd = subData.GetSubmarineProperty("FireCD").LevelArray[data.GetCurLevel("FireCD")];               //技能cd
-        attackAngle = subData.GetSubmarineProperty("FireAngle").LevelArray[data.GetCurLevel("FireAngle")];    //多线子弹的夹角
-        critRate = subData.GetSubmarineProperty("CritProbability").LevelArray[data.GetCurLevel("CritProbability")];              //暴击率
-        critDamageRate = subData.GetSubmarineProperty("CritMultiple").LevelArray[data.GetCurLevel("CritMultiple")];             //暴伤倍数
+        attackFire = subData.GetSubmarineProperty("ShotSpeed").property[data.GetCurLevel("ShotSpeed")];   //开火间隔
+        attackTimes = subData.GetSubmarineProperty("BulletCount").property[data.GetCurLevel("BulletCount")];   //子弹数量
+        attackRemnants = subData.GetSubmarineProperty("FirePower").property[data.GetCurLevel("FirePower")];   //子弹伤害
+        attackRange = subData.GetSubmarineProperty("ShotRange").property[data.GetCurLevel("ShotRange")];      //射击范围
+        attackCd = subData.GetSubmarineProperty("FireCD").property[data.GetCurLevel("FireCD")];               //技能cd
+        attackAngle = subData.GetSubmarineProperty("FireAngle").property[data.GetCurLevel("FireAngle")];    //多线子弹的夹角
+        critRate = subData.GetSubmarineProperty("CritProbability").property[data.GetCurLevel("CritProbability")];              //暴击率
+        critDamageRate = subData.GetSubmarineProperty("CritMultiple").property[data.GetCurLevel("CritMultiple")];             //暴伤倍数
         // IsUsing mirrors the player's Present flag, so SetSubUsing must write Present before
         // calling Reset.
         IsUsing = GetCurSubUsing;
@@ -152,7 +152,7 @@ public class Submarine : MonoBehaviour
     {
         get
         {
-            return (bool)Global.Instance.MyPlayerEntity.mSubmarines[SubKind].Present;
+            return (bool)Global.Instance.newPlayer.submarineAttirb[SubKind].Present;
         }
     }
     protected virtual void _Fire()
@@ -183,7 +183,7 @@ public class Submarine : MonoBehaviour
                     m_fRecvTime += fBlinkTime;
                     // Fires at most once per attackFire seconds. Volleys are skipped while the
                     // submarine is off screen, but the interval timer still restarts.
-                    if (m_fRecvTime > attackFire.LevelValue)
+                    if (m_fRecvTime > attackFire.Value)
                     {
                         m_fRecvTime = 0f;
                         if (Global.Instance.PointInScreen(m_trans.position))
@@ -194,7 +194,7 @@ public class Submarine : MonoBehaviour
                 }
                 else
                 {
-                    if (m_fTime < SkillCdTime + attackCd.LevelValue)
+                    if (m_fTime < SkillCdTime + attackCd.Value)
                     {
                         if (!EnergyGun.isPlaying)
                         {
@@ -204,7 +204,7 @@ public class Submarine : MonoBehaviour
                         }
                         // Uses a hard-coded 60 rather than SkillCdTime, so the bar is only right
                         // while SkillCdTime stays 60. With FireCD 10, m_fTime 65 gives 0.5.
-                        SkillBar.sliderValue = (m_fTime - 60f) / attackCd.LevelValue;
+                        SkillBar.sliderValue = (m_fTime - 60f) / attackCd.Value;
                     }
                     else
                     {
@@ -249,22 +249,22 @@ public class Submarine : MonoBehaviour
     protected virtual void DoFire(Transform trans,Vector3 shootVec)
     {
         // The FirePower value is both the gold cost and the value passed to SetDir.
-        int costGolds = (int)attackRemnants.LevelValue;
+        int costGolds = (int)attackRemnants.Value;
 
         // These two deductions happen before the gold check, so they are applied even when the
         // player cannot pay and no bullet is fired.
         SubmarineManager.Instance.mCurSubCount -= costGolds;    //减去炮弹消耗
         SubmarineManager.Instance.SubmarineOneDayGoldsGet(-costGolds);
-        if ((int)Player.mGolds >= costGolds)
+        if ((int)Player.gold >= costGolds)
         {
             //发射声音
-            SoundManager.Instance.PlaySound(this.fireSound);
+            SoundManager.inst.PlaySound(this.fireSound);
 
-            Player.mGolds = (int)Player.mGolds - costGolds;
+            Player.gold = (int)Player.gold - costGolds;
 
             SubBullet newBullet = returnBullet(mBulletData);
             newBullet.myTransform.position = trans.position;
-            newBullet.OwnerPlayerID = (int)Player.mID;
+            newBullet.OwnerPlayerID = (int)Player.accountId;
             newBullet.gameObject.SetActive(true);
             // Init receives the manager's current submarine, not this one, together with the wave
             // multiplier from AddState.

@@ -143,12 +143,12 @@ public class SubmarineControl : Submarine
         {
             bulletTransform = m_bulletTransform2;
         }
-        for (int i = 0; i < attackTimes.LevelValue; i++)
+        for (int i = 0; i < attackTimes.Value; i++)
         {
-            float angle = attackAngle.LevelValue;     //子弹的散射角度方向
+            float angle = attackAngle.Value;     //子弹的散射角度方向
             if (angle < 4) angle = 4;
             //计算位置偏移
-            float fStep = (CommonBulletLayer / (attackTimes.LevelValue + 1.0f));
+            float fStep = (CommonBulletLayer / (attackTimes.Value + 1.0f));
             float fAngle = angle * fStep;
             float fAngleHalf = angle * 0.5f - fAngle;
             float fHalfLen = (float)Mathf.Tan(fAngleHalf * 2.0f * 3.1415926f / 360f) * 14.2f;

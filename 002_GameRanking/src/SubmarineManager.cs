@@ -44,11 +44,11 @@ public class SubmarineManager : MonoBehaviour
 
     public void Init()
     {
-        CurSubType = DataManager.Manager.SubmarineKindsArray[0];
+        CurSubType = DataManager.Instance._boatlist[0];
 
         // Picks the first submarine that is open, unlocked and present. Otherwise it falls back to
         // the first kind.
-        foreach (var kv in Global.Instance.MyPlayerEntity.mSubmarines)
+        foreach (var kv in Global.Instance.newPlayer.submarineAttirb)
         {
 
             if ((bool)kv.Value.Open && (bool)kv.Value.Unlock&&(bool)kv.Value.Present)
@@ -60,8 +60,8 @@ public class SubmarineManager : MonoBehaviour
 
         // Only the first two kinds are registered. A CurSubType outside these makes the lookup
         // below throw, and calling Init twice throws on the duplicate key.
-        SubDict.Add(DataManager.Manager.SubmarineKindsArray[0],SubmarineControl.Instance);
-        SubDict.Add(DataManager.Manager.SubmarineKindsArray[1], SubLieShaHao.Instance);
+        SubDict.Add(DataManager.Instance._boatlist[0],SubmarineControl.Instance);
+        SubDict.Add(DataManager.Instance._boatlist[1], SubLieShaHao.Instance);
 
         m_Sub = SubDict[CurSubType];
         //初始化每个参数
@@ -84,10 +84,10 @@ public class SubmarineManager : MonoBehaviour
     /// </summary>
     IEnumerator IECountTime()
     {
-        float m_fUseTime = DataManager.Manager.GetSubmarine_EvritraExtInt("firstUseTime");
+        float m_fUseTime = DataManager.Instance.GetSubmarine_EvritraExtInt("firstUseTime");
         while (true)
         {
-            if ((bool)Global.Instance.MyPlayerEntity.mSubmarines[CurSubType].Present && Global.Instance.MyPlayerEntity.mSubmarines[CurSubType].Refresh_Use_Time >= m_fUseTime)
+            if ((bool)Global.Instance.newPlayer.submarineAttirb[CurSubType].Present && Global.Instance.newPlayer.submarineAttirb[CurSubType].Refresh_Use_Time >= m_fUseTime)
             {
                 m_fSubCountTime = 0f;
                 mCurSubCount = 0;
@@ -136,9 +136,9 @@ public class SubmarineManager : MonoBehaviour
     {
         if (CurSubType == null)
         {
-            CurSubType = DataManager.Manager.SubmarineKindsArray[0];
+            CurSubType = DataManager.Instance._boatlist[0];
         }
-        return Global.Instance.MyPlayerEntity.mSubmarines[CurSubType];
+        return Global.Instance.newPlayer.submarineAttirb[CurSubType];
     }
     /// <summary>
     /// 获取当前潜艇基类
@@ -148,16 +148,16 @@ public class SubmarineManager : MonoBehaviour
     {
         if (CurSubType == null)
         {
-            CurSubType = DataManager.Manager.SubmarineKindsArray[0];
+            CurSubType = DataManager.Instance._boatlist[0];
         }
-        return DataManager.Manager.GetSubmarineData(CurSubType);
+        return DataManager.Instance.GetSubmarineData(CurSubType);
     }
 
     public string GetCurSubmarineType()
     {
         if (CurSubType == null)
         {
-            CurSubType = DataManager.Manager.SubmarineKindsArray[0];
+            CurSubType = DataManager.Instance._boatlist[0];
         }
         return CurSubType;
     }
@@ -167,7 +167,7 @@ public class SubmarineManager : MonoBehaviour
     /// </summary>
     public void UnlockAllSubmarine()
     {
-        foreach (var kv in Global.Instance.MyPlayerEntity.mSubmarines)
+        foreach (var kv in Global.Instance.newPlayer.submarineAttirb)
         {
             kv.Value.Unlock = true;
         }
@@ -177,7 +177,7 @@ public class SubmarineManager : MonoBehaviour
     /// </summary>
     public void UnlockSubmarine(string subKind)
     {
-        foreach (var kv in Global.Instance.MyPlayerEntity.mSubmarines)
+        foreach (var kv in Global.Instance.newPlayer.submarineAttirb)
         {
             if (subKind == kv.Key)
             {
@@ -193,15 +193,15 @@ public class SubmarineManager : MonoBehaviour
     public void SubmarineOneDayGoldsGet(int goldCount)
     {
         // Takes negative amounts for spending, so both counters can go down.
-        Global.Instance.MyPlayerEntity.mSubmarines[CurSubType].Last_Count+= goldCount;
-        Global.Instance.MyPlayerEntity.mSubmarines[CurSubType].Total_Count+= goldCount;
+        Global.Instance.newPlayer.submarineAttirb[CurSubType].Last_Count+= goldCount;
+        Global.Instance.newPlayer.submarineAttirb[CurSubType].Total_Count+= goldCount;
     }
 
     public int GetCurSubmarineTodayCount
     {
         get
         {
-            return (int)Global.Instance.MyPlayerEntity.mSubmarines[CurSubType].Today_Count;
+            return (int)Global.Instance.newPlayer.submarineAttirb[CurSubType].Today_Count;
         }
     }
 
@@ -209,7 +209,7 @@ public class SubmarineManager : MonoBehaviour
     {
         get
         {
-            return (float)Global.Instance.MyPlayerEntity.mSubmarines[CurSubType].Refresh_Use_Time;
+            return (float)Global.Instance.newPlayer.submarineAttirb[CurSubType].Refresh_Use_Time;
         }
     }
 
@@ -220,31 +220,31 @@ public class SubmarineManager : MonoBehaviour
     /// </summary>
     IEnumerator IESubGetGold()
     {
-        int waitTime = DataManager.Manager.GetSubmarine_EvritraExtInt("waitTime");
-        float WaveValue = DataManager.Manager.GetSubmarine_EvritraExtFloat("WaveValue");
-        float refreshUseTime = DataManager.Manager.GetSubmarine_EvritraExtInt("firstUseTime");
+        int waitTime = DataManager.Instance.GetSubmarine_EvritraExtInt("waitTime");
+        float WaveValue = DataManager.Instance.GetSubmarine_EvritraExtFloat("WaveValue");
+        float refreshUseTime = DataManager.Instance.GetSubmarine_EvritraExtInt("firstUseTime");
 
 
         while (true)
         {
             if(m_Sub.InSub && m_Sub.IsUsing)
             {
-                float refrsehTime = (float)Global.Instance.MyPlayerEntity.mSubmarines[CurSubType].Refresh_Use_Time;
-                int todayCount = (int)Global.Instance.MyPlayerEntity.mSubmarines[CurSubType].Today_Count;
+                float refrsehTime = (float)Global.Instance.newPlayer.submarineAttirb[CurSubType].Refresh_Use_Time;
+                int todayCount = (int)Global.Instance.newPlayer.submarineAttirb[CurSubType].Today_Count;
                 // Finds the first tier whose start is above todayCount and uses the tier before
                 // it. If todayCount is beyond every tier, mWaveSubCount keeps its previous value.
                 int index = 1;
-                for (; index < DataManager.Manager.SubmarinSubCountBaseData.Count; index++)
+                for (; index < DataManager.Instance._submarine_EvritraExt_GoldList.Count; index++)
                 {
-                    if (todayCount < DataManager.Manager.SubmarinSubCountBaseData[index].Spention_Start_Count)
+                    if (todayCount < DataManager.Instance._submarine_EvritraExt_GoldList[index].Spention_Start_Count)
                     {
-                        SubmarineExtData tmpData = DataManager.Manager.SubmarinSubCountBaseData[index - 1];
+                        SubmarineExtData tmpData = DataManager.Instance._submarine_EvritraExt_GoldList[index - 1];
                         // Integer division. For example, Recovery_Speed 100, todayCount 250, tier
                         // start 200 and MaxSpendTime 25 give 102.
-                        mWaveSubCount = tmpData.Recovery_Speed + (todayCount - DataManager.Manager.SubmarinSubCountBaseData[index - 1].Spention_Start_Count) / tmpData.MaxSpendTime;        //2.几分钟获得多少子弹   
+                        mWaveSubCount = tmpData._idgold_mustsend + (todayCount - DataManager.Instance._submarine_EvritraExt_GoldList[index - 1].Spention_Start_Count) / tmpData._idexchangeratio;        //2.几分钟获得多少子弹   
                         if(refrsehTime< refreshUseTime)       //每次免费服务不能超过firstUseTime
                         {
-                            mWaveSubCount += DataManager.Manager.GetSubmarine_EvritraExtInt("FirstUse");
+                            mWaveSubCount += DataManager.Instance.GetSubmarine_EvritraExtInt("FirstUse");
                         }
                         break;
                     }

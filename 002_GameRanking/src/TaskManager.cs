@@ -45,7 +45,7 @@ public class TaskManager : MonoBehaviour
     /// </summary>
     public void ResetEnergy()
     {
-        mCurTaskData = DataManager.Instance.GetEnergyTaskData(Global.gSaveData.Player.level);
+        mCurTaskData = DataManager.Instance.GetEnergyTaskData(Global.Instance.newPlayer.level);
         mCurProgress = 0f;
         energyProgress.value = 0f;
         energyProgress.GetComponent<UILabel>().text = "0%";
@@ -66,21 +66,21 @@ public class TaskManager : MonoBehaviour
     {
         // Polls once per second until both the skill-prepare and skill states are normal, so the
         // cannon never starts over another skill.
-        while (!(MainLogic.Instance.GetIsCurSkillParepareTypeNormal() && MainLogic.Instance.IsCurSkillCurSkllTypeNormal()))
+        while (!(MainLogic.instance.GetIsCurSkillParepareTypeNormal() && MainLogic.instance.IsCurSkillCurSkllTypeNormal()))
         {
             yield return new WaitForSeconds(1f);
         }
 
         doTask = true;
 
-        MainLogic.Instance.NormalRunning = false;
-        UI_Main.sInstance.batteryExperience.ShowExperienceSprite(WeaponType.SE14_DANMUPAO_CANNON, transformpos, CannonManager.Instance.cannonFirePos, () => DoDanMuPao(WeaponType.SE14_DANMUPAO_CANNON));  //发射洪波炮
-        SoundManager.Instance.PlaySound(SoundEffect.Effect_FaCaiLa);
+        MainLogic.instance.NormalRunning = false;
+        UI_Main.Instance.batteryExperience.ShowExperienceSprite(WeaponType.SE14_DANMUPAO_CANNON, transformpos, CannonManager.Instance.cannonFirePos, () => DoDanMuPao(WeaponType.SE14_DANMUPAO_CANNON));  //发射洪波炮
+        SoundManager.inst.PlaySound(SoundEffect.Effect_FaCaiLa);
     }
 
     public void ShowRules()
     {
-        UI_Rules.sInstance.ShowOpenWindow("danmupao");
+        UI_Rules.Instance.ShowOpenWindow("danmupao");
     }
 
     private void OnClick()
@@ -91,27 +91,27 @@ public class TaskManager : MonoBehaviour
     public void DoDanMuPao(WeaponType weaponType)
     {
         StartCoroutine(IEDoDanMuPao(weaponType));
-        UI_Main.sInstance.OpenTempGolds(1);
+        UI_Main.Instance.OpenTempGolds(1);
     }
 
     public IEnumerator IEDoDanMuPao(WeaponType weaponType)
     {
-        Transform GoldParent = UI_Main.sInstance.transform.FindChild("GoldStackGrid");
+        Transform GoldParent = UI_Main.Instance.transform.FindChild("GoldStackGrid");
         WeaponManager.Instance.ChangerCurWeapon(weaponType);
-        MainLogic.Instance.GotoExperienceCGAA(MainLogic.Instance.weaponExperience);
+        MainLogic.instance.GotoExperienceCGAA(MainLogic.instance.weaponExperience);
 
-        MainLogic.Instance.GotoSkillPrepare(TypeSkillPrepare.TSP_BaoZouDanMu);
-        MainLogic.Instance.GotoSkillState(TypeSkill.TS_BaoZouDanMu);
+        MainLogic.instance.GotoSkillPrepare(TypeSkillPrepare.TSP_BaoZouDanMu);
+        MainLogic.instance.GotoSkillState(TypeSkill.TS_BaoZouDanMu);
         yield return new WaitForEndOfFrame();
-        MainLogic.Instance.NormalRunning = true;
+        MainLogic.instance.NormalRunning = true;
         GoldParent.gameObject.SetActive(false);
 
-        MainLogic.Instance.SetCurRatio(mCurTaskData.withCannonSpeed);
+        MainLogic.instance.SetCurRatio(mCurTaskData._useRatio);
 
         //加长训练时间
-        float durationAddNum = mCurTaskData.addSkillTimeHour;
+        float durationAddNum = mCurTaskData._fireTimes;
         ///加成到武器库
-        UI_Mall.sInstance.MallAddWeapon(durationAddNum, DateTime.Now, weaponType, 1);
+        UI_Mall.Instance.MallAddWeapon(durationAddNum, DateTime.Now, weaponType, 1);
 
         // Duration in whole seconds minus one; the same expression is the divisor below, so with
         // 0.5 hours leftTime starts at 1799 and the bar starts at 100%.
@@ -122,9 +122,9 @@ public class TaskManager : MonoBehaviour
             // Remaining score share: with neededScore 1000 and endPreNum 250 this is 0.75, and it
             // is clamped at 0 once the score passes the target.
             float CannonDangerLevelPrecent = 0;
-            if (1.0f - (float)MainLogic.Instance.endPreNum / (float)mCurTaskData.neededScore > 0)
+            if (1.0f - (float)MainLogic.instance.endPreNum / (float)mCurTaskData.target > 0)
             {
-                CannonDangerLevelPrecent = 1.0f - (float)MainLogic.Instance.endPreNum / (float)mCurTaskData.neededScore;
+                CannonDangerLevelPrecent = 1.0f - (float)MainLogic.instance.endPreNum / (float)mCurTaskData.target;
             }
             else
             {
@@ -140,11 +140,11 @@ public class TaskManager : MonoBehaviour
             }
             // Reaching the score target ends the cannon early; with under 36 seconds left (0.01
             // hour) the stored skill end time is also cleared.
-            if (MainLogic.Instance.endPreNum >= mCurTaskData.neededScore)
+            if (MainLogic.instance.endPreNum >= mCurTaskData.target)
             {
                 if ((leftTime / 3600f) <= 0.01)
                 {
-                    Global.gSaveData.Player.skillEndTime[weaponType] = 0.0f;
+                    Global.Instance.newPlayer.skillEndTime[weaponType] = 0.0f;
                 }
                 break;
             }
@@ -157,15 +157,15 @@ public class TaskManager : MonoBehaviour
 
         GoldParent.gameObject.SetActive(true);
 
-        UI_Main.sInstance.tabAndGold.SetActive(false);
-        MainLogic.Instance.ReSetCurSkllTypeNormal();
+        UI_Main.Instance.tabAndGold.SetActive(false);
+        MainLogic.instance.ReSetCurSkllTypeNormal();
 
         WeaponManager.Instance.GoToLastWeaponType();
         //最后放完炮 要加载上次的比例
-        MainLogic.Instance.GotoLastRatio();
-        MainLogic.Instance.GotoNormalCGAA();
-        MainLogic.Instance.NormalRunning = false;
-        UI_Main.sInstance.batteryExperience.ShowExperienceSpriteEnd(EndDanMuPao);
+        MainLogic.instance.GotoLastRatio();
+        MainLogic.instance.GotoNormalCGAA();
+        MainLogic.instance.NormalRunning = false;
+        UI_Main.Instance.batteryExperience.ShowExperienceSpriteEnd(EndDanMuPao);
         // Clears the full flag, so the meter can fill again while the unlock checks below still
         // run.
         ResetEnergy();
@@ -175,7 +175,7 @@ public class TaskManager : MonoBehaviour
         {
             num -= 1;
             yield return new WaitForSeconds(1f);
-            MainLogic.Instance.CheckWeaponIsUnlock();
+            MainLogic.instance.CheckWeaponIsUnlock();
         }
     }
 
@@ -185,9 +185,9 @@ public class TaskManager : MonoBehaviour
     /// </summary>
     public void EndDanMuPao()
     {
-        cachegold = MainLogic.Instance.GetGoldsCache(true);
-        UIManager.Instance.OpenWindow(UIViewType.UI_Draw, cachegold.ToString());
-        MainLogic.Instance.NormalRunning = true;
+        cachegold = MainLogic.instance.GetGoldsCache(true);
+        UIManager.instance.OpenWindow(UIViewType.UI_Draw, cachegold.ToString());
+        MainLogic.instance.NormalRunning = true;
     }
 
     /// <summary>
@@ -209,7 +209,7 @@ public class TaskManager : MonoBehaviour
         }
         else
         {
-            energyProgress.value = mCurProgress / mCurTaskData.neededScore;
+            energyProgress.value = mCurProgress / mCurTaskData.target;
             energyProgress.GetComponent<UILabel>().text = (int)(energyProgress.value * 100) + "%";
         }
     }
@@ -221,6 +221,6 @@ public class TaskManager : MonoBehaviour
         {
             return true;
         }
-        return mCurProgress >= mCurTaskData.neededScore;
+        return mCurProgress >= mCurTaskData.target;
     }
 }

@@ -47,9 +47,9 @@ public class TestRoot : MonoBehaviour
         {
             offset++;
             // Tops diamonds up so firing never runs out during the run.
-            if (Global.Instance.m_player.diamond <= 10000)
+            if (Global.Instance.newPlayer.diamondNum <= 10000)
             {
-                Global.Instance.m_player.diamond += 10000;
+                Global.Instance.newPlayer.diamondNum += 10000;
             }
 
             // Fires at a random spot, keeping out of the bottom 20% of the screen height.

@@ -11,10 +11,10 @@ public class UIBtnEffect : MonoBehaviour
     /// </summary>
     public virtual void OnClick()
     {
-        SoundManager.Instance.PlaySound(soundEffect);
+        SoundManager.inst.PlaySound(soundEffect);
 
         Vector3 point = this.transform.position;
 
-        ParticleForUI.Instance.UIPlayEffectOnce(effectType, point, 1);
+        ParticleForUI.instance.UIPlayEffectOnce(effectType, point, 1);
     }
 }

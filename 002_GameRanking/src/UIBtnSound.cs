@@ -9,6 +9,6 @@ public class UIBtnSound : MonoBehaviour {
     /// </summary>
     public virtual void OnClick()
     {
-        SoundManager.Instance.PlaySound(soundEffect);
+        SoundManager.inst.PlaySound(soundEffect);
     }
 }

@@ -35,7 +35,7 @@ public class UIFontEffect : MonoBehaviour
         GameObject fontObj = ReturnObjEffect(type);
         fontObj.GetComponent<UISprite>().width = (int)(252 * scale);
         fontObj.GetComponent<UISprite>().height = (int)(130 * scale);
-        Vector3 uiPos = MainLogic.Instance.PointWorldToUI(pos);
+        Vector3 uiPos = MainLogic.instance.PointWorldToUI(pos);
         fontObj.transform.position = (Vector2)uiPos;
 
         return fontObj;

@@ -56,8 +56,8 @@ public class UIInformEffect : MonoBehaviour {
         }
         isUpdating = true;
         //这里播放的是音效
-        SoundManager.singleton.PlaySound(se_levelUp);
-        UI_News.singleton.ShowDiscountCard ();
+        SoundManager.inst.PlaySound(se_levelUp);
+        UI_News.Instance.ShowDiscountCard ();
     }
 
     public void PlayGetStar(string value)
@@ -74,13 +74,13 @@ public class UIInformEffect : MonoBehaviour {
         }
         isUpdating = true;
         //这里播放的是音效
-        SoundManager.singleton.PlaySound(se_levelUp);
+        SoundManager.inst.PlaySound(se_levelUp);
 
         // Throws FormatException on a non-integer string, ending the coroutine before any notice
         // shows, though the sound has already played.
         int value = int.Parse(val);
 
-        UI_News.singleton.ShowPiecesNews(value);
+        UI_News.Instance.ShowPiecesNews(value);
     }
 
     public void PlayLevelup(string value)
@@ -97,9 +97,9 @@ public class UIInformEffect : MonoBehaviour {
         }
         isUpdating = true;
         //这里播放的是音效
-        SoundManager.singleton.PlaySound(se_levelUp);
+        SoundManager.inst.PlaySound(se_levelUp);
 
-        ParticleForUI.singleton.UIPlayEffectOnce(UIEffectType.UI_GoldDown,levelup.transform.position);
+        ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown,levelup.transform.position);
         levelup.gameObject.SetActive(true);
         levelup.PlayUIInform();
     }
@@ -117,9 +117,9 @@ public class UIInformEffect : MonoBehaviour {
         }
         // Here the effect and sound come before isUpdating is set; all of it runs in the same
         // frame, so the order does not let another notice slip in.
-        ParticleForUI.singleton.UIPlayEffectOnce(UIEffectType.UI_GoldDown,sharkDead.transform.position);
+        ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown,sharkDead.transform.position);
 
-        SoundManager.singleton.PlaySound(se_sharkDead);
+        SoundManager.inst.PlaySound(se_sharkDead);
         isUpdating = true;
         sharkDead.gameObject.SetActive(true);
         sharkDead.PlayUIInform();
@@ -136,9 +136,9 @@ public class UIInformEffect : MonoBehaviour {
         {
             yield return new WaitForEndOfFrame();
         }
-        ParticleForUI.singleton.UIPlayEffectOnce(UIEffectType.UI_GoldDown,faCaila.transform.position);
+        ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown,faCaila.transform.position);
 
-        SoundManager.singleton.PlaySound(SoundEffect.Effect_FaCaiLa);
+        SoundManager.inst.PlaySound(SoundEffect.Effect_FaCaiLa);
         isUpdating = true;
         faCaila.gameObject.SetActive(true);
         // Only this notice passes the raw string on to the display.
@@ -157,10 +157,10 @@ public class UIInformEffect : MonoBehaviour {
             yield return new WaitForEndOfFrame();
         }
         //这里播放的是音效
-        SoundManager.singleton.PlaySound(se_levelUp);
+        SoundManager.inst.PlaySound(se_levelUp);
         isUpdating = true;
 
-        UI_News.singleton.ShowCardNews(val);
+        UI_News.Instance.ShowCardNews(val);
     }
 
 
@@ -176,10 +176,10 @@ public class UIInformEffect : MonoBehaviour {
             yield return new WaitForEndOfFrame();
         }
         //这里播放的是音效
-        SoundManager.singleton.PlaySound(se_levelUp);
+        SoundManager.inst.PlaySound(se_levelUp);
         isUpdating = true;
 
-        UI_News.singleton.ShowFishBookNews(val);
+        UI_News.Instance.ShowFishBookNews(val);
     }
 
     public void PlayWeaponCard(string value)
@@ -194,9 +194,9 @@ public class UIInformEffect : MonoBehaviour {
             yield return new WaitForEndOfFrame();
         }
         //这里播放的是音效
-        SoundManager.singleton.PlaySound(se_levelUp);
+        SoundManager.inst.PlaySound(se_levelUp);
         isUpdating = true;
 
-        UI_News.singleton.ShowWeaponCardNews(val);
+        UI_News.Instance.ShowWeaponCardNews(val);
     }
 }

@@ -143,7 +143,7 @@ public class UIManager : MonoBehaviour
 	void Start()
 	{
 		// 自己注册是需要吧..
-		UI_PlayerInfo.instance.RegisterPlayer();
+		UI_PlayerInfo.Get.RegisterPlayer();
 		// Starting here drains anything queued before Start; with an empty list the coroutine
 		// clears the flag at once.
 		StartCoroutine(IEShowGoodNews());
@@ -156,7 +156,7 @@ public class UIManager : MonoBehaviour
 		// type may appear only once.
 		_windows.Clear();
 		_windows.Add( UIViewType.UI_FEEDBACK, UI_FeedBack.instance);
-		_windows.Add( UIViewType.UI_MALL, UI_Mall.instance);
+		_windows.Add( UIViewType.UI_MALL, UI_Mall.Instance);
 		_windows.Add( UIViewType.UI_RANKLIST, UI_RankList.instance);
 		_windows.Add( UIViewType.UI_SETTING, UI_Setting.instance);
 		_windows.Add( UIViewType.UI_SCREENSHOTSHARE, UI_ScreenshotShare.instance);
@@ -164,13 +164,13 @@ public class UIManager : MonoBehaviour
 		_windows.Add( UIViewType.UI_BOAT, UI_Boat.instance);
 		_windows.Add( UIViewType.UI_REWARD, UI_Reward.instance);
 		_windows.Add( UIViewType.UI_SELSCTCANNON, UI_SelectCannon.instance);
-		_windows.Add( UIViewType.UI_PICSHAREREWARD, UI_PicShareReward.instance);
-		_windows.Add( UIViewType.UI_BARRAGE, UI_Barrage.instance);
+		_windows.Add( UIViewType.UI_PICSHAREREWARD, UI_PicShareReward.Instance);
+		_windows.Add( UIViewType.UI_BARRAGE, UI_Barrage.Instance);
 		_windows.Add( UIViewType.UI_CONTINUOSLOGIN, UI_ContinuousLogin.instance);
         _windows.Add(UIViewType.UI_Treasure, UI_HaiDaoChuan.instance);
-		_windows.Add( UIViewType.UI_VIP, UI_VIP.instance);
+		_windows.Add( UIViewType.UI_VIP, UI_VIP.Instance);
 		_windows.Add( UIViewType.UI_Ratio, UI_Ratio.instance);
-		_windows.Add( UIViewType.UI_Discount, UI_Discount.instance);
+		_windows.Add( UIViewType.UI_Discount, UI_Discount.ins);
 		_windows.Add( UIViewType.UI_Skill, UI_Skill.instance);
 		_windows.Add( UIViewType.UI_RedPacket, UI_RedPacket.instance);
 		_windows.Add( UIViewType.UI_2DCode, UI_2DCode.instance);
@@ -193,7 +193,7 @@ public class UIManager : MonoBehaviour
 	public void OpenWindow(UIViewType id, string strLite)
 	{
 		MainLogic.instance.TVMouseOpen();
-		UI_Main.instance.ParticleSpecialEffectPlay(false);
+		UI_Main.Instance.ParticleSpecialEffectPlay(false);
 		// Closing with true skips the effect restore and mouse close done by CloseCurWindow, since
 		// a new window is opened right after.
 		_CloseCurWindow();
@@ -223,7 +223,7 @@ public class UIManager : MonoBehaviour
 			_mainView = UIViewType.UI_NORMAL;
 			_currentView.OnClose(false);
 			_currentView = null;
-			UI_Main.instance.ParticleSpecialEffectPlay(true);
+			UI_Main.Instance.ParticleSpecialEffectPlay(true);
 			MainLogic.instance.TVMouseClose();
 			
 			// Clearing the input selection stops a closed window's text field from keeping
@@ -242,7 +242,7 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	public void OnEscape()
 	{
-		if(UI_Waiting.instance.bActive)
+		if(UI_Waiting.Instance.bActive)
 		{
 			return;
 		}
@@ -251,13 +251,13 @@ public class UIManager : MonoBehaviour
 		{
 			UIMessageBox.instance.HideMessageBox();
 		}
-		else if(UI_PlayerInfo.instance._bInited)
+		else if(UI_PlayerInfo.Get._bInited)
 		{
-			UI_PlayerInfo.instance.HideIfInited();
+			UI_PlayerInfo.Get.HideIfInited();
 		}
-		else if( UI_Rules.instance._bInited)
+		else if( UI_Rules.Instance._bInited)
 		{
-			UI_Rules.instance.Close();
+			UI_Rules.Instance.Close();
 		}
 		else if(_currentView != null)
 		{
@@ -272,14 +272,14 @@ public class UIManager : MonoBehaviour
 	
 	public void ShowSongfenChifeng()
 	{
-		RatioAttrib src = Global._instance._gunLogic._rat;
+		RatioAttrib src = Global.Instance.newPlayer.ratioAttrib;
 		// Fields are copied into a new object so later changes to the gun's live ratio data do not
 		// alter logged entries.
 		RatioAttrib logItem = new RatioAttrib();
-		logItem.refRatio = src.refRatio;
-		logItem.startPool = src.startPool;
-		logItem.wanfaStartMinValue = src.wanfaStartMinValue;
-		logItem.startShareTime = src.startShareTime;
+		logItem.curRatioType = src.curRatioType;
+		logItem.leftScore = src.leftScore;
+		logItem.muslastGoldChance = src.muslastGoldChance;
+		logItem.maxTimes = src.maxTimes;
 		
 		_logRecode.Enqueue(logItem);
 		// Keeps only the latest ten snapshots; the eleventh enqueue drops the oldest, which the
@@ -293,7 +293,7 @@ public class UIManager : MonoBehaviour
 	public bool IsMainUI()
 	{
         // True only with no window open, no message box and no waiting screen.
-        if (instance._currentView == null && !UIMessageBox.instance._bIsShow && !UI_Waiting.instance.bActive)
+        if (instance._currentView == null && !UIMessageBox.instance._bIsShow && !UI_Waiting.Instance.bActive)
             return true;
         return false;
 	}
@@ -313,12 +313,12 @@ public class UIManager : MonoBehaviour
 
 	void DoMyWindowGetRatio(int windowID)
 	{
-		RatioAttrib _rat = Global._instance._gunLogic._rat;
-		GUILayout.Button("送分当前时间/送分时间:" + _rat.time + "/" + _rat.startShareTime + "   当前获得金币数/送分上限:" + _rat.startPool + "/" + _rat.wanfaStartMaxValue + "   等级上限/ 送分金币上限:" + DataManager._instance.GetRatioInt("NewerLevel") + "/" + DataManager._instance.GetRatioInt("MaxGolds"));
+		RatioAttrib _rat = Global.Instance.newPlayer.ratioAttrib;
+		GUILayout.Button("送分当前时间/送分时间:" + _rat.leftTimes + "/" + _rat.maxTimes + "   当前获得金币数/送分上限:" + _rat.leftScore + "/" + _rat.maxScore + "   等级上限/ 送分金币上限:" + DataManager.Instance.GetRatioInt("NewerLevel") + "/" + DataManager.Instance.GetRatioInt("MaxGolds"));
 		foreach (RatioAttrib it in _logRecode)
 		{
 			// The eat-score limit is stored negative, so it is negated for display.
-			GUILayout.Button("当前期:" + it.refRatio + "  吃分上限" + -it.wanfaStartMinValue + "  收益(缓存):" + it.startPool);
+			GUILayout.Button("当前期:" + it.curRatioType + "  吃分上限" + -it.muslastGoldChance + "  收益(缓存):" + it.leftScore);
 		}
 	}
 	
@@ -333,12 +333,12 @@ public class UIManager : MonoBehaviour
 
 	void SubGetGold(int windowID)
 	{
-		GUILayout.Button("当前潜艇说赚金币：" + SubmarineManager.instance._iGold);
-		GUILayout.Button("当前State：" + SubmarineManager.instance._State.stateDes);
-		GUILayout.Button("当前会吃到的分数：" + SubmarineManager.instance._subChiFen);
-		GUILayout.Button("潜艇计时：" + SubmarineManager.instance._tempTimeSub);
-		GUILayout.Button("当前花费钻石：" + SubmarineManager.instance._hasConsumeDiamond);
-		GUILayout.Button("潜艇使用总时间：" + SubmarineManager.instance._totalTime);
+		GUILayout.Button("当前潜艇说赚金币：" + SubmarineManager.Instance._iGold);
+		GUILayout.Button("当前State：" + SubmarineManager.Instance._State.stateDes);
+		GUILayout.Button("当前会吃到的分数：" + SubmarineManager.Instance._subChiFen);
+		GUILayout.Button("潜艇计时：" + SubmarineManager.Instance._tempTimeSub);
+		GUILayout.Button("当前花费钻石：" + SubmarineManager.Instance._hasConsumeDiamond);
+		GUILayout.Button("潜艇使用总时间：" + SubmarineManager.Instance._totalTime);
 	}
 	
 	void Other(int windowID)

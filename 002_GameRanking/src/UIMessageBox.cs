@@ -125,8 +125,8 @@ public class UIMessageBox : MonoBehaviour {
 		if(!IsOpen)
 			return;
 
-		if(MainLogic.s_Instance)
-			MainLogic.s_Instance.TVMouseOpen();
+		if(MainLogic.instance)
+			MainLogic.instance.TVMouseOpen();
 			
 		m_cType = type;
 
@@ -314,7 +314,7 @@ public class UIMessageBox : MonoBehaviour {
 			break;
 		case MessageBoxType.MB_PreferentialBox:
 			HideMessageBoxInfo();
-			MainLogic.s_Instance.GiveUpExperienceNewWeapon ();
+			MainLogic.instance.GiveUpExperienceNewWeapon ();
 			break;
 		}
 		
@@ -368,8 +368,8 @@ public class UIMessageBox : MonoBehaviour {
 
 		IsOpen = true;
 
-		if(MainLogic.s_Instance)
-				MainLogic.s_Instance.TVMouseClose();
+		if(MainLogic.instance)
+				MainLogic.instance.TVMouseClose();
 	}
 	
 	/// <summary>
@@ -413,8 +413,8 @@ public class UIMessageBox : MonoBehaviour {
 		
 		m_PlayTween.Play(false);
 
-		if(MainLogic.s_Instance)
-				MainLogic.s_Instance.TVMouseClose();
+		if(MainLogic.instance)
+				MainLogic.instance.TVMouseClose();
 	}
 
 	public void ExitGame()
@@ -446,9 +446,9 @@ public class UIMessageBox : MonoBehaviour {
 		
 		bool bIsLeft = false;
 		
-		SalesData m1 = DataManager.s_Instance.GetSuitableDiamondSalesData(int.Parse(buynum));
+		SalesData m1 = DataManager.Instance.GetSuitableDiamondSalesData(int.Parse(buynum));
 		
-		SalesData m2 = DataManager.s_Instance.GetBigSuitableDiamondSalesData(int.Parse(m1.byr),ref bIsLeft);
+		SalesData m2 = DataManager.Instance.GetBigSuitableDiamondSalesData(int.Parse(m1.price),ref bIsLeft);
 		
 		GameObject RecommendedBuyDiamondBoxButton = transform.GetChild(0).GetChild(1).gameObject;
 		
@@ -480,8 +480,8 @@ public class UIMessageBox : MonoBehaviour {
 	/// </summary>
 	private void DisplayMessaheBoxDiamond_Diamond(GameObject temp, SalesData m2)
 	{
-		temp.transform.GetChild(11).GetChild(1).GetComponent<UILabel>().text = "￥" + m2.byr + "元";		
-		temp.transform.GetChild(9).GetChild(1).GetComponent<UILabel>().text = m2.ࣆ; 
+		temp.transform.GetChild(11).GetChild(1).GetComponent<UILabel>().text = "￥" + m2.price + "元";		
+		temp.transform.GetChild(9).GetChild(1).GetComponent<UILabel>().text = m2._value; 
 		
 		temp.transform.GetChild(9).GetChild(0).GetComponent<UISprite>().spriteName = "fish_shop_zuanshi";
 		temp.transform.GetChild(9).GetChild(0).GetComponent<UIWidget>().width = 40;
@@ -490,13 +490,13 @@ public class UIMessageBox : MonoBehaviour {
 		// The tiny epsilon stops float truncation from losing a percent. A rate of 0.15 may be
 		// stored as 0.149999; ×100 gives 14.9999, which the int cast turns into 14. With the
 		// epsilon it becomes 15.
-		m_fRechargeAdd = DataManager.s_Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.s_Instance.GetVipLevel((int)Global.Instance.m_pPlayerInfo.ࡢ)) + 0.000001f;
+		m_fRechargeAdd = DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond)) + 0.000001f;
 		
-		UI_Mall.instance.m_fRechargeAdd = m_fRechargeAdd;
+		UI_Mall.Instance.m_fRechargeAdd = m_fRechargeAdd;
 		
 		// Multiplying before dividing keeps integer precision. A quantity of 1000 at 15% gives
 		// 1000*15/100 = 150. The quantity string must parse as an int.
-		temp.transform.GetChild(10).GetChild(1).GetComponent<UILabel>().text = m2.byx + (int.Parse(m2.ࣆ) * (int)(m_fRechargeAdd * 100) / 100) + "";		
+		temp.transform.GetChild(10).GetChild(1).GetComponent<UILabel>().text = m2._specialValue + (int.Parse(m2._value) * (int)(m_fRechargeAdd * 100) / 100) + "";		
 		temp.transform.GetChild(10).GetChild(0).GetComponent<UISprite>().spriteName = "fish_shop_zuanshi";
 		temp.transform.GetChild(10).GetChild(0).GetComponent<UIWidget>().width = 40;
 		temp.transform.GetChild(10).GetChild(0).GetComponent<UIWidget>().height = 40;
@@ -549,9 +549,9 @@ public class UIMessageBox : MonoBehaviour {
 		transform.GetChild(0).GetChild(6).gameObject.SetActive(false);
 		transform.GetChild(0).GetChild(7).gameObject.SetActive(false);
 				
-		SalesData m1 = DataManager.s_Instance.GetRecommendedBuyGoldTenYuan();
+		SalesData m1 = DataManager.Instance.GetRecommendedBuyGoldTenYuan();
 		
-		SalesData m2 = DataManager.s_Instance.GetRecommendedBuyGoldThirtyYuan();	
+		SalesData m2 = DataManager.Instance.GetRecommendedBuyGoldThirtyYuan();	
 
 		m_cSailsDataLeft = m2;
 		m_cSailsDataRight = m1;
@@ -574,8 +574,8 @@ public class UIMessageBox : MonoBehaviour {
 	
 	private void DisplayMessaheBoxGold_Gold(GameObject temp, SalesData m2)
 	{
-		temp.transform.GetChild(11).GetChild(1).GetComponent<UILabel>().text = "￥" + m2.byr + "元";
-		temp.transform.GetChild(9).GetChild(1).GetComponent<UILabel>().text = m2.ࣆ;
+		temp.transform.GetChild(11).GetChild(1).GetComponent<UILabel>().text = "￥" + m2.price + "元";
+		temp.transform.GetChild(9).GetChild(1).GetComponent<UILabel>().text = m2._value;
 		
 		temp.transform.GetChild(9).GetChild(0).GetComponent<UISprite>().spriteName = "fish_Set_yub";
 		temp.transform.GetChild(9).GetChild(0).GetComponent<UIWidget>().width = 35;
@@ -583,11 +583,11 @@ public class UIMessageBox : MonoBehaviour {
 		
 		// Same rate and epsilon as the diamond card. Read the comment there for the worked
 		// numbers.
-		m_fRechargeAdd = DataManager.s_Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.s_Instance.GetVipLevel((int)Global.Instance.m_pPlayerInfo.ࡢ)) + 0.000001f;
+		m_fRechargeAdd = DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond)) + 0.000001f;
 		
-		UI_Mall.instance.m_fRechargeAdd = m_fRechargeAdd;
+		UI_Mall.Instance.m_fRechargeAdd = m_fRechargeAdd;
 		
-		temp.transform.GetChild(10).GetChild(1).GetComponent<UILabel>().text = m2.byx + (int.Parse(m2.ࣆ) * (int)(m_fRechargeAdd * 100) / 100) + "";
+		temp.transform.GetChild(10).GetChild(1).GetComponent<UILabel>().text = m2._specialValue + (int.Parse(m2._value) * (int)(m_fRechargeAdd * 100) / 100) + "";
 		temp.transform.GetChild(10).GetChild(0).GetComponent<UISprite>().spriteName = "fish_Set_yub";
 		temp.transform.GetChild(10).GetChild(0).GetComponent<UIWidget>().width = 35;
 		temp.transform.GetChild(10).GetChild(0).GetComponent<UIWidget>().height = 37;
@@ -630,22 +630,22 @@ public class UIMessageBox : MonoBehaviour {
 		
 			if(obj.name == "BuyButtonLeft")
 			{
-				UI_Mall.instance.m_cSailsData = m_cSailsDataRight;
+				UI_Mall.Instance.m_cSailsData = m_cSailsDataRight;
 			}
 			else
 			{
-				UI_Mall.instance.m_cSailsData = m_cSailsDataLeft;
+				UI_Mall.Instance.m_cSailsData = m_cSailsDataLeft;
 			}	
 			
 			if(PayManager.Instance.bIsEvritraOrder)
 			{
 				// The index is later parsed with int.Parse and used in g_bzzBook, so it must be an
 				// index into that book.
-				instance.ShowMessageBox(MessageBoxType.MB_EvritraBox, UI_Mall.instance.m_cSailsData.ࢁ.ToString(), UI_Mall.instance.OnPaySale);
+				instance.ShowMessageBox(MessageBoxType.MB_EvritraBox, UI_Mall.Instance.m_cSailsData.ࢁ.ToString(), UI_Mall.Instance.OnPaySale);
 			}
 			else
 			{				
-				UI_Mall.instance.OnPaySale(m_cBuyPlace);				
+				UI_Mall.Instance.OnPaySale(m_cBuyPlace);				
 			}				
 			
 			break;
@@ -654,40 +654,40 @@ public class UIMessageBox : MonoBehaviour {
 
 			if(obj.name == "BuyButtonLeft")
 			{
-				UI_Mall.instance.m_cSailsData = m_cSailsDataRight;
+				UI_Mall.Instance.m_cSailsData = m_cSailsDataRight;
 			}
 			else
 			{
-				UI_Mall.instance.m_cSailsData = m_cSailsDataLeft;
+				UI_Mall.Instance.m_cSailsData = m_cSailsDataLeft;
 			}
 			if(PayManager.Instance.bIsEvritraOrder)
 			{
-				instance.ShowMessageBox(MessageBoxType.MB_EvritraBox, UI_Mall.instance.m_cSailsData.ࢁ.ToString(), UI_Mall.instance.OnPaySale);
+				instance.ShowMessageBox(MessageBoxType.MB_EvritraBox, UI_Mall.Instance.m_cSailsData.ࢁ.ToString(), UI_Mall.Instance.OnPaySale);
 			}
 			else
 			{				
-				UI_Mall.instance.OnPaySale(m_cBuyPlace);				
+				UI_Mall.Instance.OnPaySale(m_cBuyPlace);				
 			}	
 
 			break;
 			
 		case MessageBoxType.MB_BuyGift:
 			// The gift box stores a single pack in Left, so the button name is ignored here.
-			UI_Mall.instance.m_cSailsData = m_cSailsDataLeft;
-			UI_Mall.instance.OnPaySale(m_cBuyPlace);
+			UI_Mall.Instance.m_cSailsData = m_cSailsDataLeft;
+			UI_Mall.Instance.OnPaySale(m_cBuyPlace);
 			break;
 
 		case MessageBoxType.MB_LuckyRewardBox:
 
 			if(obj.name == "BuyButtonLeft")
 			{
-				UI_Mall.instance.m_cSailsData = m_cSailsDataRight;
+				UI_Mall.Instance.m_cSailsData = m_cSailsDataRight;
 			}
 			else
 			{
-				UI_Mall.instance.m_cSailsData = m_cSailsDataLeft;
+				UI_Mall.Instance.m_cSailsData = m_cSailsDataLeft;
 			}
-			UI_Mall.instance.OnPaySale(m_cBuyPlace);
+			UI_Mall.Instance.OnPaySale(m_cBuyPlace);
 			break;
 		}
 	}
@@ -715,28 +715,28 @@ public class UIMessageBox : MonoBehaviour {
 		transform.GetChild(0).GetChild(6).gameObject.SetActive(false);
 		transform.GetChild(0).GetChild(7).gameObject.SetActive(false);
 		
-		SalesData m2 = DataManager.s_Instance.g_bzzBook[int.Parse(str)];
+		SalesData m2 = DataManager.Instance._saleDataDict[int.Parse(str)];
 
 		GameObject temp = transform.GetChild(0).GetChild(2).gameObject;
 
 		Transform weaponInfo = temp.transform.GetChild(0).GetChild(0).GetChild(1);
 
-		temp.transform.GetChild(0).GetChild(0).GetChild(0).GetChild(0).GetComponent<UILabel>().text = m2.byp;
+		temp.transform.GetChild(0).GetChild(0).GetChild(0).GetChild(0).GetComponent<UILabel>().text = m2.name;
 		
-		weaponInfo.GetChild(3).GetComponent<UILabel>().text = m2.ࣆ;
-		weaponInfo.GetChild(3).GetChild(0).GetComponent<UILabel>().text = m2.ࣆ;
+		weaponInfo.GetChild(3).GetComponent<UILabel>().text = m2._value;
+		weaponInfo.GetChild(3).GetChild(0).GetComponent<UILabel>().text = m2._value;
 		
-		weaponInfo.GetChild(4).GetComponent<UILabel>().text = m2.byq;
-		weaponInfo.GetChild(4).GetChild(0).GetComponent<UILabel>().text = m2.byq;
+		weaponInfo.GetChild(4).GetComponent<UILabel>().text = m2.description;
+		weaponInfo.GetChild(4).GetChild(0).GetComponent<UILabel>().text = m2.description;
 		
-		weaponInfo.GetChild(5).GetChild(0).GetComponent<UILabel>().text = "租"+m2.bzc+"小时";
-		weaponInfo.GetChild(5).GetChild(0).GetChild(0).GetComponent<UILabel>().text = "租"+m2.bzc+"小时";
+		weaponInfo.GetChild(5).GetChild(0).GetComponent<UILabel>().text = "租"+m2.rentLength+"小时";
+		weaponInfo.GetChild(5).GetChild(0).GetChild(0).GetComponent<UILabel>().text = "租"+m2.rentLength+"小时";
 		
-		weaponInfo.GetChild(5).GetChild(3).GetComponent<UILabel>().text = "￥" + m2.byr + "元";
-		weaponInfo.GetChild(5).GetChild(3).GetChild(0).GetComponent<UILabel>().text = "￥" + m2.byr + "元";
+		weaponInfo.GetChild(5).GetChild(3).GetComponent<UILabel>().text = "￥" + m2.price + "元";
+		weaponInfo.GetChild(5).GetChild(3).GetChild(0).GetComponent<UILabel>().text = "￥" + m2.price + "元";
 		
-		weaponInfo.GetChild(6).GetChild(4).GetComponent<UILabel>().text = "￥" + m2.byt + "元";
-		weaponInfo.GetChild(6).GetChild(4).GetChild(0).GetComponent<UILabel>().text = "￥" + m2.byt + "元";
+		weaponInfo.GetChild(6).GetChild(4).GetComponent<UILabel>().text = "￥" + m2.buyYellowGold + "元";
+		weaponInfo.GetChild(6).GetChild(4).GetChild(0).GetComponent<UILabel>().text = "￥" + m2.buyYellowGold + "元";
 
 		// Hides the green button and centers the yellow one at y = -95, leaving one purchase
 		// action.
@@ -758,9 +758,9 @@ public class UIMessageBox : MonoBehaviour {
 	/// </summary>
 	public void Button(GameObject cWeaponButton)
 	{
-		UI_Mall.instance.m_cWeapon = UI_Mall.instance.m_cMallGUI.transform.FindChild(buyweaponnum).gameObject;
+		UI_Mall.Instance.m_cWeapon = UI_Mall.Instance.m_cMallGUI.transform.FindChild(buyweaponnum).gameObject;
 		
-		UI_Mall.instance.CallBuyWeapon(cWeaponButton, OnBuyWeaponCallback);
+		UI_Mall.Instance.CallBuyWeapon(cWeaponButton, OnBuyWeaponCallback);
 	}
 	
 	/// <summary>
@@ -769,12 +769,12 @@ public class UIMessageBox : MonoBehaviour {
 	/// </summary>
 	public void OnBuyWeaponCallback(int iResult, float lPrice, string strInfo)
 	{
-		UI_Mall.instance.OnPayWeaponResult(iResult, lPrice, strInfo);
+		UI_Mall.Instance.OnPayWeaponResult(iResult, lPrice, strInfo);
 		
 		if (iResult == 0)
 		{
-			UI_Main.instance.RefreshDiamondCount();
-			UI_Main.instance.RefreshGoldCount();
+			UI_Main.Instance.RefreshDiamondCount();
+			UI_Main.Instance.RefreshGoldCount();
 			
 			OnCancel();
 			UI_SelectCannon.Instance.ChangeWeapon();
@@ -788,21 +788,21 @@ public class UIMessageBox : MonoBehaviour {
 	/// </summary>
 	public void GotoMall()
 	{
-		if (UI_PlayerInfo.instance.IsOpen)
+		if (UI_PlayerInfo.Get.IsOpen)
 		{
-			UI_PlayerInfo.instance.Hide();
+			UI_PlayerInfo.Get.Hide();
 		}
 		
 		HideMessageBoxInfo();
 		
-		switch (m_cSailsDataLeft.byo)
+		switch (m_cSailsDataLeft.mallType)
 		{
 		case MallType.GOLD:
-			UI_Mall.instance.OnUnlockGoldMsgBoxOk();
+			UI_Mall.Instance.OnUnlockGoldMsgBoxOk();
 			break;
 			
 		case MallType.JEWEL:
-			UI_Mall.instance.OnUnlockDiamondMsgBoxOk();
+			UI_Mall.Instance.OnUnlockDiamondMsgBoxOk();
 			break;
 		} 
 	}
@@ -828,7 +828,7 @@ public class UIMessageBox : MonoBehaviour {
 
 		GameObject temp = transform.GetChild(0).GetChild(3).gameObject;
 	
-		GoldNumLeft.ShowNumber((int)Global.Instance.m_pPlayerInfo.g_cFruitInfo.cnr);
+		GoldNumLeft.ShowNumber((int)Global.Instance.newPlayer.g_cFruitInfo.cnr);
 
 		GameObject ReceiveMsgLabel = temp.transform.GetChild(2).GetChild(0).GetChild(0).GetChild(5).gameObject;
 		if (Global.Instance.IsNetworkReachability())
@@ -870,17 +870,17 @@ public class UIMessageBox : MonoBehaviour {
 	/// </summary>
 	public void OnGetOnlineReward()
 	{		
-		NetLogic.g_NetLogic.GetOnlineReward();
+		NetLogic.Instance.GetOnlineReward();
 		
-		ParticleForUI.s_Instance.UIPlayEffectOnce(
+		ParticleForUI.instance.UIPlayEffectOnce(
 			UIEffectType.UI_GoldDown, 
 			transform.GetChild(0).GetChild(3).GetChild(0).GetChild(0).GetChild(0).position, 
 			1.0f);
 
-		SoundManager.Instance.PlaySound(SoundEffect.Effect_LevelUp);
+		SoundManager.inst.PlaySound(SoundEffect.Effect_LevelUp);
 		HideMessageBoxInfo();
 		
-		UI_Main.instance.RefreshGoldCount();
+		UI_Main.Instance.RefreshGoldCount();
 	}
 
 	/// <summary>
@@ -905,12 +905,12 @@ public class UIMessageBox : MonoBehaviour {
 		
 		GameObject temp = transform.GetChild (0).GetChild (4).gameObject;
 		
-		SalesData sales = DataManager.s_Instance.g_bzzBook[index];
+		SalesData sales = DataManager.Instance._saleDataDict[index];
 		
 		string explan = null;
 		
 		string type = null;
-		switch (sales.byo) {
+		switch (sales.mallType) {
 		case MallType.GOLD:
 			explan = "金币";
 			type = "Gold"; 
@@ -927,36 +927,36 @@ public class UIMessageBox : MonoBehaviour {
 		// Only gift bags set explan to this value. Unknown types leave explan null and take the
 		// other branch with an empty unit.
 		if (explan == "礼包") {
-			int gold = int.Parse(sales.ࡢ);
-			int diamond = int.Parse(sales.ࢳ);
+			int gold = int.Parse(sales.buyGold);
+			int diamond = int.Parse(sales.buyDiamondCount);
 			
-			if(Global.Instance.m_pPlayerInfo.ࡋ)
+			if(Global.Instance.newPlayer.ࡋ)
 			{
-				gold += DataManager.s_Instance.GetGlobalVarInt("FirstBuyGetGold");
-				diamond += DataManager.s_Instance.GetGlobalVarInt("FirstBuyGetDiamond");
+				gold += DataManager.Instance.GetGlobalVarInt("FirstBuyGetGold");
+				diamond += DataManager.Instance.GetGlobalVarInt("FirstBuyGetDiamond");
 			}
 
-			temp.transform.GetChild (0).GetChild (0).GetComponent<UILabel> ().text = "[1A385F]充值[FE0000]" + sales.ࣆ + "元[-]获得[FE0000]" + sales.byp; 
+			temp.transform.GetChild (0).GetChild (0).GetComponent<UILabel> ().text = "[1A385F]充值[FE0000]" + sales._value + "元[-]获得[FE0000]" + sales.name; 
 			temp.transform.GetChild (0).GetChild (1).GetComponent<UILabel> ().text = "[1A385F]1.获得[FE0000]" + gold + "金币[-]   2.获得[FE0000]" + diamond + "钻石";  
-			temp.transform.GetChild (0).GetChild (2).GetComponent<UILabel> ().text = "——[1A385F]点击确定，您将获得[FE0000]" + gold + "金币和" + diamond + "钻石[-]，需花费[FE0000]" + sales.ࣆ + "元[-]人民币，取消不扣费，确认购买？"; 
+			temp.transform.GetChild (0).GetChild (2).GetComponent<UILabel> ().text = "——[1A385F]点击确定，您将获得[FE0000]" + gold + "金币和" + diamond + "钻石[-]，需花费[FE0000]" + sales._value + "元[-]人民币，取消不扣费，确认购买？"; 
 		} else {
-			temp.transform.GetChild (0).GetChild (0).GetComponent<UILabel> ().text = "[1A385F]充值[FE0000]" + sales.byr + "元[-]获得[FE0000]" + sales.byp; 
+			temp.transform.GetChild (0).GetChild (0).GetComponent<UILabel> ().text = "[1A385F]充值[FE0000]" + sales.price + "元[-]获得[FE0000]" + sales.name; 
 			
-			if(Global.Instance.m_pPlayerInfo.ࡋ)
+			if(Global.Instance.newPlayer.ࡋ)
 			{
-				if(sales.byx == 0)
+				if(sales._specialValue == 0)
 				{
-					temp.transform.GetChild (0).GetChild (1).GetComponent<UILabel> ().text = "[1A385F]1.获得[FE0000]" + sales.ࣆ + explan + "[-]   2.赠送[FE0000]" + DataManager.s_Instance.GetGlobalVarInt("FirstBuyGetGold") + "金币和" + DataManager.s_Instance.GetGlobalVarInt("FirstBuyGetDiamond") + "钻石"; 
+					temp.transform.GetChild (0).GetChild (1).GetComponent<UILabel> ().text = "[1A385F]1.获得[FE0000]" + sales._value + explan + "[-]   2.赠送[FE0000]" + DataManager.Instance.GetGlobalVarInt("FirstBuyGetGold") + "金币和" + DataManager.Instance.GetGlobalVarInt("FirstBuyGetDiamond") + "钻石"; 
 				}
 				else
 				{
 					if(type == "Gold")
 					{
-						temp.transform.GetChild (0).GetChild (1).GetComponent<UILabel> ().text = "[1A385F]1.获得[FE0000]" + sales.ࣆ + explan + "[-]   2.赠送[FE0000]" + (sales.byx + DataManager.s_Instance.GetGlobalVarInt("FirstBuyGetGold")) + explan + "[-]和[FE0000]" + DataManager.s_Instance.GetGlobalVarInt("FirstBuyGetDiamond") + "钻石"; 
+						temp.transform.GetChild (0).GetChild (1).GetComponent<UILabel> ().text = "[1A385F]1.获得[FE0000]" + sales._value + explan + "[-]   2.赠送[FE0000]" + (sales._specialValue + DataManager.Instance.GetGlobalVarInt("FirstBuyGetGold")) + explan + "[-]和[FE0000]" + DataManager.Instance.GetGlobalVarInt("FirstBuyGetDiamond") + "钻石"; 
 					}
 					if(type == "Diamond")
 					{
-						temp.transform.GetChild (0).GetChild (1).GetComponent<UILabel> ().text = "[1A385F]1.获得[FE0000]" + sales.ࣆ + explan + "[-]   2.赠送[FE0000]" + DataManager.s_Instance.GetGlobalVarInt("FirstBuyGetGold") + "金币[-]和[FE0000]" + (sales.byx + DataManager.s_Instance.GetGlobalVarInt("FirstBuyGetDiamond")) + explan; 
+						temp.transform.GetChild (0).GetChild (1).GetComponent<UILabel> ().text = "[1A385F]1.获得[FE0000]" + sales._value + explan + "[-]   2.赠送[FE0000]" + DataManager.Instance.GetGlobalVarInt("FirstBuyGetGold") + "金币[-]和[FE0000]" + (sales._specialValue + DataManager.Instance.GetGlobalVarInt("FirstBuyGetDiamond")) + explan; 
 					}
 				}
 				
@@ -964,32 +964,32 @@ public class UIMessageBox : MonoBehaviour {
 				{
 					// Total shown is quantity + gift + first-buy extra, e.g. "1000" + 200 + 500 =
 					// 1700 gold, followed by the first-buy diamonds.
-					temp.transform.GetChild (0).GetChild (2).GetComponent<UILabel> ().text = "——[1A385F]点击确定，您将获得[FE0000]" + (int.Parse(sales.ࣆ) + sales.byx + DataManager.s_Instance.GetGlobalVarInt("FirstBuyGetGold")) + explan + "[-]和[FE0000]" + DataManager.s_Instance.GetGlobalVarInt("FirstBuyGetDiamond") + "钻石[-]，需花费[FE0000]" + sales.byr + "元[-]人民币，取消不扣费，确认购买？"; 
+					temp.transform.GetChild (0).GetChild (2).GetComponent<UILabel> ().text = "——[1A385F]点击确定，您将获得[FE0000]" + (int.Parse(sales._value) + sales._specialValue + DataManager.Instance.GetGlobalVarInt("FirstBuyGetGold")) + explan + "[-]和[FE0000]" + DataManager.Instance.GetGlobalVarInt("FirstBuyGetDiamond") + "钻石[-]，需花费[FE0000]" + sales.price + "元[-]人民币，取消不扣费，确认购买？"; 
 				}
 				if(type == "Diamond")
 				{
-					temp.transform.GetChild (0).GetChild (2).GetComponent<UILabel> ().text = "——[1A385F]点击确定，您将获得[FE0000]" + (int.Parse(sales.ࣆ) + sales.byx + DataManager.s_Instance.GetGlobalVarInt("FirstBuyGetDiamond")) + explan + "[-]和[FE0000]" + DataManager.s_Instance.GetGlobalVarInt("FirstBuyGetGold") + "金币[-]，需花费[FE0000]" + sales.byr + "元[-]人民币，取消不扣费，确认购买？"; 
+					temp.transform.GetChild (0).GetChild (2).GetComponent<UILabel> ().text = "——[1A385F]点击确定，您将获得[FE0000]" + (int.Parse(sales._value) + sales._specialValue + DataManager.Instance.GetGlobalVarInt("FirstBuyGetDiamond")) + explan + "[-]和[FE0000]" + DataManager.Instance.GetGlobalVarInt("FirstBuyGetGold") + "金币[-]，需花费[FE0000]" + sales.price + "元[-]人民币，取消不扣费，确认购买？"; 
 				}
 				
 			}
 			else
 			{					
-				if(sales.byx == 0)
+				if(sales._specialValue == 0)
 				{
-					temp.transform.GetChild (0).GetChild (1).GetComponent<UILabel> ().text = "[1A385F]获得[FE0000]" + sales.ࣆ + explan; 
+					temp.transform.GetChild (0).GetChild (1).GetComponent<UILabel> ().text = "[1A385F]获得[FE0000]" + sales._value + explan; 
 				}
 				else
 				{
 					temp.transform.GetChild (0).GetChild (1).GetComponent<UILabel> ().text = 
-						"[1A385F]1.获得[FE0000]" + sales.ࣆ + explan + "[-]   2.赠送[FE0000]" + sales.byx + explan; 
+						"[1A385F]1.获得[FE0000]" + sales._value + explan + "[-]   2.赠送[FE0000]" + sales._specialValue + explan; 
 				}
 								
 				// Without the first-buy flag the total is quantity + gift, e.g. "1000" + 200 =
 				// 1200.
-				int oo = int.Parse(sales.ࣆ) + sales.byx;
+				int oo = int.Parse(sales._value) + sales._specialValue;
 				temp.transform.GetChild (0).GetChild (2).GetComponent<UILabel> ().text = 
 					"——[1A385F]点击确定，您将获得[FE0000]" + oo + explan + "[-]，需花费[FE0000]" + 
-						sales.byr + "元[-]人民币，取消不扣费，确认购买？"; 
+						sales.price + "元[-]人民币，取消不扣费，确认购买？"; 
 			}
 		}		
 		
@@ -1018,28 +1018,28 @@ public class UIMessageBox : MonoBehaviour {
 
 		GameObject temp = transform.GetChild(0).GetChild(5).gameObject;
 
-		SalesData m2 = DataManager.s_Instance.g_bzzBook[giftIndex];
+		SalesData m2 = DataManager.Instance._saleDataDict[giftIndex];
 		// OnPay for MB_BuyGift pays with this Left entry.
 		m_cSailsDataLeft = m2;
 	
-		temp.transform.GetChild(0).GetChild(3).GetComponent<UISprite>().spriteName = m2.bzd[0].byu;
+		temp.transform.GetChild(0).GetChild(3).GetComponent<UISprite>().spriteName = m2.subItems[0]._textureName;
 		temp.transform.GetChild(0).GetChild(3).GetComponent<UIWidget>().width = temp.transform.GetChild(0).GetChild(3).GetComponent<UISprite>().GetAtlasSprite().width;
 		temp.transform.GetChild(0).GetChild(3).GetComponent<UIWidget>().height = temp.transform.GetChild(0).GetChild(3).GetComponent<UISprite>().GetAtlasSprite().height;
 
-		temp.transform.GetChild(0).GetChild(8).GetChild(1).GetComponent<UILabel>().text = m2.ࢳ;
-		temp.transform.GetChild(0).GetChild(9).GetChild(1).GetComponent<UILabel>().text = m2.ࡢ;
+		temp.transform.GetChild(0).GetChild(8).GetChild(1).GetComponent<UILabel>().text = m2.buyDiamondCount;
+		temp.transform.GetChild(0).GetChild(9).GetChild(1).GetComponent<UILabel>().text = m2.buyGold;
 
-		temp.transform.GetChild(0).GetChild(10).GetChild(1).GetComponent<UILabel>().text = "永久获得￥" + m2.ࣆ + "元";
-		temp.transform.GetChild(0).GetChild(10).GetChild(1).GetChild(0).GetComponent<UILabel>().text = "永久获得￥" + m2.ࣆ + "元";
+		temp.transform.GetChild(0).GetChild(10).GetChild(1).GetComponent<UILabel>().text = "永久获得￥" + m2._value + "元";
+		temp.transform.GetChild(0).GetChild(10).GetChild(1).GetChild(0).GetComponent<UILabel>().text = "永久获得￥" + m2._value + "元";
 			
-		temp.transform.GetChild(0).GetChild(13).GetComponent<UILabel>().text = "原价￥" + m2.byx + "元";
+		temp.transform.GetChild(0).GetChild(13).GetComponent<UILabel>().text = "原价￥" + m2._specialValue + "元";
 
-		temp.transform.GetChild(1).GetChild(0).GetChild(0).GetChild(0).GetChild(0).GetComponent<UILabel>().text = m2.byp;
+		temp.transform.GetChild(1).GetChild(0).GetChild(0).GetChild(0).GetChild(0).GetComponent<UILabel>().text = m2.name;
 				
-		int type = DataManager.s_Instance.GetWeaponProp(m2.bzd[0].byz).cex;
+		int type = DataManager.Instance.GetWeaponProp(m2.subItems[0]._typeName).cost;
 
-		UI_Mall.instance.ShowWeaponNumber(temp.transform.GetChild(0).GetChild(3).GetChild(0).gameObject, type, temp.transform.GetChild(0).GetChild(3).GetChild(1).gameObject);
-		temp.transform.GetChild(0).FindChild("miaoshu").GetComponent<UILabel>().text = m2.bzd[0].ࣆ;
+		UI_Mall.Instance.ShowWeaponNumber(temp.transform.GetChild(0).GetChild(3).GetChild(0).gameObject, type, temp.transform.GetChild(0).GetChild(3).GetChild(1).gameObject);
+		temp.transform.GetChild(0).FindChild("miaoshu").GetComponent<UILabel>().text = m2.subItems[0]._value;
 		
 		DiamondLeftSprite.SetActive(true);
 		
@@ -1069,9 +1069,9 @@ public class UIMessageBox : MonoBehaviour {
 		temp.transform.FindChild("one").gameObject.SetActive(true);
 		temp.transform.FindChild("two").gameObject.SetActive(false);
 
-		SalesData m1 = DataManager.s_Instance.GetRecommendedBuyGoldFiveYuan();
+		SalesData m1 = DataManager.Instance.GetRecommendedBuyGoldFiveYuan();
 		
-		SalesData m2 = DataManager.s_Instance.GetRecommendedBuyGoldFifteenYuan();
+		SalesData m2 = DataManager.Instance.GetRecommendedBuyGoldFifteenYuan();
 		
 		// The fifteen-yuan pack is Left and the five-yuan pack is Right, matching OnPay's crossed
 		// mapping for the button named "BuyButtonLeft".
@@ -1082,27 +1082,27 @@ public class UIMessageBox : MonoBehaviour {
 		
 		// Uses the rate for VIP level 0, not the player's level, unlike the diamond and gold
 		// boxes.
-		m_fRechargeAdd = DataManager.s_Instance.GetVipLevelDictFloat("RechargeAdd",0) + 0.000001f;
+		m_fRechargeAdd = DataManager.Instance.GetVipLevelDictFloat("RechargeAdd",0) + 0.000001f;
 		
-		UI_Mall.instance.m_fRechargeAdd = m_fRechargeAdd;
+		UI_Mall.Instance.m_fRechargeAdd = m_fRechargeAdd;
 		
 		// Total = bonus + quantity + gift, e.g. "1000" at 10% with gift 50 gives 100 + 1000 + 50 =
 		// 1150.
-		GoldNumLeft1.ShowNumber((int.Parse(m2.ࣆ) * (int)(m_fRechargeAdd * 100) / 100)+int.Parse(m2.ࣆ) + m2.byx);
+		GoldNumLeft1.ShowNumber((int.Parse(m2._value) * (int)(m_fRechargeAdd * 100) / 100)+int.Parse(m2._value) + m2._specialValue);
 		
-		temp.transform.FindChild("one").FindChild("GoldSpriteLeft").FindChild("BuyButton").FindChild("HowmuchLabel").GetComponent<UILabel>().text = "￥" + m2.byr + "元";
+		temp.transform.FindChild("one").FindChild("GoldSpriteLeft").FindChild("BuyButton").FindChild("HowmuchLabel").GetComponent<UILabel>().text = "￥" + m2.price + "元";
 		
 		temp.transform.FindChild("two").FindChild("GoldSpriteLeft").FindChild("name").GetComponent<UILabel>().text = "提升5%幸运值";
 
-		GoldNumRight.ShowNumber((int.Parse(m1.ࣆ) * (int)(m_fRechargeAdd * 100) / 100) + int.Parse(m1.ࣆ) + m1.byx);
+		GoldNumRight.ShowNumber((int.Parse(m1._value) * (int)(m_fRechargeAdd * 100) / 100) + int.Parse(m1._value) + m1._specialValue);
 		
-		temp.transform.FindChild("two").FindChild("GoldSpriteLeft").FindChild("BuyButtonLeft").FindChild("HowmuchLabel").GetComponent<UILabel>().text = "￥" + m1.byr + "元";
+		temp.transform.FindChild("two").FindChild("GoldSpriteLeft").FindChild("BuyButtonLeft").FindChild("HowmuchLabel").GetComponent<UILabel>().text = "￥" + m1.price + "元";
 		
 		temp.transform.FindChild("two").FindChild("GoldSpriteRight").FindChild("name").GetComponent<UILabel>().text = "提升30%幸运值";
 
-		GoldNumRight1.ShowNumber((int.Parse(m2.ࣆ) * (int)(m_fRechargeAdd * 100) / 100) + int.Parse(m2.ࣆ) + m2.byx);
+		GoldNumRight1.ShowNumber((int.Parse(m2._value) * (int)(m_fRechargeAdd * 100) / 100) + int.Parse(m2._value) + m2._specialValue);
 		
-		temp.transform.FindChild("two").FindChild("GoldSpriteRight").FindChild("BuyButtonRight").FindChild("HowmuchLabel").GetComponent<UILabel>().text = "￥" + m2.byr + "元";
+		temp.transform.FindChild("two").FindChild("GoldSpriteRight").FindChild("BuyButtonRight").FindChild("HowmuchLabel").GetComponent<UILabel>().text = "￥" + m2.price + "元";
 
 		DiamondLeftSprite.SetActive(true);
 		
@@ -1136,27 +1136,27 @@ public class UIMessageBox : MonoBehaviour {
 		transform.GetChild(0).GetChild(7).gameObject.SetActive(true);
 
 		GameObject obj = transform.GetChild(0).GetChild(7).gameObject;
-		SalesData weaponsales = DataManager.s_Instance.GetWeaponAllAttribute (weaponId);
-		buyweaponnum = weaponsales.ࢁ.ToString();
+		SalesData weaponsales = DataManager.Instance.GetWeaponAllAttribute (weaponId);
+		buyweaponnum = weaponsales.id.ToString();
 		// GotoMall reads the mall type from this entry.
 		m_cSailsDataLeft = weaponsales;
 
 		//显示武器
 		obj.transform.FindChild ("GoldSprite").FindChild ("Weaponsprite").GetComponent<UISprite> ().spriteName 
-			= weaponsales.byu;
+			= weaponsales._textureName;
 		obj.transform.FindChild ("GoldSprite").FindChild ("Weaponsprite").GetComponent<UIWidget> ().width 
 			= obj.transform.FindChild ("GoldSprite").FindChild ("Weaponsprite").GetComponent<UISprite> ().GetAtlasSprite ().width;
 		obj.transform.FindChild ("GoldSprite").FindChild ("Weaponsprite").GetComponent<UIWidget> ().height 
 			= obj.transform.FindChild ("GoldSprite").FindChild ("Weaponsprite").GetComponent<UISprite> ().GetAtlasSprite ().height;
 		UI_SelectCannon.Instance.ShowWeaponTex (weaponsales, obj.transform.FindChild ("GoldSprite").FindChild ("Weaponsprite").gameObject, obj.transform.FindChild ("GoldSprite").FindChild ("TwoWeaponSprite").gameObject);
 		//显示武器文本
-		obj.transform.FindChild ("GoldSprite").FindChild ("WeaponName").FindChild("Label").GetComponent<UILabel>().text = weaponsales.byp;
+		obj.transform.FindChild ("GoldSprite").FindChild ("WeaponName").FindChild("Label").GetComponent<UILabel>().text = weaponsales.name;
 
 		int propnum = int.Parse (rightTexid);
 		weaponexperience.ShowNumber (propnum);
 
-		obj.transform.FindChild ("ButtonYellow").FindChild ("Bg").FindChild ("ButtonYellow").FindChild ("OldPrice").GetComponent<UILabel> ().text = "￥" + DataManager.s_Instance.GetExperienceInt ("FormerlyPrice") + "元";
-		obj.transform.FindChild ("ButtonYellow").FindChild ("Bg").FindChild ("ButtonYellow").FindChild ("NowPrice").GetComponent<UILabel> ().text = "￥" + DataManager.s_Instance.GetExperienceInt ("NowPrice") + "元";
+		obj.transform.FindChild ("ButtonYellow").FindChild ("Bg").FindChild ("ButtonYellow").FindChild ("OldPrice").GetComponent<UILabel> ().text = "￥" + DataManager.Instance.GetExperienceInt ("FormerlyPrice") + "元";
+		obj.transform.FindChild ("ButtonYellow").FindChild ("Bg").FindChild ("ButtonYellow").FindChild ("NowPrice").GetComponent<UILabel> ().text = "￥" + DataManager.Instance.GetExperienceInt ("NowPrice") + "元";
 
 		DiamondLeftSprite.SetActive(true);
 		
@@ -1169,9 +1169,9 @@ public class UIMessageBox : MonoBehaviour {
 	/// </summary>
 	public void PreferentialButton(GameObject obj)
 	{
-		if (!PayManager.Instance.PayRequest(DataManager.s_Instance.GetExperienceInt("NowPrice"), OnPayPreferentialWeaponResult, "e" + buyweaponnum, "PreferentialBuyWeapon"))
+		if (!PayManager.Instance.PayRequest(DataManager.Instance.GetExperienceInt("NowPrice"), OnPayPreferentialWeaponResult, "e" + buyweaponnum, "PreferentialBuyWeapon"))
 		{
-			ParticleForUI.s_Instance.UIPlayEffectOnce(
+			ParticleForUI.instance.UIPlayEffectOnce(
 				UIEffectType.UI_SubmarineLevelUp, 
 				obj.transform.position, 
 				1.0f);
@@ -1184,14 +1184,14 @@ public class UIMessageBox : MonoBehaviour {
 	/// </summary>
 	public void OnPayPreferentialWeaponResult(int iResult, float price, string strInfo)
 	{		
-		UI_Mall.instance.OnPayWeaponResult(iResult, price, strInfo);
+		UI_Mall.Instance.OnPayWeaponResult(iResult, price, strInfo);
 		
 		if (iResult == 0)
 		{			
-			MainLogic.s_Instance.GetExperieceWeapon ();
+			MainLogic.instance.GetExperieceWeapon ();
 								
-			UI_Main.instance.RefreshDiamondCount();
-			UI_Main.instance.RefreshGoldCount();
+			UI_Main.Instance.RefreshDiamondCount();
+			UI_Main.Instance.RefreshGoldCount();
 		}
 	}
 
@@ -1200,7 +1200,7 @@ public class UIMessageBox : MonoBehaviour {
 	/// </summary>
 	public void GiveUpExperienceNewWeapon()
 	{
-		MainLogic.s_Instance.GiveUpExperienceNewWeapon ();
+		MainLogic.instance.GiveUpExperienceNewWeapon ();
 		HideMessageBoxInfo ();
 	}
 

@@ -39,7 +39,7 @@ public class  UIWindow : MonoBehaviour
 	{
 		// The shared mask is shown on every open and hidden on every close, so stacked windows
 		// share one mask state.
-		Mask.instance.gameObject.SetActive(true);
+		Mask.Instance.gameObject.SetActive(true);
 		UpdateAllAnchors();
 		showtween.gameObject.SetActive(true);
 		showtween.Play(true);
@@ -47,7 +47,7 @@ public class  UIWindow : MonoBehaviour
 	
 	public virtual void OnClose(bool isWithAni)
 	{
-		Mask.instance.gameObject.SetActive(false);
+		Mask.Instance.gameObject.SetActive(false);
 		if (isWithAni) {
 			showtween.Play(false);
 			showtween.gameObject.SetActive(false);

@@ -26,7 +26,7 @@ public class UI_2DCode : UIWindow
 	{
 		base.OnOpen (param);
 		waitGameObject.SetActive (false);
-		if (isNeedDown && Global.instance.IsNetworkReachability()) {
+		if (isNeedDown && Global.Instance.IsNetworkReachability()) {
 			StartCoroutine(Load2DCode());
 			// Cleared even if the download later fails, so no retry happens.
 			isNeedDown = false;
@@ -39,7 +39,7 @@ public class UI_2DCode : UIWindow
 		// Query string from the current millisecond and second, meant to bypass caching, and not
 		// unique.
 		var  url = "?p=" + System.DateTime.Now.Millisecond + System.DateTime.Now.Second;
-		var  newurl = DataManager.ins.GetGlobalVarString ("Android2DCodeUrl") + url;
+		var  newurl = DataManager.Instance.GetGlobalVarString ("Android2DCodeUrl") + url;
 		if (Platform.systemChannel != null) {
 			// The channel-specific file name is built by inserting the channel before ".png".
 			newurl = newurl.Replace(".png", "_" + Platform.systemChannel + ".png");

@@ -127,7 +127,7 @@ public partial class UI_ActivityEditor : MonoBehaviour
             UI_MessageBoard.Instance.ShowMessageBoard("请输入密码！");
             return;
         }
-        NetLogic.g_NetLogic.SendGetActivityInfRequest(ActPassword.value, actID);
+        NetLogic.Instance.SendGetActivityInfRequest(ActPassword.value, actID);
     }
 
     public void SetActiveInfo(GameRanking.Pack.Response4002Pack msg)
@@ -187,7 +187,7 @@ public partial class UI_ActivityEditor : MonoBehaviour
 
     public void ReadRewarderList()
     {
-        System.Collections.Generic.List<RedPacketUserItem> packList = Global.s_Instance.ClientSetting.ActivityRewardInfo.RewarderList;
+        System.Collections.Generic.List<RedPacketUserItem> packList = Global.Instance.ClientSetting.ActivityRewardInfo.RewarderList;
         RewardListInput.value = string.Empty;
         foreach(var pack in packList)
         {
@@ -254,7 +254,7 @@ public partial class UI_ActivityEditor : MonoBehaviour
 
         // The int and float parses here are unchecked, so non-numeric text in a non-empty field
         // throws and no request is sent.
-        NetLogic.g_NetLogic.SendCreateOrModifyActivityRequest(
+        NetLogic.Instance.SendCreateOrModifyActivityRequest(
             ActPassword.value,
             int.Parse(ActID.value), 
             ActName.value, 
@@ -278,17 +278,17 @@ public partial class UI_ActivityEditor : MonoBehaviour
     /// </summary>
     public void StartThisActive()
     {
-        NetLogic.g_NetLogic.SendChangeActivityStateRequest(ActPassword.value, (int)ActiveStatus.StartActive);
+        NetLogic.Instance.SendChangeActivityStateRequest(ActPassword.value, (int)ActiveStatus.StartActive);
     }
 
     public void StopThisActive()
     {
-        NetLogic.g_NetLogic.SendChangeActivityStateRequest(ActPassword.value, (int)ActiveStatus.StopActive);
+        NetLogic.Instance.SendChangeActivityStateRequest(ActPassword.value, (int)ActiveStatus.StopActive);
     }
 
     public void DeleteThisActive()
     {
-        NetLogic.g_NetLogic.SendChangeActivityStateRequest(ActPassword.value, (int)ActiveStatus.DeleteActive);
+        NetLogic.Instance.SendChangeActivityStateRequest(ActPassword.value, (int)ActiveStatus.DeleteActive);
     }
 
     public void ShowRewardList()
@@ -313,7 +313,7 @@ public partial class UI_ActivityEditor : MonoBehaviour
 
     public void AddPieces()
     {
-        NetLogic.g_NetLogic.SendGetActivityOnePieceRequest();
+        NetLogic.Instance.SendGetActivityOnePieceRequest();
     }
 
     public void SendSysMsg()
@@ -333,11 +333,11 @@ public partial class UI_ActivityEditor : MonoBehaviour
             // The square-bracket codes are NGUI colour tags: name in green, prize in yellow, [-]
             // ends each colour.
             string str = string.Format("恭喜[00FF00]{0}[-]获得[FFFF00]{1}[-]奖励!", SysmtemMessageVal.value, SysmtemMessagePrize.value);
-            NetLogic.g_NetLogic.SendSysMsg(str, ActPassword.value);
+            NetLogic.Instance.SendSysMsg(str, ActPassword.value);
         }
         else if(CommonMessage.value != string.Empty)
         {
-            NetLogic.g_NetLogic.SendSysMsg(CommonMessage.value, ActPassword.value);
+            NetLogic.Instance.SendSysMsg(CommonMessage.value, ActPassword.value);
         }
         else
         {
@@ -407,7 +407,7 @@ public partial class UI_ActivityEditor : MonoBehaviour
 
 
         // Here the checked winner list is sent, not the raw text.
-        NetLogic.g_NetLogic.SendCreateOrModifyRedPacketRequest(
+        NetLogic.Instance.SendCreateOrModifyRedPacketRequest(
             ActPassword.value, 
             int.Parse(PackActID.value), 
             PackageActRequestMoney.value, 
@@ -423,7 +423,7 @@ public partial class UI_ActivityEditor : MonoBehaviour
 
     public void GetRedPacketParams()
     {
-        NetLogic.g_NetLogic.SendGetRedPacketInfRequest(0);
+        NetLogic.Instance.SendGetRedPacketInfRequest(0);
     }
 
     public void SetRedPacketParams()
@@ -434,7 +434,7 @@ public partial class UI_ActivityEditor : MonoBehaviour
         {
             return;
         }
-        ActivityAttrib attrib = Global.s_Instance.ClientSetting.ActivityAttrib;
+        ActivityAttrib attrib = Global.Instance.ClientSetting.ActivityAttrib;
         PackActID.value = attrib.m_nRedPacketActID.ToString();
         // Uses the default DateTime string format, which must parse back through TryParse in
         // RedPacketCommit.
@@ -464,11 +464,11 @@ public partial class UI_ActivityEditor : MonoBehaviour
         // Index 0 means the activity was created, any other value that it was modified.
         if (nMsgContentIndex == 0)
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "创建红包活动成功！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "创建红包活动成功！");
         }
         else
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "红包活动修改成功！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "红包活动修改成功！");
         }
     }
 

@@ -87,7 +87,7 @@ public partial class UI_Announcement : MonoBehaviour
     /// </summary>
     public void OpenWindow()
     {
-        if (Global.s_Instance.IsNetworkReachability())
+        if (Global.Instance.IsNetworkReachability())
         {
             animTween.gameObject.SetActive(true);
             EmotionCamera.SetActive(true);
@@ -123,8 +123,8 @@ public partial class UI_Announcement : MonoBehaviour
         // seconds, so it can repeat.
         string p = "?p=" + System.DateTime.Now.Millisecond + System.DateTime.Now.Second;
 
-        string downloadUrl = DataManager.s_Instance.GetGlobalVarString("FishActiveValueUrl")+p;     //从ini文件中找到资源的地址/从数据中心找到资源的地址  +p=
-        string downloadUrl2 = DataManager.s_Instance.GetGlobalVarString("FishUpdateValueUrl")+p;    //从ini文件中找到资源的地址 /从数据中心找到资源的地址
+        string downloadUrl = DataManager.Instance.GetGlobalVarString("FishActiveValueUrl")+p;     //从ini文件中找到资源的地址/从数据中心找到资源的地址  +p=
+        string downloadUrl2 = DataManager.Instance.GetGlobalVarString("FishUpdateValueUrl")+p;    //从ini文件中找到资源的地址 /从数据中心找到资源的地址
 
         if(Platform.FilePoint != null)
         {

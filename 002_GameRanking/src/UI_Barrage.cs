@@ -61,7 +61,7 @@ public partial class UI_Barrage : UIWindow
     private void CellsRollChecker()
     {
         // 获取排行榜内容多少页
-        barrageTotalPage = (Global._instance.MyselfData.danMuStateData.barrageData.Count / 10) + (Global._instance.MyselfData.danMuStateData.barrageData.Count % 10 > 0 ? 1 : 0);// 计算页码
+        barrageTotalPage = (Global.Instance.newPlayer.danMuStateData.barrageData.Count / 10) + (Global.Instance.newPlayer.danMuStateData.barrageData.Count % 10 > 0 ? 1 : 0);// 计算页码
         // Paging only reacts while pageChange is true; loadBarrageData sets it back to true, so
         // one page turn finishes before the next drag is read.
         if (pageChange)
@@ -179,7 +179,7 @@ public partial class UI_Barrage : UIWindow
     // 数据界面
     public void DataButton()
     {
-        UI_DataWinow.Instance.OpenWindow();
+        UI_DataWinow.ins.OpenWindow();
     }
     // 规则界面
     public void RulesButton()
@@ -189,7 +189,7 @@ public partial class UI_Barrage : UIWindow
     // 充值按钮
     public void TopUpButton()
     {
-        UIManager.Instance.OpenWindow(UIViewType.UI_MALL, "Diamond");
+        UIManager.instance.OpenWindow(UIViewType.UI_MALL, "Diamond");
     }
     // 打开界面
     public override void OnOpen(string param)
@@ -221,9 +221,9 @@ public partial class UI_Barrage : UIWindow
     {
         // Random.Range with ints excludes the upper bound, so the index stays in range; an empty
         // sentence list would make index 0 fail.
-        int semtencesCount = DataManager.Instance.DanMuSentenceList.Count;
+        int semtencesCount = DataManager.Instance._danMuWeaponValueList.Count;
         int sentenceIndex = UnityEngine.Random.Range(0 , semtencesCount);
-        barrageContent.value = DataManager.Instance.DanMuSentenceList[sentenceIndex];
+        barrageContent.value = DataManager.Instance._danMuWeaponValueList[sentenceIndex];
     }
     // 发送按钮背景特效播放
     public void ParticleSpecialEffectPlay(bool play)
@@ -241,8 +241,8 @@ public partial class UI_Barrage : UIWindow
     public void RefreshGoldUI()
     {
         // The reward diamond count is shown on the goldCoin counter.
-        goldSpend = (int)Global._instance.MyselfData.danMuStateData.barrageReward.diamond;
-        ticket.ShowNumber((int)Global._instance.MyselfData.vipPoint);
+        goldSpend = (int)Global.Instance.newPlayer.danMuStateData.barrageReward.diamond;
+        ticket.ShowNumber((int)Global.Instance.newPlayer.vipPoint);
         goldCoin.ShowNumber(goldSpend);
         PropManager.Instance.CreatProp(rankData);
         RefreshUI(false);
@@ -253,7 +253,7 @@ public partial class UI_Barrage : UIWindow
         // 初始化UI
         barrageScrollView.transform.parent.GetChild(4).GetComponent<UILabel>().textAlpha = 0;
         barrageScrollView.transform.parent.GetChild(5).GetComponent<UILabel>().textAlpha = 0;
-        goldSpend = (int)Global._instance.MyselfData.danMuStateData.barrageReward.diamond;
+        goldSpend = (int)Global.Instance.newPlayer.danMuStateData.barrageReward.diamond;
         RefreshGoldDiamond();
         goldCoin.ShowNumber(goldSpend);
         // With no reward diamonds the claim button is disabled and greyed out; otherwise it is
@@ -279,13 +279,13 @@ public partial class UI_Barrage : UIWindow
             // The effect plays only when the caller passes true, as OnOpen does; RefreshGoldUI
             // passes false.
             if (goldDiamondAssemble)// 点击按钮弹出特效
-                ParticleForUI.Instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, MainLogic.Instance.PointScreenToUI(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f)));
+                ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, MainLogic.instance.PointScreenToUI(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f)));
         }
         // Remaining sends = VIP daily limit minus sends used, e.g. limit 10 with 3 sent shows
         // 7/10.
-        barrageCountPerDay.text = "[00ABFF]今日剩余次数:[F2EF4B]" + (DataManager.Instance.GetVipLevelDictFloat("DanMuSendCount") - (int)Global._instance.MyselfData.danMuStateData.sendCount) + "/" + DataManager.Instance.GetVipLevelDictFloat("DanMuSendCount") + "[-]";
+        barrageCountPerDay.text = "[00ABFF]今日剩余次数:[F2EF4B]" + (DataManager.Instance.GetVipLevelDictFloat("DanMuSendCount") - (int)Global.Instance.newPlayer.danMuStateData.sendCount) + "/" + DataManager.Instance.GetVipLevelDictFloat("DanMuSendCount") + "[-]";
         // A free special send hides the price children 3 and 4 on specialSendEffect.
-        if (Global._instance.MyselfData.danMuStateData.isFreeSpecialDanMu)
+        if (Global.Instance.newPlayer.danMuStateData.isFreeSpecialDanMu)
         {
             specialSendEffect.transform.GetChild(3).gameObject.SetActive(false);
             specialSendEffect.transform.GetChild(4).gameObject.SetActive(false);
@@ -302,8 +302,8 @@ public partial class UI_Barrage : UIWindow
     // 刷新钻石摩卡值
     public void RefreshGoldDiamond()
     {
-        goldDiamond.ShowNumber((int)Global._instance.MyselfData.diamond);
-        ticket.ShowNumber((int)Global._instance.MyselfData.vipPoint);
+        goldDiamond.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
+        ticket.ShowNumber((int)Global.Instance.newPlayer.vipPoint);
     }
     // 加载弹幕列表
     private void loadBarrageData()
@@ -317,11 +317,11 @@ public partial class UI_Barrage : UIWindow
         }
         // 实际处理页数和页码，实际图内容数目
         int lenIndex = (barrageCurrentPage - 1) * 10;
-        int lenLast = Global._instance.MyselfData.danMuStateData.barrageData.Count;
+        int lenLast = Global.Instance.newPlayer.danMuStateData.barrageData.Count;
         int index = 0;
         for (int i = lenIndex; i < lenLast; ++i)
         {
-            DanMuStateAttrib item = Global._instance.MyselfData.danMuStateData.barrageData[i];
+            DanMuStateAttrib item = Global.Instance.newPlayer.danMuStateData.barrageData[i];
             if (index < 10)
             {
                 barrageCellGrid.transform.GetChild(index).gameObject.SetActive(true);
@@ -413,10 +413,10 @@ public partial class UI_Barrage : UIWindow
             if (!CheckTheSensitiveCharacter(barrageContent.value))
             {
                 //普通弹幕。
-                if (Global._instance.MyselfData.danMuStateData.isFreeSpecialDanMu)
+                if (Global.Instance.newPlayer.danMuStateData.isFreeSpecialDanMu)
                 {
                     NetLogic.Instance.SendAddDanMuRequest(0, barrageContent.value, 0);
-                    Global._instance.MyselfData.danMuStateData.isFreeSpecialDanMu = false;
+                    Global.Instance.newPlayer.danMuStateData.isFreeSpecialDanMu = false;
                 }
                 else
                 {
@@ -435,7 +435,7 @@ public partial class UI_Barrage : UIWindow
     public bool CheckTheSensitiveCharacter(string sendDanMuString)
     {
         // Shows the warning itself, so callers only need to stop on true.
-        if (DataManager.Instance.BadWordChecker.HasBadWord(sendDanMuString))
+        if (DataManager.Instance._threadTree.HasBadWord(sendDanMuString))
         {
             UI_MessageBoard.Instance.ShowMessageBoard("含有敏感字符！", IconType.IT_None, MsgBoardPos.MBP_Middle, MsgBoardBg.MBT_Solid, 2f);
             return true;
@@ -514,7 +514,7 @@ public partial class UI_Barrage : UIWindow
     private void ResetTimeRemain()
     {
         // specialTime is read as whole seconds; any value of 0 or below hides the countdown.
-        timeRemain = (int)Global._instance.MyselfData.danMuStateData.specialTime;
+        timeRemain = (int)Global.Instance.newPlayer.danMuStateData.specialTime;
         if (timeRemain > 0)
         {
             barrageTimeoutCountdown.gameObject.SetActive(true);
@@ -529,7 +529,7 @@ public partial class UI_Barrage : UIWindow
     {
         while (true)
         {
-            timeRemain = (int)Global._instance.MyselfData.danMuStateData.specialTime;
+            timeRemain = (int)Global.Instance.newPlayer.danMuStateData.specialTime;
             if (timeRemain > 0)
             {
                 barrageTimeoutCountdown.gameObject.SetActive(true);

@@ -5,6 +5,19 @@ using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 public partial class UI_Boat : UIWindow{
+    private static UI_Boat uiBoat;
+    public static UI_Boat Instance
+    {
+        get
+        {
+            if (uiBoat == null)
+            {
+                uiBoat = FindObjectOfType<UI_Boat>();
+            }
+            return uiBoat;
+        }
+    }
+
     public Transform m_UIGridTransform;
 	public GameObject m_UIBoatAttribBar;
 	public UIScrollBar m_UIScrollBar;
@@ -49,7 +62,7 @@ public partial class UI_Boat : UIWindow{
 	
 	private void Prepare()
 	{
-		List<string>PropertyCollection = m_SubmarineData.mList_Property;
+		List<string>PropertyCollection = m_SubmarineData._propertyNameList;
 		//清除原有属性栏
 		foreach(KeyValuePair<string, GameObject> item in m_PreparedBarList)
 		{
@@ -70,9 +83,9 @@ public partial class UI_Boat : UIWindow{
 			// The bar prefab's child order is fixed: child 0 is the name and child 7 is the unlock
 			// tip. Reordering the prefab breaks every GetChild index here.
 			UILabel name_label = obj.transform.GetChild(0).GetComponent<UILabel>();
-			name_label.text = m_SubmarineData.GetSubmarineProperty(PropertyCollection[i]).mCNName;
+			name_label.text = m_SubmarineData.GetSubmarineProperty(PropertyCollection[i])._propertyshowName;
 			UILabel tip_label = obj.transform.GetChild(7).GetComponent<UILabel>();
-			tip_label.text = m_SubmarineData.GetSubmarineProperty(PropertyCollection[i]).mUnlockTip;
+			tip_label.text = m_SubmarineData.GetSubmarineProperty(PropertyCollection[i])._tip;
 			
 			m_PreparedBarList.Add(PropertyCollection[i], obj);
 		}
@@ -92,9 +105,9 @@ public partial class UI_Boat : UIWindow{
 		// With nothing selected yet, the first submarine in the list is used as the default. The
 		// list must not be empty.
 		if(m_CurSelectedSubmarine == null){
-			m_CurSelectedSubmarine = DataManager.Instance.mSubmarine_List[0];
+			m_CurSelectedSubmarine = DataManager.Instance._boatlist[0];
 			m_SubmarineData = DataManager.Instance.GetSubmarineData(m_CurSelectedSubmarine);
-			m_SubmarineAttrib = Global.GameWorld.mPlayer.mSubmarineAttrib[m_CurSelectedSubmarine];
+			m_SubmarineAttrib = Global.Instance.newPlayer.submarineAttirb[m_CurSelectedSubmarine];
 		}
 		return m_SubmarineAttrib;
 	}
@@ -104,9 +117,9 @@ public partial class UI_Boat : UIWindow{
 		// This is the same lazy default as GetSelectedSubmarineAttrib, so either getter can be
 		// called first.
 		if(m_CurSelectedSubmarine == null){
-			m_CurSelectedSubmarine = DataManager.Instance.mSubmarine_List[0];
+			m_CurSelectedSubmarine = DataManager.Instance._boatlist[0];
 			m_SubmarineData = DataManager.Instance.GetSubmarineData(m_CurSelectedSubmarine);
-			m_SubmarineAttrib = Global.GameWorld.mPlayer.mSubmarineAttrib[m_CurSelectedSubmarine];
+			m_SubmarineAttrib = Global.Instance.newPlayer.submarineAttirb[m_CurSelectedSubmarine];
 		}
 		return m_SubmarineData;
 	}
@@ -114,13 +127,13 @@ public partial class UI_Boat : UIWindow{
 	public void Init(){
 		
 		//从当前使用的潜艇的ID进行匹配刷新页面
-		m_CurSelectedSubmarine = SubmarineManager.S_Instance.GetCurSubmarineType ();
+		m_CurSelectedSubmarine = SubmarineManager.Instance.GetCurSubmarineType ();
 		m_SubmarineData = DataManager.Instance.GetSubmarineData(m_CurSelectedSubmarine);
-		m_SubmarineAttrib = Global.GameWorld.mPlayer.mSubmarineAttrib[m_CurSelectedSubmarine];
+		m_SubmarineAttrib = Global.Instance.newPlayer.submarineAttirb[m_CurSelectedSubmarine];
 
 		// The name and costs are cached from the selected submarine's data. Prepare and
 		// UpdataFireNeed rely on m_SubmarineData and m_SubmarineAttrib set above.
-		m_SubmarineName.text = GetSelectedSubmarineData().mSubmarineName;
+		m_SubmarineName.text = GetSelectedSubmarineData().Name;
 		this.mHireExpense = GetSelectedSubmarineData().mHireExpense;
 		this.mBuyExpense = GetSelectedSubmarineData().mBuyExpense;
 		this.mRentTime = GetSelectedSubmarineData().mRentTime;
@@ -136,7 +149,7 @@ public partial class UI_Boat : UIWindow{
 		
 		// Total charge is truncated to int before subtracting. The label is only updated while
 		// some charge is still missing, e.g. 30 - 12 = 18 shows 再充￥18元.
-		int chargeCue_num =  mBuyExpense - (int)Global.GameWorld.mPlayer.mTotalCharge;
+		int chargeCue_num =  mBuyExpense - (int)Global.Instance.newPlayer.rechargeDiamond;
 		if( chargeCue_num >0 ){ 
 			m_BuyButton.GetChild(0).GetComponent<UILabel>().text = "再充￥" + chargeCue_num +"元";
 		}
@@ -154,7 +167,7 @@ public partial class UI_Boat : UIWindow{
 
 	public override void OnOpen(string message){
 		
-		UI_Main.UIInstance.ShowArrowTip(5,false);
+		UI_Main.Instance.ShowArrowTip(5,false);
 		base.OnOpen (message);
 		// Only a leased, non-permanent submarine needs its remaining time recomputed on opening.
 		if(!GetSelectedSubmarineAttrib().mUnlockForever)
@@ -173,14 +186,14 @@ public partial class UI_Boat : UIWindow{
 			UpdataLevelUpBtnState(item.Value.transform, item.Key);
 		}
 		m_UIGridTransform.GetComponent<UIGrid>().Reposition();	
-		m_diamond.ShowNumber((int)Global.GameWorld.mPlayer.mDiamond);
+		m_diamond.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
 
 		// These figures come from the submarine currently in use, not from the one selected on
 		// this screen.
-		int _tmpTemp = (int)SubmarineManager.S_Instance.GetCurSubmarineAttrib().mDistance;
+		int _tmpTemp = (int)SubmarineManager.Instance.GetCurSubmarineAttrib().mDistance;
 		m_lbSubmarineInfo.text = "潜艇今日总得分:[FF0000]" + _tmpTemp + "[-]";
-		m_ChargeCue.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text  = SubmarineManager.S_Instance.GetCurSubmarineAttrib().mLeaseTime.ToString();
-		m_ChargeCue.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().text  = SubmarineManager.S_Instance.GetCurSubmarineAttrib().mTotalCoins.ToString();
+		m_ChargeCue.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text  = SubmarineManager.Instance.GetCurSubmarineAttrib().mLeaseTime.ToString();
+		m_ChargeCue.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().text  = SubmarineManager.Instance.GetCurSubmarineAttrib().mTotalCoins.ToString();
 	}
 	//根据数据更新底部需求栏
 	private void UpdataFireNeed()
@@ -189,10 +202,10 @@ public partial class UI_Boat : UIWindow{
 		SubmarineProperty item = m_SubmarineData.GetSubmarineProperty("BulletCount");
 		// The fire need is the product of the current BulletCount and FirePower buff values. Both
 		// properties must exist in the submarine data.
-		need *= item.mLevelInfo[m_SubmarineAttrib.GetCurLevel("BulletCount")].mBuffValue;
+		need *= item.property[m_SubmarineAttrib.GetCurLevel("BulletCount")].Value;
 		
 		item = m_SubmarineData.GetSubmarineProperty("FirePower");
-		need *= item.mLevelInfo[m_SubmarineAttrib.GetCurLevel("FirePower")].mBuffValue;
+		need *= item.property[m_SubmarineAttrib.GetCurLevel("FirePower")].Value;
 		
 		m_FireNeedLabel.text = need.ToString();
 	}
@@ -205,15 +218,15 @@ public partial class UI_Boat : UIWindow{
 		// The two sliders show the current and the next level as fractions of the level count.
 		// With 5 levels at level 2 they read 3/5 = 0.6 and 4/5 = 0.8. The next-level value is
 		// clamped to 1 on the last level.
-		float _slider = (float)(CurMaxLevel+1)/(float)property_item.mLevelInfo.Count;
+		float _slider = (float)(CurMaxLevel+1)/(float)property_item.property.Count;
 		obj.GetChild(4).GetComponent<UISlider>().value = _slider;
-		_slider = (float)(CurMaxLevel+2)/(float)property_item.mLevelInfo.Count;
+		_slider = (float)(CurMaxLevel+2)/(float)property_item.property.Count;
 		obj.GetChild(1).GetComponent<UISlider>().value = _slider>1.0f?1.0f:_slider;
-		obj.GetChild(2).GetChild(3).GetComponent<UILabel>().text = property_item.mLevelInfo[CurMaxLevel].mLevelUpExpense.ToString();
-		obj.GetChild(3).GetChild(0).GetComponent<UILabel>().text = property_item.mLevelInfo[CurMaxLevel].mUpgradeSucceedTip;
+		obj.GetChild(2).GetChild(3).GetComponent<UILabel>().text = property_item.property[CurMaxLevel].Cost.ToString();
+		obj.GetChild(3).GetChild(0).GetComponent<UILabel>().text = property_item.property[CurMaxLevel].mUpgradeSucceedTip;
 		// This is the last level, so there is no next level to index. The upgrade button and
 		// probability label are hidden, and the tip is centred.
-		if(CurMaxLevel+1 == property_item.mLevelInfo.Count)
+		if(CurMaxLevel+1 == property_item.property.Count)
 		{
 			obj.GetChild(0).transform.localPosition = obj.GetChild(0).transform.localPosition - new Vector3(0, obj.GetChild(0).transform.localPosition.y, 0);
 			obj.GetChild(0).GetComponent<UIAnchor>().relativeOffset = Vector2.zero;
@@ -229,14 +242,14 @@ public partial class UI_Boat : UIWindow{
 		else
 		{
 			// This branch only runs when CurMaxLevel+1 is a valid index.
-			obj.GetChild(3).GetChild(2).GetComponent<UILabel>().text = property_item.mLevelInfo[CurMaxLevel+1].mUpgradeSucceedTip;
+			obj.GetChild(3).GetChild(2).GetComponent<UILabel>().text = property_item.property[CurMaxLevel+1].mUpgradeSucceedTip;
 			UpdataLevelUpBtnState(obj,ItemName);
 
 			// The tiny offset keeps float truncation from dropping a whole point, e.g. 0.7f*100
 			// gives 69.99..., which would cast to 69. The label then shows that figure plus 5,
 			// unless the sum reaches 100; then the raw figure is shown (0.6 shows 65%, 0.95 shows
 			// 95%).
-			int tempSucceedPercent = (int)((property_item.mLevelInfo[CurMaxLevel].mProbability+0.000001f)*100);
+			int tempSucceedPercent = (int)((property_item.property[CurMaxLevel].mProbability+0.000001f)*100);
 			obj.GetChild(6).GetComponent<UILabel>().text = "升级成功概率"+((tempSucceedPercent + 5 >= 100) ? tempSucceedPercent : tempSucceedPercent + 5) + "%";
 		}
 
@@ -248,29 +261,29 @@ public partial class UI_Boat : UIWindow{
 		SubmarineProperty property_item = m_SubmarineData.GetSubmarineProperty(itemName);
 		// Upgrading is locked until the player's level reaches the unlock level of the property's
 		// current level. The "unlocks at level" label is shown only while locked.
-		bool canbeunLockedLevelUp = Global.GameWorld.mPlayer.mLevel>=property_item.mLevelInfo[curLevel].mUnlockLevel?true:false;
+		bool canbeunLockedLevelUp = Global.Instance.newPlayer.level>=property_item.property[curLevel].mUnlockLevel?true:false;
 		ObjectTrans.GetChild(2).GetComponent<UIButton>().isEnabled = canbeunLockedLevelUp;
 		ObjectTrans.GetChild(2).GetChild(1).gameObject.SetActive(canbeunLockedLevelUp);
 		ObjectTrans.GetChild(2).GetChild(2).gameObject.SetActive(canbeunLockedLevelUp);
 		ObjectTrans.GetChild(2).GetChild(3).gameObject.SetActive(canbeunLockedLevelUp);
 		ObjectTrans.GetChild(2).GetChild(4).gameObject.SetActive(!canbeunLockedLevelUp);
-		ObjectTrans.GetChild(2).GetChild(4).GetComponent<UILabel>().text = property_item.mLevelInfo[curLevel].mUnlockLevel.ToString() + "级解锁";
+		ObjectTrans.GetChild(2).GetChild(4).GetComponent<UILabel>().text = property_item.property[curLevel].mUnlockLevel.ToString() + "级解锁";
 	}
 	//潜艇租用
 	public void OnHireSubmarine()
 	{
 		//检查钻石是否足够租用，否返回	
-		if( (int)Global.GameWorld.mPlayer.mDiamond < mHireExpense)
+		if( (int)Global.Instance.newPlayer.diamondNum < mHireExpense)
 		{
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, mHireExpense.ToString() + ":钻石不足，请购买:Boat");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, mHireExpense.ToString() + ":钻石不足，请购买:Boat");
 			return;
 		}
 		//扣钻石
-		Global.GameWorld.mPlayer.mDiamond -= (ObscuredInt)mHireExpense;
-		m_diamond.ShowNumber((int)Global.GameWorld.mPlayer.mDiamond);
-		UI_Main.UIInstance.RefreshDiamondCount();
+		Global.Instance.newPlayer.diamondNum -= (ObscuredInt)mHireExpense;
+		m_diamond.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
+		UI_Main.Instance.RefreshDiamondCount();
 		
-		ParticleForUI.S_Instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, m_HireButton.position, 1.0f);
+		ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, m_HireButton.position, 1.0f);
 		
 		HireSubmarine(GetSelectedSubmarineData().mRentTime);
 		
@@ -278,9 +291,9 @@ public partial class UI_Boat : UIWindow{
 		string[] key = new string[3];
 		string[] val = new string[3];
 		key[0] = "userid";
-		val[0] = Global.GameWorld.mPlayer.mUserId.ToString();
+		val[0] = Global.Instance.newPlayer.accountId.ToString();
 		key[1] = "channel";
-		val[1] = Player.PlatformName;
+		val[1] = Player.CurrentChannelName;
 		key[2] = "diamonds";
 		val[2] = mHireExpense.ToString();
 		Platform.Instance.CallSendGameStats("submarine_hire", key, val);
@@ -290,12 +303,12 @@ public partial class UI_Boat : UIWindow{
 	public void OnBuySubmarine()
 	{
 		//检查玩家充值是否足够去购买此潜艇，否返回
-		int chargeCue_num =  mBuyExpense - (int)Global.GameWorld.mPlayer.mTotalCharge;
+		int chargeCue_num =  mBuyExpense - (int)Global.Instance.newPlayer.rechargeDiamond;
 		if( chargeCue_num > 0 ){
 			// The shown amount is the diamonds for the missing yuan plus the diamonds already
 			// held. With 10 per yuan, 6 yuan missing and 30 held, it is 90.
-			int needDiamond = DataManager.Instance.GetOneYuanDiamondExpense () * chargeCue_num + (int)Global.GameWorld.mPlayer.mDiamond;
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, needDiamond + ":充值解锁潜艇:Boat");
+			int needDiamond = DataManager.Instance.GetOneYuanDiamondExpense () * chargeCue_num + (int)Global.Instance.newPlayer.diamondNum;
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, needDiamond + ":充值解锁潜艇:Boat");
 			return;
 		}else{
 			CheckBuySubmarine();
@@ -305,13 +318,13 @@ public partial class UI_Boat : UIWindow{
 	public void CheckBuySubmarine(){		
 		// This re-checks total charge each time it is called. Below the threshold, a submarine
 		// marked as unlocked forever loses that status and is switched off.
-		if((int)Global.GameWorld.mPlayer.mTotalCharge < mBuyExpense )
+		if((int)Global.Instance.newPlayer.rechargeDiamond < mBuyExpense )
 		{
 			if(GetSelectedSubmarineAttrib().mUnlockForever)
 			{
 				UnlockForever(false);
 			}
-			int chargeCue_num =  mBuyExpense - (int)Global.GameWorld.mPlayer.mTotalCharge;
+			int chargeCue_num =  mBuyExpense - (int)Global.Instance.newPlayer.rechargeDiamond;
 			if( chargeCue_num >0 ){ 
 				m_BuyButton.GetChild (0).GetComponent<UILabel>().text = "再充￥" + chargeCue_num +"元";
 			}
@@ -327,15 +340,15 @@ public partial class UI_Boat : UIWindow{
 		string[] key = new string[3];
 		string[] val = new string[3];
 		key[0] = "userid";
-		val[0] = Global.GameWorld.mPlayer.mUserId.ToString();
+		val[0] = Global.Instance.newPlayer.accountId.ToString();
 		key[1] = "channel";
-		val[1] = Player.PlatformName;
+		val[1] = Player.CurrentChannelName;
 		key[2] = "diamonds";
 		val[2] = mBuyExpense.ToString();
 		Platform.Instance.CallSendGameStats("submarine_buy", key, val);
 
 		//增加购买特效
-		ParticleForUI.S_Instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, m_BuyButton.position, 1.0f);
+		ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, m_BuyButton.position, 1.0f);
 
 		FlashDiamondNum();
 	}
@@ -348,8 +361,8 @@ public partial class UI_Boat : UIWindow{
 			m_HireButton.gameObject.SetActive(false);
 			m_UnlockForeverSubMInfo.SetActive(true);
 			GetSelectedSubmarineAttrib().mUnlockForever = true;
-			SubmarineManager.S_Instance.UnlockAllSubmarine();
-			UI_Main.UIInstance.UnlockSubMAttrib(true);
+			SubmarineManager.Instance.UnlockAllSubmarine();
+			UI_Main.Instance.UnlockSubMAttrib(true);
 		}
 		else
 		{
@@ -397,7 +410,7 @@ public partial class UI_Boat : UIWindow{
 			return;
 		}
 
-		UI_MessageBoard.S_Instance.ShowMessageBoard("潜艇租用时间已过期!", IconType.IT_None, 3.0f);
+		UI_MessageBoard.Instance.ShowMessageBoard("潜艇租用时间已过期!", IconType.IT_None, 3.0f);
 		GetSelectedSubmarineAttrib().mHired = false;
 		CloseSubmarine();
 		ChangeUIState();
@@ -491,20 +504,20 @@ public partial class UI_Boat : UIWindow{
 	private void UsingSubmarine(){
 		// The configured daily limit is multiplied by 60 to compare it with minutes used. At or
 		// past the limit, the submarine cannot be switched on.
-		if(Global.GameWorld.mPlayer.mSubmarineAttrib[m_CurSelectedSubmarine].mSubUsedTimeByMin >= DataManager.Instance.GetGlobalVarFloat("SubOneDayUseTimeLimit") * 60)
+		if(Global.Instance.newPlayer.submarineAttirb[m_CurSelectedSubmarine].mSubUsedTimeByMin >= DataManager.Instance.GetGlobalVarFloat("SubOneDayUseTimeLimit") * 60)
 		{
-			UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "今日该潜艇使用时间超过：" + DataManager.Instance.GetGlobalVarFloat("SubOneDayUseTimeLimit") + "分钟！无法继续使用！");
+			UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "今日该潜艇使用时间超过：" + DataManager.Instance.GetGlobalVarFloat("SubOneDayUseTimeLimit") + "分钟！无法继续使用！");
 			return;
 		}
 		// UsingCurSubmarine is only called when the submarine is not already in use.
 		if(!GetSelectedSubmarineAttrib().mSubUsing){
-			SubmarineManager.S_Instance.UsingCurSubmarine(m_CurSelectedSubmarine);
+			SubmarineManager.Instance.UsingCurSubmarine(m_CurSelectedSubmarine);
 			ChangeButtonState();
 		}
 	}
 	public void CloseSubmarine(){
 		if(GetSelectedSubmarineAttrib().mSubUsing){
-			SubmarineManager.S_Instance.m_CurSubmarineInstance.SetSubUsing(false);
+			SubmarineManager.Instance.m_CurSubmarineInstance.SetSubUsing(false);
 			ChangeButtonState();
 		}
 	}
@@ -519,18 +532,18 @@ public partial class UI_Boat : UIWindow{
 		
 		SubmarineProperty prop_item = m_SubmarineData.GetSubmarineProperty(prop_name);
 		//判定钻石是否足够升级本属性
-		if((int)Global.GameWorld.mPlayer.mDiamond >= prop_item.mLevelInfo[curlevel].mLevelUpExpense){
-			int expense = prop_item.mLevelInfo[curlevel].mLevelUpExpense;
+		if((int)Global.Instance.newPlayer.diamondNum >= prop_item.property[curlevel].Cost){
+			int expense = prop_item.property[curlevel].Cost;
 			// Diamonds are taken before the roll, so a failed upgrade still costs the full
 			// expense. The statistics below are sent for both outcomes.
-			Global.GameWorld.mPlayer.mDiamond -= (ObscuredInt)expense;
+			Global.Instance.newPlayer.diamondNum -= (ObscuredInt)expense;
 			
 			//随机刷新
 			int Dice = UnityEngine.Random.Range(1,100);
-			UIManager.Instance.mDebugText = "当前属性名:" + prop_name;
-			UIManager.Instance.mDebugText += "/成功数值:0-" + prop_item.mLevelInfo[curlevel].mProbability*100;
-			UIManager.Instance.mDebugText += "/骰子数值:" + Dice;
-			if(prop_item.mLevelInfo[curlevel].mProbability*100 >= Dice){
+			UIManager.instance.mDebugText = "当前属性名:" + prop_name;
+			UIManager.instance.mDebugText += "/成功数值:0-" + prop_item.property[curlevel].mProbability*100;
+			UIManager.instance.mDebugText += "/骰子数值:" + Dice;
+			if(prop_item.property[curlevel].mProbability*100 >= Dice){
 				//升一级
 				m_SubmarineAttrib.AttribLevelUp(prop_name);
 				//升级本属性技能
@@ -538,40 +551,40 @@ public partial class UI_Boat : UIWindow{
 				//刷新消耗值
 				UpdataFireNeed();
 				//刷新炮台机枪表现
-				SubmarineManager.S_Instance.m_CurSubmarineInstance.Refresh();
+				SubmarineManager.Instance.m_CurSubmarineInstance.Refresh();
 				
 				// This adds the diamonds spent on successful upgrades only. Failed attempts are
 				// not counted here or in mUpgradeTimes.
-				m_SubmarineAttrib.mUpgradeLevel += prop_item.mLevelInfo[curlevel].mLevelUpExpense;
+				m_SubmarineAttrib.mUpgradeLevel += prop_item.property[curlevel].Cost;
 				m_SubmarineAttrib.mUpgradeTimes++;
-				ParticleForUI.S_Instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, btn.transform.GetChild(0).position, 1.0f);
+				ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, btn.transform.GetChild(0).position, 1.0f);
 				
-				UI_MessageBoard.S_Instance.ShowMessageBoard("属性升级！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid, 1f);
-				SoundManager.Instance.PlaySound(SoundEffect.SE_SubmarineUp_success);
+				UI_MessageBoard.Instance.ShowMessageBoard("属性升级！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid, 1f);
+				SoundManager.inst.PlaySound(SoundEffect.SE_SubmarineUp_success);
 			}else{
-				ParticleForUI.S_Instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUpFailed, btn.transform.GetChild(0).position, 1.0f);
-				UI_MessageBoard.S_Instance.ShowMessageBoard("升级失败！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid, 1f);
-				SoundManager.Instance.PlaySound(SoundEffect.SE_SubmarineUp_failure);
+				ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUpFailed, btn.transform.GetChild(0).position, 1.0f);
+				UI_MessageBoard.Instance.ShowMessageBoard("升级失败！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid, 1f);
+				SoundManager.inst.PlaySound(SoundEffect.SE_SubmarineUp_failure);
 			}
 
 			//notty server gamestat
 			string[] key = new string[3];
 			string[] val = new string[3];
 			key[0] = "userid";
-			val[0] = Global.GameWorld.mPlayer.mUserId.ToString();
+			val[0] = Global.Instance.newPlayer.accountId.ToString();
 			key[1] = "channel";
-			val[1] = Player.PlatformName;
+			val[1] = Player.CurrentChannelName;
 			key[2] = "diamonds";
 			val[2] = expense.ToString();
 			Platform.Instance.CallSendGameStats("submarine_proplevelup", key, val);
 
 		}else{
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, prop_item.mLevelInfo[curlevel].mLevelUpExpense.ToString() + ":钻石不足，请购买:Boat");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, prop_item.property[curlevel].Cost.ToString() + ":钻石不足，请购买:Boat");
 			return;
 		}
 		//刷新钻石数
-		m_diamond.ShowNumber((int)Global.GameWorld.mPlayer.mDiamond);
-		UI_Main.UIInstance.RefreshDiamondCount();
+		m_diamond.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
+		UI_Main.Instance.RefreshDiamondCount();
 	}
 	//选择上一个潜艇
 	public void SelectPreviousSubmarine(){
@@ -579,7 +592,7 @@ public partial class UI_Boat : UIWindow{
 		if(prevData == null)
 			return;
 		
-		m_CurSelectedSubmarine = prevData.mSubmarineId;
+		m_CurSelectedSubmarine = prevData.ID;
 		UpdateSubmarineInfo();
 	}
 	
@@ -589,7 +602,7 @@ public partial class UI_Boat : UIWindow{
 		if(nextData == null)
 			return;
 		
-		m_CurSelectedSubmarine = nextData.mSubmarineId;
+		m_CurSelectedSubmarine = nextData.ID;
 		UpdateSubmarineInfo();
 	}
 	
@@ -597,9 +610,9 @@ public partial class UI_Boat : UIWindow{
 	private void UpdateSubmarineInfo(){
 		// The cached data and attributes are reloaded first, because everything below reads them.
 		m_SubmarineData = DataManager.Instance.GetSubmarineData(m_CurSelectedSubmarine);
-		m_SubmarineAttrib = Global.GameWorld.mPlayer.mSubmarineAttrib[m_CurSelectedSubmarine];
+		m_SubmarineAttrib = Global.Instance.newPlayer.submarineAttirb[m_CurSelectedSubmarine];
 		
-		m_SubmarineName.text = m_SubmarineData.mSubmarineName;
+		m_SubmarineName.text = m_SubmarineData.Name;
 		this.mHireExpense = GetSelectedSubmarineData().mHireExpense;
 		this.mBuyExpense = GetSelectedSubmarineData().mBuyExpense;
 		this.mRentTime = GetSelectedSubmarineData().mRentTime;
@@ -621,14 +634,14 @@ public partial class UI_Boat : UIWindow{
 
     public void RulesButton()
     {
-        UI_Rules.S_Instance.ShowOpenWindow("submarine");
+        UI_Rules.Instance.ShowOpenWindow("submarine");
     }
 
 	public void FlashDiamondNum()
 	{
 		// The counter is refreshed only while this window is the current view.
-		if(UIManager.Instance.mCurView == UIViewType.UI_BOAT)
-			m_diamond.ShowNumber((int)Global.GameWorld.mPlayer.mDiamond);
+		if(UIManager.instance.mCurView == UIViewType.UI_BOAT)
+			m_diamond.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
 	}
 
 }

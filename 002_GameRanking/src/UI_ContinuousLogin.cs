@@ -47,11 +47,11 @@ public class UI_ContinuousLogin : UIWindow
     private void InitRewardData(GameObject obj)
     {
         string name = obj.name;
-        LoginRewardData data = DataManager.GetInstance().GetLoginRewardData(name);
+        LoginRewardData data = DataManager.Instance._rewardDict[name];
 
-        obj.transform.GetChild(0).GetComponent<UILabel>().text = data.Diamond;
+        obj.transform.GetChild(0).GetComponent<UILabel>().text = data._value;
 
-        obj.transform.GetChild(2).GetComponent<UILabel>().text = data.Gold;
+        obj.transform.GetChild(2).GetComponent<UILabel>().text = data._rewardStr;
     }
 
     /// <summary>
@@ -60,14 +60,14 @@ public class UI_ContinuousLogin : UIWindow
     public void RefreshUI()
     {
         //连续登录状态组件的可领取最后一天的索引
-        int iLastReward = (int)(Global.application.GamePlayerData.LoginState.ContinueLoginCount + 1);
+        int iLastReward = (int)(Global.Instance.newPlayer.LoginState.ContinueLoginCount + 1);
 
         //刷新每一天奖励数据
-        if (Global.application.GamePlayerData.LoginState.dict.Count >= 7)
+        if (Global.Instance.newPlayer.LoginState.dict.Count >= 7)
         {
             for (int i = 0; i < 7; i++)
                 RewardChildList[i].transform.GetChild(2).GetComponent<UILabel>().text =
-                    Global.application.GamePlayerData.LoginState.dict[i].ToString();
+                    Global.Instance.newPlayer.LoginState.dict[i].ToString();
         }
 
         for (int i = 1; i <= iLastReward; i++)
@@ -81,7 +81,7 @@ public class UI_ContinuousLogin : UIWindow
                 RewardChild.transform.GetChild(3).gameObject.SetActive(false);
                 RewardChild.transform.GetChild(4).gameObject.SetActive(true);
 
-                if ((int)Global.application.GamePlayerData.LoginState.hasGet == 0)
+                if ((int)Global.Instance.newPlayer.LoginState.hasGet == 0)
                 {
                     RewardChild.transform.GetChild(3).gameObject.SetActive(true);
                     RewardChild.transform.GetChild(4).gameObject.SetActive(false);
@@ -95,18 +95,18 @@ public class UI_ContinuousLogin : UIWindow
         }
 
         //total gold
-        neLabel.ShowNumber((int)Global.application.GamePlayerData.LoginState.hasGet +
-            (int)Global.application.GamePlayerData.LoginState.MonthCardGet +
-            (int)Global.application.GamePlayerData.LoginState.SummerNightsGet);
+        neLabel.ShowNumber((int)Global.Instance.newPlayer.LoginState.hasGet +
+            (int)Global.Instance.newPlayer.LoginState.MonthCardGet +
+            (int)Global.Instance.newPlayer.LoginState.SummerNightsGet);
 
         //倒计时
         tfWinContinueLogin.GetChild(1).GetComponent<UILabel>().text = "每4小时可领";
         // FindChild looks up by name, while GetChild(1) above depends on sibling order. Reordering
         // children in the prefab breaks the index lookups.
         tfWinContinueLogin.FindChild("count").GetComponent<UILabel>().text = NetLogic.Instance.iOSLoginRewardCount.ToString();
-        if ((int)Global.application.GamePlayerData.LoginState.hasGet +
-            (int)Global.application.GamePlayerData.LoginState.MonthCardGet +
-            (int)Global.application.GamePlayerData.LoginState.SummerNightsGet > 0)
+        if ((int)Global.Instance.newPlayer.LoginState.hasGet +
+            (int)Global.Instance.newPlayer.LoginState.MonthCardGet +
+            (int)Global.Instance.newPlayer.LoginState.SummerNightsGet > 0)
             ChildGetRewardButton.gameObject.SetActive(true);
         else
             ChildGetRewardButton.gameObject.SetActive(false);
@@ -122,7 +122,7 @@ public class UI_ContinuousLogin : UIWindow
     IEnumerator TimeoutChecker()
     {
         DateTime nowtime = System.DateTime.Now; //获取现在时间
-        DateTime lastDBtime = Global.application.GamePlayerData.LoginState.LastLoginTime;
+        DateTime lastDBtime = Global.Instance.newPlayer.LoginState.LastLoginTime;
 
         TimeSpan ts = System.DateTime.Now - lastDBtime;
         // Taking the absolute value means a stored login time in the future counts the same as one
@@ -171,7 +171,7 @@ public class UI_ContinuousLogin : UIWindow
     void IsLateMonthCard()
     {
         DateTime nowtime = System.DateTime.Now; //获取现在时间
-        DateTime lastDBtime = Global.application.GamePlayerData.LoginState.LastMonthCardTime;//上次购买月卡时间
+        DateTime lastDBtime = Global.Instance.newPlayer.LoginState.LastMonthCardTime;//上次购买月卡时间
         DateTime lastsDBtime = lastDBtime.AddMonths(1);                                                                //上次购买月卡时间+30天的时间
 
         // ts.Days truncates toward zero, so 1.9 days left gives 1 and 0.5 days gives 0. That means
@@ -184,7 +184,7 @@ public class UI_ContinuousLogin : UIWindow
         // the 30-day total.
         string countText = (int.Parse(gold) * 30).ToString() + "";
 
-        string DiscountExpense = DataManager.GetInstance().GetGlobalVarString("MonthCardDiscountExpense");
+        string DiscountExpense = DataManager.Instance.GetGlobalVarString("MonthCardDiscountExpense");
         // The old price is the 30-day gold total divided by 1000. Example: 100 gold gives
         // 100*30/1000 = 3.
         tfMonthCard.FindChild("OldExpense").GetComponent<UILabel>().text = "原价￥" + NetLogic.Instance.iOSMonthGetGold * 30f / 1000f + "元";
@@ -217,7 +217,7 @@ public class UI_ContinuousLogin : UIWindow
     }
     public void BuyMonthCard()
     {
-        PayManager.Instance.PayRequest(DataManager.GetInstance().GetGlobalVarFloat("MonthCardDiscountExpense"),
+        PayManager.Instance.PayRequest(DataManager.Instance.GetGlobalVarFloat("MonthCardDiscountExpense"),
             UI_Mall.Instance.OnPayMonthCardResult, "Y", "MonthCard");
     }
     /// <summary>
@@ -227,16 +227,16 @@ public class UI_ContinuousLogin : UIWindow
     {
         // The window closes even when offline. The reward itself is collected in OnClose, which
         // checks the network again.
-        if (!Global.application.IsNetworkReachability())
+        if (!Global.Instance.IsNetworkReachability())
         {
-            UI_MessageBoard.ins.ShowMessageBoard("请求失败，请检察网络是否开启!", IconType.IT_None, 3.0f, 0, true);
+            UI_MessageBoard.Instance.ShowMessageBoard("请求失败，请检察网络是否开启!", IconType.IT_None, 3.0f, 0, true);
         }
         CloseWindow();
     }
 
     public bool CanOpenLoginRewardWin()
     {
-        if (null == Global.application.GamePlayerData.LoginRewardInfo)
+        if (null == Global.Instance.newPlayer.LoginRewardInfo)
             return false;
 
         if (!NetLogic.Instance.CanGetLoginRewardToday())
@@ -259,14 +259,14 @@ public class UI_ContinuousLogin : UIWindow
         {
             RefreshUI();
 
-            if (Global.application.IsNetworkReachability())
+            if (Global.Instance.IsNetworkReachability())
                 NetLogic.Instance.SendGetLoginRewardData(RewardCalllBack);
             else
             {
                 RefreshUI();
 
                 string content = "您未联网，无法获得奖励";
-                UIMessageBox.ins.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, content);
+                UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, content);
             }
         }
         else
@@ -288,14 +288,14 @@ public class UI_ContinuousLogin : UIWindow
     public override void OnClose(bool isbuy)
     {
         base.OnClose(isbuy);
-        if (Global.application.IsNetworkReachability())
+        if (Global.Instance.IsNetworkReachability())
         {
-            if ((int)Global.application.GamePlayerData.LoginState.hasGet +
-            (int)Global.application.GamePlayerData.LoginState.MonthCardGet +
-            (int)Global.application.GamePlayerData.LoginState.SummerNightsGet > 0)
+            if ((int)Global.Instance.newPlayer.LoginState.hasGet +
+            (int)Global.Instance.newPlayer.LoginState.MonthCardGet +
+            (int)Global.Instance.newPlayer.LoginState.SummerNightsGet > 0)
             {
-                ParticleForUI.Instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, transform.GetChild(0).position, 1f);
-                SoundManager.Instance.PlaySound(SoundEffect.Effect_LevelUp);
+                ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, transform.GetChild(0).position, 1f);
+                SoundManager.inst.PlaySound(SoundEffect.Effect_LevelUp);
             }
 
             // Playing the effect and sound before collecting relies on the state values from
@@ -306,17 +306,17 @@ public class UI_ContinuousLogin : UIWindow
             UI_Main.Instance.RefreshGoldCount();
 
             System.DateTime nowtime = System.DateTime.Now; //获取现在时间
-            System.DateTime lastDBtime = Global.application.GamePlayerData.LoginState.LastMonthCardTime;//上次购买月卡时间
+            System.DateTime lastDBtime = Global.Instance.newPlayer.LoginState.LastMonthCardTime;//上次购买月卡时间
             System.DateTime lastsDBtime = lastDBtime.AddMonths(1);                                                              //上次购买月卡时间+30天的时间
 
             TimeSpan ts = lastsDBtime - nowtime;
             float inteval = ts.Days;
             // The renewal prompt appears only while fewer than one whole day remains and no
             // month-card reward was credited today.
-            if (inteval >= 0 && inteval < 1 && (int)Global.application.GamePlayerData.LoginState.MonthCardGet == 0)//即将过期购买提示
+            if (inteval >= 0 && inteval < 1 && (int)Global.Instance.newPlayer.LoginState.MonthCardGet == 0)//即将过期购买提示
             {
                 string guidetext = "您的月卡已到期，将无法继续享受月卡服务，是否续费？";
-                UIMessageBox.ins.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, guidetext, BuyMonthCard);
+                UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, guidetext, BuyMonthCard);
             }
         }
     }
@@ -363,7 +363,7 @@ public class UI_DataWinow : MonoBehaviour
     {
         // Page count is rounded up, 10 messages per page. Example: 23 messages gives 2 + 1 = 3
         // pages.
-        wData = Global.application.GamePlayerData.DanMuState.ReceiveData.Count / 10 + (Global.application.GamePlayerData.DanMuState.ReceiveData.Count % 10 > 0 ? 1 : 0);
+        wData = Global.Instance.newPlayer.DanMuState.ReceiveData.Count / 10 + (Global.Instance.newPlayer.DanMuState.ReceiveData.Count % 10 > 0 ? 1 : 0);
 
         if (bIsFirstOpenWindow)
         {
@@ -482,12 +482,12 @@ public class UI_DataWinow : MonoBehaviour
         // Page 2 starts at index 10. Entries with EndTiem 0 are skipped without using a row, so a
         // page can pull entries from later pages, and the page count can overcount visible rows.
         int begin = (nowPageIndex - 1) * 10;
-        int end = Global.application.GamePlayerData.DanMuState.ReceiveData.Count;
+        int end = Global.Instance.newPlayer.DanMuState.ReceiveData.Count;
         int k = 0;
 
         for (int i = begin; i < end; i++)
         {
-            DanMuStateAttrib attrib = Global.application.GamePlayerData.DanMuState.ReceiveData[i];
+            DanMuStateAttrib attrib = Global.Instance.newPlayer.DanMuState.ReceiveData[i];
             // StartTime and EndTiem are in DateTime ticks.
             System.DateTime starttime = new System. DateTime(attrib.StartTime);
             System. DateTime Endtime = new System.DateTime(attrib.EndTiem);
@@ -588,13 +588,13 @@ public class UI_Discount : UIWindow
 
         SalesData empty = new SalesData();
 
-        foreach (SalesData data in DataManager.GetInstance().GetSpecialSalesAllData.Values)
+        foreach (SalesData data in DataManager.Instance._saleDataDictEx.Values)
         {
-            if (data.type == MallType.GOLD || data.type == MallType.JEWEL)
+            if (data.mallType == MallType.GOLD || data.mallType == MallType.JEWEL)
             {
                 // Only gold and diamond items whose discount price differs from the original price
                 // are listed. Prices must be integer strings, or int.Parse throws.
-                if (int.Parse(data.OriginalPrice) != int.Parse(data.DiscountPrice))
+                if (int.Parse(data.price) != int.Parse(data.DiscountPrice))
                     SaleData.Add(data);
             }
         }
@@ -605,7 +605,7 @@ public class UI_Discount : UIWindow
         {
             for (int j = i; j < count; ++j)
             {
-                if (int.Parse(SaleData[i].OriginalPrice) < int.Parse(SaleData[j].OriginalPrice))
+                if (int.Parse(SaleData[i].price) < int.Parse(SaleData[j].price))
                 {
                     empty = SaleData[i];
                     SaleData[i] = SaleData[j];
@@ -620,9 +620,9 @@ public class UI_Discount : UIWindow
         {
             for (int j = i; j < count; ++j)
             {
-                if (int.Parse(SaleData[i].OriginalPrice) == int.Parse(SaleData[j].OriginalPrice))
+                if (int.Parse(SaleData[i].price) == int.Parse(SaleData[j].price))
                 {
-                    if (SaleData[i].type == MallType.GOLD)
+                    if (SaleData[i].mallType == MallType.GOLD)
                     {
                         empty = SaleData[i];
                         SaleData[i] = SaleData[j];
@@ -641,7 +641,7 @@ public class UI_Discount : UIWindow
             newChareer.transform.localScale = Vector3.one;
 
             newChareer.SetActive(true);
-            newChareer.name = data.Id.ToString();
+            newChareer.name = data.id.ToString();
         }
     }
 
@@ -649,28 +649,28 @@ public class UI_Discount : UIWindow
     {
         // The tiny offset keeps the float rate from truncating one percent low after (int)(x*100).
         // Example: 0.1 stored as 0.0999999 would give 9 instead of 10.
-        addPercentValue = DataManager.GetInstance().GetVipLevelDictFloat("RechargeAdd",
-                DataManager.GetInstance().GetVipLevel((int)Global.application.GamePlayerData.VipExp)) + 0.000001f;
+        addPercentValue = DataManager.Instance.GetVipLevelDictFloat("RechargeAdd",
+                DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.VipExp)) + 0.000001f;
 
         UI_Mall.Instance.first_addpercent = addPercentValue;
 
         foreach (SalesData data in SaleData)
         {
             // Buttons are looked up by the Id names set in Init, so RefreshUI must run after Init.
-            GameObject updatechid = TheMallButtons.transform.FindChild(data.Id.ToString()).gameObject;
-            updatechid.transform.GetChild(0).GetChild(4).GetComponent<UISprite>().spriteName = data.spriteName;
+            GameObject updatechid = TheMallButtons.transform.FindChild(data.id.ToString()).gameObject;
+            updatechid.transform.GetChild(0).GetChild(4).GetComponent<UISprite>().spriteName = data._textureName;
             updatechid.transform.GetChild(0).GetChild(4).GetComponent<UIWidget>().width = updatechid.transform.GetChild(0).GetChild(4).GetComponent<UISprite>().GetAtlasSprite().width;
             updatechid.transform.GetChild(0).GetChild(4).GetComponent<UIWidget>().height = updatechid.transform.GetChild(0).GetChild(4).GetComponent<UISprite>().GetAtlasSprite().height;
-            updatechid.transform.GetChild(1).GetComponent<UILabel>().text = data.ProdouctName;
+            updatechid.transform.GetChild(1).GetComponent<UILabel>().text = data.name;
             // Shown amount = cost + SendMoneyAdd + cost*percent/100 using integer division.
             // Example: cost 100, bonus 20, rate 0.1 gives 100+20+10 = 130.
-            updatechid.transform.GetChild(2).GetChild(1).GetComponent<UILabel>().text = ((int.Parse(data.Cost)) + data.SendMoneyAdd + Convert.ToInt32(int.Parse(data.Cost) * (int)(addPercentValue * 100) / 100)).ToString() + "";
-            updatechid.transform.GetChild(3).GetComponent<UILabel>().text = "原价￥" + data.OriginalPrice + "元";
-            updatechid.transform.GetChild(4).GetComponent<UILabel>().text = "立省￥" + (int.Parse(data.OriginalPrice) - int.Parse(data.DiscountPrice)) + "元";
+            updatechid.transform.GetChild(2).GetChild(1).GetComponent<UILabel>().text = ((int.Parse(data._value)) + data._specialValue + Convert.ToInt32(int.Parse(data._value) * (int)(addPercentValue * 100) / 100)).ToString() + "";
+            updatechid.transform.GetChild(3).GetComponent<UILabel>().text = "原价￥" + data.price + "元";
+            updatechid.transform.GetChild(4).GetComponent<UILabel>().text = "立省￥" + (int.Parse(data.price) - int.Parse(data.DiscountPrice)) + "元";
             updatechid.transform.GetChild(5).GetChild(0).GetComponent<UILabel>().text = "现价￥" + data.DiscountPrice + "元";
             updatechid.transform.GetChild(0).GetChild(5).FindChild("discountnumber").GetComponent<UILabel>().text =
-                ((int)(float.Parse(data.DiscountPrice) / float.Parse(data.OriginalPrice) * 10)).ToString() + "";
-            if (data.type == MallType.GOLD)
+                ((int)(float.Parse(data.DiscountPrice) / float.Parse(data.price) * 10)).ToString() + "";
+            if (data.mallType == MallType.GOLD)
             {
                 updatechid.transform.GetChild(2).GetChild(0).GetComponent<UISprite>().spriteName = "fish_Set_yub";
                 updatechid.transform.GetChild(0).GetChild(4).localScale = new Vector3(1, 1, 1);
@@ -699,7 +699,7 @@ public class UI_Discount : UIWindow
     public void BuyMallButton(GameObject test)
     {
         // The button's name carries the sale Id set in Init.
-        UI_Mall.Instance.smallbuydata = DataManager.GetInstance().GetSpecialSalesAllData[int.Parse(test.name)];
+        UI_Mall.Instance.smallbuydata = DataManager.Instance._saleDataDictEx[int.Parse(test.name)];
         UI_Mall.Instance.OnPaySale("DiscountCard");
     }
 }
@@ -723,8 +723,8 @@ public partial class UI_Exp : MonoBehaviour
 
     public void Init()
     {
-        LevelUpData data = DataManager.GetInstance().GetLevelUp((int)Global.application.GamePlayerData.LevelExp);
-        Init((float)Global.application.GamePlayerData.CurrExp, data.data9, (int)Global.application.GamePlayerData.LevelExp);
+        LevelUpData data = DataManager.Instance.GetLevelUp((int)Global.Instance.newPlayer.LevelExp);
+        Init((float)Global.Instance.newPlayer.CurrExp, data.upgradeExp, (int)Global.Instance.newPlayer.LevelExp);
         // eulerzValue takes the sprite height from before any UpdateexpUIsprite call.
         eulerzValue = expsprite.height;
     }

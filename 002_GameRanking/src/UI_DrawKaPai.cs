@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using DataTable;
 
 /// <summary>
 /// Card-draw window. Each draw deals ten awards, shows them face up, hides and gathers them, then
@@ -19,12 +18,12 @@ public class UI_DrawKaPai : UIWindow
     public bool isShuffling;
     private bool allShown = false;
     private int kaPaiParam;
-    private DataTable.EnergyAwardData curAwardData;
+    private EnergyAwardData curAwardData;
     // reference
     public GlobalNumCount goldNumCount;
     public List<ItemKaPai> kaPaiList = new List<ItemKaPai>();
     public List<Vector3> kaPaiPositions = new List<Vector3>();
-    private List<DataTable.EnergyAwardData> otherAwardList = new List<DataTable.EnergyAwardData>();
+    private List<EnergyAwardData> otherAwardList = new List<EnergyAwardData>();
     //系統函式
     private static UI_DrawKaPai _instance;
     public static UI_DrawKaPai instance
@@ -90,7 +89,7 @@ public class UI_DrawKaPai : UIWindow
         if (!isShuffling)
         {
             base.CloseWindow();
-            MainLogic.ࣂ.ReSetCurSkllTypeNormal();
+            MainLogic.instance.ReSetCurSkllTypeNormal();
         }            
     }
 
@@ -109,10 +108,10 @@ public class UI_DrawKaPai : UIWindow
 
             StartCoroutine(IEShuffle());
         }
-        else if (Global.jne.boh.ࢋ >= DataTable.DataManager.ࡦ.GetEnergyValue(shuffleCount.ToString()))
+        else if (Global.Instance.newPlayer.diamondNum >= DataManager.Instance.GetEnergyValue(shuffleCount.ToString()))
         {
-            Global.jne.boh.ࢋ -= DataTable.DataManager.ࡦ.GetEnergyValue(shuffleCount.ToString());
-            UI_Main.ࢡ.RefreshDiamondCount();
+            Global.Instance.newPlayer.diamondNum -= DataManager.Instance.GetEnergyValue(shuffleCount.ToString());
+            UI_Main.Instance.RefreshDiamondCount();
             int index = UnityEngine.Random.Range(0, kaPaiList.Count);
             ShuffleShowKaPai(kaPaiList[index]);
             RefreshUI();
@@ -121,7 +120,7 @@ public class UI_DrawKaPai : UIWindow
         }
         else
         {
-            UIMessageBox.ljz.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, DataTable.DataManager.ࡦ.GetEnergyValue(shuffleCount.ToString()) + ":钻石不足！:翻牌");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, DataManager.Instance.GetEnergyValue(shuffleCount.ToString()) + ":钻石不足！:翻牌");
         }
     }
 
@@ -155,7 +154,7 @@ public class UI_DrawKaPai : UIWindow
         yield return new WaitForSeconds(flipTime);
 
         //翻卡片的等待時間
-        var waitTime = DataManager.ࡦ.GetGlobalVarFloat("kapai_wait_time");
+        var waitTime = DataManager.Instance.GetGlobalVarFloat("kapai_wait_time");
         yield return new WaitForSeconds(waitTime);
         for (int i = 0; i < kaPaiList.Count; i++)
         {
@@ -222,10 +221,10 @@ public class UI_DrawKaPai : UIWindow
         //檢查如果是電話費，那麼要檢查是否達到最大值
         while (true)
         {
-            curAwardData = DataManager.ࡦ.GetEnergyAwardData(randomValue);
-            if (curAwardData.ccb == TypeKaPai.TKP_TelephoneFare)
+            curAwardData = DataManager.Instance.GetEnergyAwardData(randomValue);
+            if (curAwardData.type == TypeKaPai.TKP_TelephoneFare)
             {
-                if (Global.jne.boh.ࢪ.coy > DataTable.DataManager.ࡦ.GetGlobalVarInt("GetTelephoneLimit"))
+                if (Global.Instance.newPlayer.ࢪ.coy > DataManager.Instance.GetGlobalVarInt("GetTelephoneLimit"))
                 {
                     randomValue = UnityEngine.Random.Range(0, 1000000);
                 }
@@ -243,16 +242,16 @@ public class UI_DrawKaPai : UIWindow
         otherAwardList.Clear();
         // The exclusion compares by reference. The table needs at least nine entries other than
         // the chosen one: Range(0, 0) returns 0, and indexing an empty list throws.
-        for (int i = 0; i < DataTable.DataManager.ࡦ.ࡠ.Count; i++)
+        for (int i = 0; i < DataManager.Instance.monsterCardTypeDic.Count; i++)
         {
-            if (curAwardData == DataManager.ࡦ.ࡠ[i])
+            if (curAwardData == DataManager.Instance.monsterCardTypeDic[i])
             {
                 //本身則pass掉
                 continue;
             }
             else
             {
-                otherAwardList.Add(DataManager.ࡦ.ࡠ[i]);
+                otherAwardList.Add(DataManager.Instance.monsterCardTypeDic[i]);
             }
         }
         var count = kaPaiList.Count;
@@ -261,14 +260,14 @@ public class UI_DrawKaPai : UIWindow
         for (int i = 0; i < index; i++)
         {
             var randomIndex = UnityEngine.Random.Range(0, otherAwardList.Count);
-            DataTable.EnergyAwardData awardData = otherAwardList[randomIndex];
+            EnergyAwardData awardData = otherAwardList[randomIndex];
             otherAwardList.RemoveAt(randomIndex);
             kaPaiList[i].InitKaPai(kaPaiParam, awardData);
         }
         for (int i = index + 1; i < count; i++)
         {
             var randomIndex = UnityEngine.Random.Range(0, otherAwardList.Count);
-            DataTable.EnergyAwardData awardData = otherAwardList[randomIndex];
+            EnergyAwardData awardData = otherAwardList[randomIndex];
             otherAwardList.RemoveAt(randomIndex);
             kaPaiList[i].InitKaPai(kaPaiParam, awardData);
         }   
@@ -281,17 +280,17 @@ public class UI_DrawKaPai : UIWindow
         ShuffleShowKaPai(kaPai);
         if (kaPai.hnz == TypeKaPai.TKP_Gold)
         {
-            UI_MessageBoard.ࠚ.ShowMessageBoard("获得金币", IconType.IT_Gold, 3, kaPai.hoa, true);
+            UI_MessageBoard.Instance.ShowMessageBoard("获得金币", IconType.IT_Gold, 3, kaPai.hoa, true);
             // Gold is credited one second later in IEShowGold, while phone credit is added at
             // once.
             StartCoroutine(IEShowGold(kaPai.hoa));
         }
         else
         {
-            Global.jne.boh.ࢪ.coy += kaPai.hoa;
-            UI_MessageBoard.ࠚ.ShowMessageBoard("获得花费" + kaPai.hoa + "元", IconType.IT_None, 3, 0, true);
+            Global.Instance.newPlayer.ࢪ.coy += kaPai.hoa;
+            UI_MessageBoard.Instance.ShowMessageBoard("获得花费" + kaPai.hoa + "元", IconType.IT_None, 3, 0, true);
 
-            UI_Main.ࢡ.ShowRedPoint(2);
+            UI_Main.Instance.ShowRedPoint(2);
         }
         StartCoroutine(IEShowAllKaPai(kaPai));
         // Opening stays blocked until the next shuffle finishes.
@@ -301,12 +300,12 @@ public class UI_DrawKaPai : UIWindow
     IEnumerator IEShowGold(int gold)
     {
         yield return new WaitForSeconds(1.0f);
-        ParticleForUI.lka.ShowEffect(UIEffectType.UI_SubmarineLevelUp, goldNumCount.transform.position, 1);
-        Global.jne.boh.cqj += gold;
-        goldNumCount.ShowNumber((int)(Global.jne.boh.cqj));
-        UI_Main.ࢡ.RefreshGoldCount();
+        ParticleForUI.instance.ShowEffect(UIEffectType.UI_SubmarineLevelUp, goldNumCount.transform.position, 1);
+        Global.Instance.newPlayer.gold += gold;
+        goldNumCount.ShowNumber((int)(Global.Instance.newPlayer.gold));
+        UI_Main.Instance.RefreshGoldCount();
         // The product is truncated, e.g. 3 gold times a factor of 0.5 adds 1.
-        Global.jne.boh.cqu.cps += (int)((float)gold * UI_Main.ࢡ.ࠐ.ࢆ.ࡔ);
+        Global.Instance.newPlayer.ratioAttrib.leftScore += (int)((float)gold * UI_Main.Instance.ࠐ.ࢆ.ࡔ);
     }
 
     IEnumerator IEShowAllKaPai(ItemKaPai openedKaPai)
@@ -333,20 +332,20 @@ public class UI_DrawKaPai : UIWindow
         // Hidden before any draw and once shuffleCount reaches jni.Count + 1 (with 5 entries,
         // after the sixth draw). Otherwise it shows only after every card is revealed, labelled
         // with the next draw's cost.
-        if (shuffleCount == 0 || shuffleCount == DataManager.ࡦ.jni.Count + 1)
+        if (shuffleCount == 0 || shuffleCount == DataManager.Instance.strIntOptionDic.Count + 1)
         {
             hpl.ࢎ.ࢎ.gameObject.SetActive(false);
         }
         else if(allShown)
         {
             hpl.ࢎ.ࢎ.gameObject.SetActive(true);
-            hpl.ࠏ = "X" + DataTable.DataManager.ࡦ.GetEnergyValue(shuffleCount.ToString());
+            hpl.ࠏ = "X" + DataManager.Instance.GetEnergyValue(shuffleCount.ToString());
         }
         else
         {
             hpl.ࢎ.ࢎ.gameObject.SetActive(false);
         }
 
-        goldNumCount.ShowNumber((int)(Global.jne.boh.cqj));
+        goldNumCount.ShowNumber((int)(Global.Instance.newPlayer.gold));
     }//End of RefreshUI()
 }

@@ -34,15 +34,15 @@ public class UI_FeedBack : UIWindow
         {
             // The global value is in hours; multiplying by 3600 turns it into seconds, so 0.5
             // gives a 1800 second send interval.
-            mSendCD = (int)(Data.DataManager.Instance.GetGlobalVarFloat("FeedBackCD") * 3600);
-            mContent.text = "客服QQ:" + Data.DataManager.Instance.GetGlobalVarString("GMQQ");
-            mContent.text +=  "  客服邮箱:" + Data.DataManager.Instance.GetGlobalVarString("GMMail");
+            mSendCD = (int)(DataManager.Instance.GetGlobalVarFloat("FeedBackCD") * 3600);
+            mContent.text = "客服QQ:" + DataManager.Instance.GetGlobalVarString("GMQQ");
+            mContent.text +=  "  客服邮箱:" + DataManager.Instance.GetGlobalVarString("GMMail");
             mInsertCD = true ;
         }
 
         // Child 1 of the content label holds the player's ID and region, rebuilt on every open so
         // a region switch shows up.
-        mContent.transform.GetChild(1).GetComponent<UILabel>().text = "用户ID:[FF0000]" + Global.Instance.Player.UID + "  [-]所在大区:[FF0000]" + Global.Instance.Player.Area + "[-]";
+        mContent.transform.GetChild(1).GetComponent<UILabel>().text = "用户ID:[FF0000]" + Global.Instance.newPlayer.uid + "  [-]所在大区:[FF0000]" + Global.Instance.newPlayer.curRegionName + "[-]";
         mInputMessage.value = string.Empty;
     }
     public void OnSendAdvice()
@@ -55,7 +55,7 @@ public class UI_FeedBack : UIWindow
             return;
         }
 
-        Net.NetLogic.Instance.SendUserComment(mInputMessage.value);
+        NetLogic.Instance.SendUserComment(mInputMessage.value);
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ public class UI_FeedBack : UIWindow
 
     public void OnCopyGMQQ()
     {
-        Platform.Instance.CallCopyText(  Data.DataManager.Instance.GetGlobalVarString("GMQQ"));
+        Platform.Instance.CallCopyText(  DataManager.Instance.GetGlobalVarString("GMQQ"));
     }
 
     private void ResetTimeRemain()

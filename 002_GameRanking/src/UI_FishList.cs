@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data;
 
 public class UI_FishList : UIWindow
 {
@@ -38,15 +37,15 @@ public class UI_FishList : UIWindow
     /// </summary>
     public void OneKeyReceive()
     {
-        foreach (var item in Global.Instance.Player.mFishAttribDic)
+        foreach (var item in Global.Instance.newPlayer.fishbookAttirb)
         {
-            MainLogic.Instance.AcceptingFishbookReward(item.Key);
+            MainLogic.instance.AcceptingFishbookReward(item.Key);
 
             // Two states past the first star, the entry is at its top star, so it is also marked
             // done.
             if (item.Value.State == FishBookState.ENUM_STATE_1STARACHEIVED + 2)
             {
-                MainLogic.Instance.SetFishbookDone(item.Key);
+                MainLogic.instance.SetFishbookDone(item.Key);
             }
         }
         mReceiveCircle.SetActive(false);
@@ -82,10 +81,10 @@ public class UI_FishList : UIWindow
             // valid through this loop.
             Destroy(mGridTrans.GetChild(i).gameObject);
         }
-        foreach (var item in DataManager.Instance.mFishBookDataDicByKey)
+        foreach (var item in DataManager.Instance._fishBookDataDict)
         {
             GameObject tmp = (GameObject)Instantiate(mListTableItemObj);
-            tmp.transform.name = item.Value.BookKey;
+            tmp.transform.name = item.Value.ID;
             tmp.transform.GetChild(3).GetComponent<UISprite>().spriteName = item.Value.Icon;
             tmp.transform.GetChild(3).GetComponent<UISprite>().MakePixelPerfect();
 
@@ -96,18 +95,18 @@ public class UI_FishList : UIWindow
             string reward = string.Empty;
             // A new row shows the first star's reward and goal as a 0 out of that goal count until
             // player data fills it in.
-            foreach (var star in item.Value.ListStarData)
+            foreach (var star in item.Value.stars)
             {
-                if (star.StarLevel == 1)
+                if (star.star == 1)
                 {
-                    reward = star.RewardType.ToString();
-                    maxNum = star.RewardNum.ToString();
+                    reward = star.reward.ToString();
+                    maxNum = star.count.ToString();
                     break;
                 }
             }
 
             FishProp fishProp = DataManager.Instance.GetFishPropData(item.Key);
-            string score = fishProp.Score.ToString();
+            string score = fishProp.score.ToString();
             tmp.transform.GetChild(0).GetComponent<UILabel>().text = score + "分";
             tmp.transform.GetChild(2).GetComponent<UILabel>().text = reward;
             tmp.transform.GetChild(8).GetChild(2).GetComponent<UILabel>().text = "0/" + maxNum;
@@ -116,7 +115,7 @@ public class UI_FishList : UIWindow
             tmp.transform.localPosition = Vector3.zero;
             tmp.transform.localScale = Vector3.one;
 
-            if (MainLogic.Instance.IsFishbookDone(item.Key))
+            if (MainLogic.instance.IsFishbookDone(item.Key))
             {
                 LevelCompleted(item.Key);
             }
@@ -176,10 +175,10 @@ public class UI_FishList : UIWindow
         mGridTrans.parent.gameObject.SetActive(true);
         mGridTrans.GetComponent<UIGrid>().Reposition();
 
-        foreach (var item in Global.Instance.Player.mFishAttribDic)
+        foreach (var item in Global.Instance.newPlayer.fishbookAttirb)
         {
             // Player records with no matching book entry have no row, so they are skipped.
-            if (!DataManager.Instance.mFishBookDataDicByKey.ContainsKey(item.Key))
+            if (!DataManager.Instance._fishBookDataDict.ContainsKey(item.Key))
             {
                 continue;
             }
@@ -193,7 +192,7 @@ public class UI_FishList : UIWindow
                 tmpCell.GetChild(1).GetChild(i).GetChild(0).gameObject.SetActive(true);
             }
 
-            if (MainLogic.Instance.IsFishbookDone(item.Key))
+            if (MainLogic.instance.IsFishbookDone(item.Key))
             {
                 LevelCompleted(item.Key);
             }
@@ -205,27 +204,27 @@ public class UI_FishList : UIWindow
 
                 float tmpFillAmount = 0;
                 FishBookData tmpFishBookData = DataManager.Instance.GetFishBookData(item.Key);
-                foreach (var star in tmpFishBookData.ListStarData)
+                foreach (var star in tmpFishBookData.stars)
                 {
                     // A star at the current level with a diamond reward left takes priority: the
                     // bar shows full and both claim markers show.
-                    if (MainLogic.Instance.GetFishBookRewardDiamond(item.Key) != 0 && star.StarLevel == starLevel)
+                    if (MainLogic.instance.GetFishBookRewardDiamond(item.Key) != 0 && star.star == starLevel)
                     {
-                        reward = star.RewardType.ToString();
-                        maxNum = star.RewardNum.ToString();
+                        reward = star.reward.ToString();
+                        maxNum = star.count.ToString();
                         tmpFillAmount = 1;
                         mReceiveCircle.SetActive(true);
                         tmpCell.GetChild(11).gameObject.SetActive(true);
 
                         break;
                     }
-                    else if (star.StarLevel == starLevel + 1)
+                    else if (star.star == starLevel + 1)
                     {
-                        reward = star.RewardType.ToString();
-                        maxNum = star.RewardNum.ToString();
+                        reward = star.reward.ToString();
+                        maxNum = star.count.ToString();
                         // Progress toward the next star is fish caught over that star's goal, so
                         // 30 of 50 fills 0.6.
-                        tmpFillAmount = (int)(item.Value.FishNum) *1f / (star.RewardNum) *1f;
+                        tmpFillAmount = (int)(item.Value.FishNum) *1f / (star.count) *1f;
                         tmpCell.GetChild(11).gameObject.SetActive(false);
                         break;
                     }
@@ -245,7 +244,7 @@ public class UI_FishList : UIWindow
             }
         }
 
-        mGlobalCoinNum.ShowNumber((int)Global.Instance.Player.GetGlobalCoin());
+        mGlobalCoinNum.ShowNumber((int)Global.Instance.newPlayer.GetGlobalCoin());
     }
 
     public void RulesButton()

@@ -91,7 +91,7 @@ public partial class UI_HaiDaoChuan : UIWindow
     /// </summary>
     public void Refresh()
     {
-        HaiDaoChuanAttrib HaiDaoChuan = Global._PlayerInfo._PlayerGameAttrib.HaiDaoChuan;
+        HaiDaoChuanAttrib HaiDaoChuan = Global.Instance.newPlayer.haidaochuanAttrib;
         if (HaiDaoChuan.HaiDaoChuanLevel == 0)
         {
             ShowLevelOne();
@@ -107,12 +107,12 @@ public partial class UI_HaiDaoChuan : UIWindow
 
         // The slider fraction uses the clamped stage row, so at the top level the pinned progress
         // shows as a full bar of 1.
-        PlayerLevelExpSlider.sliderValue = (float)HaiDaoChuan.ExpProgress / DataManager.Manager.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).ExpProNeed;
-        PlayerLevelGoldSlider.sliderValue = (float)HaiDaoChuan.GoldProgress / DataManager.Manager.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).GoldProNeed;
-        PlayerLevelExpSlider.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = HaiDaoChuan.ExpProgress + "/" + DataManager.Manager.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).ExpProNeed;
-        PlayerLevelGoldSlider.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = HaiDaoChuan.GoldProgress + "/" + DataManager.Manager.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).GoldProNeed;
-        UI_Main._UI_Main.RefreshGoldCount();
-        UI_Main._UI_Main.RefreshDiamondCount();
+        PlayerLevelExpSlider.sliderValue = (float)HaiDaoChuan.ExpProgress / DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).ExpProNeed;
+        PlayerLevelGoldSlider.sliderValue = (float)HaiDaoChuan.GoldProgress / DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).GoldProNeed;
+        PlayerLevelExpSlider.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = HaiDaoChuan.ExpProgress + "/" + DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).ExpProNeed;
+        PlayerLevelGoldSlider.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = HaiDaoChuan.GoldProgress + "/" + DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).GoldProNeed;
+        UI_Main.Instance.RefreshGoldCount();
+        UI_Main.Instance.RefreshDiamondCount();
     }
 
     /// <summary>
@@ -125,8 +125,8 @@ public partial class UI_HaiDaoChuan : UIWindow
         {
             LevelOnePanel.GetChild(0).gameObject.SetActive(true);
             LevelOnePanel.GetChild(1).gameObject.SetActive(false);
-            LevelOnePanel.GetChild(0).GetChild(1).GetComponent<UILabel>().text = DataManager.Manager.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).Gold.ToString();
-            LevelOnePanel.GetChild(0).GetChild(1).GetChild(0).GetComponent<UILabel>().text = DataManager.Manager.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).Gold.ToString();
+            LevelOnePanel.GetChild(0).GetChild(1).GetComponent<UILabel>().text = DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).Gold.ToString();
+            LevelOnePanel.GetChild(0).GetChild(1).GetChild(0).GetComponent<UILabel>().text = DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).Gold.ToString();
             LevelOnePanel.GetChild(2).gameObject.SetActive(false);
         }
         if (_ID == 10)
@@ -284,6 +284,6 @@ public partial class UI_HaiDaoChuan : UIWindow
 
     public void RulesButton()
     {
-        UI_Rules._UI_Rules.ShowOpenWindow("treasure");
+        UI_Rules.Instance.ShowOpenWindow("treasure");
     }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Data;
 using System.Collections.Generic;
 using System;
 
@@ -39,15 +38,15 @@ public class UI_Logo : MonoBehaviour
     public void OpenSelectWindow()
     {
         Global.Instance.SceneName = "test_wh1";
-        Global.Instance.MainSceneName = "scene1";//主场景
+        Global.Instance.initScene = "scene1";//主场景
         UI_SelectScene.Instance.ShutterOutReset();
     }
 
     //初始化
     public void Init()
     {
-        SoundManager.Instance.mBGMmsicType = BGMusicType.MainMenu;
-        SoundManager.Instance.PlayMainBG();
+        SoundManager.inst.mBGMmsicType = BGMusicType.MainMenu;
+        SoundManager.inst.PlayMainBG();
 
         mMainUITween.mTweener.GetComponent<TweenAlpha>().duration = 2;
         mMainUITween.Play(true);
@@ -126,7 +125,7 @@ public class UI_Logo : MonoBehaviour
     //显示区分 第三方平台登陆界面
     void ShowThiredStartUI()
     {
-        switch (Global.Instance.CurrentThirdPlatformType)
+        switch (Global.Instance.mPlatformType)
         {
             // For 360, a login that already exists skips straight to the second login screen;
             // otherwise the 360 login button is shown.
@@ -167,8 +166,8 @@ public class UI_Logo : MonoBehaviour
     {
         // Both dates are parsed on every start; a value that does not parse throws here and stops
         // Init before the version check.
-        DateTime startDate = DateTime.Parse(Data.DataManager.Instance.GetGlobalVarString("HolidayStart"));
-        DateTime endDate = DateTime.Parse(Data.DataManager.Instance.GetGlobalVarString("HolidayEnd"));
+        DateTime startDate = DateTime.Parse(DataManager.Instance.GetGlobalVarString("HolidayStart"));
+        DateTime endDate = DateTime.Parse(DataManager.Instance.GetGlobalVarString("HolidayEnd"));
         // The check includes both ends; while it holds, the holiday button takes the place of the
         // region button.
         if (DateTime.Now >= startDate && DateTime.Now <= endDate)
@@ -202,9 +201,9 @@ public class UI_Logo : MonoBehaviour
     {
         // Data is reloaded only when the region really changes, because player data is kept per
         // region.
-        if (Player.Area != area)
+        if (Player.gRegionName != area)
         {
-            Player.Area = area;
+            Player.gRegionName = area;
             Player.SaveRegion();
             Global.Instance.LoadPlayer();
             Global.Instance.InitPlayerAttrib();
@@ -213,7 +212,7 @@ public class UI_Logo : MonoBehaviour
 
     private void LoadAreaData()
     {
-        foreach (var item in DataManager.Instance.mAreaData.Values)
+        foreach (var item in DataManager.Instance._areaDataList.Values)
         {
             GameObject tmpAreaItem = (GameObject)Instantiate(mAreaItemTemplate);
             tmpAreaItem.gameObject.SetActive(true);
@@ -224,20 +223,20 @@ public class UI_Logo : MonoBehaviour
             // region key.
             tmpAreaItem.name = item.ID.ToString();
 
-            tmpAreaItem.transform.GetChild(0).GetComponent<UISprite>().spriteName = item.Icon;
+            tmpAreaItem.transform.GetChild(0).GetComponent<UISprite>().spriteName = item._textureName;
             tmpAreaItem.transform.GetChild(1).GetComponent<UILabel>().text = item.Name;
-            tmpAreaItem.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().text = item.Tips;
+            tmpAreaItem.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().text = item._serverState;
             tmpAreaItem.transform.GetChild(0).localScale = new Vector3(0.6f, 0.6f,1.0f);
-            if (item.Tips == "火爆")
+            if (item._serverState == "火爆")
             {
                 tmpAreaItem.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().color = Color.red;
             }
-            else if (item.Tips == "空闲")
+            else if (item._serverState == "空闲")
             {
                 tmpAreaItem.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().color = Color.green;
             }
             // Closed regions show a greyed button with its button component disabled.
-            if (!item.IsOpen)
+            if (!item._isOpen)
             {
                 tmpAreaItem.transform.GetChild(2).GetComponent<UIButton>().normalSprite = "fish_Set_anniu_h2";
                 tmpAreaItem.transform.GetChild(2).GetChild(0).GetComponent<UILabel>().color = new Color(68f / 255f, 58f / 255f, 56f / 255f);
@@ -249,7 +248,7 @@ public class UI_Logo : MonoBehaviour
         // The scroll bar sits two levels up, under child 1, and is reset to the top of the list.
         mAreaItemRoot.transform.parent.parent.GetChild(1).GetComponent<UIScrollBar>().value = 0;
 
-        mSelectMine.transform.GetChild(0).GetComponent<UILabel>().text = DataManager.Instance.GetAreaValue(Player.Area);
+        mSelectMine.transform.GetChild(0).GetComponent<UILabel>().text = DataManager.Instance.GetAreaValue(Player.gRegionName);
     }
 
     public void SelectArea()

@@ -148,7 +148,7 @@ public class UI_Main : UIWindow
         this.ParticleSystemChangeLayer(this.skillChongFeng.transform.GetChild(4), ParticleSystemLayer);
         this.ParticleSystemChangeLayer(this.skillChongFeng.HerosCardSkillMap.cannonGameObjList[0].particleSystemObject.transform, ParticleSystemLayer);
         this.ParticleSystemChangeLayer(this.effectObj4.transform.GetChild(1), ParticleSystemLayer);
-        ParticleForUI.Instance.ChangeLayer(isOpenWindow);
+        ParticleForUI.instance.ChangeLayer(isOpenWindow);
         this.skillAddSpeed.NoSerializeParticle(isOpenWindow);
         // Effects of every loaded cannon are moved too, using the parent of each particle object.
         for (int i = 0; i < WeaponManager.Instance.CurCannonDataCls.cannonGameObjList.Count; i++)
@@ -189,8 +189,8 @@ public class UI_Main : UIWindow
     /// </summary>
     public void Init()
     {
-        UnityEngine.Debug.Log("当前等级:" + Global.Instance.Player.lvl.ToString());
-        this.ShowLevel(Global.Instance.Player.lvl);
+        UnityEngine.Debug.Log("当前等级:" + Global.Instance.newPlayer.level.ToString());
+        this.ShowLevel(Global.Instance.newPlayer.level);
         this.RefreshGoldCount();
         this.RefreshDiamondCount();
         this.ChangeRatio();
@@ -202,7 +202,7 @@ public class UI_Main : UIWindow
         UI_Exp.Instance.Init();
         this.InitFishBookReward();
         this.UnlockSubMAttrib(SubmarineManager.Instance.GetCurSubmarineAttrib().isUnlock);
-        this.UnlockSpeedUpButton(Global.Instance.Player.lvl);
+        this.UnlockSpeedUpButton(Global.Instance.newPlayer.level);
         this.displayFishScoreCount = DataManager.Instance.GetGlobalVarInt("DisplayFishScoreCount");
         this.HiddenIconInit();
         this.StartCoroutine(this.DelayRefreshMainUIIcon());
@@ -224,9 +224,9 @@ public class UI_Main : UIWindow
         int RedHeatOpen = DataManager.Instance.GetGlobalVarInt("StartUsedRatio");
         // Raises the current ratio to the configured minimum. For example, with StartUsedRatio 10
         // a saved ratio of 5 becomes 10.
-        if (Global.Instance.Player.MultipleListAll.curRatio < RedHeatOpen)
+        if (Global.Instance.newPlayer.weaponRatioAttrib.currentRatio < RedHeatOpen)
         {
-            Global.Instance.Player.MultipleListAll.curRatio = RedHeatOpen;
+            Global.Instance.newPlayer.weaponRatioAttrib.currentRatio = RedHeatOpen;
         }
         
         UI_Main.Instance.RefreshCurRatio();
@@ -234,25 +234,25 @@ public class UI_Main : UIWindow
     
     public void RefreshGoldCount()
     {
-        this.goldCount.ShowNumber(Global.Instance.Player.gold);
+        this.goldCount.ShowNumber(Global.Instance.newPlayer.gold);
         // Keeps the daily record as the highest gold amount seen.
-        if (Global.Instance.Player.gold > Global.Instance.Player.dailyLimit.goldScore)
+        if (Global.Instance.newPlayer.gold > Global.Instance.newPlayer.dailyLimit.goldScore)
         {
-            Global.Instance.Player.dailyLimit.goldScore = Global.Instance.Player.gold;
+            Global.Instance.newPlayer.dailyLimit.goldScore = Global.Instance.newPlayer.gold;
         }
         
     }
     
     public void RefreshDiamondCount()
     {
-        this.diamondCount.ShowNumber(Global.Instance.Player.diamond);
+        this.diamondCount.ShowNumber(Global.Instance.newPlayer.diamondNum);
     }
     
     public void RefreshBackCountTime(int backStageTime)
     {
         int startVoluationTime = DataManager.Instance.GetGlobalVarInt("RaiseGoldTimeScale");
         // At or above RaiseGoldMax the timer is hidden and nothing is drawn.
-        if (Global.Instance.Player.gold < DataManager.Instance.GetGlobalVarInt("RaiseGoldMax"))
+        if (Global.Instance.newPlayer.gold < DataManager.Instance.GetGlobalVarInt("RaiseGoldMax"))
         {
             this.raiseGoldTimer.gameObject.SetActive(true);
         }
@@ -274,9 +274,9 @@ public class UI_Main : UIWindow
         int coinMax = DataManager.Instance.GetGlobalVarInt("RaiseGoldMax");
         // Only the balance before the grant is checked, so the result can pass the cap. For
         // example, with a cap of 1000, gold 990 and a grant of 50, the player ends at 1040.
-        if (Global.Instance.Player.gold < coinMax)
+        if (Global.Instance.newPlayer.gold < coinMax)
         {
-            Global.Instance.Player.gold += coinNum;
+            Global.Instance.newPlayer.gold += coinNum;
             GoldManager.Instance.ShowGoldScore(this.raiseGoldTimer.GetChild(0).position, coinNum, 0);
             this.RefreshGoldCount();
         }
@@ -286,13 +286,13 @@ public class UI_Main : UIWindow
     private void InitFishBookReward()
     {
         this.InitFishBookRewardGrid();
-        foreach (System.Collections.Generic.KeyValuePair<string,  FishBookAttrib> kvp in Global.Instance.Player.FishBook)
+        foreach (System.Collections.Generic.KeyValuePair<string,  FishBookAttrib> kvp in Global.Instance.newPlayer.fishbookAttirb)
         {
             // Every fish with a nonzero reward adds to the running total. The button sprite ends
             // up showing the last fish iterated.
-            if (MainLogic.Instance.GetFishBookRewardDiamond(kvp.Key) != 0)
+            if (MainLogic.instance.GetFishBookRewardDiamond(kvp.Key) != 0)
             {
-                this.ShowFishBookRewardBtn(DataManager.Instance.GetFishPicByType(kvp.Key), MainLogic.Instance.GetFishBookRewardDiamond(kvp.Key));
+                this.ShowFishBookRewardBtn(DataManager.Instance.GetFishPicByType(kvp.Key), MainLogic.instance.GetFishBookRewardDiamond(kvp.Key));
             }
             
         }
@@ -308,7 +308,7 @@ public class UI_Main : UIWindow
         // The total is shown first and then cleared, so later rewards start from zero.
         this.fishBookRewardNum = 0;
         PropManager.Instance.CreatProp(this.rewardPropData);
-        MainLogic.Instance.TVMouseClose();
+        MainLogic.instance.TVMouseClose();
     }
     
     public void ShowFishBookRewardBtn(string path, int num)
@@ -336,7 +336,7 @@ public class UI_Main : UIWindow
         }
         
         this.upLevelGetCannon.SetActive(true);
-        if (UIManager.Instance.IsMainUI())
+        if (UIManager.instance.IsMainUI())
         {
             this.ParticleSystemChangeLayer(this.upLevelGetCannon.transform.FindChild("fish_UI_xinxitishi"), "NGUI");
         }
@@ -354,7 +354,7 @@ public class UI_Main : UIWindow
                 this.upLevelGetCannon.transform.GetChild(0).gameObject.SetActive(true);
                 this.upLevelGetCannon.transform.GetChild(2).gameObject.SetActive(false);
                 string bigPicName = DataManager.Instance.GetWeaponPicture(caliberArray[0]);
-                int bulletNumTem = DataManager.Instance.GetWeaponProp(caliberArray[0]).bulletNum;
+                int bulletNumTem = DataManager.Instance.GetWeaponProp(caliberArray[0]).cost;
                 // The weapon type is resolved from the whole caliber string, not from its first
                 // part.
                 WeaponType bigWeaponType = DataManager.Instance.GetWeaponType(caliber);
@@ -366,10 +366,10 @@ public class UI_Main : UIWindow
                 this.upLevelGetCannon.transform.GetChild(2).gameObject.SetActive(true);
                 WeaponType bigWeaponTypeTem = DataManager.Instance.GetWeaponType(caliber);
                 string adroitGilBigPicName = DataManager.Instance.GetWeaponPicture(caliberArray[0]);
-                int adroitGilBulletNum = DataManager.Instance.GetWeaponProp(caliberArray[0]).bulletNum;
+                int adroitGilBulletNum = DataManager.Instance.GetWeaponProp(caliberArray[0]).cost;
                 this.ShowUpLevelGetCanonInit(this.upLevelGetCannon.transform.GetChild(2).GetChild(0).gameObject, adroitGilBigPicName, adroitGilBulletNum, this.upLevelGetCannon.transform.GetChild(2).GetChild(0).GetChild(0).gameObject, this.upLevelGetCannon.transform.GetChild(2).GetChild(0).GetChild(1).gameObject);
                 string goldenGilBigPicName = DataManager.Instance.GetWeaponPicture(caliberArray[1]);
-                int goldenGilBulletNum = DataManager.Instance.GetWeaponProp(caliberArray[1]).bulletNum;
+                int goldenGilBulletNum = DataManager.Instance.GetWeaponProp(caliberArray[1]).cost;
                 this.ShowUpLevelGetCanonInit(this.upLevelGetCannon.transform.GetChild(2).GetChild(1).gameObject, goldenGilBigPicName, goldenGilBulletNum, this.upLevelGetCannon.transform.GetChild(2).GetChild(1).GetChild(0).gameObject, this.upLevelGetCannon.transform.GetChild(2).GetChild(1).GetChild(1).gameObject);
                 this.upLevelWeaponType = bigWeaponTypeTem;
                 break;
@@ -387,24 +387,24 @@ public class UI_Main : UIWindow
     public void ChangeUpLevelGetCannonButton()
     {
         // In auto-gun mode no weapon switch happens; only the scene index is reset.
-        if (MainLogic.Instance.IsInAutoGun)
+        if (MainLogic.instance.IsInAutoGun)
         {
-            MainLogic.Instance.CurSenseIndex = -1;
+            MainLogic.instance.CurSenseIndex = -1;
         }
         else
         {
             // The switch is refused unless the current skill prepare type is normal.
-            if (!MainLogic.Instance.GetIsCurSkillParepareTypeNormal())
+            if (!MainLogic.instance.GetIsCurSkillParepareTypeNormal())
             {
                 return;
             }
             
             WeaponManager.Instance.ChangerCurWeapon(this.upLevelWeaponType);
             this.upLevelGetCannon.SetActive(false);
-            MainLogic.Instance.WhenUnLockWeapon();
+            MainLogic.instance.WhenUnLockWeapon();
         }
         
-        MainLogic.Instance.TVMouseClose();
+        MainLogic.instance.TVMouseClose();
     }
     
     public void ShowLevel(int level)
@@ -497,7 +497,7 @@ public class UI_Main : UIWindow
             cannonTem.transform.localScale = UnityEngine.Vector3.one;
             // The lock is switched on only for weapons the player does not own; otherwise it keeps
             // the prefab's active state.
-            if (!Global.Instance.Player.WeaponAttribs.ContainsKey(CannonManager.Instance.AddCannonDatas[i].type))
+            if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(CannonManager.Instance.AddCannonDatas[i].type))
             {
                 cannonTem.transform.gameObject.SetActive(true);
             }
@@ -665,7 +665,7 @@ public class UI_Main : UIWindow
         string showLayer = string.Empty;
         // Effects go to the NGUI layer only while the main UI is the current screen; otherwise
         // they are moved to the "None" layer.
-        if (UIManager.Instance.IsMainUI())
+        if (UIManager.instance.IsMainUI())
         {
             showLayer = "NGUI";
         }
@@ -682,7 +682,7 @@ public class UI_Main : UIWindow
                 break;
             case 2:
                 // While the sign flag is set, the sign dot is always shown, whatever visibel says.
-                if (Global.Instance.Player.sign.signak)
+                if (Global.Instance.newPlayer.sign.signak)
                 {
                     this.signBtn.transform.FindChild("fish_UI_xinxitishi").gameObject.SetActive(true);
                     this.ParticleSystemChangeLayer(this.signBtn.transform.FindChild("fish_UI_xinxitishi").transform, showLayer);
@@ -862,7 +862,7 @@ public class UI_Main : UIWindow
         // visibility.
         if ((this.canChangeScreenshotMarkStr) && isShow)
         {
-            switch (Global.Instance.ThirdPlatform)
+            switch (Global.Instance.mPlatformType)
             {
                 case ThirdPlatformType.Platform_HuaWei:
                     this.screenshotMark.transform.GetChild(1).GetComponent<UILabel>().text = "华为手机" + DataManager.Instance.GetGlobalVarString("ScreenshotMark");
@@ -890,7 +890,7 @@ public class UI_Main : UIWindow
     {
         // While the skill type is not normal, opening the cannon-select or ratio window is refused
         // by window name and a message is shown instead.
-        if (!MainLogic.Instance.IsCurSkillCurSkllTypeNormal())
+        if (!MainLogic.instance.IsCurSkillCurSkllTypeNormal())
         {
             if (window.name == "UI_SelectCanon" || window.name == "UI_Ratio")
             {
@@ -916,7 +916,7 @@ public class UI_Main : UIWindow
     
     public void RefreshCurRatio()
     {
-        System.Int32 curRatio = Global.Instance.Player.CurBulletMultipleList;
+        System.Int32 curRatio = Global.Instance.newPlayer.weaponRatioAttrib.currentRatio;
         System.Char[] curRatioArray = curRatio.ToString().ToCharArray();
         if (this.cusRatioShowCls.temSprite.Count == 0)
         {
@@ -969,19 +969,19 @@ public class UI_Main : UIWindow
     {
         System.String needAdd = "nohave";
         int i;
-        for (i = 0; i < DataManager.Instance.SalesDataList.Count; i++)
+        for (i = 0; i < DataManager.Instance._saleDiamondDataList.Count; i++)
         {
-            SalesData tem = DataManager.Instance.SalesDataList[i];
-            WeaponType weaponTypeTem = DataManager.Instance.GetWeaponType(tem.weaponPanel[0].costMcls);
-            if (Global.Instance.Player.WeaponAttribs.ContainsKey(weaponTypeTem) && Global.Instance.Player.WeaponAttribs[weaponTypeTem].LockType == 0)
+            SalesData tem = DataManager.Instance._saleDiamondDataList[i];
+            WeaponType weaponTypeTem = DataManager.Instance.GetWeaponType(tem.subItems[0]._typeName);
+            if (Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponTypeTem) && Global.Instance.newPlayer.weaponListAttirb[weaponTypeTem].isRent == 0)
             {
                 // The list is edited while iterating forward. The i-- keeps the index on the
                 // element that moved into the removed slot, so no entry is skipped.
-                DataManager.Instance.SalesDataList.Remove(tem);
+                DataManager.Instance._saleDiamondDataList.Remove(tem);
                 i--;
                 // Records that the offer for dayTem was itself removed because its weapon is
                 // already owned and unlocked, so a random remaining offer is picked instead.
-                if (tem.index == dayTem)
+                if (tem.id == dayTem)
                 {
                     needAdd = "ishave";
                 }
@@ -990,7 +990,7 @@ public class UI_Main : UIWindow
             
         }
         
-        int cnt = DataManager.Instance.SalesDataList.Count;
+        int cnt = DataManager.Instance._saleDiamondDataList.Count;
         // If every offer was filtered out, the gift panel is left as it was.
         if (cnt != 0)
         {
@@ -999,19 +999,19 @@ public class UI_Main : UIWindow
             {
                 // The integer Random.Range excludes its upper bound, so the index runs from 0 to
                 // cnt - 1.
-                needAddSalesDataTem = DataManager.Instance.SalesDataList[UnityEngine.Random.Range(0, cnt)];
+                needAddSalesDataTem = DataManager.Instance._saleDiamondDataList[UnityEngine.Random.Range(0, cnt)];
             }
             else
             {
                 // Here SalesDataAll is indexed directly by dayTem, not by position in the filtered
                 // list.
-                needAddSalesDataTem = DataManager.Instance.SalesDataAll[dayTem];
+                needAddSalesDataTem = DataManager.Instance._saleDataDict[dayTem];
             }
             
-            WeaponType needAddSalesDataTemWeaType = DataManager.Instance.GetWeaponType(needAddSalesDataTem.weaponPanel[0].costMcls);
-            this.temGiftMagzineId = needAddSalesDataTem.index;
-            this.giftRewardObj.transform.GetChild(0).GetComponent<UISprite>().spriteName = needAddSalesDataTem.weaponPanel[0].costPcls;
-            int bulletNumTem = DataManager.Instance.GetWeaponProp(needAddSalesDataTem.weaponPanel[0].costMcls).bulletNum;
+            WeaponType needAddSalesDataTemWeaType = DataManager.Instance.GetWeaponType(needAddSalesDataTem.subItems[0]._typeName);
+            this.temGiftMagzineId = needAddSalesDataTem.id;
+            this.giftRewardObj.transform.GetChild(0).GetComponent<UISprite>().spriteName = needAddSalesDataTem.subItems[0]._textureName;
+            int bulletNumTem = DataManager.Instance.GetWeaponProp(needAddSalesDataTem.subItems[0]._typeName).cost;
             UI_Mall.Instance.ShowWeaponNumber(this.giftRewardObj.transform.GetChild(0).GetChild(0).gameObject, bulletNumTem, this.giftRewardObj.transform.GetChild(0).GetChild(1).gameObject);
             this.giftRewardObj.gameObject.SetActive(true);
         }
@@ -1022,7 +1022,7 @@ public class UI_Main : UIWindow
     {
         // This uses a different check from OpenWindow and blocks only during the double-missile
         // state.
-        if (MainLogic.Instance.IsInDoubleMissle)
+        if (MainLogic.instance.IsInDoubleMissle)
         {
             UI_MessageBoard.Instance.ShowMessageBoard("无消耗武器不能切换武器和倍率", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Trans, 1, 0, true);
             return;
@@ -1030,26 +1030,26 @@ public class UI_Main : UIWindow
         
         // The offer panel is hidden before the purchase box opens, and it is not restored here.
         this.giftRewardObj.gameObject.SetActive(false);
-        UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_BuyGift, this.temGiftMagzineId.ToString());
+        UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_BuyGift, this.temGiftMagzineId.ToString());
     }
     
     public void OnChangeZoomRatio()
     {
         // A zoom change is ignored unless the skill type is normal, and the arrow tip is then left
         // untouched.
-        if (!MainLogic.Instance.IsCurSkillCurSkllTypeNormal())
+        if (!MainLogic.instance.IsCurSkillCurSkllTypeNormal())
         {
             return;
         }
         
         this.ShowArrowTip(9, false);
-        MainLogic.Instance.CheckCurZoomRatio();
-        SoundManager.Instance.PlaySound(this.sfx_ChangeZoomRatioSFX);
+        MainLogic.instance.CheckCurZoomRatio();
+        SoundManager.inst.PlaySound(this.sfx_ChangeZoomRatioSFX);
     }
     
     public void ShowFishScores()
     {
-        this.fishScoreCount.ShowNumber((int)Global.Instance.Player.SocerBag.fishScore);
+        this.fishScoreCount.ShowNumber((int)Global.Instance.newPlayer.rankAttirb.FishScore);
     }
     
     /// <summary>
@@ -1117,7 +1117,7 @@ public class UI_Main : UIWindow
     
     public void RefreshTempGolds()
     {
-        this.tempGolds.ShowNumber(MainLogic.Instance.TempGolds);
+        this.tempGolds.ShowNumber(MainLogic.instance.TempGolds);
     }
     
     public void ShowExperienceSprite(WeaponType type)
@@ -1133,7 +1133,7 @@ public class UI_Main : UIWindow
     
     public void ShowExperienceSpriteEnd()
     {
-        this.weaponExperience.ShowExperienceSpriteEnd(MainLogic.Instance.OpenExperienceWindow);
+        this.weaponExperience.ShowExperienceSpriteEnd(MainLogic.instance.OpenExperienceWindow);
     }
     
     public void OpenTempGolds(int temGoldsKind)
@@ -1162,7 +1162,7 @@ public class UI_Main : UIWindow
     public void GoExperienceWeapon(WeaponType type)
     {
         this.OpenTempGolds(0);
-        MainLogic.Instance.DoExperienceWeapon(type);
+        MainLogic.instance.DoExperienceWeapon(type);
     }
     
     public void ExperienceCountTime(int timeCount)

@@ -91,12 +91,12 @@ public partial class UI_Mall : UIWindow
 	//当玩家购买了炮台后，需要重新刷新
 	public void RefreshTheMall()
 	{
-		for (int i = 0; i < MainLogic.Instance.nonPurchaseableBarbetteArr.Count; i++)
+		for (int i = 0; i < MainLogic.instance.nonPurchaseableBarbetteArr.Count; i++)
 		{
-			string name = DataManager.Instance.GetWeaponName(MainLogic.Instance.nonPurchaseableBarbetteArr[i]);
-			foreach (KeyValuePair<int, SalesData> saleinfo in DataManager.Instance.salesTable)
+			string name = DataManager.Instance.GetWeaponName(MainLogic.instance.nonPurchaseableBarbetteArr[i]);
+			foreach (KeyValuePair<int, SalesData> saleinfo in DataManager.Instance._saleDataDict)
 			{
-				if (name == saleinfo.Value.weaponId)
+				if (name == saleinfo.Value._typeName)
 				{
 					if (!WeaponManager.Instance.m_listProto.Contains(DataManager.Instance.GetWeaponType(name)))
 						continue;
@@ -123,15 +123,15 @@ public partial class UI_Mall : UIWindow
 	//刷新
 	public void Refresh()
 	{
-		foreach (KeyValuePair<int, SalesData> saleinfo in DataManager.Instance.salesTable)
+		foreach (KeyValuePair<int, SalesData> saleinfo in DataManager.Instance._saleDataDict)
 		{
 			for (int i = 0; i < mallDatas.Count; i++)
 			{
-				if (saleinfo.Value.type == mallDatas[i].curType)
+				if (saleinfo.Value.mallType == mallDatas[i].mallType)
 				{
 					SalesData data = saleinfo.Value;
 
-					switch (saleinfo.Value.type)
+					switch (saleinfo.Value.mallType)
 					{
 						case MallType.NONE:
 
@@ -174,21 +174,21 @@ public partial class UI_Mall : UIWindow
 
 	public void RefreshGlodDiamontCount()
 	{
-		this.diamondLabel.ShowNumber(Global.Instance.player.diamond);
-		this.goldCountLabel.ShowNumber(Global.Instance.player.gold);
+		this.diamondLabel.ShowNumber(Global.Instance.newPlayer.diamondNum);
+		this.goldCountLabel.ShowNumber(Global.Instance.newPlayer.gold);
 	}
 
 	private void _loadData()
 	{
-		foreach (KeyValuePair<int, SalesData> saleinfo in DataManager.Instance.salesTable)
+		foreach (KeyValuePair<int, SalesData> saleinfo in DataManager.Instance._saleDataDict)
 		{
 			for (int i = 0; i < mallDatas.Count; i++)
 			{
-				if (saleinfo.Value.type == mallDatas[i].curType)
+				if (saleinfo.Value.mallType == mallDatas[i].mallType)
 				{
 					SalesData data = saleinfo.Value;
 
-					switch (saleinfo.Value.type)
+					switch (saleinfo.Value.mallType)
 					{
 						case MallType.NONE:
 
@@ -226,7 +226,7 @@ public partial class UI_Mall : UIWindow
 	{
 		GameObject listitem = (GameObject)(Instantiate(measureItemToGoldProto));
 
-		listitem.transform.parent = mallDatas[i].curGrid;
+		listitem.transform.parent = mallDatas[i].itemRoot;
 
 		listitem.transform.localPosition = Vector3.zero;
 		listitem.transform.localScale = Vector3.one;
@@ -238,20 +238,20 @@ public partial class UI_Mall : UIWindow
 
 	private void RefreshGold(KeyValuePair<int, SalesData> item, int i)
 	{
-		GameObject listitem = mallDatas[i].curGrid.transform.FindChild(item.Key.ToString()).gameObject;
+		GameObject listitem = mallDatas[i].itemRoot.transform.FindChild(item.Key.ToString()).gameObject;
 		SalesData data = item.Value;
 
 		//数量
 		listitem.transform.GetChild(2).transform.GetChild(0).GetComponent<UILabel>().text = data.name;
 
 		//标价
-		listitem.transform.GetChild(2).transform.GetChild(2).GetComponent<UILabel>().text = "￥" + data.normalPrice + "元";
+		listitem.transform.GetChild(2).transform.GetChild(2).GetComponent<UILabel>().text = "￥" + data.price + "元";
 
 		//钱币icon
 		listitem.transform.GetChild(2).transform.GetChild(3).GetComponent<UISprite>().spriteName = data.iconName;
 		listitem.transform.GetChild(2).transform.GetChild(3).GetComponent<UIWidget>().width = listitem.transform.GetChild(2).transform.GetChild(3).GetComponent<UISprite>().GetAtlasSprite().width;
 		listitem.transform.GetChild(2).transform.GetChild(3).GetComponent<UIWidget>().height = listitem.transform.GetChild(2).transform.GetChild(3).GetComponent<UISprite>().GetAtlasSprite().height;
-		if (mallDatas[i].curType == MallType.GOLD)
+		if (mallDatas[i].mallType == MallType.GOLD)
 		{
 			listitem.transform.GetChild(2).transform.GetChild(3).localScale = new Vector3(1.4f, 1.4f, 1f);
 		}
@@ -265,16 +265,16 @@ public partial class UI_Mall : UIWindow
 
 		//首冲标志显示
 		listitem.transform.GetChild(2).GetChild(8).GetComponent<UISprite>().spriteName = data.flachIcon;
-		listitem.transform.GetChild(2).GetChild(8).GetChild(0).GetComponent<UILabel>().text = data.limitPrice.ToString();
+		listitem.transform.GetChild(2).GetChild(8).GetChild(0).GetComponent<UILabel>().text = data.DiscountPrice.ToString();
 		if (!data.IsShowSalesLine)
 		{
 			listitem.transform.GetChild(2).GetChild(8).localPosition += new Vector3(0, 15, 0);
 		}
 
 		//赠送
-		if (data.remarks != " ")
+		if (data.remark != " ")
 		{
-			listitem.transform.GetChild(2).GetChild(9).GetChild(0).GetComponent<UILabel>().text = data.remarks;
+			listitem.transform.GetChild(2).GetChild(9).GetChild(0).GetComponent<UILabel>().text = data.remark;
 			listitem.transform.GetChild(2).GetChild(9).gameObject.SetActive(true);
 			listitem.transform.GetChild(0).GetChild(7).gameObject.SetActive(true);
 
@@ -298,14 +298,14 @@ public partial class UI_Mall : UIWindow
 	{
 		GameObject listitem = (GameObject)(Instantiate(giftProto));
 
-		listitem.transform.parent = mallDatas[mallDatas.Count - 1].curGrid;
+		listitem.transform.parent = mallDatas[mallDatas.Count - 1].itemRoot;
 		listitem.transform.localPosition = Vector3.zero;
 		listitem.transform.localScale = Vector3.one;
 		listitem.transform.name = item.Key.ToString();
 
 		//对特定id进行判断
-		if (Global.Instance.platformType == ThirdPlatformType.Platform_Lenovo
-			|| Global.Instance.platformType == ThirdPlatformType.Platform_Lenovo_offic)
+		if (Global.Instance.mPlatformType == ThirdPlatformType.Platform_Lenovo
+			|| Global.Instance.mPlatformType == ThirdPlatformType.Platform_Lenovo_offic)
 		{
 			if (item.Key >= 121 && item.Key <= 140)
 			{
@@ -326,28 +326,28 @@ public partial class UI_Mall : UIWindow
 	{
 		SalesData data = item.Value;
 
-		GameObject listitem = mallDatas[mallDatas.Count - 1].curGrid.transform.FindChild(item.Key.ToString()).gameObject;
+		GameObject listitem = mallDatas[mallDatas.Count - 1].itemRoot.transform.FindChild(item.Key.ToString()).gameObject;
 
 		listitem.transform.GetChild(0).GetChild(3).GetComponent<UILabel>().text = data.name;
 
 		listitem.transform.GetChild(2).GetChild(2).GetChild(1).GetComponent<UILabel>().text = data.buyGold;
-		if (data.remarks != " ")
+		if (data.remark != " ")
 		{
-			listitem.transform.GetChild(0).GetChild(5).GetChild(0).GetComponent<UILabel>().text = data.remarks;
+			listitem.transform.GetChild(0).GetChild(5).GetChild(0).GetComponent<UILabel>().text = data.remark;
 			listitem.transform.GetChild(0).GetChild(5).gameObject.SetActive(true);
 			listitem.transform.GetChild(1).GetChild(8).gameObject.SetActive(true);
 		}
 
 		//礼包内每门炮台的显示
-		for (int j = 0; j < data.giftsCount.Count; j++)
+		for (int j = 0; j < data.subItems.Count; j++)
 		{
 			GameObject pistol = (GameObject)Instantiate(listitem.transform.GetChild(0).GetChild(2).GetChild(0).gameObject);
 			pistol.transform.parent = listitem.transform.GetChild(0).GetChild(2).transform;
 			pistol.transform.localPosition = Vector3.zero;
 			pistol.transform.localScale = Vector3.one;
 
-			pistol.transform.GetChild(4).GetComponent<UISprite>().spriteName = data.giftsCount[j].iconName;
-			pistol.transform.GetChild(0).GetComponent<UILabel>().text = data.giftsCount[j].name;
+			pistol.transform.GetChild(4).GetComponent<UISprite>().spriteName = data.subItems[j].iconName;
+			pistol.transform.GetChild(0).GetComponent<UILabel>().text = data.subItems[j].name;
 			pistol.transform.GetChild(1).localPosition += new Vector3(5, 0, 0);
 
 			pistol.transform.GetChild(4).localScale = new Vector3(pistol.transform.GetChild(4).GetComponent<UISprite>().GetAtlasSprite().width * 0.0116279069f,
@@ -357,12 +357,12 @@ public partial class UI_Mall : UIWindow
 			pistol.transform.GetChild(1).GetComponent<UIWidget>().width = pistol.transform.GetChild(1).GetComponent<UISprite>().GetAtlasSprite().width;
 			pistol.transform.GetChild(1).GetComponent<UIWidget>().height = pistol.transform.GetChild(1).GetComponent<UISprite>().GetAtlasSprite().height;
 
-			if (data.giftsCount.Count - 1 == j)
+			if (data.subItems.Count - 1 == j)
 			{
 				pistol.transform.GetChild(1).gameObject.SetActive(false);
 			}
 
-			if (data.giftsCount.Count == 2)
+			if (data.subItems.Count == 2)
 			{
 				pistol.transform.parent.localPosition += new Vector3(5, 0, 0);
 				pistol.transform.GetChild(1).localPosition += new Vector3(50, 0, 0);
@@ -371,14 +371,14 @@ public partial class UI_Mall : UIWindow
 			}
 
 			//unique
-			if (data.giftType == "vip")
+			if (data._langStr == "vip")
 			{
 				listitem.transform.GetChild(2).GetChild(0).GetComponent<UISprite>().color = new Color(249f / 255f, 61f / 255f, 50f / 255f);
 				listitem.transform.GetChild(2).GetChild(3).GetComponent<UISprite>().color = new Color(180f / 255f, 19f / 255f, 34f / 255f);
 
 				pistol.transform.parent.GetComponent<UIGrid>().cellWidth = 150;
 
-				if (data.giftsCount[j].weaponId == "all_weapon")
+				if (data.subItems[j]._typeName == "all_weapon")
 				{
 					ShowWeaponNumber(pistol.transform.GetChild(3).gameObject, 32, pistol.transform.GetChild(2).gameObject);
 					pistol.transform.GetChild(2).localScale = new Vector3(0.75f, 0.75f, 0);
@@ -387,23 +387,23 @@ public partial class UI_Mall : UIWindow
 			//common
 			else
 			{
-				WeaponProp weaponProperty = DataManager.Instance.GetWeaponProp(data.giftsCount[j].weaponId);
-				ShowWeaponNumber(pistol.transform.GetChild(3).gameObject, weaponProperty.attack, pistol.transform.GetChild(2).gameObject);
+				WeaponProp weaponProperty = DataManager.Instance.GetWeaponProp(data.subItems[j]._typeName);
+				ShowWeaponNumber(pistol.transform.GetChild(3).gameObject, weaponProperty.cost, pistol.transform.GetChild(2).gameObject);
 			}
 
-			if (data.giftType == "RMBGift")
+			if (data._langStr == "RMBGift")
 			{
 				listitem.transform.GetChild(2).GetChild(2).gameObject.SetActive(false);
 				listitem.transform.GetChild(2).GetChild(5).gameObject.SetActive(false);
 				listitem.transform.GetChild(0).GetChild(7).gameObject.SetActive(true);
 				listitem.transform.GetChild(0).GetChild(7).GetChild(0).GetChild(1).GetComponent<UILabel>().text = data.buyGold;
 				listitem.transform.GetChild(0).GetChild(7).GetChild(1).GetChild(1).GetComponent<UILabel>().text = data.buyDiamondCount;
-				listitem.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = data.limitPrice;
+				listitem.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = data.DiscountPrice;
 				listitem.transform.GetChild(0).GetChild(1).GetComponent<UILabel>().text = "原价￥";
 				listitem.transform.GetChild(0).GetChild(1).GetChild(0).gameObject.SetActive(false);
 				listitem.transform.GetChild(0).GetChild(1).GetChild(1).GetComponent<UILabel>().text = data.discount + "元";
 			}
-			if (data.giftsCount.Count == 1)//如果这个大炮只有1门
+			if (data.subItems.Count == 1)//如果这个大炮只有1门
 			{
 				pistol.transform.localPosition = new Vector3(90, 0, 0);
 				pistol.transform.localScale = new Vector3(0.8f, 0.8f, 1);
@@ -419,11 +419,11 @@ public partial class UI_Mall : UIWindow
 	private void InitWeapon(KeyValuePair<int, SalesData> item, int i)
 	{
 		SalesData data = item.Value;
-		if (!WeaponManager.Instance.m_listProto.Contains(DataManager.Instance.GetWeaponType(data.weaponId)))
+		if (!WeaponManager.Instance.m_listProto.Contains(DataManager.Instance.GetWeaponType(data._typeName)))
 			return;
 
 		GameObject listitem = (GameObject)(Instantiate(weaponAttibuteProto));
-		listitem.transform.parent = mallDatas[i].curGrid;
+		listitem.transform.parent = mallDatas[i].itemRoot;
 		listitem.transform.localPosition = Vector3.zero;
 		listitem.transform.localScale = Vector3.one;
 		listitem.gameObject.SetActive(true);
@@ -435,10 +435,10 @@ public partial class UI_Mall : UIWindow
 	{
 		SalesData data = item.Value;
 
-		if (!WeaponManager.Instance.m_listProto.Contains(DataManager.Instance.GetWeaponType(data.weaponId)))
+		if (!WeaponManager.Instance.m_listProto.Contains(DataManager.Instance.GetWeaponType(data._typeName)))
 			return;
 
-		GameObject listitem = mallDatas[i].curGrid.transform.FindChild(data.id.ToString()).gameObject;
+		GameObject listitem = mallDatas[i].itemRoot.transform.FindChild(data.id.ToString()).gameObject;
 
 		listitem.transform.GetChild(0).GetChild(3).GetComponent<UILabel>().text = data.name;
 
@@ -450,7 +450,7 @@ public partial class UI_Mall : UIWindow
 	/// </summary>
 	private void _loadUpGradeCannonData()
 	{
-		foreach (KeyValuePair<string, WeaponPropExt02> attibute in DataManager.Instance.weaponProperty["BLAST_CANNON"].ext2)
+		foreach (KeyValuePair<string, WeaponPropExt02> attibute in DataManager.Instance.weaponPropList["BLAST_CANNON"].propID)
 		{
 			GameObject go = (GameObject)Instantiate(weaponAttributeGird);
 			go.transform.parent = grid_dataGrid.transform;
@@ -480,19 +480,19 @@ public partial class UI_Mall : UIWindow
 
 		if (index >= 41 && index <= 60)
 		{
-			WeaponType curType = DataManager.Instance.GetWeaponType(DataManager.Instance.salesTable[index].weaponId);
-			SalesData data = DataManager.Instance.salesTable[index];
+			WeaponType curType = DataManager.Instance.GetWeaponType(DataManager.Instance._saleDataDict[index]._typeName);
+			SalesData data = DataManager.Instance._saleDataDict[index];
 			if (go.name == "ButtonGreen")
 			{
-				PayManager.Instance.PayRequest(float.Parse(data.normalPrice), cbAfterPayResult, "R" + data.id, "RentWeapon");
+				PayManager.Instance.PayRequest(float.Parse(data.price), cbAfterPayResult, "R" + data.id, "RentWeapon");
 				//播效
-				ParticleForUI.Instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, go.transform.position, 1f);
+				ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, go.transform.position, 1f);
 			}
 			if (go.name == "ButtonYellow")
 			{
 				PayManager.Instance.PayRequest(float.Parse(data.buyYellowGold), cbAfterPayResult, "W" + data.id, "BuyWeapon");
 				//播效
-				ParticleForUI.Instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, go.transform.position, 1f);
+				ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, go.transform.position, 1f);
 			}
 		}
 	}
@@ -507,10 +507,10 @@ public partial class UI_Mall : UIWindow
 		//购买金币
 		if (index >= 1 && index <= 20)
 		{
-			onClickData = DataManager.Instance.salesTable[index];
+			onClickData = DataManager.Instance._saleDataDict[index];
 			if (PayManager.Instance.isLenovo)
 			{
-				UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_LenovoBox, onClickData.id.ToString(), OnPaySale);
+				UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_LenovoBox, onClickData.id.ToString(), OnPaySale);
 			}
 			else
 			{
@@ -520,10 +520,10 @@ public partial class UI_Mall : UIWindow
 		//购买钻石
 		if (index >= 21 && index <= 40)
 		{
-			onClickData = DataManager.Instance.salesTable[index];
+			onClickData = DataManager.Instance._saleDataDict[index];
 			if (PayManager.Instance.isLenovo)
 			{
-				UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_LenovoBox, onClickData.id.ToString(), OnPaySale);
+				UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_LenovoBox, onClickData.id.ToString(), OnPaySale);
 			}
 			else
 			{
@@ -533,7 +533,7 @@ public partial class UI_Mall : UIWindow
 		//6炮礼包
 		if (index >= 100 && index <= 120)
 		{
-			onClickData = DataManager.Instance.salesTable[index];
+			onClickData = DataManager.Instance._saleDataDict[index];
 			if (go.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text == "已拥有")
 				return;
 
@@ -541,10 +541,10 @@ public partial class UI_Mall : UIWindow
 		}
 		if (index >= 121 && index <= 140)
 		{
-			onClickData = DataManager.Instance.salesTable[index];
+			onClickData = DataManager.Instance._saleDataDict[index];
 			if (PayManager.Instance.isLenovo)
 			{
-				UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_LenovoBox, onClickData.id.ToString(), OnPaySale);
+				UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_LenovoBox, onClickData.id.ToString(), OnPaySale);
 			}
 			else
 			{
@@ -560,7 +560,7 @@ public partial class UI_Mall : UIWindow
 
 	public void OnPaySale(string msg)
 	{
-		if (onClickData.type == MallType.GOLD)
+		if (onClickData.mallType == MallType.GOLD)
 		{
 			if (msg == null)
 			{
@@ -568,18 +568,18 @@ public partial class UI_Mall : UIWindow
 			}
 			if (msg == "DiscountCard")
 			{
-				PayManager.Instance.PayRequest(float.Parse(onClickData.salePrice), new PayResultHandler(OnPayDisCountCardResult), "d" + onClickData.id, msg);
+				PayManager.Instance.PayRequest(float.Parse(onClickData.DiscountPrice), new PayResultHandler(OnPayDisCountCardResult), "d" + onClickData.id, msg);
 			}
 			else if (msg == "FirstunlockRewardActivity")
 			{
-				PayManager.Instance.PayRequest(float.Parse(onClickData.normalPrice), new PayResultHandler(OnPayFirstunlockRewardResult), "c" + onClickData.id, msg);
+				PayManager.Instance.PayRequest(float.Parse(onClickData.price), new PayResultHandler(OnPayFirstunlockRewardResult), "c" + onClickData.id, msg);
 			}
 			else
 			{
-				PayManager.Instance.PayRequest(float.Parse(onClickData.normalPrice), new PayResultHandler(OnPayGoldResult), onClickData.id.ToString(), msg);
+				PayManager.Instance.PayRequest(float.Parse(onClickData.price), new PayResultHandler(OnPayGoldResult), onClickData.id.ToString(), msg);
 			}
 		}
-		else if (onClickData.type == MallType.JEWEL)
+		else if (onClickData.mallType == MallType.JEWEL)
 		{
 			if (msg == null)
 			{
@@ -587,14 +587,14 @@ public partial class UI_Mall : UIWindow
 			}
 			if (msg == "DiscountCard")
 			{
-				PayManager.Instance.PayRequest(float.Parse(onClickData.salePrice), new PayResultHandler(OnPayDisCountCardResult), "d" + onClickData.id, msg);
+				PayManager.Instance.PayRequest(float.Parse(onClickData.DiscountPrice), new PayResultHandler(OnPayDisCountCardResult), "d" + onClickData.id, msg);
 			}
 			else
 			{
-				PayManager.Instance.PayRequest(float.Parse(onClickData.normalPrice), new PayResultHandler(OnPayDiamondResult), onClickData.id.ToString(), msg);
+				PayManager.Instance.PayRequest(float.Parse(onClickData.price), new PayResultHandler(OnPayDiamondResult), onClickData.id.ToString(), msg);
 			}
 		}
-		else if (onClickData.type == MallType.GiftBag)
+		else if (onClickData.mallType == MallType.GiftBag)
 		{
 			if (msg == null)
 			{
@@ -603,7 +603,7 @@ public partial class UI_Mall : UIWindow
 
 			if (onClickData.id >= 100 && onClickData.id <= 120)
 			{
-				Transform trans = mallDatas[3].curGrid.transform.FindChild(onClickData.id.ToString());
+				Transform trans = mallDatas[3].itemRoot.transform.FindChild(onClickData.id.ToString());
 				string saleString = trans.GetChild(0).GetChild(0).GetComponent<UILabel>().text.Substring(1);
 
 				float buyPrice = 0;
@@ -622,7 +622,7 @@ public partial class UI_Mall : UIWindow
 
 			if (onClickData.id >= 121 && onClickData.id <= 140)
 			{
-				PayManager.Instance.PayRequest(float.Parse(onClickData.limitPrice),
+				PayManager.Instance.PayRequest(float.Parse(onClickData.DiscountPrice),
 					new PayResultHandler(OnPayGiftBagResult), onClickData.id.ToString(), msg);
 			}
 		}
@@ -634,9 +634,9 @@ public partial class UI_Mall : UIWindow
 	public void FirstBuy()
 	{
 		//金币以及钻石购买后把首冲状态改为not_first
-		if (Global.Instance.player.isFirstBuy)
+		if (Global.Instance.newPlayer.isFirstLogin)
 		{
-			Global.Instance.player.isFirstBuy = false;
+			Global.Instance.newPlayer.isFirstLogin = false;
 		}
 	}
 
@@ -657,17 +657,17 @@ public partial class UI_Mall : UIWindow
 		}
 		if (content != null)
 		{
-			UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, content);
+			UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, content);
 		}
 	}
 
 	private void OnPayGoldOkCallBack()
 	{
-		ParticleForUI.Instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, MainLogic.Instance.PointScreenToUI(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f)), 1f);
+		ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, MainLogic.instance.PointScreenToUI(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f)), 1f);
 
 		UI_VIP.Instance.OnOtherUIRecharge();
 
-		SoundManager.Instance.PlaySound(SoundEffect.Effect_LevelUp);
+		SoundManager.inst.PlaySound(SoundEffect.Effect_LevelUp);
 	}
 
 	private void OnPayOkCallBack()
@@ -678,7 +678,7 @@ public partial class UI_Mall : UIWindow
 	private void OnPayMonthCardOkCallBack()
 	{
 		UI_VIP.Instance.OnOtherUIRecharge();
-		UI_ContinuousLogin.Instance.RefreshUI();
+		UI_ContinuousLogin.ins.RefreshUI();
 	}
 
 	#region 支付确定回调
@@ -688,16 +688,16 @@ public partial class UI_Mall : UIWindow
 
 		if (msg == "GoldMall")
 		{
-			UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, tiShiText, OnPayGoldOkCallBack);
+			UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, tiShiText, OnPayGoldOkCallBack);
 		}
 		else if (msg == "MonthCard")
 		{
 			tiShiText = ("恭喜您成功购买月卡，连续30天每天可领取" + NetLogic.Instance.head + "金币!");
-			UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, tiShiText, OnPayMonthCardOkCallBack);
+			UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, tiShiText, OnPayMonthCardOkCallBack);
 		}
 		else
 		{
-			UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, tiShiText, OnPayOkCallBack);
+			UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, tiShiText, OnPayOkCallBack);
 		}
 	}
 	#endregion
@@ -708,11 +708,11 @@ public partial class UI_Mall : UIWindow
 		if (ret == 0)
 		{
 
-			SalesData data = DataManager.Instance.salesTable[int.Parse(msg.Substring(1))];
+			SalesData data = DataManager.Instance._saleDataDict[int.Parse(msg.Substring(1))];
 			GetOnPayMall(data, msg.Substring(0, 1));
 			ShowPayOkMsg("WeaponMall");
 
-			MainLogic.Instance.WhenPaySendTime(cost);
+			MainLogic.instance.WhenPaySendTime(cost);
 		}
 		else
 		{
@@ -729,14 +729,14 @@ public partial class UI_Mall : UIWindow
 	{
 		if (ret == 0)
 		{
-			string weaponName = DataManager.Instance.salesTable[int.Parse(msg.Substring(1))].weaponId;
+			string weaponName = DataManager.Instance._saleDataDict[int.Parse(msg.Substring(1))]._typeName;
 			WeaponProp weaponProperty = DataManager.Instance.GetWeaponProp(weaponName);
 
 			GetOnPayWeaponAttribute(weaponProperty, msg);
 
 			ShowPayOkMsg("WeaponMall");
 
-			MainLogic.Instance.WhenPaySendTime(cost);
+			MainLogic.instance.WhenPaySendTime(cost);
 		}
 		else
 		{
@@ -746,17 +746,17 @@ public partial class UI_Mall : UIWindow
 
 	public void OnPayGoldResult(int ret, float cost, string msg)
 	{
-		UIMessageBox.Instance.HideMessageBox();
+		UIMessageBox.instance.HideMessageBox();
 
 		if (ret == 0)
 		{
-			SalesData data = DataManager.Instance.salesTable[int.Parse(msg)];
+			SalesData data = DataManager.Instance._saleDataDict[int.Parse(msg)];
 
 			GetOnPayMall(data, string.Empty);
 
 			ShowPayOkMsg("GoldMall");
 
-			MainLogic.Instance.WhenPaySendTime(cost);
+			MainLogic.instance.WhenPaySendTime(cost);
 		}
 		else
 		{
@@ -768,10 +768,10 @@ public partial class UI_Mall : UIWindow
 	{
 		if (ret == 0)
 		{
-			SalesData data = DataManager.Instance.disCountSalesTable[int.Parse(msg.Substring(1))];
+			SalesData data = DataManager.Instance._saleDataDictEx[int.Parse(msg.Substring(1))];
 
 			GetOnPayMall(data, msg.Substring(0, 1));
-			if (data.type == MallType.GOLD)
+			if (data.mallType == MallType.GOLD)
 			{
 				ShowPayOkMsg("DiscountCardGold");
 			}
@@ -780,7 +780,7 @@ public partial class UI_Mall : UIWindow
 				ShowPayOkMsg("DiscountCardDiamond");
 			}
 
-			MainLogic.Instance.WhenPaySendTime(cost);
+			MainLogic.instance.WhenPaySendTime(cost);
 		}
 		else
 		{
@@ -790,17 +790,17 @@ public partial class UI_Mall : UIWindow
 
 	public void OnPayFirstunlockRewardResult(int ret, float cost, string msg)
 	{
-		UIMessageBox.Instance.HideMessageBox();
+		UIMessageBox.instance.HideMessageBox();
 
 		if (ret == 0)
 		{
-			SalesData data = DataManager.Instance.salesTable[int.Parse(msg.Substring(1))];
+			SalesData data = DataManager.Instance._saleDataDict[int.Parse(msg.Substring(1))];
 
 			GetOnPayMall(data, msg.Substring(0, 1));
 
 			ShowPayOkMsg("FirstunlockRewardActivity");
 
-			MainLogic.Instance.WhenPaySendTime(cost);
+			MainLogic.instance.WhenPaySendTime(cost);
 		}
 		else
 		{
@@ -810,18 +810,18 @@ public partial class UI_Mall : UIWindow
 
 	public void OnPayDiamondResult(int ret, float cost, string msg)
 	{
-		UIMessageBox.Instance.HideMessageBox();
+		UIMessageBox.instance.HideMessageBox();
 
 		if (ret == 0)
 		{
-			SalesData data = DataManager.Instance.salesTable[int.Parse(msg)];
+			SalesData data = DataManager.Instance._saleDataDict[int.Parse(msg)];
 			GetOnPayMall(data, string.Empty);
 
 			UI_Barrage.Instance.RefreshGoldDiamond();
 			UI_Boat.Instance.FlashDiamondNum();
 			ShowPayOkMsg("DiamondMall");
 
-			MainLogic.Instance.WhenPaySendTime(cost);
+			MainLogic.instance.WhenPaySendTime(cost);
 		}
 		else
 		{
@@ -833,15 +833,15 @@ public partial class UI_Mall : UIWindow
 	{
 		if (ret == 0)
 		{
-			SalesData data = DataManager.Instance.salesTable[int.Parse(msg)];
+			SalesData data = DataManager.Instance._saleDataDict[int.Parse(msg)];
 			GetOnPayMall(data, string.Empty);
 			ShowPayOkMsg("GiftMall");
 			RefreshGift();
-			MainLogic.Instance.WhenPaySendTime(cost);
+			MainLogic.instance.WhenPaySendTime(cost);
 
-			if (data.giftsCount[0].weaponId != "all_weapon")
+			if (data.subItems[0]._typeName != "all_weapon")
 			{
-				WeaponManager.Instance.ChangerCurWeapon(DataManager.Instance.GetWeaponType(data.giftsCount[0].weaponId));
+				WeaponManager.Instance.ChangerCurWeapon(DataManager.Instance.GetWeaponType(data.subItems[0]._typeName));
 			}
 		}
 		else
@@ -856,7 +856,7 @@ public partial class UI_Mall : UIWindow
 		{
 			NetLogic.Instance.SendBuyMonthlyCardRequest();
 			ShowPayOkMsg("MonthCard");
-			MainLogic.Instance.WhenPaySendTime(cost);
+			MainLogic.instance.WhenPaySendTime(cost);
 
 			MainLogic.Save();
 		}
@@ -868,15 +868,15 @@ public partial class UI_Mall : UIWindow
 
 	public void GetOnPayMall(SalesData post, string postCharacter)
 	{
-		switch (post.type)
+		switch (post.mallType)
 		{
 			case MallType.GOLD:
 				{
 					//金币以及钻石购买后把首冲状态改为not_first
-					Global.Instance.player.gold += int.Parse(post.limitPrice) + post.discount;
+					Global.Instance.newPlayer.gold += int.Parse(post._value) + post._specialValue;
 
 					//购物返利金币增加计算
-					Global.Instance.player.gold += int.Parse(post.limitPrice) * (int)(VIPNum * 100) / 100;
+					Global.Instance.newPlayer.gold += int.Parse(post._value) * (int)(VIPNum * 100) / 100;
 					FirstBuy();
 					DisplayFirstBuy();
 				}
@@ -884,18 +884,18 @@ public partial class UI_Mall : UIWindow
 
 			case MallType.JEWEL:
 				{
-					Global.Instance.player.diamond += int.Parse(post.limitPrice) + post.discount;
-					Global.Instance.player.diamond += int.Parse(post.limitPrice) * (int)(VIPNum * 100) / 100;
+					Global.Instance.newPlayer.diamondNum += int.Parse(post._value) + post._specialValue;
+					Global.Instance.newPlayer.diamondNum += int.Parse(post._value) * (int)(VIPNum * 100) / 100;
 					FirstBuy();
 					DisplayFirstBuy();
 				}
 				break;
 			case MallType.GiftBag:
 				{
-					Global.Instance.player.gold += int.Parse(post.buyGold);
-					Global.Instance.player.diamond += int.Parse(post.buyDiamondCount);
+					Global.Instance.newPlayer.gold += int.Parse(post.buyGold);
+					Global.Instance.newPlayer.diamondNum += int.Parse(post.buyDiamondCount);
 
-					GameObject gift = mallDatas[3].curGrid.transform.FindChild(post.id.ToString()).gameObject;
+					GameObject gift = mallDatas[3].itemRoot.transform.FindChild(post.id.ToString()).gameObject;
 
 					//6炮礼包
 					if (post.id >= 100 && post.id <= 120)
@@ -911,10 +911,10 @@ public partial class UI_Mall : UIWindow
 				break;
 			case MallType.WEAPON:
 				{
-					GameObject gift = mallDatas[0].curGrid.FindChild(post.id.ToString()).gameObject;
+					GameObject gift = mallDatas[0].itemRoot.FindChild(post.id.ToString()).gameObject;
 
-					WeaponType weaponType = DataManager.Instance.GetWeaponType(post.weaponId);
-					if (!Global.Instance.player.weaponHaveData.ContainsKey(weaponType))
+					WeaponType weaponType = DataManager.Instance.GetWeaponType(post._typeName);
+					if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
 					{
 						string tiShiText = string.Empty;
 						DateTime dt = System.DateTime.Now;
@@ -948,7 +948,7 @@ public partial class UI_Mall : UIWindow
 						//租借一个已经拥有的武器
 						if (postCharacter == "R")
 						{
-							WeaponListAttrib temp = Global.Instance.player.weaponHaveData[weaponType];
+							WeaponListAttrib temp = Global.Instance.newPlayer.weaponListAttirb[weaponType];
 							temp.rentLength += post.rentLength;
 
 							CountDown(weaponType);
@@ -956,7 +956,7 @@ public partial class UI_Mall : UIWindow
 						else if (postCharacter == "W" || postCharacter == "e")
 						{
 							//购买一个已经拥有的武器
-							Global.Instance.player.weaponHaveData[weaponType].isRent = 0;
+							Global.Instance.newPlayer.weaponListAttirb[weaponType].isRent = 0;
 
 							//隐藏按钮和租借
 							HaveWeapon(gift, 0);
@@ -985,11 +985,11 @@ public partial class UI_Mall : UIWindow
 	public void GetOnPayWeaponAttribute(WeaponProp weaponProperty, string msg)
 	{
 		//得到武器名字
-		string weaponName = DataManager.Instance.salesTable[int.Parse(msg.Substring(1))].weaponId;
+		string weaponName = DataManager.Instance._saleDataDict[int.Parse(msg.Substring(1))]._typeName;
 		if (msg.Substring(0, 1) == "U")
 		{
 			WeaponType curType = DataManager.Instance.GetWeaponType(weaponName);
-			Global.Instance.player.weaponData[curType].cannonRating = weaponProperty.ext2["CIR"].property.Count - 1;
+			Global.Instance.newPlayer.weaponAttribs[curType].cannonRating = weaponProperty.propID["CIR"].Propertys.Count - 1;
 
 			Transform tran = grid_dataGrid.transform.FindChild("CIR");
 			RefreshWeaponAttribute(tran, "CIR", weaponProperty);
@@ -997,7 +997,7 @@ public partial class UI_Mall : UIWindow
 		else if (msg.Substring(0, 1) == "Z")
 		{
 			WeaponType curType = DataManager.Instance.GetWeaponType(weaponName);
-			Global.Instance.player.weaponData[curType].cannonRatingEx = weaponProperty.ext2["CIRRatio"].property.Count - 1;
+			Global.Instance.newPlayer.weaponAttribs[curType].cannonRatingEx = weaponProperty.propID["CIRRatio"].Propertys.Count - 1;
 
 			Transform tran = grid_dataGrid.transform.FindChild("CIRRatio");
 			RefreshWeaponAttribute(tran, "CIRRatio", weaponProperty);
@@ -1028,11 +1028,11 @@ public partial class UI_Mall : UIWindow
 		go.GetChild(1).GetComponent<UISlider>().value = 1f;
 
 		//最高级时提示信息
-		go.GetChild(3).GetChild(0).GetComponent<UILabel>().text = weaponProperty.ext2[key].property[weaponProperty.ext2[key].property.Count - 1].propertyBrief;
+		go.GetChild(3).GetChild(0).GetComponent<UILabel>().text = weaponProperty.propID[key].Propertys[weaponProperty.propID[key].Propertys.Count - 1].propertyBrief;
 
 		//后边加特效
-		ParticleForUI.Instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, go.GetChild(0).position, 1f);
-		SoundManager.Instance.PlaySound(SoundEffect.SE_SubmarineUp_success);
+		ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, go.GetChild(0).position, 1f);
+		SoundManager.inst.PlaySound(SoundEffect.SE_SubmarineUp_success);
 	}
 
 	private void BuyGiftBagResult(string msg, GameObject go)
@@ -1040,20 +1040,20 @@ public partial class UI_Mall : UIWindow
 		int weaponType = 0;
 		if (msg == "104")
 		{
-			for (int j = 0; j < DataManager.Instance.salesTable[int.Parse(msg)].giftsCount.Count; j++)
+			for (int j = 0; j < DataManager.Instance._saleDataDict[int.Parse(msg)].subItems.Count; j++)
 			{
 
 				DateTime dt = System.DateTime.Now;
-				if (DataManager.Instance.salesTable[int.Parse(msg)].giftsCount[j].weaponId == "all_weapon")
+				if (DataManager.Instance._saleDataDict[int.Parse(msg)].subItems[j]._typeName == "all_weapon")
 				{
-					SalesData temp = DataManager.Instance.salesTable[int.Parse(msg)].giftsCount[j];
+					SalesData temp = DataManager.Instance._saleDataDict[int.Parse(msg)].subItems[j];
 
 					//添加全部炮台
-					foreach (KeyValuePair<int, SalesData> saleinfo in DataManager.Instance.salesTable)
+					foreach (KeyValuePair<int, SalesData> saleinfo in DataManager.Instance._saleDataDict)
 					{
-						if (saleinfo.Value.type == MallType.WEAPON)
+						if (saleinfo.Value.mallType == MallType.WEAPON)
 						{
-							WeaponType curWeaponType = DataManager.Instance.GetWeaponType(saleinfo.Value.weaponId);
+							WeaponType curWeaponType = DataManager.Instance.GetWeaponType(saleinfo.Value._typeName);
 							if (!WeaponManager.Instance.m_listProto.Contains(curWeaponType))
 								continue;
 
@@ -1067,17 +1067,17 @@ public partial class UI_Mall : UIWindow
 						}
 					}
 				}
-				if (DataManager.Instance.salesTable[int.Parse(msg)].giftsCount[j].boat == "boat")
+				if (DataManager.Instance._saleDataDict[int.Parse(msg)].subItems[j]._mainTypeName == "boat")
 				{
 					SubmarineManager.Instance.GetCurSubmarineAttrib().m_ShopUnlock = true;
 					UI_Main.Instance.UnlockSubMAttrib(true);
-					UI_Boat.Instance.HireSubmarine(DataManager.Instance.salesTable[int.Parse(msg)].giftsCount[j].rentLength);
+					UI_Boat.Instance.HireSubmarine(DataManager.Instance._saleDataDict[int.Parse(msg)].subItems[j].rentLength);
 				}
 			}
 		}
 		else
 		{
-			BuyGiftWeapon(DataManager.Instance.salesTable[int.Parse(msg)]);
+			BuyGiftWeapon(DataManager.Instance._saleDataDict[int.Parse(msg)]);
 		}
 		UI_MessageBoard.Instance.ShowMessageBoard("购买成功！", IconType.IT_None, MsgBoardPos.MBP_Middle, MsgBoardBg.MBT_Solid, 2f, 0, true);
 		RefreshGift();
@@ -1085,14 +1085,14 @@ public partial class UI_Mall : UIWindow
 
 	private void BuyGiftWeapon(SalesData post)
 	{
-		for (int j = 0; j < post.giftsCount.Count; j++)
+		for (int j = 0; j < post.subItems.Count; j++)
 		{
-			WeaponType curWeaponType = DataManager.Instance.GetWeaponType(post.giftsCount[j].weaponId);
+			WeaponType curWeaponType = DataManager.Instance.GetWeaponType(post.subItems[j]._typeName);
 			if (!WeaponManager.Instance.m_listProto.Contains(curWeaponType))
 				continue;
 
 			DateTime dt = System.DateTime.Now;
-			SalesData temp = post.giftsCount[j];
+			SalesData temp = post.subItems[j];
 			string tiShiText = string.Empty;
 			MallAddWeapon(temp.rentLength, dt, curWeaponType, 0, tiShiText);
 		}
@@ -1141,17 +1141,17 @@ public partial class UI_Mall : UIWindow
 
 	public void OnUnlockDiamondMsgBoxOk()
 	{
-		UIManager.Instance.OpenWindow(UIViewType.UI_MALL, ("Diamond"));
+		UIManager.instance.OpenWindow(UIViewType.UI_MALL, ("Diamond"));
 	}
 
 	public void OnUnlockGoldMsgBoxOk()
 	{
-		UIManager.Instance.OpenWindow(UIViewType.UI_MALL, ("Gold"));
+		UIManager.instance.OpenWindow(UIViewType.UI_MALL, ("Gold"));
 	}
 
 	public void OnUnlockWeaponMsgBoxOk()
 	{
-		UIManager.Instance.OpenWindow(UIViewType.UI_MALL, ("Weapon"));
+		UIManager.instance.OpenWindow(UIViewType.UI_MALL, ("Weapon"));
 	}
 
 	//重新排列所有列表
@@ -1159,7 +1159,7 @@ public partial class UI_Mall : UIWindow
 	{
 		for (int i = 0; i < mallDatas.Count; i++)
 		{
-			mallDatas[i].curGrid.GetComponent<UIGrid>().Reposition();
+			mallDatas[i].itemRoot.GetComponent<UIGrid>().Reposition();
 		}
 
 		grid_dataGrid.Reposition();
@@ -1213,19 +1213,19 @@ public partial class UI_Mall : UIWindow
 		//上一个选项关闭
 		if (curMallData != null)
 		{
-			curMallData.curListObj.SetActive(false);
-			curMallData.curContainerObj.SetActive(false);
+			curMallData.tabButton.SetActive(false);
+			curMallData.content.SetActive(false);
 		}
 
 		//当前选项打开
 		for (int i = 0; i < mallDatas.Count; i++)
 		{
-			if (curMallType == mallDatas[i].curType)
+			if (curMallType == mallDatas[i].mallType)
 			{
 				curMallData = mallDatas[i];
-				mallDatas[i].curListObj.SetActive(true);
-				mallDatas[i].curContainerObj.SetActive(true);
-				mallDatas[i].arrow.value = 0f;
+				mallDatas[i].tabButton.SetActive(true);
+				mallDatas[i].content.SetActive(true);
+				mallDatas[i].scrollBar.value = 0f;
 
 				break;
 			}
@@ -1249,14 +1249,14 @@ public partial class UI_Mall : UIWindow
 		//增加了vip购物后金币或者钻石的反馈
 
 		//是否显示
-		if ((int)Global.Instance.player.vip <= 0)
+		if ((int)Global.Instance.newPlayer.rechargeDiamond <= 0)
 		{
 			if (curMallType == MallType.GOLD || curMallType == MallType.JEWEL)
 			{
 				vipDiscountLabel.gameObject.SetActive(true);
 
-				vipDiscountLabel.transform.GetChild(0).GetComponent<UILabel>().text = (DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.Instance.GetVipLevel((int)Global.Instance.player.vip)) * 100) + "%";
-				VIPNum = (float)DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.Instance.GetVipLevel((int)Global.Instance.player.vip)) + 0.000001f;
+				vipDiscountLabel.transform.GetChild(0).GetComponent<UILabel>().text = (DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond)) * 100) + "%";
+				VIPNum = (float)DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond)) + 0.000001f;
 			}
 			else
 			{
@@ -1270,9 +1270,9 @@ public partial class UI_Mall : UIWindow
 				vipDiscountLabel.gameObject.SetActive(true);
 				vipDiscountLabel.text = "充值再送";
 
-				vipDiscountLabel.transform.GetChild(0).GetComponent<UILabel>().text = (DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.Instance.GetVipLevel((int)Global.Instance.player.vip)) * 100) + "%";
-				VIPNum = (float)DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.Instance.GetVipLevel((int)Global.Instance.player.vip)) + 0.000001f;
-				int curLevelVip = DataManager.Instance.GetVipLevel((int)Global.Instance.player.vip);
+				vipDiscountLabel.transform.GetChild(0).GetComponent<UILabel>().text = (DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond)) * 100) + "%";
+				VIPNum = (float)DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond)) + 0.000001f;
+				int curLevelVip = DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond);
 				if (curLevelVip > 0)
 				{
 					vipDiscountLabel.transform.GetChild(1).GetChild(0).GetComponent<UISprite>().spriteName = "fish_vip_" + curLevelVip;
@@ -1326,9 +1326,9 @@ public partial class UI_Mall : UIWindow
 	{
 		//增加武器数据
 		WeaponListAttrib temp = new WeaponListAttrib();
-		temp.listProto = weaponType;
+		temp.weaponType = weaponType;
 		temp.isRent = isRent;
-		temp.rentBeginTime = dt;
+		temp.unlockDateTime = dt;
 		temp.rentLength = rentLength;
 
 		//先刷新这里的显示再提示
@@ -1336,13 +1336,13 @@ public partial class UI_Mall : UIWindow
 		UI_Main.Instance.RefreshDiamondCount();
 		UI_Main.Instance.RefreshGoldCount();
 
-		if (!Global.Instance.player.weaponHaveData.ContainsKey(weaponType))
+		if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
 		{
-			Global.Instance.player.weaponHaveData.Add(weaponType, temp);
+			Global.Instance.newPlayer.weaponListAttirb.Add(weaponType, temp);
 		}
 		else
 		{
-			Global.Instance.player.weaponHaveData[weaponType].isRent = (ObscuredInt)((Global.Instance.player.weaponHaveData[weaponType].isRent == 0) ? 0 : isRent);
+			Global.Instance.newPlayer.weaponListAttirb[weaponType].isRent = (ObscuredInt)((Global.Instance.newPlayer.weaponListAttirb[weaponType].isRent == 0) ? 0 : isRent);
 		}
 
 		//移除锁住
@@ -1376,9 +1376,9 @@ public partial class UI_Mall : UIWindow
 
 	private void GenerateTimer(WeaponType weaponType)
 	{
-		WeaponListAttrib temp = Global.Instance.player.weaponHaveData[weaponType];
+		WeaponListAttrib temp = Global.Instance.newPlayer.weaponListAttirb[weaponType];
 
-		TimeSpan ts = System.DateTime.Now - temp.rentBeginTime;
+		TimeSpan ts = System.DateTime.Now - temp.unlockDateTime;
 		double seconds = ts.TotalSeconds;
 		if (seconds < 0)
 		{
@@ -1438,7 +1438,7 @@ public partial class UI_Mall : UIWindow
 	public void RefreshCannonState()
 	{
 		int temp = 0;
-		foreach (KeyValuePair<WeaponType, WeaponListAttrib> have in Global.Instance.player.weaponHaveData)
+		foreach (KeyValuePair<WeaponType, WeaponListAttrib> have in Global.Instance.newPlayer.weaponListAttirb)
 		{
 			if (!WeaponManager.Instance.m_listProto.Contains(have.Key))
 				continue;
@@ -1497,13 +1497,13 @@ public partial class UI_Mall : UIWindow
 		selectIndex.transform.GetChild(0).GetChild(3).GetComponent<UILabel>().effectColor = new Color(119f / 255f, 30f / 255f, 0f);
 		selectIndex.GetComponent<UIButton>().normalSprite = "fish_dapaosj_h";
 
-		SalesData data = DataManager.Instance.salesTable[int.Parse(selectIndex.name)];
+		SalesData data = DataManager.Instance._saleDataDict[int.Parse(selectIndex.name)];
 
-		cannonPriceObj.transform.GetChild(0).GetComponent<UILabel>().text = data.limitPrice;
+		cannonPriceObj.transform.GetChild(0).GetComponent<UILabel>().text = data.DiscountPrice;
 		cannonPriceObj.transform.GetChild(1).GetComponent<UILabel>().text = data.ambitus;
 		//判断是否是主武器,如果是主武器这里显示的就不是租借而是一个已拥有不能操作状态
-		WeaponType weaponType = DataManager.Instance.GetWeaponType(data.weaponId);
-		if (Global.Instance.player.weaponHaveData.ContainsKey(weaponType) && Global.Instance.player.weaponHaveData[weaponType].isRent == 0)
+		WeaponType weaponType = DataManager.Instance.GetWeaponType(data._typeName);
+		if (Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType) && Global.Instance.newPlayer.weaponListAttirb[weaponType].isRent == 0)
 		{
 			rentButton.gameObject.SetActive(false);
 			rentCannonPanel.transform.GetChild(2).gameObject.SetActive(false);
@@ -1521,8 +1521,8 @@ public partial class UI_Mall : UIWindow
 			rentButton.transform.GetChild(0).GetComponent<UILabel>().text = "租" + data.rentLength + "小时";
 			rentButton.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = "租" + data.rentLength + "小时";
 			//租借价格
-			rentButton.transform.GetChild(3).GetComponent<UILabel>().text = "￥" + data.normalPrice + "元";
-			rentButton.transform.GetChild(3).GetChild(0).GetComponent<UILabel>().text = "￥" + data.normalPrice + "元";
+			rentButton.transform.GetChild(3).GetComponent<UILabel>().text = "￥" + data.price + "元";
+			rentButton.transform.GetChild(3).GetChild(0).GetComponent<UILabel>().text = "￥" + data.price + "元";
 			//购买
 			rentCannonPanel.transform.GetChild(4).gameObject.SetActive(true);
 			//租借
@@ -1532,7 +1532,7 @@ public partial class UI_Mall : UIWindow
 			rentCannonPanel.transform.GetComponent<UIButton>().enabled = true;
 			rentCannonPanel.transform.GetChild(4).GetComponent<UILabel>().text = "￥" + data.buyYellowGold + "元";
 			rentCannonPanel.transform.GetChild(4).GetChild(0).GetComponent<UILabel>().text = "￥" + data.buyYellowGold + "元";
-			if (Global.Instance.player.weaponHaveData.ContainsKey(weaponType))
+			if (Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
 			{
 				CountDown(weaponType);
 			}
@@ -1542,7 +1542,7 @@ public partial class UI_Mall : UIWindow
 			}
 		}
 
-		curWeaponType = data.weaponId;
+		curWeaponType = data._typeName;
 		SelectCannonAttitube();
 	}
 
@@ -1550,35 +1550,35 @@ public partial class UI_Mall : UIWindow
 	{
 		WeaponProp weaponProperty = DataManager.Instance.GetWeaponProp(curWeaponType);
 		WeaponType weaponType = DataManager.Instance.GetWeaponType(curWeaponType);
-		foreach (KeyValuePair<string, WeaponPropExt02> attibute in weaponProperty.ext2)
+		foreach (KeyValuePair<string, WeaponPropExt02> attibute in weaponProperty.propID)
 		{
 			Transform go = grid_dataGrid.transform.FindChild(attibute.Key);
-			go.GetChild(0).GetComponent<UILabel>().text = attibute.Value.name;
+			go.GetChild(0).GetComponent<UILabel>().text = attibute.Value._propShowName;
 
 			go.FindChild("YellowButton").GetChild(2).GetComponent<UILabel>().text = "￥" + attibute.Value.buyYellowGold + "元";
 
 			int lv = 0;
-			if (attibute.Value.ratingKey == "CIR")
+			if (attibute.Value.ID == "CIR")
 			{
-				lv = Global.Instance.player.weaponData[weaponType].cannonRating;
+				lv = Global.Instance.newPlayer.weaponAttribs[weaponType].cannonRating;
 			}
-			if (attibute.Value.ratingKey == "CIRRatio")
+			if (attibute.Value.ID == "CIRRatio")
 			{
-				lv = Global.Instance.player.weaponData[weaponType].cannonRatingEx;
+				lv = Global.Instance.newPlayer.weaponAttribs[weaponType].cannonRatingEx;
 			}
-			WeaponPropExt02.PropertyValue PropArray = attibute.Value.property[lv];
-			float value = (float)(lv + 1) / (float)attibute.Value.property.Count;
+			WeaponPropExt02.PropertyValue PropArray = attibute.Value.Propertys[lv];
+			float value = (float)(lv + 1) / (float)attibute.Value.Propertys.Count;
 			go.GetChild(4).GetComponent<UISlider>().value = value;
 
 			//幅格不能大于1
-			value = (float)(lv + 2) / (float)attibute.Value.property.Count;
+			value = (float)(lv + 2) / (float)attibute.Value.Propertys.Count;
 			go.GetChild(1).GetComponent<UISlider>().value = value > 1 ? 1 : value;
 
-			go.GetChild(2).GetChild(3).GetComponent<UILabel>().text = PropArray.levelUpCost.ToString();
+			go.GetChild(2).GetChild(3).GetComponent<UILabel>().text = PropArray.Cost.ToString();
 			go.GetChild(3).GetChild(0).GetComponent<UILabel>().text = PropArray.propertyBrief;
 
 			//已满级
-			if (lv + 1 >= attibute.Value.property.Count)
+			if (lv + 1 >= attibute.Value.Propertys.Count)
 			{
 				go.GetChild(0).transform.localPosition -= new Vector3(0, go.GetChild(0).transform.localPosition.y, 0);
 				go.GetChild(0).GetComponent<UIAnchor>().relativeOffset = Vector2.zero;
@@ -1605,7 +1605,7 @@ public partial class UI_Mall : UIWindow
 				go.GetChild(3).GetChild(1).gameObject.SetActive(true);
 				go.GetChild(3).GetChild(2).gameObject.SetActive(true);
 				go.GetChild(6).gameObject.SetActive(true);
-				go.GetChild(3).GetChild(2).GetComponent<UILabel>().text = attibute.Value.property[lv + 1].propertyBrief;
+				go.GetChild(3).GetChild(2).GetComponent<UILabel>().text = attibute.Value.Propertys[lv + 1].propertyBrief;
 
 				UpdataLevelUpBtnState(go, attibute.Key, lv, attibute.Value);
 
@@ -1627,14 +1627,14 @@ public partial class UI_Mall : UIWindow
 	/// <param name="ratingKey"></param>
 	private void UpdataLevelUpBtnState(Transform go, string key, int lv, WeaponPropExt02 ratingKey)
 	{
-		bool flag = Global.Instance.player.level >= ratingKey.property[lv].level;
+		bool flag = Global.Instance.newPlayer.level >= ratingKey.Propertys[lv].level;
 		go.GetChild(2).GetComponent<UIButton>().isEnabled = flag;
 		go.GetChild(2).GetChild(1).gameObject.SetActive(flag);
 		go.GetChild(2).GetChild(2).gameObject.SetActive(flag);
 		go.GetChild(2).GetChild(3).gameObject.SetActive(flag);
 		go.GetChild(2).GetChild(4).gameObject.SetActive(!flag);
 
-		go.GetChild(2).GetChild(4).GetComponent<UILabel>().text = ratingKey.property[lv].level + "级解锁";
+		go.GetChild(2).GetChild(4).GetComponent<UILabel>().text = ratingKey.Propertys[lv].level + "级解锁";
 	}
 
 	public void UpGradeCannonButton(GameObject go)
@@ -1646,50 +1646,50 @@ public partial class UI_Mall : UIWindow
 		WeaponType weaponType = DataManager.Instance.GetWeaponType(curWeaponType);
 
 		int lv = 0;
-		if (weaponProperty.ext2[name].ratingKey == "CIR")
+		if (weaponProperty.propID[name].ID == "CIR")
 		{
-			lv = Global.Instance.player.weaponData[weaponType].cannonRating;
+			lv = Global.Instance.newPlayer.weaponAttribs[weaponType].cannonRating;
 		}
-		if (weaponProperty.ext2[name].ratingKey == "CIRRatio")
+		if (weaponProperty.propID[name].ID == "CIRRatio")
 		{
-			lv = Global.Instance.player.weaponData[weaponType].cannonRatingEx;
+			lv = Global.Instance.newPlayer.weaponAttribs[weaponType].cannonRatingEx;
 		}
 
 		//判断钻石是否足够
-		if (Global.Instance.player.diamond >= weaponProperty.ext2[name].property[lv].levelUpCost)
+		if (Global.Instance.newPlayer.diamondNum >= weaponProperty.propID[name].Propertys[lv].Cost)
 		{
-			Global.Instance.player.diamond -= (int)weaponProperty.ext2[name].property[lv].levelUpCost;
+			Global.Instance.newPlayer.diamondNum -= (int)weaponProperty.propID[name].Propertys[lv].Cost;
 
 			int addLv = UnityEngine.Random.Range(1, 100);
-			if (weaponProperty.ext2[name].property[lv].probSuccess * 100 >= addLv)
+			if (weaponProperty.propID[name].Propertys[lv].probSuccess * 100 >= addLv)
 			{
-				if (weaponProperty.ext2[name].ratingKey == "CIR")
+				if (weaponProperty.propID[name].ID == "CIR")
 				{
-					Global.Instance.player.weaponData[weaponType].cannonRating++;
+					Global.Instance.newPlayer.weaponAttribs[weaponType].cannonRating++;
 				}
-				if (weaponProperty.ext2[name].ratingKey == "CIRRatio")
+				if (weaponProperty.propID[name].ID == "CIRRatio")
 				{
-					Global.Instance.player.weaponData[weaponType].cannonRatingEx++;
+					Global.Instance.newPlayer.weaponAttribs[weaponType].cannonRatingEx++;
 				}
 				SelectCannonAttitube();
 
 				//加特效
-				ParticleForUI.Instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, go.transform.GetChild(0).position, 1.0f);
+				ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, go.transform.GetChild(0).position, 1.0f);
 				UI_MessageBoard.Instance.ShowMessageBoard("属性升级！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid, 1f, 0, false);
 
-				SoundManager.Instance.PlaySound(SoundEffect.SE_SubmarineUp_success);
+				SoundManager.inst.PlaySound(SoundEffect.SE_SubmarineUp_success);
 			}
 			else
 			{
-				ParticleForUI.Instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUpFailed, go.transform.GetChild(0).position, 1.0f);
+				ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUpFailed, go.transform.GetChild(0).position, 1.0f);
 				UI_MessageBoard.Instance.ShowMessageBoard("升级失败！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid, 1f, 0, false);
 
-				SoundManager.Instance.PlaySound(SoundEffect.SE_SubmarineUp_failure);
+				SoundManager.inst.PlaySound(SoundEffect.SE_SubmarineUp_failure);
 			}
 		}
 		else
 		{
-			UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, weaponProperty.ext2[name].property[lv].levelUpCost.ToString() + ":钻石不足，请购买:WeaponMall");
+			UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, weaponProperty.propID[name].Propertys[lv].Cost.ToString() + ":钻石不足，请购买:WeaponMall");
 			return;
 		}
 		RefreshGlodDiamontCount();
@@ -1703,13 +1703,13 @@ public partial class UI_Mall : UIWindow
 		WeaponProp weaponProperty = DataManager.Instance.GetWeaponProp(curWeaponType);
 		int weaponType = DataManager.Instance.GetweaponSaleId(curWeaponType);
 
-		if (weaponProperty.ext2[name].ratingKey == "CIR")
+		if (weaponProperty.propID[name].ID == "CIR")
 		{
-			PayManager.Instance.PayRequest(float.Parse(weaponProperty.ext2[name].buyYellowGold), new PayResultHandler(OnPayWeaponAttributeResult), "U" + weaponType, "WeaponUpLevel1");
+			PayManager.Instance.PayRequest(float.Parse(weaponProperty.propID[name].buyYellowGold), new PayResultHandler(OnPayWeaponAttributeResult), "U" + weaponType, "WeaponUpLevel1");
 		}
-		if (weaponProperty.ext2[name].ratingKey == "CIRRatio")
+		if (weaponProperty.propID[name].ID == "CIRRatio")
 		{
-			PayManager.Instance.PayRequest(float.Parse(weaponProperty.ext2[name].buyYellowGold), new PayResultHandler(OnPayWeaponAttributeResult), "Z" + weaponType, "WeaponUpLevel2");
+			PayManager.Instance.PayRequest(float.Parse(weaponProperty.propID[name].buyYellowGold), new PayResultHandler(OnPayWeaponAttributeResult), "Z" + weaponType, "WeaponUpLevel2");
 		}
 	}
 
@@ -1719,45 +1719,45 @@ public partial class UI_Mall : UIWindow
 	public void ScreenshotsToShare()
 	{
 		CloseWindow();
-		OpenWindow(UIManager.Instance.windows[UIViewType.UI_SCREENSHOTSHARE].gameObject);
+		OpenWindow(UIManager.instance.windows[UIViewType.UI_SCREENSHOTSHARE].gameObject);
 	}
 
 	private void RefreshGift()
 	{
 		int diamoudFor = DataManager.Instance.GetOneYuanDiamondExpense();
 
-		for (int gift = 0; gift < mallDatas[3].curGrid.childCount; gift++)
+		for (int gift = 0; gift < mallDatas[3].itemRoot.childCount; gift++)
 		{
 			int buyDiamond = 0;
 			bool buyState = true;
 			List<bool> hsveState = new List<bool>();
 
-			GameObject go = mallDatas[3].curGrid.transform.GetChild(gift).gameObject;
+			GameObject go = mallDatas[3].itemRoot.transform.GetChild(gift).gameObject;
 			//判断是否是礼包
 			if (int.Parse(go.name) >= 100 && int.Parse(go.name) <= 140)
 			{
-				SalesData gift_saleData = DataManager.Instance.salesTable[int.Parse(go.name)];
+				SalesData gift_saleData = DataManager.Instance._saleDataDict[int.Parse(go.name)];
 
 				//判断是不是全武器的礼包
 				if (go.name == "104")
 				{
-					for (int j = 0; j < gift_saleData.giftsCount.Count; j++)
+					for (int j = 0; j < gift_saleData.subItems.Count; j++)
 					{
 						//判断是不是全武器的礼包
-						if (gift_saleData.giftsCount[j].weaponId == "all_weapon")
+						if (gift_saleData.subItems[j]._typeName == "all_weapon")
 						{
 							//遍历商店炮台
-							foreach (KeyValuePair<int, SalesData> temp in DataManager.Instance.salesTable)
+							foreach (KeyValuePair<int, SalesData> temp in DataManager.Instance._saleDataDict)
 							{
-								if (temp.Value.type == MallType.WEAPON)
+								if (temp.Value.mallType == MallType.WEAPON)
 								{
-									WeaponType curWeaponType = DataManager.Instance.GetWeaponType(temp.Value.weaponId);
+									WeaponType curWeaponType = DataManager.Instance.GetWeaponType(temp.Value._typeName);
 									if (!WeaponManager.Instance.m_listProto.Contains(curWeaponType))
 										continue;
 
-									if (Global.Instance.player.weaponHaveData.ContainsKey(curWeaponType))
+									if (Global.Instance.newPlayer.weaponListAttirb.ContainsKey(curWeaponType))
 									{
-										if (Global.Instance.player.weaponHaveData[curWeaponType].isRent != 0)
+										if (Global.Instance.newPlayer.weaponListAttirb[curWeaponType].isRent != 0)
 										{
 											buyDiamond += int.Parse(temp.Value.buyYellowGold);
 											hsveState.Add(false);
@@ -1775,23 +1775,23 @@ public partial class UI_Mall : UIWindow
 								}
 							}
 						}
-						if (gift_saleData.giftsCount[j].boat == "boat")
+						if (gift_saleData.subItems[j]._mainTypeName == "boat")
 						{
-							buyDiamond += DataManager.Instance.GetSubmarineData(gift_saleData.giftsCount[j].weaponId).rentValue;
+							buyDiamond += DataManager.Instance.GetSubmarineData(gift_saleData.subItems[j]._typeName).mHireExpense;
 						}
 					}
 				}
 				else
 				{
-					for (int j = 0; j < gift_saleData.giftsCount.Count; j++)
+					for (int j = 0; j < gift_saleData.subItems.Count; j++)
 					{
-						WeaponType curWeaponType = DataManager.Instance.GetWeaponType(gift_saleData.giftsCount[j].weaponId);
+						WeaponType curWeaponType = DataManager.Instance.GetWeaponType(gift_saleData.subItems[j]._typeName);
 						//如果拥有了这个武器
-						if (Global.Instance.player.weaponHaveData.ContainsKey(curWeaponType))
+						if (Global.Instance.newPlayer.weaponListAttirb.ContainsKey(curWeaponType))
 						{
-							if (Global.Instance.player.weaponHaveData[curWeaponType].isRent != 0)
+							if (Global.Instance.newPlayer.weaponListAttirb[curWeaponType].isRent != 0)
 							{
-								int buyOneCannon = int.Parse(DataManager.Instance.GetWeaponAllAttribute(gift_saleData.giftsCount[j].weaponId).buyYellowGold);
+								int buyOneCannon = int.Parse(DataManager.Instance.GetWeaponAllAttribute(gift_saleData.subItems[j]._typeName).buyYellowGold);
 								buyDiamond += buyOneCannon;
 								hsveState.Add(false);
 							}
@@ -1802,7 +1802,7 @@ public partial class UI_Mall : UIWindow
 						}
 						else
 						{
-							int buyOneCannon = int.Parse(DataManager.Instance.GetWeaponAllAttribute(gift_saleData.giftsCount[j].weaponId).buyYellowGold);
+							int buyOneCannon = int.Parse(DataManager.Instance.GetWeaponAllAttribute(gift_saleData.subItems[j]._typeName).buyYellowGold);
 							buyDiamond += buyOneCannon;
 							hsveState.Add(false);
 						}
@@ -1838,7 +1838,7 @@ public partial class UI_Mall : UIWindow
 				{
 					if (int.Parse(go.name) >= 100 && int.Parse(go.name) <= 140)
 					{
-						go.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = "￥" + gift_saleData.limitPrice + "元";
+						go.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = "￥" + gift_saleData.DiscountPrice + "元";
 					}
 				}
 			}
@@ -1893,16 +1893,16 @@ public partial class UI_Mall : UIWindow
 						case "Gold":
 							//兑换金币
 							giftNumber = int.Parse(str[1]);
-							Global.Instance.player.gold += giftNumber;
+							Global.Instance.newPlayer.gold += giftNumber;
 							UI_Main.Instance.RefreshGoldCount();
-							goldCountLabel.ShowNumber(Global.Instance.player.gold);
+							goldCountLabel.ShowNumber(Global.Instance.newPlayer.gold);
 							UI_MessageBoard.Instance.ShowMessageBoard("兑换获得", IconType.IT_Gold, 2.0f, giftNumber, true);
 							break;
 
 						case "Diamond":
 							//兑换钻石
 							giftNumber = int.Parse(str[1]);
-							Global.Instance.player.diamond += giftNumber;
+							Global.Instance.newPlayer.diamondNum += giftNumber;
 							UI_Main.Instance.RefreshDiamondCount();
 							RefreshGlodDiamontCount();
 							UI_MessageBoard.Instance.ShowMessageBoard("兑换获得", IconType.IT_Diamond, 2.0f, giftNumber, true);
@@ -1914,14 +1914,14 @@ public partial class UI_Mall : UIWindow
 							{
 								if (str.Length > 2)
 								{
-									if (!Global.Instance.player.weaponHaveData.ContainsKey(curType))
+									if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(curType))
 									{
 										isRent = float.Parse(str[2]) == 0 ? 0 : 1;
 										MallAddWeapon(float.Parse(str[2]), System.DateTime.Now, curType, 0, string.Empty);
 									}
 									else
 									{
-										WeaponListAttrib attrib = Global.Instance.player.weaponHaveData[curType];
+										WeaponListAttrib attrib = Global.Instance.newPlayer.weaponListAttirb[curType];
 										attrib.rentLength += float.Parse(str[2]);
 									}
 								}
@@ -1943,7 +1943,7 @@ public partial class UI_Mall : UIWindow
 						case "AddFireSpeed":
 							//增加加速技能
 							giftNumber = int.Parse(str[1]);
-							Global.Instance.player.skill02 += giftNumber;
+							Global.Instance.newPlayer.dayFirstShootCount += giftNumber;
 							UI_Main.Instance.imageQueueOf01.Refresh();
 							UI_MessageBoard.Instance.ShowMessageBoard("兑换获得" + str[1] + "次加速技能", IconType.IT_None, 2.0f, 0, true);
 							break;
@@ -1951,7 +1951,7 @@ public partial class UI_Mall : UIWindow
 						case "AddChongFengEx":
 							//冲锋炮
 							giftNumber = int.Parse(str[1]);
-							Global.Instance.player.skill03 += giftNumber;
+							Global.Instance.newPlayer.dayCanFirstShootCount += giftNumber;
 							UI_Main.Instance.imageQueueOf02.Refresh();
 							UI_MessageBoard.Instance.ShowMessageBoard("兑换获得" + str[1] + "次超级炮技能", IconType.IT_None, 2.0f, 0, true);
 							break;
@@ -1979,7 +1979,7 @@ public partial class UI_Mall : UIWindow
 	/// </summary>
 	public void OpenContinuousLoginWindow()
 	{
-		UIManager.Instance.OpenWindow(UIViewType.UI_CONTINUOSLOGIN);
+		UIManager.instance.OpenWindow(UIViewType.UI_CONTINUOSLOGIN);
 	}
 	/// <summary>
 	/// 历史订单查看

@@ -72,12 +72,12 @@ public partial class UI_News : MonoBehaviour
 	IEnumerator HideFishBookNews()
 	{
 		yield return new WaitForSeconds(ShowTime);
-		UIInformEffect.Instance.seltLock = false;
+		UIInformEffect.singleton.seltLock = false;
 		FishBookInform.SetActive(false);
 		FishBookInform.GetComponent<UIPlayTween>().loop = true;
 		
 		// Reward button shows the same fish sprite with that fish's diamond reward.
-		UI_Main.Instance.ShowFishBookRewardBtn(FishPic.spriteName,MainLogic.Instance.GetFishBookRewardDiamond(fishType));
+		UI_Main.Instance.ShowFishBookRewardBtn(FishPic.spriteName,MainLogic.instance.GetFishBookRewardDiamond(fishType));
 	}
 	
 	
@@ -103,7 +103,7 @@ public partial class UI_News : MonoBehaviour
 		// Waits a frame first, so seltLock is cleared before the ShowTime delay rather than after
 		// it.
 		yield return new WaitForEndOfFrame();
-		UIInformEffect.Instance.seltLock = false;
+		UIInformEffect.singleton.seltLock = false;
 		if (type == 0)
 		{
 			yield return new WaitForSeconds(ShowTime);	
@@ -181,7 +181,7 @@ public partial class UI_News : MonoBehaviour
 		MagicCardInform.GetComponent<UIPlayTween>().Play(true);
 		CardBRInform.text = cardBRName;
 
-		SoundManager.Instance.PlaySound(SoundEffect.Effect_LevelUp);
+		SoundManager.inst.PlaySound(SoundEffect.Effect_LevelUp);
 		
 		// Only the kind is passed on so the follow-up unlock matches the card shown.
 		StartCoroutine(HideCardNews(str[0]));
@@ -227,7 +227,7 @@ public partial class UI_News : MonoBehaviour
 	IEnumerator HideCardNews(string sName)
 	{
 		yield return new WaitForSeconds(ShowTime);
-		UIInformEffect.Instance.seltLock = false;
+		UIInformEffect.singleton.seltLock = false;
 		MagicCardInform.SetActive(false);
 		MagicCardInform.GetComponent<UIPlayTween>().loop = true;
 		switch (sName)
@@ -243,7 +243,7 @@ public partial class UI_News : MonoBehaviour
 			UI_Main.Instance.ShowArrowTip(4);
 			break;
 		case "chongfengex":
-			UI_Main.Instance.CannonLockPanel.UnLock((int)Global.MyData.superCannonType);
+			UI_Main.Instance.CannonLockPanel.UnLock((int)Global.Instance.newPlayer.superCannonType);
 			UI_Main.Instance.ShowRedPoint(4);
 			UI_Main.Instance.ShowArrowTip(10);
 			break;
@@ -260,14 +260,14 @@ public partial class UI_News : MonoBehaviour
 		
 		EScrollArrow.GetComponent<UIPlayTween>().Play(true);
 		
-		SoundManager.Instance.PlaySound(SoundEffect.Effect_LevelUp);
+		SoundManager.inst.PlaySound(SoundEffect.Effect_LevelUp);
 		StartCoroutine(HideWeaponCardNews(sName));
 	}
 	
 	IEnumerator HideWeaponCardNews(string name)
 	{
 		yield return new WaitForSeconds(ShowTime);
-		UIInformEffect.Instance.seltLock = false;
+		UIInformEffect.singleton.seltLock = false;
 		EScrollArrow.SetActive(false);
 		EScrollArrow.GetComponent<UIPlayTween>().loop = true;
 		UI_Main.Instance.ShowUpLevelGetCanon(name);
@@ -285,7 +285,7 @@ public partial class UI_News : MonoBehaviour
 	IEnumerator HideVipLevelNews()
 	{
 		yield return new WaitForSeconds(ShowTime);
-		UIInformEffect.Instance.seltLock = false;
+		UIInformEffect.singleton.seltLock = false;
 		VipLevelInform.SetActive(false);
 		VipLevelInform.GetComponent<UIPlayTween>().loop = true;
 	}

@@ -21,7 +21,7 @@ public class UI_PicShareReward : UIWindow {
 
     public void Init()
     {
-        List<ShareRewardData> lst = DataManager.Instance.shareRewardList;
+        List<ShareRewardData> lst = DataManager.Instance._shareRewardDataList;
 
         // Condition badge sprites: the first is used when condtype is 0, the second otherwise.
         string acrepic = "flsh_yqjl_othy";
@@ -41,12 +41,12 @@ public class UI_PicShareReward : UIWindow {
 
             // 领取数量
             temp.transform.GetChild(1).GetComponent<UISprite>().spriteName = (lst[i].type == 0) ? goldpic : diamondpic;
-            temp.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().text = "x" + ((lst[i].type == 0) ? lst[i].gold : lst[i].diamond);
+            temp.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().text = "x" + ((lst[i].type == 0) ? lst[i]._goldNum : lst[i]._diamondNum);
             // 领取按钮
             temp.transform.GetChild(2).GetComponent<UIButton>().isEnabled = false;
             temp.transform.GetChild(2).GetChild(1).GetComponent<UISprite>().spriteName = (lst[i].condtype == 0) ? acrepic : finishpic;
             // condtype 0 compares against picnum, other types against cond.
-            temp.transform.GetChild(2).GetChild(1).GetChild(0).GetComponent<UILabel>().text = "≥" + ((lst[i].condtype == 0) ? lst[i].picnum : lst[i].cond);
+            temp.transform.GetChild(2).GetChild(1).GetChild(0).GetComponent<UILabel>().text = "≥" + ((lst[i].condtype == 0) ? lst[i]._needNormalFriend : lst[i]._needGoodFriend);
         }
     }
 
@@ -66,7 +66,7 @@ public class UI_PicShareReward : UIWindow {
                 isInit = false;
             }
         }
-        shareNum.ShowNumber((int)Global.MyData.sharecount);
+        shareNum.ShowNumber((int)Global.Instance.newPlayer.sharecount);
         UpdataUIShareReward();
     }
 

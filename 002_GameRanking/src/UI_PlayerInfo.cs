@@ -75,7 +75,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
             activeExpandBtn(false);
         }
 
-        List<string> provinces = DataManager.Get.GetProvinceList();
+        List<string> provinces = DataManager.Instance.GetProvinceList();
         ClearListItem(provinceList);
         foreach (string province in provinces)
         {
@@ -87,7 +87,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
         string defaultProvince = provinces[0];
         provinceLabel.text = String.Empty;
 
-        List<string> citys = DataManager.Get.GetCityList(defaultProvince);
+        List<string> citys = DataManager.Instance.GetCityList(defaultProvince);
         ClearListItem(cityList);
         foreach (string city in citys)
         {
@@ -152,13 +152,13 @@ public partial class UI_PlayerInfo : MonoBehaviour
 
     public void Show()
     {
-        if (UIManager.Get.PreWindow == UIViewType.UI_RANKLIST)
+        if (UIManager.instance.PreWindow == UIViewType.UI_RANKLIST)
         {
-            UI_RankList.Get.ParticleSpecialEffectPlay(false);
+            UI_RankList.Instance.ParticleSpecialEffectPlay(false);
         }
         else
         {
-            UI_Main.Get.ParticleSpecialEffectPlay(false);
+            UI_Main.Instance.ParticleSpecialEffectPlay(false);
             // bBonus is set only when the dialog opens from somewhere other than the rank list.
             // Hide then opens the login reward window once.
             bBonus = true;
@@ -167,19 +167,19 @@ public partial class UI_PlayerInfo : MonoBehaviour
         mTween.gameObject.SetActive(true);
         mTween.Play(true);
         title.SetActive(true);
-        MainLogic.Get.TVMouseOpen();
+        MainLogic.instance.TVMouseOpen();
     }
 
     public void Hide()
     {
-        if (UIManager.Get.PreWindow == UIViewType.UI_RANKLIST)
+        if (UIManager.instance.PreWindow == UIViewType.UI_RANKLIST)
         {
-            UI_RankList.Get.ParticleSpecialEffectPlay(true);
+            UI_RankList.Instance.ParticleSpecialEffectPlay(true);
             bBonus = false;
         }
         else
         {
-            UI_Main.Get.ParticleSpecialEffectPlay(true);
+            UI_Main.Instance.ParticleSpecialEffectPlay(true);
         }
         bEnter = false;
         mTween.Play(false);        
@@ -190,20 +190,20 @@ public partial class UI_PlayerInfo : MonoBehaviour
         {
             StartCoroutine(DelayOpenLoginRewardWin());
         }
-        MainLogic.Get.TVMouseClose();
+        MainLogic.instance.TVMouseClose();
     }
 
     IEnumerator DelayOpenLoginRewardWin()
     {
         // The short delay lets the closing tween start before another window opens.
         yield return new WaitForSeconds(0.2f);
-        if (Global.Get.IsNetworkReachability())
+        if (Global.Instance.IsNetworkReachability())
         {
             // The loop waits up to 13 seconds for the server to assign a uid. If none arrives, the
             // reward window is skipped.
             for (int i = 0; i <= 12; i++)
             {
-                if (Global.Get._player_.uid == 0)
+                if (Global.Instance.newPlayer.uid == 0)
                 {
                     yield return new WaitForSeconds(1.0f);
                 }
@@ -212,9 +212,9 @@ public partial class UI_PlayerInfo : MonoBehaviour
                     break;
                 }               
             }
-            if (Global.Get._player_.uid != 0)
+            if (Global.Instance.newPlayer.uid != 0)
             {
-                UIManager.Get.OpenWindow(UIViewType.UI_CONTINUOSLOGIN);
+                UIManager.instance.OpenWindow(UIViewType.UI_CONTINUOSLOGIN);
             }
         }
     }
@@ -236,8 +236,8 @@ public partial class UI_PlayerInfo : MonoBehaviour
 
         SaveInfoAndClose();
 
-        gameId.text = "ID: " + Global.Get._player_.uid;
-        UI_Main.Get.ParticleSpecialEffectPlay(true);
+        gameId.text = "ID: " + Global.Instance.newPlayer.uid;
+        UI_Main.Instance.ParticleSpecialEffectPlay(true);
     }
 
 
@@ -245,7 +245,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
     {
         // A non-null nickname marks the player as registered, so SaveInfoAndClose sets it before
         // sending the register request.
-        return Global.Get._player_.nickname != null;
+        return Global.Instance.newPlayer.name != null;
     }
 
     public void SaveInfoAndClose()
@@ -254,14 +254,14 @@ public partial class UI_PlayerInfo : MonoBehaviour
         // is true even if the request later fails.
         if (!IsRegistered())
         {
-            Global.Get._player_.nickname = nickName.value;
-            Global.Get._player_.province = provinceLabel.text;
-            Global.Get._player_.city = cityLabel.text;
-            NetLogic.Get.SendRegisterRequest();
+            Global.Instance.newPlayer.name = nickName.value;
+            Global.Instance.newPlayer.userName = provinceLabel.text;
+            Global.Instance.newPlayer.guild = cityLabel.text;
+            NetLogic.Instance.SendRegisterRequest();
         }
         else
         {
-            NetLogic.Get.SendModifyUserInfRequest(nickName.value,
+            NetLogic.Instance.SendModifyUserInfRequest(nickName.value,
                 provinceLabel.text, cityLabel.text);
         }
         Hide();
@@ -275,7 +275,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
     public void OnValueChange()
     {
         ClearListItem(cityList);
-        List<string> citys = DataManager.Get.GetCityList(provinceLabel.text);
+        List<string> citys = DataManager.Instance.GetCityList(provinceLabel.text);
         foreach (string city in citys)
         {
             AddItemToList(city, cityItem, cityList, 1);
@@ -296,10 +296,10 @@ public partial class UI_PlayerInfo : MonoBehaviour
         {
             Init();
 
-            nDiamond = DataManager.Get.GetGlobalVarInt("DiamondsNumForModifyUserInfo");
+            nDiamond = DataManager.Instance.GetGlobalVarInt("DiamondsNumForModifyUserInfo");
             saveChanges.transform.GetChild(3).GetComponent<UILabel>().text = nDiamond.ToString();
             titleLabel.text = "玩家信息";
-            gameId.text = "ID: " + Global.Get._player_.uid;
+            gameId.text = "ID: " + Global.Instance.newPlayer.uid;
             gameId.gameObject.SetActive(true);
             okBtn.transform.GetChild(1).GetComponent<UILabel>().text = "关闭";
             // Remove must come before Add, or both OnOk and Hide would fire on a single click.
@@ -311,16 +311,16 @@ public partial class UI_PlayerInfo : MonoBehaviour
             state = UIState.Modify;
         }
 
-        nickName.value = Global.Get._player_.nickname;
+        nickName.value = Global.Instance.newPlayer.name;
         nickName.gameObject.SetActive(true);
 
-        provinceLabel.text = Global.Get._player_.province;
+        provinceLabel.text = Global.Instance.newPlayer.userName;
         provinceLabel.gameObject.SetActive(true);
         // OnValueChange clears cityLabel, so the stored city is written back only after the city
         // list has been rebuilt.
         OnValueChange();
 
-        cityLabel.text = Global.Get._player_.city;
+        cityLabel.text = Global.Instance.newPlayer.guild;
         cityLabel.gameObject.SetActive(true);
         okBtn.SetActive(true);
 
@@ -346,7 +346,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
         // shows the current HappyBeanNum balance.
         okBtn.SetActive(false);
         diamond.SetActive(true);
-        diamond.GetComponent<GlobalNumCount>().ShowNumber((int)Global.Get._player_.HappyBeanNum);
+        diamond.GetComponent<GlobalNumCount>().ShowNumber((int)Global.Instance.newPlayer.diamondNum);
         saveChanges.SetActive(true);
 
 
@@ -360,12 +360,12 @@ public partial class UI_PlayerInfo : MonoBehaviour
     {
         // If nothing changed, no request is sent and no diamonds are spent; the dialog is
         // dismissed through OnEscape instead.
-        if (nickName.value == Global.Get._player_.nickname &&
-           provinceLabel.text == Global.Get._player_.province &&
-           cityLabel.text == Global.Get._player_.city)
+        if (nickName.value == Global.Instance.newPlayer.name &&
+           provinceLabel.text == Global.Instance.newPlayer.userName &&
+           cityLabel.text == Global.Instance.newPlayer.guild)
         {
-            UI_MessageBoard.Get.ShowMessageBoard("你没有做出任何修改！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid);
-            UIManager.Get.OnEscape();
+            UI_MessageBoard.Instance.ShowMessageBoard("你没有做出任何修改！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid);
+            UIManager.instance.OnEscape();
             return;
         }
         Debug.Log("玩家名:" + nickName.value + "\n省份城市名:" + provinceLabel.text + cityLabel.text);
@@ -374,7 +374,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
         {
             return;
         }
-        NetLogic.Get.SendModifyUserInfRequest(nickName.value, provinceLabel.text,
+        NetLogic.Instance.SendModifyUserInfRequest(nickName.value, provinceLabel.text,
             cityLabel.text);
     }
 
@@ -408,13 +408,13 @@ public partial class UI_PlayerInfo : MonoBehaviour
         // The suggested name joins one random entry from each of the three nickname tables; each
         // table must be non-empty.
         string randName = string.Empty;
-        List<string> patternList = DataManager.Get.GetNicknameList("name1");
+        List<string> patternList = DataManager.Instance.GetNicknameList("name1");
         randName += patternList[UnityEngine.Random.Range(0, patternList.Count)];
 
-        patternList = DataManager.Get.GetNicknameList("name2");
+        patternList = DataManager.Instance.GetNicknameList("name2");
         randName += patternList[UnityEngine.Random.Range(0, patternList.Count)];
 
-        patternList = DataManager.Get.GetNicknameList("name3");
+        patternList = DataManager.Instance.GetNicknameList("name3");
         randName += patternList[UnityEngine.Random.Range(0, patternList.Count)];
         Debug.Log("随机生成昵称 " + randName);
 
@@ -462,14 +462,14 @@ public partial class UI_PlayerInfo : MonoBehaviour
         // letters/digits, matching the message shown.
         if (bytes.Length < 4)
         {
-            UI_MessageBoard.Get.ShowMessageBoard("昵称名不能少于2个汉字或者4个字母/数字！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid);
+            UI_MessageBoard.Instance.ShowMessageBoard("昵称名不能少于2个汉字或者4个字母/数字！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid);
             return false;
         }
 
 
         // The banned-word check comes before the character check and shows nothing of its own
         // here, so any message for it comes from CheckTheSensitiveCharacter.
-        if (UI_Barrage.Get.CheckTheSensitiveCharacter(text))
+        if (UI_Barrage.Instance.CheckTheSensitiveCharacter(text))
         {
             return false;
         }
@@ -481,7 +481,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
         flag = rex.IsMatch(text);
         if (!flag)
         {
-            UI_MessageBoard.Get.ShowMessageBoard("昵称名不能包含特殊字符！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid);
+            UI_MessageBoard.Instance.ShowMessageBoard("昵称名不能包含特殊字符！", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid);
         }
         return flag;
     }
@@ -511,7 +511,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
         this.tween.Play(true);
         if (name == "ProvinceBtn")
         {            
-            areaList = DataManager.Get.GetProvinceList();
+            areaList = DataManager.Instance.GetProvinceList();
             for (int i = 0; i < areaList.Count; i++)
             {
                 GameObject childBtnTemp = grid.transform.GetChild(i).gameObject;
@@ -537,7 +537,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
 
         if (name == "CityBtn")
         {
-            areaList = DataManager.Get.GetCityList(provinceLabel.text);
+            areaList = DataManager.Instance.GetCityList(provinceLabel.text);
             for (int i = 0; i < areaList.Count; i++)
             {
                 GameObject childBtnTemp = grid.transform.GetChild(i).gameObject;
@@ -594,7 +594,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
         // the correct list to be used.
         if(winName == "ProvinceWin")
         {
-            areaList = DataManager.Get.GetProvinceList();
+            areaList = DataManager.Instance.GetProvinceList();
             // self.name is the pooled button index, so it must line up with the list order
             // returned by DataManager for the same window.
             if(provinceLabel.text != areaList[int.Parse(self.name)])
@@ -612,7 +612,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
         }
         if (winName == "CityWin")
         {
-            areaList = DataManager.Get.GetCityList(provinceLabel.text);
+            areaList = DataManager.Instance.GetCityList(provinceLabel.text);
             cityLabel.text = areaList[int.Parse(self.name)];
         }
 

@@ -28,25 +28,25 @@ public class UI_PublicActive : UIWindow
 	{
 		
 		
-		for(int i = 0;i<DataManager.Instance.ActiveDatas.Count;i++)
+		for(int i = 0;i<DataManager.Instance._activeDataList.Count;i++)
 		{
-			ActiveData tempData = DataManager.Instance.ActiveDatas[i];
+			ActiveData tempData = DataManager.Instance._activeDataList[i];
 			GameObject obj = Instantiate(Sample) as GameObject;
 			obj.transform.parent = Grid;
 			obj.transform.localPosition = Vector3.zero;
 			obj.transform.localScale = Vector3.one;
-			obj.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = tempData.Title;
-			obj.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<UILabel>().text = tempData.Title;
-			obj.transform.GetChild(0).GetChild(2).GetComponent<UILabel>().text = tempData.Content;
-			obj.transform.GetChild(0).GetChild(2).GetChild(0).GetComponent<UILabel>().text = tempData.Content;
-			obj.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<UILabel>().text = tempData.ButtonText;
-			obj.transform.GetChild(1).GetChild(3).GetChild(2).GetComponent<UILabel>().text = tempData.ButtonText2;
-			obj.transform.GetChild(0).GetChild(1).GetComponent<UISprite>().spriteName =tempData.TitleSpriteName;
+			obj.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = tempData.title;
+			obj.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<UILabel>().text = tempData.title;
+			obj.transform.GetChild(0).GetChild(2).GetComponent<UILabel>().text = tempData.content;
+			obj.transform.GetChild(0).GetChild(2).GetChild(0).GetComponent<UILabel>().text = tempData.content;
+			obj.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<UILabel>().text = tempData._activationButtonValue;
+			obj.transform.GetChild(1).GetChild(3).GetChild(2).GetComponent<UILabel>().text = tempData._noActivationButtonValue;
+			obj.transform.GetChild(0).GetChild(1).GetComponent<UISprite>().spriteName =tempData.iconName;
 			obj.transform.GetChild(2).GetChild(3).GetChild(1).GetComponent<UILabel>().text = tempData.Gold;
 			obj.transform.GetChild(2).GetChild(4).GetChild(1).GetComponent<UILabel>().text = tempData.Diamond;
 			// The row name doubles as its action id; ButtonOnClick parses it as an int and
 			// RefreshButtonState finds rows "2" and "3" by it.
-			obj.name = tempData.Name;
+			obj.name = tempData.activityId;
 			
 			// Gold and Diamond are parsed as integers here, so a non-numeric value throws and
 			// stops building the remaining rows. When both are zero neither reward icon is
@@ -106,7 +106,7 @@ public class UI_PublicActive : UIWindow
 				obj.transform.GetChild(0).GetChild(2).localPosition = new Vector3(0,obj.transform.GetChild(0).GetChild(2).localPosition.y,0);
 				obj.transform.GetChild(2).GetChild(1).gameObject.SetActive(false);
 			}
-			if(tempData.TitleSpriteName=="fish_hdgg_jiet_0")
+			if(tempData.iconName=="fish_hdgg_jiet_0")
 			{
 				
 				obj.transform.GetComponent<UIBtnEffect>().BtnSound = SoundEffect.BUT_ScreenShot;
@@ -126,9 +126,9 @@ public class UI_PublicActive : UIWindow
 		base.OnOpen(prama);
 		// Coin effects left from a previous opening are destroyed before the counts are redrawn.
 		ClearAnimation();
-		GoldNum.ShowNumber((int)Global.Instance.curPlayer.Gold);
-		DiamondNum.ShowNumber((int)Global.Instance.curPlayer.Diamond);
-		ShowBoatGameObject((int)Global.Instance.curPlayer.Level);
+		GoldNum.ShowNumber((int)Global.Instance.newPlayer.gold);
+		DiamondNum.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
+		ShowBoatGameObject((int)Global.Instance.newPlayer.level);
 		RefreshButtonState();
 		ScrollBar.value = 0;
 		
@@ -176,19 +176,19 @@ public class UI_PublicActive : UIWindow
 	{
 		// Opening waits briefly so this window's close has started before the next window appears.
 		yield return new WaitForSeconds(0.2f);
-		OpenWindow(UIManager.Instance.UIManagerLayer[UIViewType.UI_SCREENSHOTSHARE].gameObject);
+		OpenWindow(UIManager.instance.UIManagerLayer[UIViewType.UI_SCREENSHOTSHARE].gameObject);
 	}
 	private void Reward()
 	{
 		IsOpenChildWindow = true;
 		CloseWindow();
-		StartCoroutine(OpenWindowWait(UIManager.Instance.UIManagerLayer[UIViewType.UI_REWARD].gameObject));
+		StartCoroutine(OpenWindowWait(UIManager.instance.UIManagerLayer[UIViewType.UI_REWARD].gameObject));
 	}
 	private void Submarine()
 	{
 		IsOpenChildWindow = true;
 		CloseWindow();
-		StartCoroutine(OpenWindowWait(UIManager.Instance.UIManagerLayer[UIViewType.UI_BOAT].gameObject));
+		StartCoroutine(OpenWindowWait(UIManager.instance.UIManagerLayer[UIViewType.UI_BOAT].gameObject));
 	}
 	private IEnumerator OpenWindowWait(GameObject window)
 	{
@@ -199,16 +199,16 @@ public class UI_PublicActive : UIWindow
 	{
 		// When IsUpdata is false the row acts as a claim instead of opening the mall: counts are
 		// redrawn, the row is marked claimed and both coin effects play.
-		if(Global.Instance.curPlayer.IsUpdata)
+		if(Global.Instance.newPlayer.IsUpdata)
 		{
 			IsOpenChildWindow = true;
 			CloseWindow();
-			StartCoroutine(OpenWindowWait(UIManager.Instance.UIManagerLayer[UIViewType.UI_MALL].gameObject));
+			StartCoroutine(OpenWindowWait(UIManager.instance.UIManagerLayer[UIViewType.UI_MALL].gameObject));
 		}
 		else
 		{
-			GoldNum.ShowNumber((int)Global.Instance.curPlayer.Gold);
-			DiamondNum.ShowNumber((int)Global.Instance.curPlayer.Diamond);
+			GoldNum.ShowNumber((int)Global.Instance.newPlayer.gold);
+			DiamondNum.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
 			RefreshButtonOnlineState(obj,false);
 			GoldAnimation(obj);
 			DiamondAnimation(obj);
@@ -221,9 +221,9 @@ public class UI_PublicActive : UIWindow
 		// Both claim handlers add their reward to Diamond while playing the gold effect.
 		Debug.LogError("Don't get here!!!!!!!!!");
 		GoldAnimation(go);
-		Global.Instance.curPlayer.Diamond += (int)Global.Instance.curPlayer.ActivityData.LoginGold;
-		GoldNum.ShowNumber((int)Global.Instance.curPlayer.Gold);
-		DiamondNum.ShowNumber((int)Global.Instance.curPlayer.Diamond);
+		Global.Instance.newPlayer.diamondNum += (int)Global.Instance.newPlayer.ActivityData.LoginGold;
+		GoldNum.ShowNumber((int)Global.Instance.newPlayer.gold);
+		DiamondNum.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
 		RefreshButtonOnlineState(go,false);
 		UI_Main.Instance.RefreshDiamondCount();
 		UI_Main.Instance.RefreshGoldCount();
@@ -232,9 +232,9 @@ public class UI_PublicActive : UIWindow
 	{
 		Debug.LogError("Don't get here!!!!!!!!!");
 		GoldAnimation(go);
-		Global.Instance.curPlayer.Diamond += (int)Global.Instance.curPlayer.ActivityData.ReturnGold;
-		GoldNum.ShowNumber((int)Global.Instance.curPlayer.Gold);
-		DiamondNum.ShowNumber((int)Global.Instance.curPlayer.Diamond);
+		Global.Instance.newPlayer.diamondNum += (int)Global.Instance.newPlayer.ActivityData.ReturnGold;
+		GoldNum.ShowNumber((int)Global.Instance.newPlayer.gold);
+		DiamondNum.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
 		RefreshButtonOnlineState(go,false);
 		UI_Main.Instance.RefreshDiamondCount();
 		UI_Main.Instance.RefreshGoldCount();
@@ -244,7 +244,7 @@ public class UI_PublicActive : UIWindow
 		// With no network both claim rows show the offline state whatever the reward amounts are.
 		if(Global.Instance.IsNetworkReachability())
 		{
-			if((int)Global.Instance.curPlayer.ActivityData.LoginGold>0)
+			if((int)Global.Instance.newPlayer.ActivityData.LoginGold>0)
 			{
 				RefreshButtonOnlineState(Grid.FindChild("2").gameObject,true);
 			}
@@ -252,7 +252,7 @@ public class UI_PublicActive : UIWindow
 			{
 				RefreshButtonOnlineState(Grid.FindChild("2").gameObject,false);
 			}
-			if((int)Global.Instance.curPlayer.ActivityData.ReturnGold>0)
+			if((int)Global.Instance.newPlayer.ActivityData.ReturnGold>0)
 			{
 				RefreshButtonOnlineState(Grid.FindChild("3").gameObject,true);
 			}
@@ -351,7 +351,7 @@ public class UI_PublicActive : UIWindow
 				level++;
 				LevelUpData levelUpData = DataManager.Instance.GetLevelUp(level);
 				if(levelUpData == null)break;
-				string[] attribs = levelUpData.Attribute.Split(' ');
+				string[] attribs = levelUpData._unLockStr.Split(' ');
 				for(int i=0;i<attribs.Length;i++)
 				{
 					// Attributes are space-separated "key:value" pairs; only the key is compared.

@@ -56,7 +56,7 @@ public partial class UI_RankList : UIWindow
 	{
 		// This default points at the national 捕鱼榜 list, so DoUpdate can count pages before any
 		// category is selected.
-		refreshData.ࡓ = Global.jne.boh.ࢵ.ࡱ;
+		refreshData.ࡓ = Global.Instance.newPlayer.rankAttirb.gFishScoreRankList;
 		refreshData.ࣅ = false;
 		refreshData.iok = "fish_phb_cy";
 	}
@@ -182,9 +182,9 @@ public partial class UI_RankList : UIWindow
 	private IEnumerator Waittimes()
 	{
 		isRefreshing = true;
-		UI_Waiting.ࡋ.ShowWaitingUI("正在刷新，请等待。。。");
+		UI_Waiting.Instance.ShowWaitingUI("正在刷新，请等待。。。");
 		yield return new WaitForSeconds(0.5f);
-		UI_Waiting.ࡋ.CloseWaitingUI();
+		UI_Waiting.Instance.CloseWaitingUI();
 		RefreshRankList();
 		isRefreshing = false;
 	}
@@ -231,37 +231,37 @@ public partial class UI_RankList : UIWindow
 	{
 		base.OnOpen(data);
 		SelectBuyubang();
-		NetLogic.ࢌ.SendGetRankListRequest();
+		NetLogic.Instance.SendGetRankListRequest();
 		SelectNationalButton();
 		ClearAnimation();
-		UI_Main.ࢡ.ShowRedPoint(1, false);
-		UI_Main.ࢡ.ShowArrowTip(1, false);
-		if (Global.jne.boh.ࢵ.cne != 0)
+		UI_Main.Instance.ShowRedPoint(1, false);
+		UI_Main.Instance.ShowArrowTip(1, false);
+		if (Global.Instance.newPlayer.rankAttirb.REWGONU != 0)
 		{
-			ParticleForUI.lka.UIPlayEffectOnce(UIEffectType.UI_GoldDown, MainLogic.ࣂ.PointScreenToUI(new Vector2((float)Screen.width * 0.5f, (float)Screen.height * 0.5f)), 1f);
+			ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, MainLogic.instance.PointScreenToUI(new Vector2((float)Screen.width * 0.5f, (float)Screen.height * 0.5f)), 1f);
 		}
 	}
 
 	public void RefreshFishRankScore()
 	{
-		scorePanel.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().ࠏ = ((int)Global.jne.boh.ࢵ.ࢹ).ToString();
-		scorePanel.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().ࠏ = ((int)Global.jne.boh.ࢵ.cmu).ToString();
-		scorePanel.transform.GetChild(2).GetChild(0).GetComponent<UILabel>().ࠏ = ((int)Global.jne.boh.ࢵ.ࠈ).ToString();
-		scorePanel.transform.GetChild(3).GetChild(0).GetComponent<UILabel>().ࠏ = Global.jne.boh.ࢵ.cmx.ToString();
+		scorePanel.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().ࠏ = ((int)Global.Instance.newPlayer.rankAttirb.FishScore).ToString();
+		scorePanel.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().ࠏ = ((int)Global.Instance.newPlayer.rankAttirb.FireScore).ToString();
+		scorePanel.transform.GetChild(2).GetChild(0).GetComponent<UILabel>().ࠏ = ((int)Global.Instance.newPlayer.rankAttirb.killSharkNum).ToString();
+		scorePanel.transform.GetChild(3).GetChild(0).GetComponent<UILabel>().ࠏ = Global.Instance.newPlayer.rankAttirb.ONLTIM.ToString();
 		// Each rank text reads "a/b". Values of 0 or less show "无", and values above 99999 are
 		// capped as "99999+" to keep the label short.
-		scorePanel.transform.GetChild(0).GetChild(1).GetComponent<UILabel>().ࠏ = (((int)Global.jne.boh.ࢵ.cna > 0) ? ((Global.jne.boh.ࢵ.cna <= 99999) ? Global.jne.boh.ࢵ.cna.ToString() : "99999+") : "无") + "/" + (((int)Global.jne.boh.ࢵ.cmy > 0) ? ((Global.jne.boh.ࢵ.cmy <= 99999) ? Global.jne.boh.ࢵ.cmy.ToString() : "99999+") : "无");
-		scorePanel.transform.GetChild(1).GetChild(1).GetComponent<UILabel>().ࠏ = (((int)Global.jne.boh.ࢵ.cnb > 0) ? ((Global.jne.boh.ࢵ.cnb <= 99999) ? Global.jne.boh.ࢵ.cnb.ToString() : "99999+") : "无") + "/" + (((int)Global.jne.boh.ࢵ.ࡨ > 0) ? ((Global.jne.boh.ࢵ.ࡨ <= 99999) ? Global.jne.boh.ࢵ.ࡨ.ToString() : "99999+") : "无");
-		scorePanel.transform.GetChild(2).GetChild(1).GetComponent<UILabel>().ࠏ = (((int)Global.jne.boh.ࢵ.cnc > 0) ? ((Global.jne.boh.ࢵ.cnc <= 99999) ? Global.jne.boh.ࢵ.cnc.ToString() : "99999+") : "无") + "/" + (((int)Global.jne.boh.ࢵ.ࢎ > 0) ? ((Global.jne.boh.ࢵ.ࢎ <= 99999) ? Global.jne.boh.ࢵ.ࢎ.ToString() : "99999+") : "无");
-		scorePanel.transform.GetChild(3).GetChild(1).GetComponent<UILabel>().ࠏ = (((int)Global.jne.boh.ࢵ.cnd > 0) ? ((Global.jne.boh.ࢵ.cnd <= 99999) ? Global.jne.boh.ࢵ.cnd.ToString() : "99999+") : "无") + "/" + (((int)Global.jne.boh.ࢵ.cmz > 0) ? ((Global.jne.boh.ࢵ.cmz <= 99999) ? Global.jne.boh.ࢵ.cmz.ToString() : "99999+") : "无");
-		scorePanel.transform.parent.GetChild(0).GetComponent<UILabel>().ࠏ = Global.jne.boh.cqb;
-		scorePanel.transform.parent.GetChild(0).GetChild(1).GetComponent<UILabel>().ࠏ = "全国/" + Global.jne.boh.cqf;
-		ipb.ࠏ = Global.jne.boh.ࢵ.ࢪ + "日";
-		ipc.ࠏ = Global.jne.boh.ࢵ.ࢪ + "日";
-		ࠐ.ࠏ = Global.jne.boh.ࢵ.ࢤ + "日";
-		ࢎ.ࠏ = Global.jne.boh.ࢵ.ࢤ + "日";
-		ࡒ.ࠏ = "每晚" + Global.jne.boh.ࢵ.cnf + ":00发放奖励";
-		int vipLevel = DataManager.ࡦ.GetVipLevel((int)Global.jne.boh.ࡢ);
+		scorePanel.transform.GetChild(0).GetChild(1).GetComponent<UILabel>().ࠏ = (((int)Global.Instance.newPlayer.rankAttirb.gFishScoreRanking > 0) ? ((Global.Instance.newPlayer.rankAttirb.gFishScoreRanking <= 99999) ? Global.Instance.newPlayer.rankAttirb.gFishScoreRanking.ToString() : "99999+") : "无") + "/" + (((int)Global.Instance.newPlayer.rankAttirb.FishScoreRanking > 0) ? ((Global.Instance.newPlayer.rankAttirb.FishScoreRanking <= 99999) ? Global.Instance.newPlayer.rankAttirb.FishScoreRanking.ToString() : "99999+") : "无");
+		scorePanel.transform.GetChild(1).GetChild(1).GetComponent<UILabel>().ࠏ = (((int)Global.Instance.newPlayer.rankAttirb.gFireScoreRanking > 0) ? ((Global.Instance.newPlayer.rankAttirb.gFireScoreRanking <= 99999) ? Global.Instance.newPlayer.rankAttirb.gFireScoreRanking.ToString() : "99999+") : "无") + "/" + (((int)Global.Instance.newPlayer.rankAttirb.FireScoreRanking > 0) ? ((Global.Instance.newPlayer.rankAttirb.FireScoreRanking <= 99999) ? Global.Instance.newPlayer.rankAttirb.FireScoreRanking.ToString() : "99999+") : "无");
+		scorePanel.transform.GetChild(2).GetChild(1).GetComponent<UILabel>().ࠏ = (((int)Global.Instance.newPlayer.rankAttirb.gSharkKilledRanking > 0) ? ((Global.Instance.newPlayer.rankAttirb.gSharkKilledRanking <= 99999) ? Global.Instance.newPlayer.rankAttirb.gSharkKilledRanking.ToString() : "99999+") : "无") + "/" + (((int)Global.Instance.newPlayer.rankAttirb.SharkKilledRanking > 0) ? ((Global.Instance.newPlayer.rankAttirb.SharkKilledRanking <= 99999) ? Global.Instance.newPlayer.rankAttirb.SharkKilledRanking.ToString() : "99999+") : "无");
+		scorePanel.transform.GetChild(3).GetChild(1).GetComponent<UILabel>().ࠏ = (((int)Global.Instance.newPlayer.rankAttirb.gOnlineTimeRanking > 0) ? ((Global.Instance.newPlayer.rankAttirb.gOnlineTimeRanking <= 99999) ? Global.Instance.newPlayer.rankAttirb.gOnlineTimeRanking.ToString() : "99999+") : "无") + "/" + (((int)Global.Instance.newPlayer.rankAttirb.OnlineTimeRanking > 0) ? ((Global.Instance.newPlayer.rankAttirb.OnlineTimeRanking <= 99999) ? Global.Instance.newPlayer.rankAttirb.OnlineTimeRanking.ToString() : "99999+") : "无");
+		scorePanel.transform.parent.GetChild(0).GetComponent<UILabel>().ࠏ = Global.Instance.newPlayer.name;
+		scorePanel.transform.parent.GetChild(0).GetChild(1).GetComponent<UILabel>().ࠏ = "全国/" + Global.Instance.newPlayer.userName;
+		ipb.ࠏ = Global.Instance.newPlayer.rankAttirb.SharkRankDays + "日";
+		ipc.ࠏ = Global.Instance.newPlayer.rankAttirb.SharkRankDays + "日";
+		ࠐ.ࠏ = Global.Instance.newPlayer.rankAttirb.OnlineTimeRankDays + "日";
+		ࢎ.ࠏ = Global.Instance.newPlayer.rankAttirb.OnlineTimeRankDays + "日";
+		ࡒ.ࠏ = "每晚" + Global.Instance.newPlayer.rankAttirb.IssueRewardHour + ":00发放奖励";
+		int vipLevel = DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond);
 		if (vipLevel == 0)
 		{
 			vipBadge.gameObject.SetActive(false);
@@ -275,13 +275,13 @@ public partial class UI_RankList : UIWindow
 
 	public void FreshenGoldsValue()
 	{
-		playerGoldCount.ShowNumber((int)Global.jne.boh.cqj);
-		rewardGoldCount.ShowNumber((int)Global.jne.boh.ࢵ.cne);
-		UI_Main.ࢡ.RefreshDiamondCount();
-		UI_Main.ࢡ.RefreshGoldCount();
+		playerGoldCount.ShowNumber((int)Global.Instance.newPlayer.gold);
+		rewardGoldCount.ShowNumber((int)Global.Instance.newPlayer.rankAttirb.REWGONU);
+		UI_Main.Instance.RefreshDiamondCount();
+		UI_Main.Instance.RefreshGoldCount();
 		// A reward of zero greys out the claim button and turns off both the UIButton and its
 		// collider, so it cannot be clicked.
-		if (Global.jne.boh.ࢵ.cne == 0)
+		if (Global.Instance.newPlayer.rankAttirb.REWGONU == 0)
 		{
 			getRewardButton.transform.GetComponent<UIButton>().enabled = false;
 			getRewardButton.transform.GetComponent<BoxCollider>().enabled = false;
@@ -311,13 +311,13 @@ public partial class UI_RankList : UIWindow
 		currentPage = 1;
 		if (isLocal)
 		{
-			refreshData.ࡓ = Global.jne.boh.ࢵ.ࡃ;
+			refreshData.ࡓ = Global.Instance.newPlayer.rankAttirb.FishScoreRankList;
 			refreshData.ࣅ = true;
 			refreshData.iok = "fish_phb_cy";
 		}
 		else
 		{
-			refreshData.ࡓ = Global.jne.boh.ࢵ.ࡱ;
+			refreshData.ࡓ = Global.Instance.newPlayer.rankAttirb.gFishScoreRankList;
 			refreshData.ࣅ = false;
 			refreshData.iok = "fish_phb_cy";
 		}
@@ -332,13 +332,13 @@ public partial class UI_RankList : UIWindow
 		currentPage = 1;
 		if (isLocal)
 		{
-			refreshData.ࡓ = Global.jne.boh.ࢵ.cni;
+			refreshData.ࡓ = Global.Instance.newPlayer.rankAttirb.FireScoreList;
 			refreshData.ࣅ = true;
 			refreshData.iok = "fish_phb_hl";
 		}
 		else
 		{
-			refreshData.ࡓ = Global.jne.boh.ࢵ.cnl;
+			refreshData.ࡓ = Global.Instance.newPlayer.rankAttirb.gFireScoreList;
 			refreshData.ࣅ = false;
 			refreshData.iok = "fish_phb_hl";
 		}
@@ -353,13 +353,13 @@ public partial class UI_RankList : UIWindow
 		currentPage = 1;
 		if (isLocal)
 		{
-			refreshData.ࡓ = Global.jne.boh.ࢵ.cnj;
+			refreshData.ࡓ = Global.Instance.newPlayer.rankAttirb.SharkRankList;
 			refreshData.ࣅ = true;
 			refreshData.iok = "fish_phb_sy";
 		}
 		else
 		{
-			refreshData.ࡓ = Global.jne.boh.ࢵ.cnm;
+			refreshData.ࡓ = Global.Instance.newPlayer.rankAttirb.gSharkRankList;
 			refreshData.ࣅ = false;
 			refreshData.iok = "fish_phb_sy";
 		}
@@ -374,13 +374,13 @@ public partial class UI_RankList : UIWindow
 		currentPage = 1;
 		if (isLocal)
 		{
-			refreshData.ࡓ = Global.jne.boh.ࢵ.cnk;
+			refreshData.ࡓ = Global.Instance.newPlayer.rankAttirb.OnlineTimeRankList;
 			refreshData.ࣅ = true;
 			refreshData.iok = "fish_phb_drb";
 		}
 		else
 		{
-			refreshData.ࡓ = Global.jne.boh.ࢵ.cnn;
+			refreshData.ࡓ = Global.Instance.newPlayer.rankAttirb.gOnlineTimeRankList;
 			refreshData.ࣅ = false;
 			refreshData.iok = "fish_phb_drb";
 		}
@@ -416,16 +416,16 @@ public partial class UI_RankList : UIWindow
 	{
 		// When there is no reward to claim, no request is sent, which matches the disabled button
 		// set in FreshenGoldsValue.
-		if (Global.jne.boh.ࢵ.cne == 0)
+		if (Global.Instance.newPlayer.rankAttirb.REWGONU == 0)
 		{
 			return;
 		}
-		NetLogic.ࢌ.SendGetRankRewardRequest();
+		NetLogic.Instance.SendGetRankRewardRequest();
 	}
 
 	public void ShowGetRewardAnimation()
 	{
-		PropManager.jng.CreatProp(rewardPropData);
+		PropManager.Instance.CreatProp(rewardPropData);
 		FreshenGoldsValue();
 	}
 
@@ -532,14 +532,14 @@ public partial class UI_RankList : UIWindow
 			rankTitleObject.transform.GetChild(3).GetComponent<UIWidget>().izn = rankTitleObject.transform.GetChild(3).GetComponent<UISprite>().GetAtlasSprite()
 				.ࢡ;
 			rankItemGrid.GetChild(num2).GetChild(0).GetComponent<UILabel>().ࠏ = num + 1 + string.Empty;
-			rankItemGrid.GetChild(num2).GetChild(1).GetComponent<UILabel>().ࠏ = rankUser.cmi;
-			rankItemGrid.GetChild(num2).GetChild(2).GetComponent<UILabel>().ࠏ = rankUser.ࡂ.ToString();
+			rankItemGrid.GetChild(num2).GetChild(1).GetComponent<UILabel>().ࠏ = rankUser.nickName;
+			rankItemGrid.GetChild(num2).GetChild(2).GetComponent<UILabel>().ࠏ = rankUser.rankValue.ToString();
 			switch (currentListType)
 			{
 			case RankListType._BUYUBANG:
 				rankItemGrid.GetChild(num2).GetChild(2).GetChild(0).gameObject.SetActive(true);
 				rankItemGrid.GetChild(num2).GetChild(2).GetChild(0).GetComponent<UILabel>()
-					.ࠏ = rankUser.ࢉ + "%";
+					.ࠏ = rankUser.rankingCurValue + "%";
 				// Only the 捕鱼榜 list shows the percentage sub-label. The value label is moved up by
 				// 15 to make room for it, and back to 0 for the other lists.
 				rankItemGrid.GetChild(num2).GetChild(2).GetComponent<UIAnchor>().ali.y = 15f;
@@ -552,8 +552,8 @@ public partial class UI_RankList : UIWindow
 				break;
 			}
 			rankItemGrid.GetChild(num2).GetChild(2).GetComponent<UIAnchor>().Refresh();
-			rankItemGrid.GetChild(num2).GetChild(3).GetComponent<UILabel>().ࠏ = rankUser.cmm.ToString();
-			int vipLevel = DataManager.ࡦ.GetVipLevel((int)rankUser.cmr);
+			rankItemGrid.GetChild(num2).GetChild(3).GetComponent<UILabel>().ࠏ = rankUser.rankNumber.ToString();
+			int vipLevel = DataManager.Instance.GetVipLevel((int)rankUser.dataNumber);
 			if (vipLevel == 0)
 			{
 				rankItemGrid.GetChild(num2).GetChild(5).gameObject.SetActive(false);
@@ -566,20 +566,20 @@ public partial class UI_RankList : UIWindow
 			// The local flag chooses which user field fills column 4.
 			if (refreshData.ࣅ)
 			{
-				rankItemGrid.GetChild(num2).GetChild(4).GetComponent<UILabel>().ࠏ = rankUser.cmk;
+				rankItemGrid.GetChild(num2).GetChild(4).GetComponent<UILabel>().ࠏ = rankUser.rankName;
 				rankItemGrid.GetChild(num2).gameObject.SetActive(true);
 			}
 			else
 			{
-				rankItemGrid.GetChild(num2).GetChild(4).GetComponent<UILabel>().ࠏ = rankUser.cmj;
+				rankItemGrid.GetChild(num2).GetChild(4).GetComponent<UILabel>().ࠏ = rankUser.stationName;
 				rankItemGrid.GetChild(num2).gameObject.SetActive(true);
 			}
-			rankItemGrid.GetChild(num2).transform.GetChild(3).GetComponent<UILabel>().ࠏ = rankUser.cmm.ToString();
+			rankItemGrid.GetChild(num2).transform.GetChild(3).GetComponent<UILabel>().ࠏ = rankUser.rankNumber.ToString();
 			rankItemGrid.GetChild(num2).transform.GetChild(3).GetChild(0).GetComponent<UISprite>().jdl = spriteNames.ioh;
 			rankItemGrid.GetChild(num2).GetComponent<UISprite>().jdl = "fish_phb_zhongt_2";
 			// The row matching the player's own id gets the highlight background. The default
 			// background is set just before, so a reused row never keeps an old highlight.
-			if (rankUser.ࠂ == Global.jne.boh.cpx)
+			if (rankUser.id == Global.Instance.newPlayer.accountId)
 			{
 				rankItemGrid.GetChild(num2).GetComponent<UISprite>().jdl = "fish_dm_hj_1";
 			}
@@ -596,17 +596,17 @@ public partial class UI_RankList : UIWindow
 
 	public void ScreenshotsToShare()
 	{
-		UI_Main.ࢡ.ShowScreenshotUI();
+		UI_Main.Instance.ShowScreenshotUI();
 	}
 
 	public void OnChangeName()
 	{
-		UI_PlayerInfo.ࣅ.ModifyPlayerInfo();
+		UI_PlayerInfo.Get.ModifyPlayerInfo();
 	}
 
 	public void RulesButton()
 	{
-		UI_Rules.ࢯ.ShowOpenWindow("ranklist");
+		UI_Rules.Instance.ShowOpenWindow("ranklist");
 	}
 
 	public void ParticleSpecialEffectPlay(bool active)

@@ -29,7 +29,7 @@ public class UI_Ratio : UIWindow
 
 	public void Init()
 	{
-		System.Collections.Generic.Dictionary<int, float> ratioDict = DataManager.Instance.RatioDict;
+		System.Collections.Generic.Dictionary<int, float> ratioDict = DataManager.Instance.ratioDictExp;
 		// Builds items once and never clears the grid, so calling Init twice adds duplicate
 		// children with the same names.
 		foreach (int i in ratioDict.Keys)
@@ -52,20 +52,20 @@ public class UI_Ratio : UIWindow
 	{
 		// Picking the current multiplier, or picking while changes are locked, only closes the
 		// window without touching state.
-		if ((int)Global.Instance.Player.CurRatio == int.Parse(ratioObj.name) || MainLogic.Instance.IsChangeRatioLocked)
+		if ((int)Global.Instance.newPlayer.weaponRatioAttrib.currentRatio == int.Parse(ratioObj.name) || MainLogic.instance.IsChangeRatioLocked)
 		{
 			CloseWindow();
 			return;
 		}
-		Global.Instance.Player.CurRatio = int.Parse(ratioObj.name);
+		Global.Instance.newPlayer.weaponRatioAttrib.currentRatio = int.Parse(ratioObj.name);
 		UI_Main.Instance.RefreshCurRatio();
 		RefreshRatioWindow();
 		// Multiplier 1 is the plain rate, so the cost/reward warning shows only above it.
-		if ((int)Global.Instance.Player.CurRatio > 1)
+		if ((int)Global.Instance.newPlayer.weaponRatioAttrib.currentRatio > 1)
 		{
-			UI_MessageBoard.Instance.ShowMessageBoard("[FF0000]" + Global.Instance.Player.CurRatio + "[-]倍率开启，打鱼的消耗和收益都将放大[FF0000]" + Global.Instance.Player.CurRatio + "[-]倍", IconType.IT_None, 3f, 0, true);
+			UI_MessageBoard.Instance.ShowMessageBoard("[FF0000]" + Global.Instance.newPlayer.weaponRatioAttrib.currentRatio + "[-]倍率开启，打鱼的消耗和收益都将放大[FF0000]" + Global.Instance.newPlayer.weaponRatioAttrib.currentRatio + "[-]倍", IconType.IT_None, 3f, 0, true);
 		}
-		MainLogic.Instance.ChangeRatioReduceSendTime();
+		MainLogic.instance.ChangeRatioReduceSendTime();
 		CloseWindow();
 	}
 
@@ -86,13 +86,13 @@ public class UI_Ratio : UIWindow
 		// locked.
 		int num = 0;
 		WeaponProp propData = DataManager.Instance.GetWeaponProp(WeaponManager.Instance.CurWeaponId);
-		System.Collections.Generic.Dictionary<int, float> ratioDict = DataManager.Instance.RatioDict;
+		System.Collections.Generic.Dictionary<int, float> ratioDict = DataManager.Instance.ratioDictExp;
 		foreach (int key in ratioDict.Keys)
 		{
 			Transform transform = this.ratioGrid.transform.FindChild(key.ToString());
-			if (key >= propData.MinRatio && key <= propData.MaxRatio)
+			if (key >= propData.minRatio && key <= propData.maxRatio)
 			{
-				if (key == (int)Global.Instance.Player.CurRatio)
+				if (key == (int)Global.Instance.newPlayer.weaponRatioAttrib.currentRatio)
 				{
 					transform.GetComponent<UIButton>().normalSprite = "fish_dapaosj_h";
 					transform.GetChild(0).GetChild(1).GetComponent<UISprite>().color = new Color(253f / 255f, 208f / 255f, 29f / 255f);
@@ -111,7 +111,7 @@ public class UI_Ratio : UIWindow
 				transform.gameObject.SetActive(true);
 				// The lowest in-range multiplier (num == 0) is always shown unlocked whatever the
 				// player's level.
-				if ((int)Global.Instance.Player.Level >= DataManager.Instance.GetRatioUnlockLevel(key) || num == 0)
+				if ((int)Global.Instance.newPlayer.level >= DataManager.Instance.GetRatioUnlockLevel(key) || num == 0)
 				{
 					transform.GetChild(0).FindChild("Unlock").gameObject.SetActive(false);
 				}

@@ -115,7 +115,7 @@ public partial class UI_RedPacket : UIWindow
 		this.weChatIdWidget.gameObject.SetActive(!flag);
 		this.totalValueWidget.gameObject.SetActive(flag);
 		this.rewardedValueWidget.gameObject.SetActive(!flag);
-		ActivityAttrib activity = Global.Instance.Player.RedPacketActivity;
+		ActivityAttrib activity = Global.Instance.newPlayer.RedPacketActivity;
 		// ActivityId 0 means no activity, so the time labels are cleared.
 		if (activity.ActivityId != 0)
 		{
@@ -222,7 +222,7 @@ public partial class UI_RedPacket : UIWindow
 			UISprite component4 = gameObject.transform.GetChild(0).GetChild(0).GetComponent<UISprite>();
 			int num2 = 0;
 			string text2 = string.Empty;
-			Player player = Global.Instance.Player;
+			Player player = Global.Instance.newPlayer;
 			int current;
 			bool matched = false;
 			string text3 = array3[0];
@@ -310,7 +310,7 @@ public partial class UI_RedPacket : UIWindow
 						// int.Parse throws on a non-numeric value, aborting the whole page
 						// refresh.
 						num2 = int.Parse(array3[1]);
-						current = MainLogic.Instance.GetPlayerVipLevel();
+						current = MainLogic.instance.GetPlayerVipLevel();
 						if (num2 <= current)
 						{
 							component2.value = 1f;
@@ -324,7 +324,7 @@ public partial class UI_RedPacket : UIWindow
 						component.text = string.Format(DataManager.Instance.GetStringFormat("red_fishscore"), array3[1]);
 						component4.spriteName = "fish_phb_cy";
 						num2 = int.Parse(array3[1]);
-						current = (int)(float)player.RankInfo.FishScore;
+						current = (int)(float)player.rankAttirb.FishScore;
 						if (num2 <= current)
 						{
 							component2.value = 1f;
@@ -338,7 +338,7 @@ public partial class UI_RedPacket : UIWindow
 						component.text = string.Format(DataManager.Instance.GetStringFormat("red_firescore"), array3[1]);
 						component4.spriteName = "fish_phb_hl";
 						num2 = int.Parse(array3[1]);
-						current = (int)(float)player.RankInfo.FireScore;
+						current = (int)(float)player.rankAttirb.FireScore;
 						if (num2 <= current)
 						{
 							component2.value = 1f;
@@ -395,7 +395,7 @@ public partial class UI_RedPacket : UIWindow
 						component4.spriteName = "flsh_shop_jb_h";
 						num2 = int.Parse(array3[1]);
 						// Counts only recharge since the activity started, floored at zero.
-						current = (int)player.RechargedValue - (int)player.RedPacketActivity.StartRechargedValue;
+						current = (int)player.rechargeDiamond - (int)player.RedPacketActivity.StartRechargedValue;
 						current = ((current <= 0) ? 0 : current);
 						if (num2 <= current)
 						{
@@ -410,7 +410,7 @@ public partial class UI_RedPacket : UIWindow
 						component.text = string.Format(DataManager.Instance.GetStringFormat("red_gold_num"), array3[1]);
 						component4.spriteName = "flsh_shop_jb_h";
 						num2 = int.Parse(array3[1]);
-						current = (int)player.GoldNum;
+						current = (int)player.gold;
 						if (num2 <= current)
 						{
 							component2.value = 1f;
@@ -426,7 +426,7 @@ public partial class UI_RedPacket : UIWindow
 						text2 = array3[1];
 						// Channel is met only on an exact string match; progress is all or
 						// nothing.
-						if (text2 == player.Channel)
+						if (text2 == Player.CurrentChannelName)
 						{
 							component2.value = 1f;
 						}
@@ -439,7 +439,7 @@ public partial class UI_RedPacket : UIWindow
 						component.text = string.Format(DataManager.Instance.GetStringFormat("red_diamond_num"), array3[1]);
 						component4.spriteName = "fish_shop_zuanshi";
 						num2 = int.Parse(array3[1]);
-						current = (int)player.DiamondNum;
+						current = (int)player.diamondNum;
 						if (num2 <= current)
 						{
 							component2.value = 1f;
@@ -481,7 +481,7 @@ public partial class UI_RedPacket : UIWindow
 						component.text = string.Format(DataManager.Instance.GetStringFormat("red_fishscore_rank"), array3[1]);
 						component4.spriteName = "fish_phb_cy";
 						num2 = int.Parse(array3[1]);
-						current = (int)player.RankInfo.FishScoreRank;
+						current = (int)player.rankAttirb.FishScoreRanking;
 						// Rank conditions pass when the player's rank number is at or below the
 						// limit; progress is all or nothing.
 						if (num2 >= current)
@@ -497,7 +497,7 @@ public partial class UI_RedPacket : UIWindow
 						component.text = string.Format(DataManager.Instance.GetStringFormat("red_firescore_rank"), array3[1]);
 						component4.spriteName = "fish_phb_hl";
 						num2 = int.Parse(array3[1]);
-						current = (int)player.RankInfo.FireScoreRank;
+						current = (int)player.rankAttirb.FireScoreRanking;
 						if (num2 >= current)
 						{
 							component2.value = 1f;
@@ -511,7 +511,7 @@ public partial class UI_RedPacket : UIWindow
 						component.text = string.Format(DataManager.Instance.GetStringFormat("red_bigfishscore_rank"), array3[1]);
 						component4.spriteName = "fish_phb_sy";
 						num2 = int.Parse(array3[1]);
-						current = (int)player.RankInfo.BigFishScoreRank;
+						current = (int)player.rankAttirb.BigFishRanking;
 						if (num2 >= current)
 						{
 							component2.value = 1f;
@@ -525,7 +525,7 @@ public partial class UI_RedPacket : UIWindow
 						component.text = string.Format(DataManager.Instance.GetStringFormat("red_onlinetime_rank"), array3[1]);
 						component4.spriteName = "fish_phb_drb";
 						num2 = int.Parse(array3[1]);
-						current = (int)player.RankInfo.OnlineTimeRank;
+						current = (int)player.rankAttirb.OnlineTimeRanking;
 						if (num2 >= current)
 						{
 							component2.value = 1f;
@@ -601,7 +601,7 @@ public partial class UI_RedPacket : UIWindow
 			child.GetChild(3).GetComponent<UILabel>().text = item.CompletedNum + "/" + item.TotalNum;
 			child.GetChild(4).GetComponent<UILabel>().text = item.RewardMoney.ToString("f2");
 			// The player's own row uses the same highlight sprite as a met condition.
-			if (item.UserId == (int)Global.Instance.Player.UserId)
+			if (item.UserId == (int)Global.Instance.newPlayer.accountId)
 			{
 				obj.GetComponent<UISprite>().spriteName = "fish_dm_hj_1";
 			}
@@ -660,12 +660,12 @@ public partial class UI_RedPacket : UIWindow
 		if (this.curPageType == ItemPageType.RedPacketInfo)
 		{
 			this.commitWnd.SetActive(true);
-			ActivityAttrib activity = Global.Instance.Player.RedPacketActivity;
+			ActivityAttrib activity = Global.Instance.newPlayer.RedPacketActivity;
 			this.activityEndTimeLabel.text = string.Format(DataManager.Instance.GetStringFormat("red_activityendtime"), activity.ReleaseTime.ToString("yyyy/M/d") + "[FFFF00] " + activity.ReleaseTime.ToString("HH:mm") + "[-]");
 		}
 		if (this.curPageType == ItemPageType.RewardPlayerList)
 		{
-			ActivityAttrib activity2 = Global.Instance.Player.RedPacketActivity;
+			ActivityAttrib activity2 = Global.Instance.newPlayer.RedPacketActivity;
 			Platform.Instance.CallCopyText(activity2.WeChatId);
 		}
 	}
@@ -695,10 +695,10 @@ public partial class UI_RedPacket : UIWindow
 
 	public void CommitQQNumSucceed()
 	{
-		UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "提交成功，审核通过后会及时将你加入红包发放群，请在发放时间前登录等待！");
+		UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "提交成功，审核通过后会及时将你加入红包发放群，请在发放时间前登录等待！");
 		CloseCommitWnd();
 		// Button state follows the IsSignedUp flag, not the success call alone.
-		if (Global.Instance.Player.RedPacketActivity.IsSignedUp)
+		if (Global.Instance.newPlayer.RedPacketActivity.IsSignedUp)
 		{
 			setGetRedPBtn(false);
 			this.getRedPacketBtn.transform.GetChild(0).GetComponent<UILabel>().text = "已报名";

@@ -108,7 +108,7 @@ public partial class UI_Reward : UIWindow
     {
         // Each entry of mGetBottles drives one cell of mRewards by index, so the array must not be
         // longer than the 16 cells built in Init.
-        int[] starArr = Global.gApp.gPlayer.mBottleAttrib.mGetBottles;
+        int[] starArr = Global.Instance.newPlayer.bottleAttrib.mGetBottles;
 
         int starNums = 0;
         for (int i = 0; i < starArr.Length; i++)
@@ -142,7 +142,7 @@ public partial class UI_Reward : UIWindow
             starNums = starNums + starArr[i];
         }
 
-        activeExchangeBtn(Global.gApp.gPlayer.mBottleAttrib.mIsExchange);
+        activeExchangeBtn(Global.Instance.newPlayer.bottleAttrib.mIsExchange);
         mLabel_goldCount.text = starNums.ToString();
 
         GetActiveInfo();
@@ -157,7 +157,7 @@ public partial class UI_Reward : UIWindow
 		// Replace only has an effect while the label still contains "*". After the first call the
 		// amount is fixed into the text, so a later change to mDrawChargeMony is not shown.
 		payLabel.text = payLabel.text.Replace ("*", NetLogic.Instance.mDrawChargeMony.ToString());
-		mRecharges = (int)Global.gApp.gPlayer.mRechargeNum;
+		mRecharges = (int)Global.Instance.newPlayer.rechargeDiamond;
         // The pay panel is hidden once total recharge reaches mDrawChargeMony. For example, with a
         // threshold of 6, a recharge of 6 hides it and a recharge of 5 shows it.
         mPayPanel.SetActive(mRecharges >= NetLogic.Instance.mDrawChargeMony ? false : true);
@@ -165,15 +165,15 @@ public partial class UI_Reward : UIWindow
         BottleAttribData currentData = DataManager.Instance.GetBottleAttbByRecharge(mRecharges);
         // This reads the row after the current one. At the top row (index 50) the next row is not
         // used, because the branch below only runs while recharge is under row 50's amount.
-        BottleAttribData nextData = DataManager.Instance.GetBottleAttribute((currentData.mIndex + 1));
-        int maxNum = (DataManager.Instance.GetBottleAttribute(50)).mRechargeMony;
+        BottleAttribData nextData = DataManager.Instance.GetBottleAttribute((currentData._number + 1));
+        int maxNum = (DataManager.Instance.GetBottleAttribute(50))._recharge;
         int maxCountNum = (DataManager.Instance.GetBottleAttribute(50)).mContinuousDays;
 
         if (mRecharges < maxNum)
         {
             // The text is assembled as part0 + amount still to recharge + part1 + extra days
             // gained + part2, so the progress label must split into at least three parts on '*'.
-            string lablePro2 = messageRewardNum[0] + (nextData.mRechargeMony - mRecharges) + messageRewardNum[1] + (nextData.mContinuousDays - currentData.mContinuousDays) + messageRewardNum[2];
+            string lablePro2 = messageRewardNum[0] + (nextData._recharge - mRecharges) + messageRewardNum[1] + (nextData.mContinuousDays - currentData.mContinuousDays) + messageRewardNum[2];
             mLabel_progress2.text = lablePro2;
             // Both bars are scaled against the days of row 50. For example, 10 days now, 15 at the
             // next row and 30 at most gives bars of 0.33 and 0.5.
@@ -193,7 +193,7 @@ public partial class UI_Reward : UIWindow
 	//获取活动信息
 	public void GetActiveInfo()
 	{
-        BottleAttrib data = Global.gApp.gPlayer.mBottleAttrib;
+        BottleAttrib data = Global.Instance.newPlayer.bottleAttrib;
 		// An activity status of 0 means "no activity": the fields show "无" and the prize and time
 		// labels keep their previous text.
 		if (data.mActivityStatus == 0) {
@@ -236,7 +236,7 @@ public partial class UI_Reward : UIWindow
         // mIsRecharge == 0 shows mSurplus as money with two decimals. Otherwise it is shown as a
         // count followed by mActivitiesname.
         if (data.mIsRecharge == 0)
-			mLabel_active2.text = string.Format ("[FF0000]{0}元+额外{1}元[-]", data.mSurplus.ToString ("f2"), Global.gApp.gPlayer.mBottleAttrib.mOnceRecharge);
+			mLabel_active2.text = string.Format ("[FF0000]{0}元+额外{1}元[-]", data.mSurplus.ToString ("f2"), Global.Instance.newPlayer.bottleAttrib.mOnceRecharge);
 		else
 			mLabel_active2.text = string.Format ("[FF0000]{0}个[-][3030FF]{1}[-]", data.mSurplus, data.mActivitiesname);
 		
@@ -250,7 +250,7 @@ public partial class UI_Reward : UIWindow
 	{
 		string txt = string.Empty;
 		
-        BottleAttrib data = Global.gApp.gPlayer.mBottleAttrib;
+        BottleAttrib data = Global.Instance.newPlayer.bottleAttrib;
 		// Only the money case shows a message board. In the other case the text is built but never
 		// displayed.
 		if (data.mIsRecharge == 0) {
@@ -283,7 +283,7 @@ public partial class UI_Reward : UIWindow
 	//得到获得宝箱数量
 	public int  GetStarsNum()
 	{
-        int[] starArr = Global.gApp.gPlayer.mBottleAttrib.mGetBottles;
+        int[] starArr = Global.Instance.newPlayer.bottleAttrib.mGetBottles;
 		
 		int starNums = 0;
 		for (int i=0;i< starArr.Length;i++)
@@ -298,14 +298,14 @@ public partial class UI_Reward : UIWindow
 	{
         mInputWindow.SetActive(true);
 
-        BottleAttrib data = Global.gApp.gPlayer.mBottleAttrib;
+        BottleAttrib data = Global.Instance.newPlayer.bottleAttrib;
 		// The integer cast happens before "/ 10 * 10", so the amount is rounded down to a whole
 		// ten. For example, 37.8 + 5 = 42.8, which gives 42, then 40.
-		mRewardGolds = (int)((float)data.mSurplus + (float)Global.gApp.gPlayer.mBottleAttrib.mOnceRecharge) / 10 * 10;
+		mRewardGolds = (int)((float)data.mSurplus + (float)Global.Instance.newPlayer.bottleAttrib.mOnceRecharge) / 10 * 10;
         // The red packet value is the part of mSurplus above mRewardGolds, multiplied by
         // mRewardRatio. Because mRewardGolds also includes mOnceRecharge, this can come out
         // negative.
-        mRedpacketValue = (int)(((float)data.mSurplus - mRewardGolds) * DataManager.Instance.mRewardsData.mRewardRatio);
+        mRedpacketValue = (int)(((float)data.mSurplus - mRewardGolds) * DataManager.Instance.bottleControl.mRewardRatio);
         mLabel_phoneNum.text = "￥" + mRewardGolds + "元";
         mLabel_hbValue.text = mRedpacketValue.ToString();
 	}
@@ -338,7 +338,7 @@ public partial class UI_Reward : UIWindow
 	{
         // mRedpacketValue is cleared after it is added, so a second call adds nothing until
         // OnApplyReward sets the value again.
-        Global.gApp.gPlayer.mGold += mRedpacketValue;
+        Global.Instance.newPlayer.gold += mRedpacketValue;
         mRedpacketValue = 0;
         UI_Main.Instance.RefreshGoldCount();
 	}
@@ -368,7 +368,7 @@ public partial class UI_Reward : UIWindow
 
     public void ShowRewarderList()
     {
-        BottleAttrib acd = Global.gApp.gPlayer.mBottleAttrib;
+        BottleAttrib acd = Global.Instance.newPlayer.bottleAttrib;
         int index = 0;
         foreach (RedPacketUserItem record in acd.mRecords)
         {
@@ -415,7 +415,7 @@ public partial class UI_Reward : UIWindow
 
             // guid is cast to int before the compare, so guids beyond the int range wrap and will
             // not match as expected.
-            if (record.order == (int)Global.gApp.gPlayer.guid)
+            if (record.order == (int)Global.Instance.newPlayer.accountId)
             {
                 tempRewarder.GetComponent<UISprite>().spriteName = "fish_dm_hj_1";
             }
@@ -460,13 +460,13 @@ public partial class UI_Reward : UIWindow
 	
     public void OnRecharge()
     {
-        if ((int)Global.gApp.gPlayer.mRechargeNum < NetLogic.Instance.mDrawChargeMony)
+        if ((int)Global.Instance.newPlayer.rechargeDiamond < NetLogic.Instance.mDrawChargeMony)
         {          
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_LuckyRewardBox, "::FirstunlockRewardActivity");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_LuckyRewardBox, "::FirstunlockRewardActivity");
         }
         else
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyGoldBox, ":充值赢大奖!:unlockRewardActivity");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyGoldBox, ":充值赢大奖!:unlockRewardActivity");
         }
     }
 }
@@ -564,7 +564,7 @@ public partial class UI_ScreenshotShare : UIWindow
     {
         shareContent = DataManager.Instance.GetGlobalVarString("DefaultShareContent");
         // The Tencent share button is hidden on the 360 channel.
-        if (Global.gApp.gChannel == ThirdPlatformType.Platform_QH360)
+        if (Global.Instance.gChannel == ThirdPlatformType.Platform_QH360)
         {
             mBtnTxShare.SetActive(false);
         }
@@ -593,7 +593,7 @@ public partial class UI_ScreenshotShare : UIWindow
 
     public override void OnOpen(string oldUI)
     {
-        mPlayerId.text = "用户ID:[FF0000]" + Global.gApp.gPlayer.guid.ToString() + "[-]  所在大区:[FF0000]" + Global.gApp.gPlayer.mArea + "[-]";
+        mPlayerId.text = "用户ID:[FF0000]" + Global.Instance.newPlayer.accountId.ToString() + "[-]  所在大区:[FF0000]" + Global.Instance.newPlayer.curRegionName + "[-]";
         base.OnOpen(null);
 
         mWindow.Play(true);

@@ -13,7 +13,7 @@ public class UI_SelectCannon : UIWindow
     public string SelectWeaponPrice;
     public Dictionary<int,SalesData> cannondic = new Dictionary<int, SalesData>();
 
-    public static UI_SelectCannon lkm
+    public static UI_SelectCannon Instance
     {
         get
         {
@@ -28,10 +28,10 @@ public class UI_SelectCannon : UIWindow
         cannondic.Clear();
         // Only shop entries of type WEAPON whose weapon type is in the weapon manager's list get a
         // tile, keyed by ࢁ. Two entries with the same key throw on Add.
-        foreach (SalesData val in DataManager.ࡦ.bzz.Values)
+        foreach (SalesData val in DataManager.Instance._saleDataDict.Values)
         {
-            if (val.byo == MallType.WEAPON && WeaponManager.ࡽ.ࡸ.Contains(DataManager.ࡦ.GetWeaponType(val.byz)))
-                cannondic.Add(val.ࢁ, val);
+            if (val.mallType == MallType.WEAPON && WeaponManager.Instance.ࡸ.Contains(DataManager.Instance.GetWeaponType(val._typeName)))
+                cannondic.Add(val.id, val);
         }
         // Scales the background sprite by the row count cannondic.Count / 6 + cannondic.Count % 6,
         // which is not a ceiling division: 7 cannons give 1 + 1 = 2, while 12 cannons give 2 + 0 =
@@ -56,7 +56,7 @@ public class UI_SelectCannon : UIWindow
             gameObject.transform.localPosition = new Vector3(0, 0, -2);
             gameObject.transform.localScale = Vector3.one;
             gameObject.gameObject.SetActive(true);
-            gameObject.transform.GetChild(0).GetChild(3).GetComponent<UILabel>().ࠏ = item.Value.byp;
+            gameObject.transform.GetChild(0).GetChild(3).GetComponent<UILabel>().ࠏ = item.Value.name;
             gameObject.name = item.Key.ToString();
 
             ShowWeaponTex(item.Value, gameObject.transform.GetChild(1).GetChild(0).gameObject, gameObject.transform.GetChild(1).GetChild(1).gameObject);
@@ -68,37 +68,37 @@ public class UI_SelectCannon : UIWindow
     {
         // byz holds one weapon name or two names joined by '-'. One name fills the single sprite,
         // and two names fill the paired display instead. Only the first two parts are read.
-        string[] weaponAmount = data.byz.Split('-');
+        string[] weaponAmount = data._typeName.Split('-');
         if (weaponAmount.Length == 1)
         {
             spriteObject.gameObject.SetActive(true);
             WeaponObject.gameObject.SetActive(false);
-            spriteObject.GetComponent<UISprite>().jdl = data.byu;
+            spriteObject.GetComponent<UISprite>().jdl = data._textureName;
             // Sizes the widget to its atlas sprite so that art of any size keeps its aspect.
             spriteObject.GetComponent<UIWidget>().ࠁ = spriteObject.GetComponent<UISprite>().GetAtlasSprite().asf;
             spriteObject.GetComponent<UIWidget>().izn = spriteObject.GetComponent<UISprite>().GetAtlasSprite().ࢡ;
 
-            var prop = DataManager.ࡦ.GetWeaponProp(data.byz);
-            UI_Mall.lki.ShowWeaponNumber(spriteObject.transform.GetChild(0).gameObject, prop.cex, spriteObject.transform.GetChild(1).gameObject);
+            var prop = DataManager.Instance.GetWeaponProp(data._typeName);
+            UI_Mall.Instance.ShowWeaponNumber(spriteObject.transform.GetChild(0).gameObject, prop.cost, spriteObject.transform.GetChild(1).gameObject);
         }
         if (weaponAmount.Length > 1)
         {
             spriteObject.gameObject.SetActive(false);
             WeaponObject.gameObject.SetActive(true);
 
-            var prop1 = DataManager.ࡦ.GetWeaponProp(weaponAmount[0]);
-            string image1 = DataManager.ࡦ.GetWeaponAllAttribute(weaponAmount[0]).byu;
+            var prop1 = DataManager.Instance.GetWeaponProp(weaponAmount[0]);
+            string image1 = DataManager.Instance.GetWeaponAllAttribute(weaponAmount[0])._textureName;
             WeaponObject.transform.GetChild(0).GetComponent<UISprite>().jdl = image1;
             WeaponObject.transform.GetChild(0).GetComponent<UIWidget>().ࠁ = WeaponObject.transform.GetChild(0).GetComponent<UISprite>().GetAtlasSprite().asf;
             WeaponObject.transform.GetChild(0).GetComponent<UIWidget>().izn = WeaponObject.transform.GetChild(0).GetComponent<UISprite>().GetAtlasSprite().ࢡ;
-            UI_Mall.lki.ShowWeaponNumber(WeaponObject.transform.GetChild(0).GetChild(0).gameObject, prop1.cex, WeaponObject.transform.GetChild(0).GetChild(1).gameObject);
+            UI_Mall.Instance.ShowWeaponNumber(WeaponObject.transform.GetChild(0).GetChild(0).gameObject, prop1.cost, WeaponObject.transform.GetChild(0).GetChild(1).gameObject);
 
-            var prop2 = DataManager.ࡦ.GetWeaponProp(weaponAmount[1]);
-            string image2 = DataManager.ࡦ.GetWeaponAllAttribute(weaponAmount[1]).byu;
+            var prop2 = DataManager.Instance.GetWeaponProp(weaponAmount[1]);
+            string image2 = DataManager.Instance.GetWeaponAllAttribute(weaponAmount[1])._textureName;
             WeaponObject.transform.GetChild(1).GetComponent<UISprite>().jdl = image2;
             WeaponObject.transform.GetChild(1).GetComponent<UIWidget>().ࠁ = WeaponObject.transform.GetChild(1).GetComponent<UISprite>().GetAtlasSprite().asf;
             WeaponObject.transform.GetChild(1).GetComponent<UIWidget>().izn = WeaponObject.transform.GetChild(1).GetComponent<UISprite>().GetAtlasSprite().ࢡ;
-            UI_Mall.lki.ShowWeaponNumber(WeaponObject.transform.GetChild(1).GetChild(0).gameObject, prop2.cex, WeaponObject.transform.GetChild(1).GetChild(1).gameObject);
+            UI_Mall.Instance.ShowWeaponNumber(WeaponObject.transform.GetChild(1).GetChild(0).gameObject, prop2.cost, WeaponObject.transform.GetChild(1).GetChild(1).gameObject);
         }
     }
 
@@ -109,9 +109,9 @@ public class UI_SelectCannon : UIWindow
     public override void OnOpen(string param)
     {
         IsChangeWeapon = true;
-        UI_Main.ࢡ.ShowArrowTip(6,false);
+        UI_Main.Instance.ShowArrowTip(6,false);
         base.OnOpen(param);
-        Mask.ljw.gameObject.SetActive(false);
+        Mask.Instance.gameObject.SetActive(false);
         RefreshSelectCannonView();
     }
 
@@ -135,25 +135,25 @@ public class UI_SelectCannon : UIWindow
         // The keys of the player's ࡺ map are taken as the owned cannons. Each owned one has its
         // lock hidden and its icon at full alpha, and the current weapon gets the highlight sprite
         // and gold colours.
-        foreach (WeaponType weaponType in Global.jne.boh.ࡺ.Keys)
+        foreach (WeaponType weaponType in Global.Instance.newPlayer.weaponListAttirb.Keys)
         {
-            if (!WeaponManager.ࡽ.ࡸ.Contains(weaponType))
+            if (!WeaponManager.Instance.ࡸ.Contains(weaponType))
                 continue;
-			string weaponName = DataManager.ࡦ.GetWeaponName(weaponType);
-			var prop = DataManager.ࡦ.GetWeaponAllAttribute(weaponName);
+			string weaponName = DataManager.Instance.GetWeaponName(weaponType);
+			var prop = DataManager.Instance.GetWeaponAllAttribute(weaponName);
             // FindChild returns null, and this line throws, if an owned weapon has no tile. Keep
             // this filter the same as the one in Init.
-            grid.transform.FindChild(prop.ࢁ.ToString()).GetChild(0).GetChild(4).gameObject.SetActive(false);
-            grid.transform.FindChild(prop.ࢁ.ToString()).FindChild("ShowWeapon").GetComponent<UISprite>().izp = 1f;
-            if (WeaponManager.ࡽ.cuu == weaponType)
+            grid.transform.FindChild(prop.id.ToString()).GetChild(0).GetChild(4).gameObject.SetActive(false);
+            grid.transform.FindChild(prop.id.ToString()).FindChild("ShowWeapon").GetComponent<UISprite>().izp = 1f;
+            if (WeaponManager.Instance.cuu == weaponType)
             {
-                grid.transform.FindChild(prop.ࢁ.ToString()).GetChild(0).GetComponent<UISprite>().jdl = "fish_dapaosj_h";
-                grid.transform.FindChild(prop.ࢁ.ToString()).GetChild(0).GetChild(1).GetComponent<UISprite>().izo = new Color(253 / 255f, 208 / 255f, 29 / 255f);
-                grid.transform.FindChild(prop.ࢁ.ToString()).GetChild(0).GetChild(2).GetComponent<UISprite>().izo = new Color(253 / 255f, 208 / 255f, 29 / 255f);
-                grid.transform.FindChild(prop.ࢁ.ToString()).GetChild(0).GetChild(3).GetComponent<UILabel>().izo = new Color(105 / 255f, 49 / 255f, 20 / 255f);
-                grid.transform.FindChild(prop.ࢁ.ToString()).GetChild(0).GetChild(3).GetComponent<UILabel>().jct = new Color(119 / 255f, 30 / 255f, 0 / 255f);
+                grid.transform.FindChild(prop.id.ToString()).GetChild(0).GetComponent<UISprite>().jdl = "fish_dapaosj_h";
+                grid.transform.FindChild(prop.id.ToString()).GetChild(0).GetChild(1).GetComponent<UISprite>().izo = new Color(253 / 255f, 208 / 255f, 29 / 255f);
+                grid.transform.FindChild(prop.id.ToString()).GetChild(0).GetChild(2).GetComponent<UISprite>().izo = new Color(253 / 255f, 208 / 255f, 29 / 255f);
+                grid.transform.FindChild(prop.id.ToString()).GetChild(0).GetChild(3).GetComponent<UILabel>().izo = new Color(105 / 255f, 49 / 255f, 20 / 255f);
+                grid.transform.FindChild(prop.id.ToString()).GetChild(0).GetChild(3).GetComponent<UILabel>().jct = new Color(119 / 255f, 30 / 255f, 0 / 255f);
 
-                grid.transform.FindChild(prop.ࢁ.ToString()).GetComponent<UIButton>().ࢊ = "fish_dapaosj_h";
+                grid.transform.FindChild(prop.id.ToString()).GetComponent<UIButton>().ࢊ = "fish_dapaosj_h";
             }
         }
     }
@@ -164,11 +164,11 @@ public class UI_SelectCannon : UIWindow
 	 /// </summary>
 	 public void SelectCannon(GameObject itemObject)
     {
-		if(MainLogic.ࣂ.IsCurSkillCurSkllTypeNormal())
+		if(MainLogic.instance.IsCurSkillCurSkllTypeNormal())
 		{
-			SelectWeaponName =cannondic[int.Parse( itemObject.name)].byz;
-			SelectWeaponType = DataManager.ࡦ.GetWeaponType(SelectWeaponName);
-			SelectWeaponPrice = cannondic[int.Parse(itemObject.name)].byr;
+			SelectWeaponName =cannondic[int.Parse( itemObject.name)]._typeName;
+			SelectWeaponType = DataManager.Instance.GetWeaponType(SelectWeaponName);
+			SelectWeaponPrice = cannondic[int.Parse(itemObject.name)].price;
 			// Child 4 is the lock overlay. When it is hidden the cannon is owned, so it is
 			// equipped straight away.
 			if(!itemObject.transform.GetChild(0).GetChild(4).gameObject.activeSelf)
@@ -180,18 +180,18 @@ public class UI_SelectCannon : UIWindow
 			// The price string is parsed on every click and compared with the diamond count ࢋ. If
 			// diamonds are short the buy-diamonds box opens; otherwise the purchase box opens and
 			// is given the tile key.
-			if ((int)Global.jne.boh.ࢋ < int.Parse(SelectWeaponPrice))
+			if ((int)Global.Instance.newPlayer.diamondNum < int.Parse(SelectWeaponPrice))
 			{
-				UIMessageBox.ljz.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, SelectWeaponPrice + ":钻石不足，请购买:SelectWeapon");
+				UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, SelectWeaponPrice + ":钻石不足，请购买:SelectWeapon");
 			}
 			else
 			{
-				UIMessageBox.ljz.ShowMessageBox(MessageBoxType.Mb_BuyWeaponBox, itemObject.name);
+				UIMessageBox.instance.ShowMessageBox(MessageBoxType.Mb_BuyWeaponBox, itemObject.name);
 			}
 		}
 		else
 		{
-			UI_MessageBoard.ࠚ.ShowMessageBoard("无消耗武器，禁止切炮！", IconType.IT_None, 3.0f,0, true);
+			UI_MessageBoard.Instance.ShowMessageBoard("无消耗武器，禁止切炮！", IconType.IT_None, 3.0f,0, true);
 			CloseWindow();
 		}
     }
@@ -207,6 +207,6 @@ public class UI_SelectCannon : UIWindow
 
     public void ChangeWeapon()
     {
-        WeaponManager.ࡽ.ChangerCurWeapon(SelectWeaponType);
+        WeaponManager.Instance.ChangerCurWeapon(SelectWeaponType);
     }
 }

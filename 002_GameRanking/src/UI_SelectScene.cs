@@ -16,7 +16,7 @@ public class UI_SelectScene : MonoBehaviour
     public float LoadingTime = 1f;
     public List<GameObject> ObjectList = new List<GameObject>();
 
-    public static UI_SelectScene ࢥ
+    public static UI_SelectScene Instance
     {
         get
         {
@@ -33,18 +33,18 @@ public class UI_SelectScene : MonoBehaviour
     public void Init()
     {
         int i = 0;
-        foreach (SelectScenseData val in DataManager.ࡦ.cap.Values)
+        foreach (SelectScenseData val in DataManager.Instance._scenseDataDict.Values)
         {
             GameObject game = Instantiate(TweenItem) as GameObject;
             // The tile name is the scene key ccf. RefreshWindow and GoToNextScene look the data up
             // again through this name.
-            game.name = val.ccf;
-            game.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().ࠏ = val.ccg;
-            game.transform.GetChild(0).GetChild(1).GetComponent<UISprite>().jdl = val.ࢌ;
+            game.name = val.ID;
+            game.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().ࠏ = val.Name;
+            game.transform.GetChild(0).GetChild(1).GetComponent<UISprite>().jdl = val._spriteName;
             // The same texture goes into both child 3 and child 4; which of the two is shown
             // depends on the lock state.
-            game.transform.GetChild(0).GetChild(3).GetComponent<UITexture>().izw = (Texture)(Texture2D)Resources.Load("Textures/" + val.cch, typeof(Texture2D));
-            game.transform.GetChild(0).GetChild(4).GetComponent<UITexture>().izw = (Texture)(Texture2D)Resources.Load("Textures/" + val.cch, typeof(Texture2D));
+            game.transform.GetChild(0).GetChild(3).GetComponent<UITexture>().izw = (Texture)(Texture2D)Resources.Load("Textures/" + val._buttonName, typeof(Texture2D));
+            game.transform.GetChild(0).GetChild(4).GetComponent<UITexture>().izw = (Texture)(Texture2D)Resources.Load("Textures/" + val._buttonName, typeof(Texture2D));
             game.transform.parent = Grid;
             game.transform.localScale = Vector3.one;
             game.transform.localPosition = Vector3.zero;
@@ -63,20 +63,20 @@ public class UI_SelectScene : MonoBehaviour
             var vobj = ObjectList[i];
             // The tile name is used as a key into cap, so a renamed tile throws
             // KeyNotFoundException.
-            SelectScenseData val = DataManager.ࡦ.cap[vobj.name];
+            SelectScenseData val = DataManager.Instance._scenseDataDict[vobj.name];
             // "unused" marks a scene that is not open yet; any other ccj value must parse as an
             // int level requirement.
-            if (val.ccj != "unused")
+            if (val.NeedPlayerLv != "unused")
             {
                 // A scene stays locked while the player's level ࠤ is below the requirement. For
                 // example, with ccj "10" a level 9 player sees it locked and a level 10 player
                 // sees it open.
-                if ((int)Global.jne.boh.ࠤ < int.Parse(val.ccj))
+                if ((int)Global.Instance.newPlayer.level < int.Parse(val.NeedPlayerLv))
                 {
                     vobj.transform.GetChild(0).transform.GetChild(2).transform.GetChild(2).gameObject.SetActive(true);
                     // cci caches the locked state on the shared data object, and GoToNextScene
                     // reads it to refuse a click.
-                    val.cci = true;
+                    val._isLock = true;
                     vobj.transform.GetComponent<UIBtnExt>().enabled = false;
                     vobj.transform.GetChild(0).GetChild(3).gameObject.SetActive(false);
                     vobj.transform.GetChild(0).GetChild(4).gameObject.SetActive(true);
@@ -87,7 +87,7 @@ public class UI_SelectScene : MonoBehaviour
                 else
                 {
                     vobj.transform.GetChild(0).transform.GetChild(2).gameObject.SetActive(false);
-                    val.cci = false;
+                    val._isLock = false;
                     vobj.transform.GetComponent<UIBtnExt>().enabled = true;
                     vobj.transform.GetChild(0).GetChild(3).gameObject.SetActive(true);
                     vobj.transform.GetChild(0).GetChild(4).gameObject.SetActive(false);
@@ -98,17 +98,17 @@ public class UI_SelectScene : MonoBehaviour
 
                 // A locked tile shows the required level and its sprite cck; an unlocked tile
                 // hides both labels, uses sprite ࡢ and shows the star.
-                if (val.cci)
+                if (val._isLock)
                 {
-                    vobj.transform.GetChild(0).GetChild(2).GetChild(0).GetComponent<UILabel>().ࠏ = val.ccj;
-                    vobj.transform.GetChild(0).GetChild(2).GetComponent<UISprite>().jdl = val.cck;
+                    vobj.transform.GetChild(0).GetChild(2).GetChild(0).GetComponent<UILabel>().ࠏ = val.NeedPlayerLv;
+                    vobj.transform.GetChild(0).GetChild(2).GetComponent<UISprite>().jdl = val._lock_spriteName;
                     vobj.transform.FindChild("fish_UI_star").gameObject.SetActive(false);
                 }
                 else
                 {
                     vobj.transform.GetChild(0).GetChild(2).GetChild(0).gameObject.SetActive(false);
                     vobj.transform.GetChild(0).GetChild(2).GetChild(1).gameObject.SetActive(false);
-                    vobj.transform.GetChild(0).GetChild(2).GetComponent<UISprite>().jdl = val.ࡢ;
+                    vobj.transform.GetChild(0).GetChild(2).GetComponent<UISprite>().jdl = val._unlock_spriteName;
                     vobj.transform.FindChild("fish_UI_star").gameObject.SetActive(true);
                 }
             }
@@ -142,11 +142,11 @@ public class UI_SelectScene : MonoBehaviour
     {
         // A locked scene ignores the click. A name with no match in cap falls through and still
         // loads.
-        foreach (SelectScenseData val in DataManager.ࡦ.cap.Values)
+        foreach (SelectScenseData val in DataManager.Instance._scenseDataDict.Values)
         {
-            if (Object.name == val.ccf)
+            if (Object.name == val.ID)
             {
-                if (val.cci)
+                if (val._isLock)
                     return;
                 break;
             }
@@ -155,16 +155,16 @@ public class UI_SelectScene : MonoBehaviour
         {
             Grid.GetChild(i).transform.FindChild("fish_UI_star").gameObject.SetActive(false);
         }
-        Global.jne.bog = "tese_wh1";
+        Global.Instance.SceneName = "tese_wh1";
         // The chosen scene name is stored globally, and the Loading scene is what opens next.
-        Global.jne.ࡩ = Object.name;
+        Global.Instance.initScene = Object.name;
         nextScene = "Loading";
         ShutterOutReset();
     }
 
     public void ShutterOutReset()
     {
-        FishSceneManager.ࣂ.Reset();
+        FishSceneManager.Instance.Reset();
         UIPlayTween val = GameObject.Find("ShutterOut").GetComponent<UIPlayTween>();
         // The level loads only once the shutter animation ends. Each call adds one more delegate
         // to the same list.
@@ -173,9 +173,9 @@ public class UI_SelectScene : MonoBehaviour
     }
     public void LoadLevelNext()
     {
-        SoundManager.jnr.csg = BGMusicType.Scene1;
+        SoundManager.inst.csg = BGMusicType.Scene1;
         // The fish scene is reset both before the shutter plays and again right before the load.
-        FishSceneManager.ࣂ.Reset();
+        FishSceneManager.Instance.Reset();
         Application.LoadLevel(nextScene);
     }
 
@@ -183,8 +183,8 @@ public class UI_SelectScene : MonoBehaviour
     {
         TransferTween.yd = AnimationOrTween.Direction.Reverse;
         TransferTween.Play(true);
-        UI_Logo.lkh.transform.GetChild(0).gameObject.SetActive(true);
-        UI_Logo.lkh.ࢨ.ࢦ.GetComponent<TweenAlpha>().ࡤ = 0.7f;
-        UI_Logo.lkh.ࢨ.Play(true);
+        UI_Logo.Instance.transform.GetChild(0).gameObject.SetActive(true);
+        UI_Logo.Instance.ࢨ.ࢦ.GetComponent<TweenAlpha>().ࡤ = 0.7f;
+        UI_Logo.Instance.ࢨ.Play(true);
     }
 } 

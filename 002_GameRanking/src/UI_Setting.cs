@@ -23,18 +23,18 @@ public class UI_Setting : UIWindow
     /// </summary>
     void Start()
     {
-        BackGroundSound.ࢧ = Global.jne.boh.cqh;
-        SoundEffect.ࢧ = Global.jne.boh.cqi;
+        BackGroundSound.ࢧ = Global.Instance.newPlayer.bgMusicSound;
+        SoundEffect.ࢧ = Global.Instance.newPlayer.effectSound;
     }
 
     public void BackGroundMusicChange()
     {
-        SoundManager.jnr.SetMusicVolume(BackGroundSound.ࢧ, 0.5f);
+        SoundManager.inst.SetMusicVolume(BackGroundSound.ࢧ, 0.5f);
     }
 
     public void SoundEffectChange()
     {
-        SoundManager.jnr.SetSoundVolume(SoundEffect.ࢧ);
+        SoundManager.inst.SetSoundVolume(SoundEffect.ࢧ);
     }
 
     public void ReturnMainMenu()
@@ -44,20 +44,20 @@ public class UI_Setting : UIWindow
         // per-minute rate.
         if (OperateManager.ࡦ.dfz)
         {
-            if ((int)Global.jne.boh.cqj < DataManager.ࡦ.GetGlobalVarInt("RaiseGoldMax"))
-                UIMessageBox.ljz.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "当前可等待金币获得，是否继续退出？", ReturnMainMenuOK);
+            if ((int)Global.Instance.newPlayer.gold < DataManager.Instance.GetGlobalVarInt("RaiseGoldMax"))
+                UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "当前可等待金币获得，是否继续退出？", ReturnMainMenuOK);
             else
             {
                 // The per-minute gain is RaiseGold * 60 / RaiseGoldTimeScale, cut to an int. For
                 // example, 5 gold every 30 units gives 10. A zero time scale divides a float by
                 // zero.
-                string goldAdd = ((int)(DataManager.ࡦ.GetGlobalVarInt("RaiseGold") * 60f / DataManager.ࡦ.GetGlobalVarInt("RaiseGoldTimeScale"))).ToString();
-                UIMessageBox.ljz.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "当金币低于" + DataManager.ࡦ.GetGlobalVarInt("RaiseGoldMax") + "个时,每分钟会获得"+ goldAdd +"个金币，是否继续退出？", ReturnMainMenuOK);
+                string goldAdd = ((int)(DataManager.Instance.GetGlobalVarInt("RaiseGold") * 60f / DataManager.Instance.GetGlobalVarInt("RaiseGoldTimeScale"))).ToString();
+                UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "当金币低于" + DataManager.Instance.GetGlobalVarInt("RaiseGoldMax") + "个时,每分钟会获得"+ goldAdd +"个金币，是否继续退出？", ReturnMainMenuOK);
             }
         }
         else
         {
-            UIMessageBox.ljz.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "是否返回主界面？", ReturnMainMenuOK);
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "是否返回主界面？", ReturnMainMenuOK);
         }
     }
 
@@ -65,9 +65,9 @@ public class UI_Setting : UIWindow
     {
         // The music type is set and the player saved before the main menu theme plays and the
         // scenes switch.
-        SoundManager.jnr.csg = BGMusicType.MainMenu;
-        Player.Save(Global.jne.boh);
-        SoundManager.jnr.PlayMainBG();
-        MainLogic.ࣂ.ReturnStartupScenes();
+        SoundManager.inst.csg = BGMusicType.MainMenu;
+        Player.Save(Global.Instance.newPlayer);
+        SoundManager.inst.PlayMainBG();
+        MainLogic.instance.ReturnStartupScenes();
     }
 }

@@ -9,7 +9,7 @@ public class UI_Skill : UIWindow
     public string addSkillInfo = string.Empty;
     private int Num = 2;
 
-    public static UI_Skill lkn
+    public static UI_Skill Instance
     {
         get
         {
@@ -30,22 +30,22 @@ public class UI_Skill : UIWindow
             Skill_1.gameObject.SetActive(true);
             Skill_2.gameObject.SetActive(false);
 
-            ArraySpear.GetChild(0).GetChild(0).GetComponent<UILabel>().ࠏ = "￥" + DataManager.ࡦ.GetFireSpeedSkill().ࡺ + "元";
-            ArraySpear.GetChild(0).GetChild(1).GetComponent<UILabel>().ࠏ = "购买" + DataManager.ࡦ.GetFireSpeedSkill().ࢽ + "次";
+            ArraySpear.GetChild(0).GetChild(0).GetComponent<UILabel>().ࠏ = "￥" + DataManager.Instance.GetFireSpeedSkill()._spendOnce + "元";
+            ArraySpear.GetChild(0).GetChild(1).GetComponent<UILabel>().ࠏ = "购买" + DataManager.Instance.GetFireSpeedSkill()._spendOnceTimes + "次";
 
-            ArraySpear.GetChild(1).GetChild(0).GetComponent<UILabel>().ࠏ = "￥" + DataManager.ࡦ.GetFireSpeedSkill().ࢭ + "元";
-            ArraySpear.GetChild(1).GetChild(1).GetComponent<UILabel>().ࠏ = "购买" + DataManager.ࡦ.GetFireSpeedSkill().ࢿ + "次";
+            ArraySpear.GetChild(1).GetChild(0).GetComponent<UILabel>().ࠏ = "￥" + DataManager.Instance.GetFireSpeedSkill()._spendMany + "元";
+            ArraySpear.GetChild(1).GetChild(1).GetComponent<UILabel>().ࠏ = "购买" + DataManager.Instance.GetFireSpeedSkill()._spendManyTimes + "次";
         }
         else if (skillType == "ChongFengEx")
         {
             Skill_1.gameObject.SetActive(false);
             Skill_2.gameObject.SetActive(true);
 
-            ArraySpear.GetChild(0).GetChild(0).GetComponent<UILabel>().ࠏ = "￥" + DataManager.ࡦ.GetChongFengExSkill().ࡥ + "元";
-            ArraySpear.GetChild(0).GetChild(1).GetComponent<UILabel>().ࠏ = "购买" + DataManager.ࡦ.GetChongFengExSkill().ࢶ + "次";
+            ArraySpear.GetChild(0).GetChild(0).GetComponent<UILabel>().ࠏ = "￥" + DataManager.Instance.GetChongFengExSkill()._spendOnce + "元";
+            ArraySpear.GetChild(0).GetChild(1).GetComponent<UILabel>().ࠏ = "购买" + DataManager.Instance.GetChongFengExSkill()._spendOnceTimes + "次";
 
-            ArraySpear.GetChild(1).GetChild(0).GetComponent<UILabel>().ࠏ = "￥" + DataManager.ࡦ.GetChongFengExSkill().cdb + "元";
-            ArraySpear.GetChild(1).GetChild(1).GetComponent<UILabel>().ࠏ = "购买" + DataManager.ࡦ.GetChongFengExSkill().ࢦ + "次";
+            ArraySpear.GetChild(1).GetChild(0).GetComponent<UILabel>().ࠏ = "￥" + DataManager.Instance.GetChongFengExSkill()._spendMany + "元";
+            ArraySpear.GetChild(1).GetChild(1).GetComponent<UILabel>().ࠏ = "购买" + DataManager.Instance.GetChongFengExSkill()._spendManyTimes + "次";
             
         }
         addSkillInfo = skillType;
@@ -85,30 +85,30 @@ public class UI_Skill : UIWindow
         {
             if (addSkillInfo == "AddSpeed")
             {
-                int price = DataManager.ࡦ.GetFireSpeedSkill().ࡺ;
+                int price = DataManager.Instance.GetFireSpeedSkill()._spendOnce;
 
                 // Pay codes follow the form of one letter and two digits. BuySKillCount drops the
                 // letter, and the digits 01/02 go to fire speed while 03/04 go to ChongFengEx.
-                PayManager.ࡍ.PayRequest(price, BuySKillCount, "a01", "Skill_AddSpeed");
+                PayManager.Instance.PayRequest(price, BuySKillCount, "a01", "Skill_AddSpeed");
             }
             if (addSkillInfo == "ChongFengEx")
             {
-                int price = DataManager.ࡦ.GetChongFengExSkill().ࡥ;
+                int price = DataManager.Instance.GetChongFengExSkill()._spendOnce;
 
-                PayManager.ࡍ.PayRequest(price, BuySKillCount, "b03", "Skill_ChongFengEx");
+                PayManager.Instance.PayRequest(price, BuySKillCount, "b03", "Skill_ChongFengEx");
             }
         }
         if (itemObj.name == "BtnMany")
         {
             if (addSkillInfo == "AddSpeed")
             {
-                int price = DataManager.ࡦ.GetFireSpeedSkill().ࢭ;
-                PayManager.ࡍ.PayRequest(price, BuySKillCount, "a02", "Skill_AddSpeedMany");
+                int price = DataManager.Instance.GetFireSpeedSkill()._spendMany;
+                PayManager.Instance.PayRequest(price, BuySKillCount, "a02", "Skill_AddSpeedMany");
             }
             if (addSkillInfo == "ChongFengEx")
             {
-                int price = DataManager.ࡦ.GetChongFengExSkill().cdb;
-                PayManager.ࡍ.PayRequest(price, BuySKillCount, "b04", "Skill_ChongFengExMany");
+                int price = DataManager.Instance.GetChongFengExSkill()._spendMany;
+                PayManager.Instance.PayRequest(price, BuySKillCount, "b04", "Skill_ChongFengExMany");
             }
         }
         base.CloseWindow();
@@ -126,41 +126,41 @@ public class UI_Skill : UIWindow
             switch (type)
             {
                 case "01":
-                    counts = DataManager.ࡦ.GetFireSpeedSkill().ࢽ;
-                    Global.jne.boh.crd += counts;
-                    UI_Main.ࢡ.ija.Refresh();
-                    GoldManager.jnf.ShowNumber(UI_Main.ࢡ.ija.ࢮ.FindChild("NormalUse").position, counts, GoldManager.jnf.brf);
-                    UI_Main.ࢡ.ija.OnDoSkill();
+                    counts = DataManager.Instance.GetFireSpeedSkill()._spendOnceTimes;
+                    Global.Instance.newPlayer.dayFirstShootCount += counts;
+                    UI_Main.Instance.ija.Refresh();
+                    GoldManager.Instance.ShowNumber(UI_Main.Instance.ija.ࢮ.FindChild("NormalUse").position, counts, GoldManager.Instance.brf);
+                    UI_Main.Instance.ija.OnDoSkill();
                     break;
                 case "02":
-                    counts = DataManager.ࡦ.GetFireSpeedSkill().ࢿ;
-                    Global.jne.boh.crd += counts;
-                    UI_Main.ࢡ.ija.Refresh();
-                    GoldManager.jnf.ShowNumber(UI_Main.ࢡ.ija.ࢮ.FindChild("NormalUse").position, counts, GoldManager.jnf.brf);
-                    UI_Main.ࢡ.ija.OnDoSkill();
+                    counts = DataManager.Instance.GetFireSpeedSkill()._spendManyTimes;
+                    Global.Instance.newPlayer.dayFirstShootCount += counts;
+                    UI_Main.Instance.ija.Refresh();
+                    GoldManager.Instance.ShowNumber(UI_Main.Instance.ija.ࢮ.FindChild("NormalUse").position, counts, GoldManager.Instance.brf);
+                    UI_Main.Instance.ija.OnDoSkill();
                     break;
                 case "03":
-                    counts = DataManager.ࡦ.GetChongFengExSkill().ࢶ;
-                    Global.jne.boh.crh += counts;
-                    UI_Main.ࢡ.ࠔ.Refresh();
-                    GoldManager.jnf.ShowNumber(UI_Main.ࢡ.ࠔ.ࢮ.FindChild("NormalUse").position, counts, GoldManager.jnf.brf);
-                    UI_Main.ࢡ.ࠔ.OnDoSkill();
+                    counts = DataManager.Instance.GetChongFengExSkill()._spendOnceTimes;
+                    Global.Instance.newPlayer.dayCanFirstShootCount += counts;
+                    UI_Main.Instance.ࠔ.Refresh();
+                    GoldManager.Instance.ShowNumber(UI_Main.Instance.ࠔ.ࢮ.FindChild("NormalUse").position, counts, GoldManager.Instance.brf);
+                    UI_Main.Instance.ࠔ.OnDoSkill();
                     break;
                 case "04":
-                    counts = DataManager.ࡦ.GetChongFengExSkill().ࢦ;
-                    Global.jne.boh.crh += counts;
-                    UI_Main.ࢡ.ࠔ.Refresh();
-                    GoldManager.jnf.ShowNumber(UI_Main.ࢡ.ࠔ.ࢮ.FindChild("NormalUse").position, counts, GoldManager.jnf.brf);
-                    UI_Main.ࢡ.ࠔ.OnDoSkill();
+                    counts = DataManager.Instance.GetChongFengExSkill()._spendManyTimes;
+                    Global.Instance.newPlayer.dayCanFirstShootCount += counts;
+                    UI_Main.Instance.ࠔ.Refresh();
+                    GoldManager.Instance.ShowNumber(UI_Main.Instance.ࠔ.ࢮ.FindChild("NormalUse").position, counts, GoldManager.Instance.brf);
+                    UI_Main.Instance.ࠔ.OnDoSkill();
                     break;
             }
             // Saves after adding the counts so that a paid grant is kept.
             MainLogic.Save();
-            UIMessageBox.ljz.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "购买成功！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "购买成功！");
         }
         else
         {
-            UIMessageBox.ljz.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "购买失败,如果已扣款,请点击商城里的补单按钮！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "购买失败,如果已扣款,请点击商城里的补单按钮！");
         }
     }
 } 

@@ -21,7 +21,7 @@ public class UI_SystemMessage : MonoBehaviour {
     }
     public void Init()
     {
-        ShowSysMsgCD = DataManager.DM.GetGlobalVarInt("ShowSysMsgCD") + 10;
+        ShowSysMsgCD = DataManager.Instance.GetGlobalVarInt("ShowSysMsgCD") + 10;
         if(ShowSysMsgCD < 10)
         {
             Debug.LogError("The ShowSysMsgCD was too shot !");
@@ -54,19 +54,19 @@ public class UI_SystemMessage : MonoBehaviour {
         while (true)
         {
             yield return new WaitForSeconds(ShowSysMsgCD);
-            SysMsgAttrib sysMsgAttrib = Global.GTribe.dataPool.sysMessageMgr.msgattrib;
+            SysMsgAttrib sysMsgAttrib = Global.Instance.newPlayer.sysMsgAttrib;
 
-            if(sysMsgAttrib.ListMsg.Count > 0)
+            if(sysMsgAttrib.sysMsgShowList.Count > 0)
             {
-                if (sysMsgAttrib.cur < sysMsgAttrib.ListMsg.Count)
+                if (sysMsgAttrib.cusSysMsgShowId < sysMsgAttrib.sysMsgShowList.Count)
                 {
-                    ShowSystemMessage(sysMsgAttrib.ListMsg[sysMsgAttrib.cur]);
-                    Global.GTribe.dataPool.sysMessageMgr.msgattrib.cur++;
+                    ShowSystemMessage(sysMsgAttrib.sysMsgShowList[sysMsgAttrib.cusSysMsgShowId]);
+                    Global.Instance.newPlayer.sysMsgAttrib.cusSysMsgShowId++;
                 }
                 else
                 {
-                    int index = Random.Range(0, sysMsgAttrib.ListMsg.Count);
-                    ShowSystemMessage(sysMsgAttrib.ListMsg[index]);
+                    int index = Random.Range(0, sysMsgAttrib.sysMsgShowList.Count);
+                    ShowSystemMessage(sysMsgAttrib.sysMsgShowList[index]);
                 }
             }
             else

@@ -40,7 +40,7 @@ public class UI_VIP : UIWindow
         }
 
         vipLevelList.Clear();
-        for (int i = 1; i <= DataManager.DM.vipMaxLevel; i++ )
+        for (int i = 1; i <= DataManager.Instance.maxVipLevel; i++ )
         {
             GameObject vip = Instantiate(vipLevelObj) as GameObject;
             vip.transform.parent = vipLevelGrid.transform;
@@ -84,9 +84,9 @@ public class UI_VIP : UIWindow
         nowVipLevel = MainLogic.instance.GetPlayerVipLevel();
         vipLevelList[level - 1].transform.GetChild(1).gameObject.SetActive(true);
 
-        VipLevelData vipLevelData = DataManager.DM.GetVipLevelData(level);
+        VipLevelData vipLevelData = DataManager.Instance.GetVipLevelData(level);
 
-        VipLevelData nowVipLevelData = DataManager.DM.GetVipLevelData(nowVipLevel);
+        VipLevelData nowVipLevelData = DataManager.Instance.GetVipLevelData(nowVipLevel);
 
         labelPages.text = getVipInfo(level);
         scrollView.UpdatePosition();
@@ -97,13 +97,13 @@ public class UI_VIP : UIWindow
         if (level > nowVipLevel)
         {
 
-            labelGap.text = "VIP" + level + " ￥" + (vipLevelData.vipNeedRecharge - nowVipLevelData.vipNeedRecharge) + "元";
+            labelGap.text = "VIP" + level + " ￥" + (vipLevelData.rechargeNumber - nowVipLevelData.rechargeNumber) + "元";
             labelTip.gameObject.SetActive(true);
-            labelTip.text = rechargeTip[0] + (vipLevelData.vipNeedRecharge - (int)Global.GTribe.dataPool.myPlayer.recharge) + rechargeTip[1] + level;
-            VipProgressBar.value = ((int)Global.GTribe.dataPool.myPlayer.recharge / (float)vipLevelData.vipNeedRecharge);
+            labelTip.text = rechargeTip[0] + (vipLevelData.rechargeNumber - (int)Global.Instance.newPlayer.rechargeDiamond) + rechargeTip[1] + level;
+            VipProgressBar.value = ((int)Global.Instance.newPlayer.rechargeDiamond / (float)vipLevelData.rechargeNumber);
 
             btnBuy.GetComponent<UIButton>().isEnabled = true;
-            if(ifOutOfPayMax(vipLevelData.vipNeedRecharge - nowVipLevelData.vipNeedRecharge))
+            if(ifOutOfPayMax(vipLevelData.rechargeNumber - nowVipLevelData.rechargeNumber))
             {
                 btnBuy.transform.GetChild(0).GetComponent<UILabel>().text = "我要充值";
             }
@@ -128,7 +128,7 @@ public class UI_VIP : UIWindow
     void ChooseNextVipLevel()
     {
         int pNowVIPLevel = MainLogic.instance.GetPlayerVipLevel();
-        if (pNowVIPLevel == DataManager.DM.vipMaxLevel)
+        if (pNowVIPLevel == DataManager.Instance.maxVipLevel)
         {
             ChooseVIPLevel(pNowVIPLevel);
         }
@@ -140,17 +140,17 @@ public class UI_VIP : UIWindow
 
     public void OnBuyVIP()
     {
-        VipLevelData vipLevelData = DataManager.DM.GetVipLevelData(choosedVipLevel);
-        VipLevelData nowVipLevel = DataManager.DM.GetVipLevelData(this.nowVipLevel);
+        VipLevelData vipLevelData = DataManager.Instance.GetVipLevelData(choosedVipLevel);
+        VipLevelData nowVipLevel = DataManager.Instance.GetVipLevelData(this.nowVipLevel);
 
-        if(ifOutOfPayMax(vipLevelData.vipNeedRecharge - nowVipLevel.vipNeedRecharge))
+        if(ifOutOfPayMax(vipLevelData.rechargeNumber - nowVipLevel.rechargeNumber))
         {
-            int needDiamond = Platform.MaxPayMoney * DataManager.DM.GetOneYuanDiamondExpense() + (int)Global.GTribe.dataPool.myPlayer.diamond;
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, needDiamond + ":充值VIP:VIP");
+            int needDiamond = Platform.MaxPayMoney * DataManager.Instance.GetOneYuanDiamondExpense() + (int)Global.Instance.newPlayer.diamondNum;
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, needDiamond + ":充值VIP:VIP");
         }
         else
         {
-            PayManager.ins.PayRequest(vipLevelData.vipNeedRecharge - nowVipLevel.vipNeedRecharge, BuyVipCallBack, "V" + choosedVipLevel, "VIP");
+            PayManager.Instance.PayRequest(vipLevelData.rechargeNumber - nowVipLevel.rechargeNumber, BuyVipCallBack, "V" + choosedVipLevel, "VIP");
         }    
     }
 
@@ -169,25 +169,25 @@ public class UI_VIP : UIWindow
                 buyVipID = nowVipLevel;
             }
             Debug.Log("当前Vip等级:" + nowVipLevel + "\n目标Vip等级:" + buyVipID);
-            VipLevelData vipLevelDataToBuy = DataManager.DM.GetVipLevelData(buyVipID);
+            VipLevelData vipLevelDataToBuy = DataManager.Instance.GetVipLevelData(buyVipID);
 
-            VipLevelData nowVipLevelData = DataManager.DM.GetVipLevelData(nowVipLevel);
+            VipLevelData nowVipLevelData = DataManager.Instance.GetVipLevelData(nowVipLevel);
 
-            Global.GTribe.dataPool.myPlayer.gold += (vipLevelDataToBuy.presentGolds - nowVipLevelData.presentGolds);
-            Global.GTribe.dataPool.myPlayer.diamond += (vipLevelDataToBuy.presentDiamond - nowVipLevelData.presentDiamond);
+            Global.Instance.newPlayer.gold += (vipLevelDataToBuy.presentGolds - nowVipLevelData.presentGolds);
+            Global.Instance.newPlayer.diamondNum += (vipLevelDataToBuy.presentDiamond - nowVipLevelData.presentDiamond);
 
-            UI_Main.pInc.RefreshGoldCount();
-            UI_Main.pInc.RefreshDiamondCount();
+            UI_Main.Instance.RefreshGoldCount();
+            UI_Main.Instance.RefreshDiamondCount();
 
             MainLogic.instance.UpdateVip();
 
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "购买成功！",OnRechargeChange);
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "购买成功！",OnRechargeChange);
 
             MainLogic.Save();
         }
         else
         {
-            UIMessageBox.Instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "购买失败,如果已扣款,请点击商城里的补单按钮！");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "购买失败,如果已扣款,请点击商城里的补单按钮！");
         }
     }
 
@@ -198,12 +198,12 @@ public class UI_VIP : UIWindow
         if (curVipLevel > 0 && curVipLevel > nowVipLevel)
         {
             nowVipLevel = curVipLevel;
-            Global.GTribe.dataPool.myPlayer.vipTakeGolds = 0;
-            ParticleForUI.Instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, MainLogic.instance.PointScreenToUI((Vector2)new Vector2(Screen.width * 0.5f, Screen.height * 0.5f)), 1f);
+            Global.Instance.newPlayer.vipTakeGolds = 0;
+            ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, MainLogic.instance.PointScreenToUI((Vector2)new Vector2(Screen.width * 0.5f, Screen.height * 0.5f)), 1f);
             UI_News.Instance.ShowVipLevelNews(curVipLevel);
         }
 
-        if (curVipLevel > 0 && UIManager.Instance.curViewOpened == UIViewType.UI_VIP)
+        if (curVipLevel > 0 && UIManager.instance.curViewOpened == UIViewType.UI_VIP)
         {
             ChooseVIPLevel(curVipLevel);
 
@@ -222,11 +222,11 @@ public class UI_VIP : UIWindow
         if (curVipLevel > 0 && curVipLevel > nowVipLevel)
         {
             nowVipLevel = curVipLevel;
-            Global.GTribe.dataPool.myPlayer.vipTakeGolds = 0;
+            Global.Instance.newPlayer.vipTakeGolds = 0;
             UI_News.Instance.ShowVipLevelNews(curVipLevel);
         }
 
-        if (UIManager.Instance.curViewOpened == UIViewType.UI_VIP)
+        if (UIManager.instance.curViewOpened == UIViewType.UI_VIP)
         {
             ChooseVIPLevel(choosedVipLevel);
             if(curVipLevel > 0)
@@ -243,84 +243,84 @@ public class UI_VIP : UIWindow
     private string getVipInfo(int level)
     {
         string info = string.Empty;
-        VipLevelData vipLevelData = DataManager.DM.GetVipLevelData(level);
+        VipLevelData vipLevelData = DataManager.Instance.GetVipLevelData(level);
 
-        VipLevelData nowVipLevelData = DataManager.DM.GetVipLevelData(nowVipLevel);
+        VipLevelData nowVipLevelData = DataManager.Instance.GetVipLevelData(nowVipLevel);
 
-            if (level > nowVipLevel && !ifOutOfPayMax(vipLevelData.vipNeedRecharge - nowVipLevelData.vipNeedRecharge))
+            if (level > nowVipLevel && !ifOutOfPayMax(vipLevelData.rechargeNumber - nowVipLevelData.rechargeNumber))
             {
-                 info += string.Format(DataManager.DM.GetStringFormat("vip_SendGolds"), vipLevelData.presentGolds - nowVipLevelData.presentGolds);
+                 info += string.Format(DataManager.Instance.GetStringFormat("vip_SendGolds"), vipLevelData.presentGolds - nowVipLevelData.presentGolds);
                 info += "\n";
-                info += string.Format(DataManager.DM.GetStringFormat("vip_SendDiamond"), vipLevelData.presentDiamond - nowVipLevelData.presentDiamond);
+                info += string.Format(DataManager.Instance.GetStringFormat("vip_SendDiamond"), vipLevelData.presentDiamond - nowVipLevelData.presentDiamond);
                 info += "\n";
             }
-            if (vipLevelData.vipNeedRecharge >= NetLogic.NL.RankListMin)
+            if (vipLevelData.rechargeNumber >= NetLogic.Instance.RankListMin)
             {
-                info += DataManager.DM.GetStringFormat("vip_UnlockPieces") + "\n";
+                info += DataManager.Instance.GetStringFormat("vip_UnlockPieces") + "\n";
             }
 
-            BottleAttribData bottleAttrib = DataManager.DM.GetBottleAttbByRecharge(vipLevelData.vipNeedRecharge);
+            BottleAttribData bottleAttrib = DataManager.Instance.GetBottleAttbByRecharge(vipLevelData.rechargeNumber);
             if (bottleAttrib.sendDropLuckyValue > 0)
             {
-                info += string.Format(DataManager.DM.GetStringFormat("vip_UpBottleLuckyValue"), bottleAttrib.sendDropLuckyValue);
+                info += string.Format(DataManager.Instance.GetStringFormat("vip_UpBottleLuckyValue"), bottleAttrib.sendDropLuckyValue);
                 info += "\n";
             }
-            if (vipLevelData.vipNeedRecharge >= SubmarineManager.Instance.GetCurSubmarineData().nextCost)
+            if (vipLevelData.rechargeNumber >= SubmarineManager.Instance.GetCurSubmarineData().mBuyExpense)
             {
-                info += string.Format(DataManager.DM.GetStringFormat("vip_UnlockSubmarine"), SubmarineManager.Instance.GetCurSubmarineData().Name );
+                info += string.Format(DataManager.Instance.GetStringFormat("vip_UnlockSubmarine"), SubmarineManager.Instance.GetCurSubmarineData().Name );
                 info += "\n";
             }
-            if (DataManager.DM.GetVipLevelDictFloat("CatchFishAccumulatePoints", level) != 1)
+            if (DataManager.Instance.GetVipLevelDictFloat("CatchFishAccumulatePoints", level) != 1)
             {
-                info += string.Format(DataManager.DM.GetStringFormat("vip_CatchFishAccumulatePoints"), DataManager.DM.GetVipLevelDictFloat("CatchFishAccumulatePoints", level) * 100);
+                info += string.Format(DataManager.Instance.GetStringFormat("vip_CatchFishAccumulatePoints"), DataManager.Instance.GetVipLevelDictFloat("CatchFishAccumulatePoints", level) * 100);
                 info += "\n";
             }
-            if (DataManager.DM.GetVipLevelDictFloat("BigFishAccumulatePoints", level) != 1)
+            if (DataManager.Instance.GetVipLevelDictFloat("BigFishAccumulatePoints", level) != 1)
             {
-                info += string.Format(DataManager.DM.GetStringFormat("vip_BigFishAccumulatePoints"), DataManager.DM.GetVipLevelDictFloat("BigFishAccumulatePoints", level) * 100);
+                info += string.Format(DataManager.Instance.GetStringFormat("vip_BigFishAccumulatePoints"), DataManager.Instance.GetVipLevelDictFloat("BigFishAccumulatePoints", level) * 100);
                 info += "\n";
             }
-            if (DataManager.DM.GetVipLevelDictFloat("FireFishAccumulatePoints", level) != 1)
+            if (DataManager.Instance.GetVipLevelDictFloat("FireFishAccumulatePoints", level) != 1)
             {
-                info += string.Format(DataManager.DM.GetStringFormat("vip_FireFishAccumulatePoints"), DataManager.DM.GetVipLevelDictFloat("FireFishAccumulatePoints", level) * 100);
+                info += string.Format(DataManager.Instance.GetStringFormat("vip_FireFishAccumulatePoints"), DataManager.Instance.GetVipLevelDictFloat("FireFishAccumulatePoints", level) * 100);
                 info += "\n";
             }
-            if (DataManager.DM.GetVipLevelDictFloat("RechargeAdd", level) != 1)
+            if (DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", level) != 1)
             {
-                info += string.Format(DataManager.DM.GetStringFormat("vip_RechargeAdd"), DataManager.DM.GetVipLevelDictFloat("RechargeAdd", level) * 100);
+                info += string.Format(DataManager.Instance.GetStringFormat("vip_RechargeAdd"), DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", level) * 100);
                 info += "\n";
             }
-            if (DataManager.DM.GetVipLevelDictFloat("DanMuSendCount", level) != 1)
+            if (DataManager.Instance.GetVipLevelDictFloat("DanMuSendCount", level) != 1)
             {
-                info += string.Format(DataManager.DM.GetStringFormat("vip_DanMuSendCount"), DataManager.DM.GetVipLevelDictFloat("DanMuSendCount", level));
+                info += string.Format(DataManager.Instance.GetStringFormat("vip_DanMuSendCount"), DataManager.Instance.GetVipLevelDictFloat("DanMuSendCount", level));
                 info += "\n";
             }
-            if (DataManager.DM.GetVipLevelDictFloat("FishExtGoldAdd", level) != 1)
+            if (DataManager.Instance.GetVipLevelDictFloat("FishExtGoldAdd", level) != 1)
             {
-                info += string.Format(DataManager.DM.GetStringFormat("vip_FishExtGoldAdd"), DataManager.DM.GetVipLevelDictFloat("FishExtGoldAdd", level) * 100);
+                info += string.Format(DataManager.Instance.GetStringFormat("vip_FishExtGoldAdd"), DataManager.Instance.GetVipLevelDictFloat("FishExtGoldAdd", level) * 100);
                 info += "\n";
             }
-            if (DataManager.DM.GetVipLevelDictFloat("FishExpAdd", level) != 1)
+            if (DataManager.Instance.GetVipLevelDictFloat("FishExpAdd", level) != 1)
             {
-                info += string.Format(DataManager.DM.GetStringFormat("vip_FishExpAdd"), DataManager.DM.GetVipLevelDictFloat("FishExpAdd", level) * 100);
+                info += string.Format(DataManager.Instance.GetStringFormat("vip_FishExpAdd"), DataManager.Instance.GetVipLevelDictFloat("FishExpAdd", level) * 100);
                 info += "\n";
             }
-            if (DataManager.DM.GetVipLevelDictFloat("FireSpeedTimeAdd", level) > 0)
+            if (DataManager.Instance.GetVipLevelDictFloat("FireSpeedTimeAdd", level) > 0)
             {
-                info += string.Format(DataManager.DM.GetStringFormat("vip_FireSpeedTimeAdd"), DataManager.DM.GetVipLevelDictFloat("FireSpeedTimeAdd", level));
+                info += string.Format(DataManager.Instance.GetStringFormat("vip_FireSpeedTimeAdd"), DataManager.Instance.GetVipLevelDictFloat("FireSpeedTimeAdd", level));
                 info += "\n";
             }
             for (int i = 1; i <= level; i++)
             {
-                vipLevelData = DataManager.DM.GetVipLevelData(i);
+                vipLevelData = DataManager.Instance.GetVipLevelData(i);
 
                 if (vipLevelData.vipGift.Length > 0)
                 {
                     string[] gifts = vipLevelData.vipGift.Split(new[] { ':' });
                     if (gifts[0] == "weapon" && gifts.Length > 1)
                     {
-                        SalesData salesData = DataManager.DM.GetWeaponAllAttribute(gifts[1]);
-                        info += string.Format(DataManager.DM.GetStringFormat("vip_GetWeapon"), salesData.Name);
+                        SalesData salesData = DataManager.Instance.GetWeaponAllAttribute(gifts[1]);
+                        info += string.Format(DataManager.Instance.GetStringFormat("vip_GetWeapon"), salesData.name);
                         info += "\n";
                     }
                 }

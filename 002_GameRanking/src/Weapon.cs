@@ -41,8 +41,8 @@ public class Weapon : MonoBehaviour
         // Only a two-muzzle cannon shows numbers; any other count does nothing.
         if (bulletAches.Count == 2)
         {
-            CannonManager.lju.hvx.ShowNumber(bulletAches[0].ࠆ);
-            CannonManager.lju.hvx.ShowNumber(bulletAches[1].ࠆ);
+            CannonManager.Instance.hvx.ShowNumber(bulletAches[0].ࠆ);
+            CannonManager.Instance.hvx.ShowNumber(bulletAches[1].ࠆ);
         }
     }
 
@@ -56,9 +56,9 @@ public class Weapon : MonoBehaviour
         // Cooldown is the base interval divided by a speed factor, so a larger factor shortens the
         // wait. The timestamp is stamped even when the weapon is not owned, so the purchase prompt
         // is also rate-limited.
-        if (bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.ࣂ.cib)
+        if (bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib)
         {
-            if (!Global.jne.boh.ࡺ.ContainsKey(weaponType))
+            if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
                 IsHaveThisWeapon();
             }
@@ -80,9 +80,9 @@ public class Weapon : MonoBehaviour
     /// </summary>
     public virtual void Fire()
     {
-        if (Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.ࣂ.cib)
+        if (Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib)
         {
-            if (!Global.jne.boh.ࡺ.ContainsKey(weaponType))
+            if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
                 IsHaveThisWeapon();
             }
@@ -108,11 +108,11 @@ public class Weapon : MonoBehaviour
 
         // Muzzle and fire points are UI positions and must be converted to world space before
         // being compared with the click.
-        firePosition = MainLogic.ࣂ.PointUIToWorld(firePosition);
+        firePosition = MainLogic.instance.PointUIToWorld(firePosition);
 
-        Vector3 muzzleWorldPosition = MainLogic.ࣂ.PointUIToWorld(muzzlePosition);
+        Vector3 muzzleWorldPosition = MainLogic.instance.PointUIToWorld(muzzlePosition);
 
-        Vector3 targetWorldPosition = MainLogic.ࣂ.PointScreenToWorld(screenPosition);
+        Vector3 targetWorldPosition = MainLogic.instance.PointScreenToWorld(screenPosition);
 
         // Only x and y are compared, so a depth difference between UI and world does not count
         // toward the distance.
@@ -125,14 +125,14 @@ public class Weapon : MonoBehaviour
             return;
         }
 
-        Player player = Global.jne.boh;
+        Player player = Global.Instance.newPlayer;
 
         // Cost is a base price scaled by the ratio and divided by another divisor; integer
         // division truncates, e.g. 10 * 3 / 4 = 7. A zero divisor throws.
-        int cost = bulletAches[0].ࡥ.cex * (int)player.cpz/bulletAches[0].ࢇ.bvn;
+        int cost = bulletAches[0].ࡥ.cost * (int)player.weaponRatioAttrib.currentRatio/bulletAches[0].ࢇ.bvn;
 
         // When cuf is false the shot is free and the gold check is skipped.
-        if (player.cqj >= cost || !propertyAffects.cuf)
+        if (player.gold >= cost || !propertyAffects.isNeedReward)
         {         
 
             bulletAches[0].DoFireAni();
@@ -142,18 +142,18 @@ public class Weapon : MonoBehaviour
             bulletAches[0].PlayFireSpecialEffect();
 
             //创造一组子弹
-            bulletAches[0].Creat(direction , firePosition, (int)player.cpz, cost, screenPosition, propertyAffects);
+            bulletAches[0].Creat(direction , firePosition, (int)player.weaponRatioAttrib.currentRatio, cost, screenPosition, propertyAffects);
 
 
             // Gold is taken only after bullets are created, and from both the player total and
             // cqu.cps so the two stay in step.
-            if (propertyAffects.cuf)
+            if (propertyAffects.isNeedReward)
             {
-                player.cqj -= cost;
-                Global.jne.boh.cqu.cps -= cost;
+                player.gold -= cost;
+                Global.Instance.newPlayer.ratioAttrib.leftScore -= cost;
             }
-            SoundManager.jnr.PlaySound(bulletAches[0].bwr);
-            UI_Main.ࢡ.RefreshGoldCount();
+            SoundManager.inst.PlaySound(bulletAches[0].bwr);
+            UI_Main.Instance.RefreshGoldCount();
 
 
 
@@ -196,9 +196,9 @@ public class Weapon : MonoBehaviour
     {
         // Rotation is locked for the cooldown and then always restored to Click, whatever state
         // was set before.
-        InputManager.ljv.ࡸ = CannonState.CANNOTROTATE;
+        InputManager.Instance.ࡸ = CannonState.CANNOTROTATE;
         yield return new WaitForSeconds(duration);
-        InputManager.ljv.ࡸ = CannonState.Click;
+        InputManager.Instance.ࡸ = CannonState.Click;
     }
 
     public void IsFireToShowLight(BulletAche bulletAche)
@@ -220,19 +220,19 @@ public class Weapon : MonoBehaviour
 
     protected void IsHaveThisWeapon()
     {
-        string weaponName = DataManager.ࡦ.GetWeaponName(weaponType);
-        string price = DataManager.ࡦ.GetWeaponPrice(weaponName);
+        string weaponName = DataManager.Instance.GetWeaponName(weaponType);
+        string price = DataManager.Instance.GetWeaponPrice(weaponName);
 
         // Not owning the weapon leads to a diamond purchase prompt when diamonds are short,
         // otherwise a buy-weapon box. The price string must parse as an integer or this throws.
-        if (Global.jne.boh.ࢋ < int.Parse(price))
+        if (Global.Instance.newPlayer.diamondNum < int.Parse(price))
         {
            
-            UIMessageBox.ljz.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, price + ":钻石不足，请购买:ChangeWeapon");
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, price + ":钻石不足，请购买:ChangeWeapon");
         }
         else
         {
-            UIMessageBox.ljz.ShowMessageBox(MessageBoxType.Mb_BuyWeaponBox, DataManager.ࡦ.GetWeaponAllAttribute(weaponName).ࢁ.ToString());
+            UIMessageBox.instance.ShowMessageBox(MessageBoxType.Mb_BuyWeaponBox, DataManager.Instance.GetWeaponAllAttribute(weaponName).id.ToString());
         }
 
 
@@ -241,24 +241,24 @@ public class Weapon : MonoBehaviour
     void BuyOneWeapon()
     {
         string message = "购买成功";
-        string weaponName = DataManager.ࡦ.GetWeaponName(weaponType);
-        string price = DataManager.ࡦ.GetWeaponPrice(weaponName);
+        string weaponName = DataManager.Instance.GetWeaponName(weaponType);
+        string price = DataManager.Instance.GetWeaponPrice(weaponName);
 
         // Buys only when diamonds cover the price, and silently does nothing otherwise.
-        if (Global.jne.boh.ࢋ >= int.Parse(price))
+        if (Global.Instance.newPlayer.diamondNum >= int.Parse(price))
         {
-            Global.jne.boh.ࢋ -= int.Parse(price);
-            SalesData salesData = DataManager.ࡦ.GetWeaponAllAttribute(weaponName);
-            UI_Mall.lki.MallAddWeapon(salesData.bzc, System.DateTime.Now, weaponType, 1, message);
+            Global.Instance.newPlayer.diamondNum -= int.Parse(price);
+            SalesData salesData = DataManager.Instance.GetWeaponAllAttribute(weaponName);
+            UI_Mall.Instance.MallAddWeapon(salesData.rentLength, System.DateTime.Now, weaponType, 1, message);
 
-            UI_Mall.lki.HaveWeapon(UI_Mall.lki.ࠓ.transform.FindChild(salesData.ࢁ.ToString()).gameObject, 1);
+            UI_Mall.Instance.HaveWeapon(UI_Mall.Instance.ࠓ.transform.FindChild(salesData.id.ToString()).gameObject, 1);
         }
     }
 
     //金币不足
     protected void GoldHavenot()
     {
-        UIMessageBox.ljz.ShowMessageBox(MessageBoxType.MB_RecommendedBuyGoldBox, ":金币不足，请购买!:WeaponFire");
+        UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyGoldBox, ":金币不足，请购买!:WeaponFire");
     }
 
 }

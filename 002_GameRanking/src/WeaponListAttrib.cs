@@ -15,22 +15,22 @@ public class WeaponListAttrib : ISerializable
     /// <summary>
     /// 道具类型
     /// </summary>
-    public WeaponType WETP;
+    public WeaponType weaponType;
     /// <summary>
     /// 解除锁定的方式，默认Nona，不锁定
     /// </summary>
-    public ObscuredInt UNMDE = (ObscuredInt)0;
+    public ObscuredInt isRent = (ObscuredInt)0;
     /// <summary>
     /// 解除道具的时间
     /// </summary>
-    public System.DateTime UNTIMM;
+    public System.DateTime unlockDateTime;
     /// <summary>
     /// 倒计时小时数
     /// </summary>
-    public ObscuredFloat ULTIHOU;
+    public ObscuredFloat rentLength;
 
     //上次购买的时间戳
-    public ObscuredFloat WLAUEDTME;
+    public ObscuredFloat lastSeconds;
 
     public WeaponListAttrib()
     {
@@ -51,15 +51,15 @@ public class WeaponListAttrib : ISerializable
             {
                 // The enum is read back using the type of the current field, so WeaponType's
                 // values must stay compatible with older saves.
-                WETP = (WeaponType)info.GetValue("WETP", WETP.GetType());
-                UNMDE = (ObscuredInt)info.GetInt32("UNMDE");
-                UNTIMM = (System.DateTime)info.GetValue("UNTIMM", UNTIMM.GetType());
-                ULTIHOU = (ObscuredFloat)info.GetSingle("ULTIHOU");
+                weaponType = (WeaponType)info.GetValue("WETP", weaponType.GetType());
+                isRent = (ObscuredInt)info.GetInt32("UNMDE");
+                unlockDateTime = (System.DateTime)info.GetValue("UNTIMM", unlockDateTime.GetType());
+                rentLength = (ObscuredFloat)info.GetSingle("ULTIHOU");
             }
             if (version >= 2)
             {
-                // Saves written as version 1 leave WLAUEDTME at 0.
-                WLAUEDTME = (ObscuredFloat)info.GetSingle("WLAUEDTME");
+                // Saves written as version 1 leave lastSeconds at 0.
+                lastSeconds = (ObscuredFloat)info.GetSingle("WLAUEDTME");
             }
         }
         catch (Exception e)
@@ -78,10 +78,10 @@ public class WeaponListAttrib : ISerializable
     {
         // Raise this together with a new "version >= N" block in the constructor.
         info.AddValue("version", 2);
-        info.AddValue("WETP", this.WETP);
-        info.AddValue("UNMDE", this.UNMDE);
-        info.AddValue("UNTIMM", this.UNTIMM);
-        info.AddValue("ULTIHOU", this.ULTIHOU);
-        info.AddValue("WLAUEDTME", this.WLAUEDTME);
+        info.AddValue("WETP", this.weaponType);
+        info.AddValue("UNMDE", this.isRent);
+        info.AddValue("UNTIMM", this.unlockDateTime);
+        info.AddValue("ULTIHOU", this.rentLength);
+        info.AddValue("WLAUEDTME", this.lastSeconds);
     }
 }

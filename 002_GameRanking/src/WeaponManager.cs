@@ -58,7 +58,7 @@ public class WeaponManager : MonoBehaviour
 
         // Switching is refused unless the current skill is the normal type, and then nothing, not
         // even lastWeaponType, changes.
-        if (!MainLogic.ࣂ.IsCurSkillCurSkllTypeNormal())
+        if (!MainLogic.instance.IsCurSkillCurSkllTypeNormal())
         {
             return;
         }
@@ -67,38 +67,38 @@ public class WeaponManager : MonoBehaviour
         curWeapon.ClearCache();
 
         //特殊武器的动画
-        UI_SelectCannon.lkm.Changethisweapontype(weaponType);
+        UI_SelectCannon.Instance.Changethisweapontype(weaponType);
 
         // Bullet caches and effects of the previous weapon are cleared before the new cannon is
         // built, so nothing carries over between weapons.
-        BulletManager.ࢨ.ClearEffectCache();
-        BulletManager.ࢨ.MoomToothParticleCacheClear();
+        BulletManager.Instance.ClearEffectCache();
+        BulletManager.Instance.MoomToothParticleCacheClear();
 
         //双管炮触控
         if (weaponType >= WeaponType.SE20_DoubleCannon)
         {
-            InputManager.ljv.ࡸ = CannonState.DoubleCannon;
-            CannonManager.lju.hvw.SetActive(true);
-            CannonManager.lju.hvx.ShowNumber(0);
-            CannonManager.lju.hvy.ShowNumber(0);
-            UI_Main.ࢡ.ije.transform.localPosition = new Vector3(0, 220, 0);
+            InputManager.Instance.ࡸ = CannonState.DoubleCannon;
+            CannonManager.Instance.hvw.SetActive(true);
+            CannonManager.Instance.hvx.ShowNumber(0);
+            CannonManager.Instance.hvy.ShowNumber(0);
+            UI_Main.Instance.ije.transform.localPosition = new Vector3(0, 220, 0);
 
         }
         else
         {
-            InputManager.ljv.ࡸ = CannonState.NORMAL;
-            CannonManager.lju.hvw.SetActive(false);
-            UI_Main.ࢡ.ije.transform.localPosition = new Vector3(0, 310, 0);
+            InputManager.Instance.ࡸ = CannonState.NORMAL;
+            CannonManager.Instance.hvw.SetActive(false);
+            UI_Main.Instance.ije.transform.localPosition = new Vector3(0, 310, 0);
         }
 
 
         DefaultWeaponType(weaponType);     
 
-        ParticleForUI.lka.UIPlayEffectOnce(changeWeaponEffect, CannonManager.lju.ࢴ.transform.position, 1);
+        ParticleForUI.instance.UIPlayEffectOnce(changeWeaponEffect, CannonManager.Instance.ࢴ.transform.position, 1);
 
         //公用一个音效
-        SoundManager.jnr.PlaySound(changeWeaponSound);
-        MainLogic.ࣂ.ResetInputDNF();
+        SoundManager.inst.PlaySound(changeWeaponSound);
+        MainLogic.instance.ResetInputDNF();
 
     }
     //以默认武器类型为当前武器 仅修改UI显示
@@ -112,23 +112,23 @@ public class WeaponManager : MonoBehaviour
 
 
 
-        WeaponProp weaponProp = DataManager.ࡦ.GetWeaponProp(curWeaponType);
+        WeaponProp weaponProp = DataManager.Instance.GetWeaponProp(curWeaponType);
 
         // The ratio falls back to the weapon's minimum when it is below that minimum, above the
         // maximum, or needs a higher unlock level than the player has.
-        if (weaponProp.cfb > Global.jne.boh.cpz || weaponProp.cfc < Global.jne.boh.cpz || DataManager.ࡦ.GetRatioUnlockLevel((int)Global.jne.boh.cpz) > Global.jne.boh.ࠤ)
+        if (weaponProp.minRatio > Global.Instance.newPlayer.weaponRatioAttrib.currentRatio || weaponProp.maxRatio < Global.Instance.newPlayer.weaponRatioAttrib.currentRatio || DataManager.Instance.GetRatioUnlockLevel((int)Global.Instance.newPlayer.weaponRatioAttrib.currentRatio) > Global.Instance.newPlayer.level)
         {
-            Global.jne.boh.cpz = DataManager.ࡦ.GetWeaponProp(curWeaponType).cfb;
-            UI_Main.ࢡ.RefreshCurRatio();
+            Global.Instance.newPlayer.weaponRatioAttrib.currentRatio = DataManager.Instance.GetWeaponProp(curWeaponType).minRatio;
+            UI_Main.Instance.RefreshCurRatio();
         }
 
         //创建炮台
-        curWeapon = CannonManager.lju.UpdateUIForWeapon(weaponType);
+        curWeapon = CannonManager.Instance.UpdateUIForWeapon(weaponType);
         // Resets the cannon to zero rotation, so a new weapon always starts pointing up.
         curWeapon.Reset();
 
         //重置点击属性
-        InputManager.ljv.Reset();
+        InputManager.Instance.Reset();
 
     }
 }

@@ -16,11 +16,11 @@ public class WeaponRatioAttrib : ISerializable
     /// <summary>
     /// 普通模式下，炮台不能升级属性(path)
     /// </summary>
-    public ObscuredInt CMARTI;
+    public ObscuredInt currentRatio;
     /// <summary>
     /// 上次升级开始时间(日期加入到次数里)
     /// </summary>
-    public ObscuredInt UMARAT;
+    public ObscuredInt maxRatio;
 
     public WeaponRatioAttrib()
     {
@@ -40,8 +40,8 @@ public class WeaponRatioAttrib : ISerializable
 
             if (version >= 1)
             {
-                CMARTI = (ObscuredInt)info.GetInt32("CMARTI");
-                UMARAT = (ObscuredInt)info.GetInt32("UMARAT");
+                currentRatio = (ObscuredInt)info.GetInt32("CMARTI");
+                maxRatio = (ObscuredInt)info.GetInt32("UMARAT");
             }
         }
         catch (Exception e)
@@ -59,7 +59,7 @@ public class WeaponRatioAttrib : ISerializable
     {
         // Must match the highest block the constructor reads.
         info.AddValue("version", 1);
-        info.AddValue("CMARTI", CMARTI);
-        info.AddValue("UMARAT", UMARAT);
+        info.AddValue("CMARTI", currentRatio);
+        info.AddValue("UMARAT", maxRatio);
     }
 }

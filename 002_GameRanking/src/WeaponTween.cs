@@ -27,15 +27,15 @@ public class WeaponTween : MonoBehaviour
     /// <param name="callBack"></param>
     public void ShowExperienceSprite(WeaponType weaponType, Transform from, Transform to, SimpleCallBack callBack)
     {
-        string weaponName = DataManager.ࡦ.GetWeaponName(weaponType);
-        SalesData salesData = DataManager.ࡦ.GetWeaponAllAttribute(weaponName);
+        string weaponName = DataManager.Instance.GetWeaponName(weaponType);
+        SalesData salesData = DataManager.Instance.GetWeaponAllAttribute(weaponName);
 
 
         //武器的贴图和 特效图
-        UI_SelectCannon.lkm.ShowWeaponTex(salesData , singleSprite.gameObject, multiSprite.gameObject);
+        UI_SelectCannon.Instance.ShowWeaponTex(salesData , singleSprite.gameObject, multiSprite.gameObject);
 
         // A name with a '-' in it selects the multi sprite; with no '-' the single sprite is used.
-        string[] parts = salesData.byz.Split('-');
+        string[] parts = salesData._typeName.Split('-');
 
         if (parts.Length == 1)
         {
@@ -100,7 +100,7 @@ public class WeaponTween : MonoBehaviour
     IEnumerator IEShowExperienceSpriteEnd(Transform sprite, SimpleCallBack callBack)
     {
         yield return new WaitForEndOfFrame();
-        sprite.position = CannonManager.lju.transform.position;
+        sprite.position = CannonManager.Instance.transform.position;
 
         // The cannon's position, read in local space, becomes the end point; the sprite then
         // starts 35 units above the parent's origin.

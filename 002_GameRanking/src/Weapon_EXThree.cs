@@ -31,9 +31,9 @@ public class Weapon_EXThree : Weapon
 
     public override void Fire(Vector3 direction, Vector3 screenPosition)
     {
-        if (bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.ࣂ.cib)
+        if (bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib)
         {
-            if (!Global.jne.boh.ࡺ.ContainsKey(weaponType))
+            if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
                 IsHaveThisWeapon();
             }
@@ -53,9 +53,9 @@ public class Weapon_EXThree : Weapon
     public override void Fire()
     {
         // Unlike the base, this overload also refuses when bulletAches is empty.
-        if (bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.ࣂ.cib)
+        if (bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib)
         {
-            if (!Global.jne.boh.ࡺ.ContainsKey(weaponType))
+            if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
                 IsHaveThisWeapon();
             }

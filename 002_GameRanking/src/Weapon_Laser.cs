@@ -32,8 +32,8 @@ public class Weapon_Laser : Weapon
     /// </summary>
     public override void Fire(Vector3 direction, Vector3 screenPosition)
     {
-        if (bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.ࣂ.cib) {
-            if (!Global.jne.boh.ࡺ.ContainsKey(weaponType))
+        if (bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib) {
+            if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
                 IsHaveThisWeapon();
             }
@@ -44,7 +44,7 @@ public class Weapon_Laser : Weapon
 
                 // The lock starts even if DoFire refused the shot for a short click or lack of
                 // gold.
-                FireCD(bulletAches[0].ࡼ / MainLogic.ࣂ.cib);
+                FireCD(bulletAches[0].ࡼ / MainLogic.instance.cib);
             }
 
             bulletAches[0].bwv = Time.time;
@@ -56,9 +56,9 @@ public class Weapon_Laser : Weapon
     /// </summary>
     public override void Fire() 
     {
-        if (Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.ࣂ.cib)
+        if (Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib)
         {
-            if (!Global.jne.boh.ࡺ.ContainsKey(weaponType))
+            if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
                 IsHaveThisWeapon();
             }
@@ -75,7 +75,7 @@ public class Weapon_Laser : Weapon
 
 
                 // Locks rotation for the same interval as the cooldown.
-                FireCD(bulletAches[0].ࡼ / MainLogic.ࣂ.cib);
+                FireCD(bulletAches[0].ࡼ / MainLogic.instance.cib);
             }
 
             bulletAches[0].bwv = Time.time;

@@ -31,8 +31,8 @@ public class Weapon_ReallyAir : Weapon
     /// </summary>
     public override void Fire(Vector3 direction, Vector3 screenPosition)
     {
-        if(bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.ࣂ.cib) {
-            if (!Global.jne.boh.ࡺ.ContainsKey(weaponType))
+        if(bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib) {
+            if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
                 IsHaveThisWeapon();
             }
@@ -42,7 +42,7 @@ public class Weapon_ReallyAir : Weapon
 
                 // The lock lasts the cooldown interval, so rotating returns at the moment the next
                 // shot is allowed.
-                FireCD(bulletAches[0].ࡼ / MainLogic.ࣂ.cib);
+                FireCD(bulletAches[0].ࡼ / MainLogic.instance.cib);
 
             }
             bulletAches[0].bwv = Time.time;
@@ -55,9 +55,9 @@ public class Weapon_ReallyAir : Weapon
     /// </summary>
     public override void Fire() 
     {
-        if (Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.ࣂ.cib)
+        if (Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib)
         {
-            if (!Global.jne.boh.ࡺ.ContainsKey(weaponType))
+            if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
                 IsHaveThisWeapon();
             }
@@ -73,7 +73,7 @@ public class Weapon_ReallyAir : Weapon
                 DoFire(direction, bulletAches[0].ࡖ.position, bulletAches[0].ࡱ[0].position, Vector3.zero);
 
                 // Locks rotation for the same interval as the cooldown.
-                FireCD(bulletAches[0].ࡼ / MainLogic.ࣂ.cib);
+                FireCD(bulletAches[0].ࡼ / MainLogic.instance.cib);
             }
 
             bulletAches[0].bwv = Time.time;

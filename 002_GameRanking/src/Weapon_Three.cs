@@ -27,8 +27,8 @@ public class Weapon_Three : Weapon
 
     public override void Fire(Vector3 direction, Vector3 screenPosition)
     {
-        if(bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.ࣂ.cib) {
-            if (!Global.jne.boh.ࡺ.ContainsKey(weaponType))
+        if(bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib) {
+            if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
                 IsHaveThisWeapon();
             }
@@ -50,9 +50,9 @@ public class Weapon_Three : Weapon
     public override void Fire() {
 
 
-        if (Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.ࣂ.cib)
+        if (Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib)
         {
-            if (!Global.jne.boh.ࡺ.ContainsKey(weaponType))
+            if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
                 IsHaveThisWeapon();
             }

@@ -70,7 +70,7 @@ namespace GameRanking.Pack
 		private int field173;
 
 		[ProtoMember(151)]
-		public int Field151
+		public int type
 		{
 			get
 			{
@@ -83,7 +83,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(152)]
-		public int Field152
+		public int curSubmarine
 		{
 			get
 			{
@@ -96,7 +96,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(153)]
-		public int Field153
+		public int submarineDestroyCount
 		{
 			get
 			{
@@ -109,7 +109,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(154)]
-		public int Field154
+		public int golds
 		{
 			get
 			{
@@ -122,7 +122,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(155)]
-		public int Field155
+		public int vipLevel
 		{
 			get
 			{
@@ -135,7 +135,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(156)]
-		public int Field156
+		public int curWeapon
 		{
 			get
 			{
@@ -148,7 +148,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(157)]
-		public short Field157
+		public short submarineType
 		{
 			get
 			{
@@ -161,7 +161,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(158)]
-		public int Field158
+		public int submarineScore
 		{
 			get
 			{
@@ -174,7 +174,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(159)]
-		public int Field159
+		public int submarineLevel
 		{
 			get
 			{
@@ -187,7 +187,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(160)]
-		public float Field160
+		public float submarineValue
 		{
 			get
 			{
@@ -200,7 +200,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(161)]
-		public short Field161
+		public short starNum
 		{
 			get
 			{
@@ -213,7 +213,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(162)]
-		public List<string> Field162
+		public List<string> weaponInf
 		{
 			get
 			{
@@ -226,7 +226,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(163)]
-		public int Field163
+		public int clearingTimes
 		{
 			get
 			{
@@ -239,7 +239,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(164)]
-		public int Field164
+		public int speedCount
 		{
 			get
 			{
@@ -265,7 +265,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(166)]
-		public int Field166
+		public int continueShotCount
 		{
 			get
 			{
@@ -278,7 +278,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(167)]
-		public int Field167
+		public int spRateBonusLevel
 		{
 			get
 			{
@@ -291,7 +291,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(168)]
-		public int Field168
+		public int subRateBonusLevel
 		{
 			get
 			{
@@ -304,7 +304,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(169)]
-		public float Field169
+		public float onlineMinutes
 		{
 			get
 			{
@@ -317,7 +317,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(170)]
-		public int Field170
+		public int deviceType
 		{
 			get
 			{
@@ -343,7 +343,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(172)]
-		public float Field172
+		public float playMinutes
 		{
 			get
 			{
@@ -369,12 +369,12 @@ namespace GameRanking.Pack
 		}
 
 		/// <summary>
-		/// Makes Field162 non-null both for new instances and for instances built during
+		/// Makes weaponInf non-null both for new instances and for instances built during
 		/// deserialization.
 		/// </summary>
 		public ClientData()
 		{
-			this.Field162 = new List<string>();
+			this.weaponInf = new List<string>();
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace GameRanking.Pack {
     }
 
     [global::ProtoBuf.ProtoMemberAttribute(2)]
-     public int result {
+     public int ErrorCode {
       get { return _result; }
       set { _result = value; }
     }
@@ -37,6 +37,13 @@ namespace GameRanking.Pack {
       get { return _extend; }
       set { _extend = value; }
     }
+    // Members the client reads or writes.
+    [global::ProtoBuf.ProtoMember(5)]
+    public int PlayerCount { get; set; }
+    [global::ProtoBuf.ProtoMember(6)]
+    public string uiSessionID { get; set; }
+    [global::ProtoBuf.ProtoMember(7)]
+    public int uiUserID { get; set; }
   }
 
   /// <summary>

@@ -63,7 +63,7 @@ namespace GameRanking.Pack
 		}
         int _Ranking;
 		[ProtoMember(127)]
-		public int Ranking
+		public int rankingValue
 		{
 			get{ return _Ranking; }
 			set{ _Ranking =value; }
@@ -96,6 +96,27 @@ namespace GameRanking.Pack
 			get{ return _Sex; }
 			set{ _Sex =value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(132)]
+		public int frozeValue { get; set; }
+		[ProtoMember(133)]
+		public int goldValue { get; set; }
+		[ProtoMember(134)]
+		public int lotteryValue { get; set; }
+		[ProtoMember(135)]
+		public int isReward { get; set; }
+		[ProtoMember(136)]
+		public int fishRedNum { get; set; }
+		[ProtoMember(137)]
+		public int fireCount { get; set; }
+		[ProtoMember(138)]
+		public int fishSkillCount { get; set; }
+		[ProtoMember(139)]
+		public string nickName { get; set; }
+		[ProtoMember(140)]
+		public int angFire { get; set; }
+		[ProtoMember(141)]
+		public int killCount { get; set; }
     }
 
     /// <summary>
@@ -147,6 +168,15 @@ namespace GameRanking.Pack
 			get{ return _HighScoreTag; }
 			set{ _HighScoreTag =value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(108)]
+		public string regionName { get; set; }
+		[ProtoMember(109)]
+		public string regionTitle { get; set; }
+		[ProtoMember(110)]
+		public string regionPayInfoStr { get; set; }
+		[ProtoMember(111)]
+		public string gameRegion { get; set; }
     }
 
     /// <summary>
@@ -197,7 +227,7 @@ namespace GameRanking.Pack
         /// </summary>
         List<DanMuItem> _DanMuItemList;
 		[ProtoMember(120)]
-		public List<DanMuItem> DanMuItemList
+		public List<DanMuItem> items
 		{
 			get{ return _DanMuItemList; }
 			set{ _DanMuItemList =value; }
@@ -206,7 +236,7 @@ namespace GameRanking.Pack
         {
             // Created here so a reply without tag 120 still leaves an empty list, not null;
             // protobuf-net appends decoded items to this list when the tag is present.
-            DanMuItemList = new List<DanMuItem>();
+            items = new List<DanMuItem>();
         }
     }
 
@@ -219,7 +249,7 @@ namespace GameRanking.Pack
 	{
         int _MessageId;
 		[ProtoMember(121)]
-		public int MessageId
+		public int uiDMID
 		{
 			get{ return _MessageId; }
 			set{ _MessageId =value; }
@@ -233,14 +263,14 @@ namespace GameRanking.Pack
 		}
         string _MessageContent;
 		[ProtoMember(123)]
-		public string MessageContent
+		public string Content
 		{
 			get{ return _MessageContent; }
 			set{ _MessageContent =value; }
 		}
         string _UserName;
 		[ProtoMember(126)]
-		public string UserName
+		public string NativeName
 		{
 			get{ return _UserName; }
 			set{ _UserName =value; }
@@ -252,6 +282,13 @@ namespace GameRanking.Pack
 			get{ return _OrderId; }
 			set{ _OrderId =value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(128)]
+		public int msgRedHeadChar { get; set; }
+		[ProtoMember(129)]
+		public long createTimeStamp { get; set; }
+		[ProtoMember(130)]
+		public int graphStyle { get; set; }
     }
 
     [ProtoContract()]
@@ -259,7 +296,7 @@ namespace GameRanking.Pack
 	{
         List<DanMuStateItem> _DanMuStateItemList;
 		[ProtoMember(120)]
-		public List<DanMuStateItem> DanMuStateItemList
+		public List<DanMuStateItem> list
 		{
 			get{ return _DanMuStateItemList; }
 			set{ _DanMuStateItemList =value; }
@@ -289,8 +326,15 @@ namespace GameRanking.Pack
         {
             // Created here so a message with no state items still yields an empty list rather than
             // null; decoded items are appended to it.
-            DanMuStateItemList = new List<DanMuStateItem>();
+            list = new List<DanMuStateItem>();
         }
+		// Members the client reads or writes.
+		[ProtoMember(124)]
+		public float remainSecond { get; set; }
+		[ProtoMember(125)]
+		public int danMuGiftCount { get; set; }
+		[ProtoMember(126)]
+		public float stateInterval { get; set; }
     }
 
     /// <summary>
@@ -327,7 +371,7 @@ namespace GameRanking.Pack
         /// </summary>
         long _BeginTimeMills;
 		[ProtoMember(124)]
-		public long BeginTimeMills
+		public long beginTime
 		{
 			get{ return _BeginTimeMills; }
 			set{ _BeginTimeMills =value; }
@@ -360,7 +404,21 @@ namespace GameRanking.Pack
 			get{ return _UserName; }
 			set{ _UserName =value; }
 		}
-
+		// Members the client reads or writes.
+		[ProtoMember(129)]
+		public long createtime { get; set; }
+		[ProtoMember(130)]
+		public int msgRedHeadChar { get; set; }
+		[ProtoMember(131)]
+		public string region { get; set; }
+		[ProtoMember(132)]
+		public int goldType { get; set; }
+		[ProtoMember(133)]
+		public int team { get; set; }
+		[ProtoMember(134)]
+		public int uid { get; set; }
+		[ProtoMember(135)]
+		public string strMessage { get; set; }
     }
 
     [ProtoContract()]
@@ -407,6 +465,15 @@ namespace GameRanking.Pack
 			get{ return _Coin; }
 			set{ _Coin =value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(125)]
+		public string region { get; set; }
+		[ProtoMember(126)]
+		public long createtime { get; set; }
+		[ProtoMember(127)]
+		public int msgRedHeadChar { get; set; }
+		[ProtoMember(128)]
+		public float remainSecond { get; set; }
     }
 
     [ProtoContract()]
@@ -419,6 +486,9 @@ namespace GameRanking.Pack
 			get{ return _MessageCount; }
 			set{ _MessageCount =value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(122)]
+		public int goldAmount { get; set; }
     }
 
     /// <summary>
@@ -435,6 +505,9 @@ namespace GameRanking.Pack
 			get{ return _LotteryThreshold; }
 			set{ _LotteryThreshold =value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(102)]
+		public int activityId { get; set; }
     }
 
     /// <summary>
@@ -446,14 +519,14 @@ namespace GameRanking.Pack
 	{
         int _GameLotteryId;
 		[ProtoMember(101)]
-		public int GameLotteryId
+		public int activityId
 		{
 			get{ return _GameLotteryId; }
 			set{ _GameLotteryId =value; }
 		}
         string _LotteryName;
 		[ProtoMember(102)]
-		public string LotteryName
+		public string m_activeName
 		{
 			get{ return _LotteryName; }
 			set{ _LotteryName =value; }
@@ -485,7 +558,7 @@ namespace GameRanking.Pack
 		}
         int _State;
 		[ProtoMember(111)]
-		public int State
+		public int m_activeStatus
 		{
 			get{ return _State; }
 			set{ _State =value; }
@@ -534,7 +607,7 @@ namespace GameRanking.Pack
 		}
         List<WinnerUserItem> _WinnerUserItemList;
 		[ProtoMember(120)]
-		public List<WinnerUserItem> WinnerUserItemList
+		public List<WinnerUserItem> m_winners
 		{
 			get{ return _WinnerUserItemList; }
 			set{ _WinnerUserItemList =value; }
@@ -582,8 +655,35 @@ namespace GameRanking.Pack
         {
             // Created here so a draw without winners still reads as an empty list rather than
             // null; decoded winners are appended to it.
-            WinnerUserItemList = new List<WinnerUserItem>();
+            m_winners = new List<WinnerUserItem>();
         }
+		// Members the client reads or writes.
+		[ProtoMember(132)]
+		public long m_nStartTime { get; set; }
+		[ProtoMember(133)]
+		public long m_nEndTime { get; set; }
+		[ProtoMember(134)]
+		public string m_activeDesc { get; set; }
+		[ProtoMember(135)]
+		public string m_prize { get; set; }
+		[ProtoMember(136)]
+		public string m_giftCode { get; set; }
+		[ProtoMember(137)]
+		public int m_nGiftType { get; set; }
+		[ProtoMember(138)]
+		public int m_nGiftNum { get; set; }
+		[ProtoMember(139)]
+		public int m_nOpenLevel { get; set; }
+		[ProtoMember(140)]
+		public int m_nOpenVip { get; set; }
+		[ProtoMember(141)]
+		public float m_fCostMoneyVal { get; set; }
+		[ProtoMember(142)]
+		public int m_nCostMoneyType { get; set; }
+		[ProtoMember(143)]
+		public int m_nMaxRank { get; set; }
+		[ProtoMember(144)]
+		public int m_nWinnerCount { get; set; }
     }
 
     /// <summary>
@@ -620,11 +720,18 @@ namespace GameRanking.Pack
 		}
         string _UserName;
 		[ProtoMember(124)]
-		public string UserName
+		public string m_strPlayerName
 		{
 			get{ return _UserName; }
 			set{ _UserName =value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(125)]
+		public int m_nRankNum { get; set; }
+		[ProtoMember(126)]
+		public int m_nVip { get; set; }
+		[ProtoMember(127)]
+		public bool m_bIsTakePrize { get; set; }
     }
 
     [ProtoContract()]
@@ -637,6 +744,9 @@ namespace GameRanking.Pack
 			get{ return _State; }
 			set{ _State =value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(102)]
+		public int errorCode { get; set; }
     }
 
 

@@ -17,10 +17,10 @@ namespace GameRanking.Pack
         /// </summary>
         public RankItemList()
         {
-            RankList1 = new List<RankItem>();
-            RankList2 = new List<RankItem>();
-            RankList3 = new List<RankItem>();
-            RankList4 = new List<RankItem>();
+            fishList = new List<RankItem>();
+            fishRedList = new List<RankItem>();
+            fishGoldList = new List<RankItem>();
+            fishSkillList = new List<RankItem>();
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace GameRanking.Pack
         /// </summary>
         private List<RankItem> _l1;
         [ProtoMember(120)]
-        public List<RankItem> RankList1
+        public List<RankItem> fishList
         {
             get { return _l1; }
             set { _l1 = value; }
@@ -37,7 +37,7 @@ namespace GameRanking.Pack
 
         private List<RankItem> _l2;
         [ProtoMember(121)]
-        public List<RankItem> RankList2
+        public List<RankItem> fishRedList
         {
             get { return _l2; }
             set { _l2 = value; }
@@ -45,7 +45,7 @@ namespace GameRanking.Pack
 
         private List<RankItem> _l3;
         [ProtoMember(122)]
-        public List<RankItem> RankList3
+        public List<RankItem> fishGoldList
         {
             get { return _l3; }
             set { _l3 = value; }
@@ -53,7 +53,7 @@ namespace GameRanking.Pack
 
         private List<RankItem> _l4;
         [ProtoMember(123)]
-        public List<RankItem> RankList4
+        public List<RankItem> fishSkillList
         {
             get { return _l4; }
             set { _l4 = value; }

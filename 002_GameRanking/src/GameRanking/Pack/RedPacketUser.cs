@@ -32,7 +32,7 @@ namespace GameRanking.Pack {
 		}
 
 		[ProtoMember(122)]
-		public string UserName {
+		public string nickName {
 			get {
 				return this.userName;
 			}
@@ -42,7 +42,7 @@ namespace GameRanking.Pack {
 		}
 
 		[ProtoMember(123)]
-		public float Receipt {
+		public float fishValue {
 			get {
 				return this.receipt;
 			}
@@ -52,7 +52,7 @@ namespace GameRanking.Pack {
 		}
 
 		[ProtoMember(124)]
-		public string PhoneNumber {
+		public string openId {
 			get {
 				return this.phoneNumber;
 			}
@@ -62,7 +62,7 @@ namespace GameRanking.Pack {
 		}
 
 		[ProtoMember(125)]
-		public string City {
+		public string region {
 			get {
 				return this.city;
 			}
@@ -80,5 +80,10 @@ namespace GameRanking.Pack {
 				this.status = value;
 			}
 		}
+		// Members the client reads or writes.
+		[ProtoMember(127)]
+		public long createTime { get; set; }
+		[ProtoMember(128)]
+		public int redHeadChar { get; set; }
 	}
 }

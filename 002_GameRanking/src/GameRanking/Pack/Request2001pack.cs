@@ -55,7 +55,7 @@ namespace GameRanking.Pack
 		private string field127;
 
 		[ProtoMember(101)]
-		public string Field101
+		public string uid
 		{
 			get
 			{
@@ -68,7 +68,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(102)]
-		public int Field102
+		public int userId
 		{
 			get
 			{
@@ -81,7 +81,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(103)]
-		public int Field103
+		public int lavel
 		{
 			get
 			{
@@ -94,7 +94,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(104)]
-		public int Field104
+		public int expPercent
 		{
 			get
 			{
@@ -107,7 +107,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(105)]
-		public int Field105
+		public int expValue
 		{
 			get
 			{
@@ -120,7 +120,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(106)]
-		public int Field106
+		public int score
 		{
 			get
 			{
@@ -135,7 +135,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(110)]
-		public int Field110
+		public int initDanMuCount
 		{
 			get
 			{
@@ -148,7 +148,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(111)]
-		public string Field111
+		public string subfhscore
 		{
 			get
 			{
@@ -161,7 +161,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(115)]
-		public int Field115
+		public int clientDataVer
 		{
 			get
 			{
@@ -174,7 +174,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(116)]
-		public int Field116
+		public int consumeGolds
 		{
 			get
 			{
@@ -200,7 +200,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(118)]
-		public DateTime Field118
+		public DateTime clientDateTime
 		{
 			get
 			{
@@ -239,7 +239,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(123)]
-		public List<string> Field123
+		public List<string> payRecords
 		{
 			get
 			{
@@ -252,7 +252,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(124)]
-		public Dictionary<string, string> Field124
+		public Dictionary<string, string> RankUploadAttribute
 		{
 			get
 			{
@@ -265,7 +265,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(125)]
-		public ClientData Field125
+		public ClientData UserData
 		{
 			get
 			{
@@ -278,7 +278,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(126)]
-		public DateTime Field126
+		public DateTime lastModifyTime
 		{
 			get
 			{
@@ -310,8 +310,8 @@ namespace GameRanking.Pack
 		/// </summary>
 		public Request2001Pack()
 		{
-			this.Field123 = new List<string>();
-			this.Field124 = new Dictionary<string, string>();
+			this.payRecords = new List<string>();
+			this.RankUploadAttribute = new Dictionary<string, string>();
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace GameRanking.Pack
 		private string field120;
 
 		[ProtoMember(101)]
-		public string Field101
+		public string uid
 		{
 			get
 			{
@@ -35,7 +35,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(102)]
-		public int Field102
+		public int userId
 		{
 			get
 			{

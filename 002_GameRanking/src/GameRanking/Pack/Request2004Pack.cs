@@ -44,7 +44,7 @@ namespace GameRanking.Pack
 		private string field125;
 
 		[ProtoMember(101)]
-		public string Field101
+		public string uid
 		{
 			get
 			{
@@ -57,7 +57,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(102)]
-		public string Field102
+		public string nickname
 		{
 			get
 			{
@@ -70,7 +70,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(103)]
-		public string Field103
+		public string region
 		{
 			get
 			{
@@ -83,7 +83,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(104)]
-		public string Field104
+		public string headChar
 		{
 			get
 			{
@@ -96,7 +96,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(105)]
-		public string Field105
+		public string tCode
 		{
 			get
 			{
@@ -109,7 +109,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(106)]
-		public string Field106
+		public string plat
 		{
 			get
 			{
@@ -122,7 +122,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(107)]
-		public string Field107
+		public string regionPayInfoStr
 		{
 			get
 			{

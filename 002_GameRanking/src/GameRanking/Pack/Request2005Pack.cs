@@ -31,7 +31,7 @@ namespace GameRanking.Pack
 		private string field120;
 
 		[ProtoMember(101)]
-		public int Field101
+		public int userId
 		{
 			get
 			{
@@ -44,7 +44,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(102)]
-		public string Field102
+		public string uid
 		{
 			get
 			{
@@ -57,7 +57,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(103)]
-		public string Field103
+		public string nickName
 		{
 			get
 			{
@@ -70,7 +70,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(104)]
-		public string Field104
+		public string headChar
 		{
 			get
 			{
@@ -83,7 +83,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(105)]
-		public string Field105
+		public string gender
 		{
 			get
 			{

@@ -23,7 +23,7 @@ namespace GameRanking.Pack
 		private string field120;
 
 		[ProtoMember(101)]
-		public string Field101
+		public string uid
 		{
 			get
 			{
@@ -36,7 +36,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(102)]
-		public int Field102
+		public int userId
 		{
 			get
 			{
@@ -49,7 +49,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(103)]
-		public int Field103
+		public int queryType
 		{
 			get
 			{

@@ -112,10 +112,23 @@ namespace GameRanking.Pack
 			/// 用户ID 
 			/// </summary>
 		[global::ProtoBuf.ProtoMemberAttribute(120)]
-  		public string uuid
+  		public string uid
 		{
 			get { return _uuid; }
 			set { _uuid = value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(121)]
+		public int query { get; set; }
+		[ProtoMember(122)]
+		public string tcode { get; set; }
+		[ProtoMember(123)]
+		public string plat { get; set; }
+		[ProtoMember(124)]
+		public int gameVersion { get; set; }
+		[ProtoMember(125)]
+		public string newRegion { get; set; }
+		[ProtoMember(126)]
+		public string newPayRegion { get; set; }
 	}
 }

@@ -53,10 +53,13 @@ namespace GameRanking.Pack
 			/// 用户ID 
 			/// </summary>
 		[global::ProtoBuf.ProtoMemberAttribute(120)]
-  		public string uuid
+  		public string uid
 		{
 			get { return _uuid; }
 			set { _uuid = value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(121)]
+		public int userId { get; set; }
 	}
 }

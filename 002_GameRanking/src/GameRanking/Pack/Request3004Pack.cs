@@ -73,10 +73,17 @@ namespace GameRanking.Pack
 			/// 用户ID 
 			/// </summary>
 		[global::ProtoBuf.ProtoMemberAttribute(120)]
-  		public string uuid
+  		public string uid
 		{
 			get { return _uuid; }
 			set { _uuid = value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(121)]
+		public int userId { get; set; }
+		[ProtoMember(122)]
+		public int msgNo { get; set; }
+		[ProtoMember(123)]
+		public string message { get; set; }
 	}
 }

@@ -58,5 +58,10 @@ namespace GameRanking.Pack
 			get { return _buffer; }
 			set { _buffer = value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(121)]
+		public int userId { get; set; }
+		[ProtoMember(122)]
+		public string uid { get; set; }
 	}
 }

@@ -72,7 +72,7 @@ namespace GameRanking.Pack
 			/// 用户ID
 			/// </summary>
 		[global::ProtoBuf.ProtoMemberAttribute(107)]
-  		public long userID
+  		public long userId
 		{
 			get { return _userID; }
 			set { _userID = value; }
@@ -213,7 +213,7 @@ namespace GameRanking.Pack
 			set { _hero = value; }
 		}
 			/// <summary>
-			/// In this request buffer and uuid use tags 150 and 151 rather than 111 and 120,
+			/// In this request buffer and uid use tags 150 and 151 rather than 111 and 120,
 			/// because tags 111 and 120 already belong to score and Stone.
 			/// </summary>
 			private string _buffer;
@@ -231,10 +231,43 @@ namespace GameRanking.Pack
 			/// 用户ID 
 			/// </summary>
 		[global::ProtoBuf.ProtoMemberAttribute(151)]
-  		public string uuid
+  		public string uid
 		{
 			get { return _uuid; }
 			set { _uuid = value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(152)]
+		public string passWord { get; set; }
+		[ProtoMember(153)]
+		public int mode { get; set; }
+		[ProtoMember(154)]
+		public string name { get; set; }
+		[ProtoMember(155)]
+		public long beginTime { get; set; }
+		[ProtoMember(156)]
+		public long endTime { get; set; }
+		[ProtoMember(157)]
+		public string imageName0 { get; set; }
+		[ProtoMember(158)]
+		public string imageName1 { get; set; }
+		[ProtoMember(159)]
+		public string ImagePanelName { get; set; }
+		[ProtoMember(160)]
+		public int OpenType { get; set; }
+		[ProtoMember(161)]
+		public int GoldValue { get; set; }
+		[ProtoMember(162)]
+		public int AwardConditions { get; set; }
+		[ProtoMember(163)]
+		public int DrawValue { get; set; }
+		[ProtoMember(164)]
+		public string url { get; set; }
+		[ProtoMember(165)]
+		public float radPackSum { get; set; }
+		[ProtoMember(166)]
+		public int RankNum { get; set; }
+		[ProtoMember(167)]
+		public string appName { get; set; }
 	}
 }

@@ -68,5 +68,12 @@ namespace GameRanking.Pack
 			get { return _buffer; }
 			set { _buffer = value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(121)]
+		public int userId { get; set; }
+		[ProtoMember(122)]
+		public string uid { get; set; }
+		[ProtoMember(123)]
+		public float spendGolds { get; set; }
 	}
 }

@@ -83,6 +83,15 @@ namespace GameRanking.Pack
             get { return _md5CheckCode; }
             set { _md5CheckCode = value; }
         }
+        // Members the client reads or writes.
+        [global::ProtoBuf.ProtoMember(121)]
+        public int userId { get; set; }
+        [global::ProtoBuf.ProtoMember(122)]
+        public string uid { get; set; }
+        [global::ProtoBuf.ProtoMember(123)]
+        public int mode { get; set; }
+        [global::ProtoBuf.ProtoMember(124)]
+        public float spendGolds { get; set; }
     }
 
     /// <summary>
@@ -136,5 +145,16 @@ namespace GameRanking.Pack
             get { return _md5CheckCode; }
             set { _md5CheckCode = value; }
         }
+        // Members the client reads or writes.
+        [global::ProtoBuf.ProtoMember(121)]
+        public int userId { get; set; }
+        [global::ProtoBuf.ProtoMember(122)]
+        public string uid { get; set; }
+        [global::ProtoBuf.ProtoMember(123)]
+        public string openId { get; set; }
+        [global::ProtoBuf.ProtoMember(124)]
+        public string CMD { get; set; }
+        [global::ProtoBuf.ProtoMember(125)]
+        public string subCMD { get; set; }
     }
 }

@@ -59,5 +59,14 @@ namespace GameRanking.Pack
 			get { return  _clanId; }
 			set { _clanId = value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(121)]
+		public int userId { get; set; }
+		[ProtoMember(122)]
+		public string uid { get; set; }
+		[ProtoMember(123)]
+		public string CMD { get; set; }
+		[ProtoMember(124)]
+		public string subCMD { get; set; }
 	}
 }

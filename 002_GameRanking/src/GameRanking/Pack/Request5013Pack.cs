@@ -141,5 +141,36 @@ namespace GameRanking.Pack
 			get { return  _barCode; }
 			set { _barCode = value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(122)]
+		public int userId { get; set; }
+		[ProtoMember(123)]
+		public string uid { get; set; }
+		[ProtoMember(124)]
+		public string passWord { get; set; }
+		[ProtoMember(125)]
+		public int mode { get; set; }
+		[ProtoMember(126)]
+		public string beginTime { get; set; }
+		[ProtoMember(127)]
+		public DateTime endTime { get; set; }
+		[ProtoMember(128)]
+		public int intParam { get; set; }
+		[ProtoMember(129)]
+		public int intParam2 { get; set; }
+		[ProtoMember(130)]
+		public string strParam3 { get; set; }
+		[ProtoMember(131)]
+		public int awardCount { get; set; }
+		[ProtoMember(132)]
+		public string strParam4 { get; set; }
+		[ProtoMember(133)]
+		public List<string> lastRewardUserList { get; set; } = new List<string>();
+		[ProtoMember(134)]
+		public int isRank { get; set; }
+		[ProtoMember(135)]
+		public string CMD { get; set; }
+		[ProtoMember(136)]
+		public string subCMD { get; set; }
 	}
 }

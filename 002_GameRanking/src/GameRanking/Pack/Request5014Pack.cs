@@ -48,5 +48,16 @@ namespace GameRanking.Pack
 			get { return  _sessionId; }
 			set { _sessionId = value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(122)]
+		public int userId { get; set; }
+		[ProtoMember(123)]
+		public string uid { get; set; }
+		[ProtoMember(124)]
+		public int mode { get; set; }
+		[ProtoMember(125)]
+		public string CMD { get; set; }
+		[ProtoMember(126)]
+		public string subCMD { get; set; }
 	}
 }

@@ -60,5 +60,16 @@ namespace GameRanking.Pack
 			get { return  _sessionId; }
 			set { _sessionId = value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(121)]
+		public int userId { get; set; }
+		[ProtoMember(122)]
+		public string uid { get; set; }
+		[ProtoMember(123)]
+		public string qqNum { get; set; }
+		[ProtoMember(124)]
+		public string CMD { get; set; }
+		[ProtoMember(125)]
+		public string subCMD { get; set; }
 	}
 }

@@ -127,6 +127,33 @@ namespace GameRanking.Pack
             get { return _md5CheckCode; }
             set { _md5CheckCode = value; }
         }
+        // Members the client reads or writes.
+        [global::ProtoBuf.ProtoMember(131)]
+        public int userId { get; set; }
+        [global::ProtoBuf.ProtoMember(132)]
+        public string uid { get; set; }
+        [global::ProtoBuf.ProtoMember(133)]
+        public string param { get; set; }
+        [global::ProtoBuf.ProtoMember(134)]
+        public float payValue { get; set; }
+        [global::ProtoBuf.ProtoMember(135)]
+        public bool performance { get; set; }
+        [global::ProtoBuf.ProtoMember(136)]
+        public string buySrc { get; set; }
+        [global::ProtoBuf.ProtoMember(137)]
+        public string tcode { get; set; }
+        [global::ProtoBuf.ProtoMember(138)]
+        public string channelOrder { get; set; }
+        [global::ProtoBuf.ProtoMember(139)]
+        public int mode { get; set; }
+        [global::ProtoBuf.ProtoMember(140)]
+        public string tplat { get; set; }
+        [global::ProtoBuf.ProtoMember(141)]
+        public string toperator { get; set; }
+        [global::ProtoBuf.ProtoMember(142)]
+        public string CMD { get; set; }
+        [global::ProtoBuf.ProtoMember(143)]
+        public string subCMD { get; set; }
     }
 
     [global::ProtoBuf.ProtoContract()]
@@ -172,6 +199,17 @@ namespace GameRanking.Pack
             get { return _md5CheckCode; }
             set { _md5CheckCode = value; }
         }
+        // Members the client reads or writes.
+        [global::ProtoBuf.ProtoMember(121)]
+        public int userId { get; set; }
+        [global::ProtoBuf.ProtoMember(122)]
+        public string uid { get; set; }
+        [global::ProtoBuf.ProtoMember(123)]
+        public string orderId { get; set; }
+        [global::ProtoBuf.ProtoMember(124)]
+        public string CMD { get; set; }
+        [global::ProtoBuf.ProtoMember(125)]
+        public string subCMD { get; set; }
     }
 
     /// <summary>
@@ -213,6 +251,15 @@ namespace GameRanking.Pack
             get { return _md5CheckCode; }
             set { _md5CheckCode = value; }
         }
+        // Members the client reads or writes.
+        [global::ProtoBuf.ProtoMember(121)]
+        public int userId { get; set; }
+        [global::ProtoBuf.ProtoMember(122)]
+        public string uid { get; set; }
+        [global::ProtoBuf.ProtoMember(123)]
+        public string CMD { get; set; }
+        [global::ProtoBuf.ProtoMember(124)]
+        public string subCMD { get; set; }
     }
 
     /// <summary>
@@ -253,6 +300,15 @@ namespace GameRanking.Pack
             get { return _md5CheckCode; }
             set { _md5CheckCode = value; }
         }
+        // Members the client reads or writes.
+        [global::ProtoBuf.ProtoMember(121)]
+        public int userId { get; set; }
+        [global::ProtoBuf.ProtoMember(122)]
+        public string uid { get; set; }
+        [global::ProtoBuf.ProtoMember(123)]
+        public string CMD { get; set; }
+        [global::ProtoBuf.ProtoMember(124)]
+        public string subCMD { get; set; }
     }
 
     /// <summary>
@@ -306,6 +362,17 @@ namespace GameRanking.Pack
             get { return _md5CheckCode; }
             set { _md5CheckCode = value; }
         }
+        // Members the client reads or writes.
+        [global::ProtoBuf.ProtoMember(121)]
+        public int userId { get; set; }
+        [global::ProtoBuf.ProtoMember(122)]
+        public string uid { get; set; }
+        [global::ProtoBuf.ProtoMember(123)]
+        public string code { get; set; }
+        [global::ProtoBuf.ProtoMember(124)]
+        public string CMD { get; set; }
+        [global::ProtoBuf.ProtoMember(125)]
+        public string subCMD { get; set; }
     }
 
     [global::ProtoBuf.ProtoContract()]
@@ -314,7 +381,7 @@ namespace GameRanking.Pack
 
         private string _uid;
         [global::ProtoBuf.ProtoMember(101)]
-        public string Uid
+        public string uid
         {
             get { return _uid; }
             set { _uid = value; }
@@ -355,6 +422,15 @@ namespace GameRanking.Pack
             get { return _md5CheckCode; }
             set { _md5CheckCode = value; }
         }
+        // Members the client reads or writes.
+        [global::ProtoBuf.ProtoMember(121)]
+        public int userId { get; set; }
+        [global::ProtoBuf.ProtoMember(122)]
+        public string comment { get; set; }
+        [global::ProtoBuf.ProtoMember(123)]
+        public string CMD { get; set; }
+        [global::ProtoBuf.ProtoMember(124)]
+        public string subCMD { get; set; }
     }
 
     /// <summary>
@@ -416,6 +492,19 @@ namespace GameRanking.Pack
             get { return _modifyTime; }
             set { _modifyTime = value; }
         }
+        // Members the client reads or writes.
+        [global::ProtoBuf.ProtoMember(121)]
+        public int userId { get; set; }
+        [global::ProtoBuf.ProtoMember(122)]
+        public string uid { get; set; }
+        [global::ProtoBuf.ProtoMember(123)]
+        public string content { get; set; }
+        [global::ProtoBuf.ProtoMember(124)]
+        public string color { get; set; }
+        [global::ProtoBuf.ProtoMember(125)]
+        public string CMD { get; set; }
+        [global::ProtoBuf.ProtoMember(126)]
+        public string subCMD { get; set; }
     }
 
     /// <summary>
@@ -476,6 +565,19 @@ namespace GameRanking.Pack
             get { return _systemChargeId; }
             set { _systemChargeId = value; }
         }
+        // Members the client reads or writes.
+        [global::ProtoBuf.ProtoMember(121)]
+        public int userId { get; set; }
+        [global::ProtoBuf.ProtoMember(122)]
+        public string uid { get; set; }
+        [global::ProtoBuf.ProtoMember(123)]
+        public int orderId { get; set; }
+        [global::ProtoBuf.ProtoMember(124)]
+        public int msgIndex { get; set; }
+        [global::ProtoBuf.ProtoMember(125)]
+        public string CMD { get; set; }
+        [global::ProtoBuf.ProtoMember(126)]
+        public string subCMD { get; set; }
     }
 
     /// <summary>
@@ -525,6 +627,17 @@ namespace GameRanking.Pack
             get { return _md5CheckCode; }
             set { _md5CheckCode = value; }
         }
+        // Members the client reads or writes.
+        [global::ProtoBuf.ProtoMember(121)]
+        public int userId { get; set; }
+        [global::ProtoBuf.ProtoMember(122)]
+        public string uid { get; set; }
+        [global::ProtoBuf.ProtoMember(123)]
+        public string orderId { get; set; }
+        [global::ProtoBuf.ProtoMember(124)]
+        public string CMD { get; set; }
+        [global::ProtoBuf.ProtoMember(125)]
+        public string subCMD { get; set; }
     }
 
     [global::ProtoBuf.ProtoContract()]
@@ -576,5 +689,16 @@ namespace GameRanking.Pack
             get { return _md5CheckCode; }
             set { _md5CheckCode = value; }
         }
+        // Members the client reads or writes.
+        [global::ProtoBuf.ProtoMember(121)]
+        public int userId { get; set; }
+        [global::ProtoBuf.ProtoMember(122)]
+        public string uid { get; set; }
+        [global::ProtoBuf.ProtoMember(123)]
+        public List<string> orderList { get; set; } = new List<string>();
+        [global::ProtoBuf.ProtoMember(124)]
+        public string CMD { get; set; }
+        [global::ProtoBuf.ProtoMember(125)]
+        public string subCMD { get; set; }
     }
 }

@@ -288,5 +288,54 @@ namespace GameRanking.Pack
 			get { return  _position; }
 			set { _position = value; }
 		}
+		// Members the client reads or writes.
+		[ProtoMember(136)]
+		public string fishTokenCode { get; set; }
+		[ProtoMember(137)]
+		public float posTime { get; set; }
+		[ProtoMember(138)]
+		public float userDataInterval { get; set; }
+		[ProtoMember(139)]
+		public List<string> msgList { get; set; } = new List<string>();
+		[ProtoMember(140)]
+		public int nationFishRed { get; set; }
+		[ProtoMember(141)]
+		public int danMuGiftCount { get; set; }
+		[ProtoMember(142)]
+		public bool notifyActivityOnePiece { get; set; }
+		[ProtoMember(143)]
+		public bool auditVersion { get; set; }
+		[ProtoMember(144)]
+		public bool notifyOnlineReward { get; set; }
+		[ProtoMember(145)]
+		public int sysMsgOrderBegin { get; set; }
+		[ProtoMember(146)]
+		public int sysMsgIndex { get; set; }
+		[ProtoMember(147)]
+		public int initDanMuCount { get; set; }
+		[ProtoMember(148)]
+		public int danMuCostGolds { get; set; }
+		[ProtoMember(149)]
+		public byte[] danMuData { get; set; }
+		[ProtoMember(150)]
+		public int rankId { get; set; }
+		[ProtoMember(151)]
+		public int localScore { get; set; }
+		[ProtoMember(152)]
+		public int localFishScoreRanking { get; set; }
+		[ProtoMember(153)]
+		public int localOneShotScoreRanking { get; set; }
+		[ProtoMember(154)]
+		public int localScoreRanking { get; set; }
+		[ProtoMember(155)]
+		public int fireScoreRanking { get; set; }
+		[ProtoMember(156)]
+		public int fishScoreRanking { get; set; }
+		[ProtoMember(157)]
+		public int fishGoldRanking { get; set; }
+		[ProtoMember(158)]
+		public int fireGoldRanking { get; set; }
+		[ProtoMember(159)]
+		public int skillRanking { get; set; }
 	}
 }

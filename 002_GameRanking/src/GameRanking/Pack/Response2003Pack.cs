@@ -45,5 +45,12 @@ namespace GameRanking.Pack
             get { return _msg; }
             set { _msg = value; }
         }
+        // Members the client reads or writes.
+        [ProtoMember(106)]
+        public int rankId { get; set; }
+        [ProtoMember(107)]
+        public int goldNum { get; set; }
+        [ProtoMember(108)]
+        public int diamondNum { get; set; }
     }
 }

@@ -54,5 +54,10 @@ namespace GameRanking.Pack
             get { return _a; }
             set { _a = value; }
         }
+        // Members the client reads or writes.
+        [ProtoMember(107)]
+        public string uid { get; set; }
+        [ProtoMember(108)]
+        public int userId { get; set; }
     }
 }

@@ -54,5 +54,12 @@ namespace GameRanking.Pack
             get { return _a; }
             set { _a = value; }
         }
+        // Members the client reads or writes.
+        [ProtoMember(107)]
+        public string nickname { get; set; }
+        [ProtoMember(108)]
+        public string headChar { get; set; }
+        [ProtoMember(109)]
+        public string gender { get; set; }
     }
 }

@@ -228,5 +228,54 @@ namespace GameRanking.Pack
             get { return _daojos; }
             set { _daojos = value; }
         }
+        // Members the client reads or writes.
+        [ProtoMember(137)]
+        public int rankId { get; set; }
+        [ProtoMember(138)]
+        public int fishRedRanking { get; set; }
+        [ProtoMember(139)]
+        public int fireScoreRanking { get; set; }
+        [ProtoMember(140)]
+        public int fishScoreRanking { get; set; }
+        [ProtoMember(141)]
+        public int fishGoldRanking { get; set; }
+        [ProtoMember(142)]
+        public int fireGoldRanking { get; set; }
+        [ProtoMember(143)]
+        public int oneShotRanking { get; set; }
+        [ProtoMember(144)]
+        public int catchRanking { get; set; }
+        [ProtoMember(145)]
+        public int bigFishRanking { get; set; }
+        [ProtoMember(146)]
+        public int skillRanking { get; set; }
+        [ProtoMember(147)]
+        public int nationFishRed { get; set; }
+        [ProtoMember(148)]
+        public int nationFire { get; set; }
+        [ProtoMember(149)]
+        public int goldLevel { get; set; }
+        [ProtoMember(150)]
+        public string nickName { get; set; }
+        [ProtoMember(151)]
+        public string region { get; set; }
+        [ProtoMember(152)]
+        public string headChar { get; set; }
+        [ProtoMember(153)]
+        public float stateInterval { get; set; }
+        [ProtoMember(154)]
+        public int skillCountRanking { get; set; }
+        [ProtoMember(155)]
+        public int skillLastRanking { get; set; }
+        [ProtoMember(156)]
+        public int skillNumkillRanking { get; set; }
+        [ProtoMember(157)]
+        public int skillRewardRanking { get; set; }
+        [ProtoMember(158)]
+        public string rankList { get; set; }
+        [ProtoMember(159)]
+        public byte[] fishRankList { get; set; }
+        [ProtoMember(160)]
+        public byte[] fireRankList { get; set; }
     }
 }

@@ -22,7 +22,7 @@ namespace GameRanking.Pack
         public int skinReward { get; set; }
 
         /// <summary>
-        /// Encoded as a fixed 32-bit value, as is shb below; changing either to Default alters the
+        /// Encoded as a fixed 32-bit value, as is goldValue below; changing either to Default alters the
         /// wire type.
         /// </summary>
         [ProtoMember(117, IsRequired = false, Name = "second", DataFormat = DataFormat.FixedSize)]
@@ -43,7 +43,24 @@ namespace GameRanking.Pack
         [ProtoMember(122, IsRequired = false, Name = "remark", DataFormat = DataFormat.Default)]
         public string remark { get; set; }
 
-        [ProtoMember(130, IsRequired = false, Name = "shb", DataFormat = DataFormat.FixedSize)]
-        public float shb { get; set; }
+        [ProtoMember(130, IsRequired = false, Name = "goldValue", DataFormat = DataFormat.FixedSize)]
+        public float goldValue { get; set; }
+        // Members the client reads or writes.
+        [ProtoMember(131)]
+        public float delaTime { get; set; }
+        [ProtoMember(132)]
+        public int nowActivityId { get; set; }
+        [ProtoMember(133)]
+        public bool ifAddReward { get; set; }
+        [ProtoMember(134)]
+        public int openType { get; set; }
+        [ProtoMember(135)]
+        public string imageName0 { get; set; }
+        [ProtoMember(136)]
+        public string imageName1 { get; set; }
+        [ProtoMember(137)]
+        public string ImagePanelName { get; set; }
+        [ProtoMember(138)]
+        public int index { get; set; }
     }
 }

@@ -14,5 +14,8 @@ namespace GameRanking.Pack
 
 		[ProtoMember(102, IsRequired = false, Name="num", DataFormat = DataFormat.FixedSize)]
 		public float num { get; set;}
+		// Members the client reads or writes.
+		[ProtoMember(103)]
+		public int userActivity { get; set; }
 	}
 }

@@ -16,5 +16,8 @@ namespace GameRanking.Pack
 
         [ProtoMember(104, IsRequired = false, Name = "userName", DataFormat = DataFormat.Default)]
         public string userName { get; set; }
+        // Members the client reads or writes.
+        [ProtoMember(105)]
+        public string thirdOrderKey { get; set; }
     }
 }

@@ -8,17 +8,17 @@ namespace GameRanking.Pack
     [ProtoContract]
     public class Response5002Pack
     {
-        [ProtoMember(101, IsRequired = false, Name = "bo", DataFormat = DataFormat.Default)]
-        public bool bo { get; set; }
+        [ProtoMember(101, IsRequired = false, Name = "isSuccess", DataFormat = DataFormat.Default)]
+        public bool isSuccess { get; set; }
 
-        [ProtoMember(102, IsRequired = false, Name = "op", DataFormat = DataFormat.Default)]
-        public string op { get; set; }
+        [ProtoMember(102, IsRequired = false, Name = "orderId", DataFormat = DataFormat.Default)]
+        public string orderId { get; set; }
 
-        [ProtoMember(103, IsRequired = false, Name = "aa", DataFormat = DataFormat.TwosComplement)]
-        public int aa { get; set; }
+        [ProtoMember(103, IsRequired = false, Name = "charge", DataFormat = DataFormat.TwosComplement)]
+        public int charge { get; set; }
 
-        [ProtoMember(104, IsRequired = false, Name = "ss", DataFormat = DataFormat.FixedSize)]
-        public float ss { get; set; }
+        [ProtoMember(104, IsRequired = false, Name = "diamond", DataFormat = DataFormat.FixedSize)]
+        public float diamond { get; set; }
 
         [ProtoMember(106, IsRequired = false, Name = "im", DataFormat = DataFormat.Default)]
         public string im { get; set; }

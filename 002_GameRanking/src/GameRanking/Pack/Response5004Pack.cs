@@ -10,23 +10,23 @@ namespace GameRanking.Pack
     [ProtoContract]
     public class Response5004Pack
     {
-        [ProtoMember(101, IsRequired = false, Name = "cc", DataFormat = DataFormat.TwosComplement)]
-        public int cc { get; set; }
+        [ProtoMember(101, IsRequired = false, Name = "nationFishRed", DataFormat = DataFormat.TwosComplement)]
+        public int nationFishRed { get; set; }
 
-        [ProtoMember(102, IsRequired = false, Name = "bb", DataFormat = DataFormat.TwosComplement)]
-        public int bb { get; set; }
+        [ProtoMember(102, IsRequired = false, Name = "danMuGiftCount", DataFormat = DataFormat.TwosComplement)]
+        public int danMuGiftCount { get; set; }
 
-        [ProtoMember(103, IsRequired = false, Name = "gg", DataFormat = DataFormat.FixedSize)]
-        public float gg { get; set; }
+        [ProtoMember(103, IsRequired = false, Name = "onlineRewardTime", DataFormat = DataFormat.FixedSize)]
+        public float onlineRewardTime { get; set; }
 
-        [ProtoMember(104, IsRequired = false, Name = "dd", DataFormat = DataFormat.Default)]
-        public DateTime dd { get; set; }
+        [ProtoMember(104, IsRequired = false, Name = "lastServerTime", DataFormat = DataFormat.Default)]
+        public DateTime lastServerTime { get; set; }
 
-        [ProtoMember(110, IsRequired = false, Name = "ee", DataFormat = DataFormat.TwosComplement)]
-        public int ee { get; set; }
+        [ProtoMember(110, IsRequired = false, Name = "onlineReward", DataFormat = DataFormat.TwosComplement)]
+        public int onlineReward { get; set; }
 
-        [ProtoMember(111, IsRequired = false, Name = "pp", DataFormat = DataFormat.TwosComplement)]
-        public int pp { get; set; }
+        [ProtoMember(111, IsRequired = false, Name = "onlineGold", DataFormat = DataFormat.TwosComplement)]
+        public int onlineGold { get; set; }
 
         [ProtoMember(112, IsRequired = false, Name = "hh", DataFormat = DataFormat.TwosComplement)]
         public int hh { get; set; }

@@ -14,7 +14,7 @@ namespace GameRanking.Pack
         [ProtoMember(102, IsRequired = false, Name = "num", DataFormat = DataFormat.TwosComplement)]
         public int num { get; set; }
 
-        [ProtoMember(103, IsRequired = false, Name = "ss", DataFormat = DataFormat.Default)]
-        public string ss { get; set; }
+        [ProtoMember(103, IsRequired = false, Name = "retMsg", DataFormat = DataFormat.Default)]
+        public string retMsg { get; set; }
     }
 }

@@ -48,5 +48,12 @@ namespace GameRanking.Pack {
 				this.usePosList = value;
 			}
 		}
+		// Members the client reads or writes.
+		[ProtoMember(111)]
+		public int orderBegin { get; set; }
+		[ProtoMember(112)]
+		public List<string> msgValue { get; set; } = new List<string>();
+		[ProtoMember(113)]
+		public int nMsgIndex { get; set; }
 	}
 }

@@ -35,5 +35,10 @@ namespace GameRanking.Pack {
 				this.result = value;
 			}
 		}
+		// Members the client reads or writes.
+		[ProtoMember(103)]
+		public int diamond { get; set; }
+		[ProtoMember(104)]
+		public List<string> ongetOrderList { get; set; }
 	}
 }

@@ -20,5 +20,8 @@ namespace GameRanking.Pack {
 				this.stages = value;
 			}
 		}
+		// Members the client reads or writes.
+		[ProtoMember(102)]
+		public int tokenCode { get; set; }
 	}
 }

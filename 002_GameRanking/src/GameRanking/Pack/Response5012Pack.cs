@@ -45,5 +45,10 @@ namespace GameRanking.Pack {
 				this.result = value;
 			}
 		}
+		// Members the client reads or writes.
+		[ProtoMember(104)]
+		public DateTime goldMonthlyCardend { get; set; }
+		[ProtoMember(105)]
+		public int activeEnd { get; set; }
 	}
 }

@@ -32,5 +32,8 @@ namespace GameRanking.Pack {
 				this.gameplay = value;
 			}
 		}
+		// Members the client reads or writes.
+		[ProtoMember(107)]
+		public int appRedGold { get; set; }
 	}
 }

@@ -39,7 +39,7 @@ namespace GameRanking.Pack {
 
 		public Response5014Pack() {
 			// Starts empty so callers can loop over it even when no users come back.
-			this.UserList = new List<RedPacketUser>();
+			this.list = new List<RedPacketUser>();
 		}
 
 		[ProtoMember(101)]
@@ -109,7 +109,7 @@ namespace GameRanking.Pack {
 		/// Each entry uses tags 121 to 126 inside its own message, apart from this reply's tags.
 		/// </summary>
 		[ProtoMember(110)]
-		public List<RedPacketUser> UserList {
+		public List<RedPacketUser> list {
 			get {
 				return this.userList;
 			}
@@ -190,5 +190,32 @@ namespace GameRanking.Pack {
 				this.isUseSnowFlake = value;
 			}
 		}
+		// Members the client reads or writes.
+		[ProtoMember(118)]
+		public DateTime beginTime { get; set; }
+		[ProtoMember(119)]
+		public DateTime endTime { get; set; }
+		[ProtoMember(120)]
+		public long distTime { get; set; }
+		[ProtoMember(121)]
+		public int state { get; set; }
+		[ProtoMember(122)]
+		public DateTime serTime { get; set; }
+		[ProtoMember(123)]
+		public DateTime netEndTime { get; set; }
+		[ProtoMember(124)]
+		public int netEntryEndTime { get; set; }
+		[ProtoMember(125)]
+		public int isStartReq { get; set; }
+		[ProtoMember(126)]
+		public int signAheadMinutes { get; set; }
+		[ProtoMember(127)]
+		public int buyCount { get; set; }
+		[ProtoMember(128)]
+		public int maxBuyCount { get; set; }
+		[ProtoMember(129)]
+		public int processTime { get; set; }
+		[ProtoMember(130)]
+		public bool isSignUp { get; set; }
 	}
 }

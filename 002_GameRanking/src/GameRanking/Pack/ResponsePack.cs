@@ -54,7 +54,7 @@ namespace GameRanking.Pack
 		}
 
 		[ProtoMember(3)]
-		public int Result
+		public int ErrorCode
 		{
 			get
 			{
@@ -94,5 +94,14 @@ namespace GameRanking.Pack
 				this.timeOut = value;
 			}
 		}
+		// Members the client reads or writes.
+		[ProtoMember(6)]
+		public int CMD { get; set; }
+		[ProtoMember(7)]
+		public int CurrentPlayers { get; set; }
+		[ProtoMember(8)]
+		public int AllPlayers { get; set; }
+		[ProtoMember(9)]
+		public int bodyType { get; set; }
 	}
 }

@@ -39,5 +39,18 @@ namespace GameRanking.Pack
 
         [ProtoMember(128, IsRequired = false, Name = "userSkinReward", DataFormat = DataFormat.Default)]
         public string userSkinReward { get; set; }
+        // Members the client reads or writes.
+        [ProtoMember(129)]
+        public float fishValue { get; set; }
+        [ProtoMember(130)]
+        public long createTime { get; set; }
+        [ProtoMember(131)]
+        public string nickName { get; set; }
+        [ProtoMember(132)]
+        public string openId { get; set; }
+        [ProtoMember(133)]
+        public string region { get; set; }
+        [ProtoMember(134)]
+        public int redHeadChar { get; set; }
     }
 }

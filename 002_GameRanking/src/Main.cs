@@ -1,0 +1,78 @@
+using System.Collections;
+using UnityEngine;
+
+// Owner of the game-state machine that StateInit, StateGameOverWinner and StateGameOverLoser run in.
+public class Main : MonoBehaviour
+{
+    public enum States
+    {
+        Init,
+        GamePlay,
+        GameOverWinner,
+        GameOverLoser,
+    }
+
+    public StateInit stateInit = new StateInit();
+    public StateGameOverWinner stateGameOverWinner = new StateGameOverWinner();
+    public StateGameOverLoser stateGameOverLoser = new StateGameOverLoser();
+
+    public bool playerEnabled;
+
+    FSMState<Main, States> _current;
+
+    void Awake()
+    {
+        stateInit.RegisterState(this);
+        stateGameOverWinner.RegisterState(this);
+        stateGameOverLoser.RegisterState(this);
+    }
+
+    void Start()
+    {
+        ChangeState(States.Init);
+    }
+
+    void Update()
+    {
+        if (_current != null)
+            _current.Execute();
+    }
+
+    public void EnablePlayer(bool enable)
+    {
+        playerEnabled = enable;
+    }
+
+    public void ChangeState(States state)
+    {
+        if (_current != null)
+            _current.Exit();
+        _current = GetState(state);
+        // GamePlay has no state object: play itself runs elsewhere.
+        EnablePlayer(state == States.GamePlay);
+        if (_current != null)
+            _current.Enter();
+    }
+
+    public void ChangeState(States state, float delay)
+    {
+        StartCoroutine(ChangeStateLater(state, delay));
+    }
+
+    IEnumerator ChangeStateLater(States state, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        ChangeState(state);
+    }
+
+    FSMState<Main, States> GetState(States state)
+    {
+        switch (state)
+        {
+            case States.Init: return stateInit;
+            case States.GameOverWinner: return stateGameOverWinner;
+            case States.GameOverLoser: return stateGameOverLoser;
+        }
+        return null;
+    }
+}

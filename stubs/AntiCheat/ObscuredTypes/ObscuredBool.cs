@@ -1,0 +1,46 @@
+// Stand-in for the Anti-Cheat Toolkit (CodeStage.AntiCheat.ObscuredTypes.ObscuredBool), written from
+// the game's callers: a bool kept as a number XOR-masked with the key it was stored under, plus a
+// plain honeypot copy; a read whose two copies disagree is reported to ObscuredCheatingDetector.
+using System;
+using CodeStage.AntiCheat.Detectors;
+
+namespace CodeStage.AntiCheat.ObscuredTypes
+{
+    [Serializable]
+    public struct ObscuredBool : IEquatable<ObscuredBool>
+    {
+        static byte cryptoKey = 215;
+
+        byte currentCryptoKey;
+        int hiddenValue;
+        bool fakeValue;
+
+        ObscuredBool(bool value)
+        {
+            currentCryptoKey = cryptoKey;
+            hiddenValue = (value ? 1 : 0) ^ cryptoKey;
+            fakeValue = value;
+        }
+
+        /// <summary>Key for values stored from now on; values already stored keep their own key.</summary>
+        public static void SetNewCryptoKey(byte newKey) { cryptoKey = newKey; }
+
+        bool Value
+        {
+            get
+            {
+                bool value = (hiddenValue ^ currentCryptoKey) != 0;
+                if (value != fakeValue) ObscuredCheatingDetector.OnMismatch();
+                return value;
+            }
+        }
+
+        public static implicit operator ObscuredBool(bool value) { return new ObscuredBool(value); }
+        public static implicit operator bool(ObscuredBool value) { return value.Value; }
+
+        public override string ToString() { return Value.ToString(); }
+        public bool Equals(ObscuredBool other) { return Value == other.Value; }
+        public override bool Equals(object obj) { return obj is ObscuredBool o && Equals(o); }
+        public override int GetHashCode() { return Value.GetHashCode(); }
+    }
+}

@@ -1,0 +1,46 @@
+// Stand-in for the Anti-Cheat Toolkit (CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat), written from
+// the game's callers: a float whose bits are kept XOR-masked with the key they were stored under, plus
+// a plain honeypot copy; a read whose two copies disagree is reported to ObscuredCheatingDetector.
+using System;
+using CodeStage.AntiCheat.Detectors;
+
+namespace CodeStage.AntiCheat.ObscuredTypes
+{
+    [Serializable]
+    public struct ObscuredFloat : IEquatable<ObscuredFloat>
+    {
+        static int cryptoKey = 230887;
+
+        int currentCryptoKey;
+        int hiddenValue;
+        float fakeValue;
+
+        ObscuredFloat(float value)
+        {
+            currentCryptoKey = cryptoKey;
+            hiddenValue = BitConverter.SingleToInt32Bits(value) ^ cryptoKey;
+            fakeValue = value;
+        }
+
+        /// <summary>Key for values stored from now on; values already stored keep their own key.</summary>
+        public static void SetNewCryptoKey(int newKey) { cryptoKey = newKey; }
+
+        float Value
+        {
+            get
+            {
+                int bits = hiddenValue ^ currentCryptoKey;
+                if (bits != BitConverter.SingleToInt32Bits(fakeValue)) ObscuredCheatingDetector.OnMismatch();
+                return BitConverter.Int32BitsToSingle(bits);
+            }
+        }
+
+        public static implicit operator ObscuredFloat(float value) { return new ObscuredFloat(value); }
+        public static implicit operator float(ObscuredFloat value) { return value.Value; }
+
+        public override string ToString() { return Value.ToString(); }
+        public bool Equals(ObscuredFloat other) { return Value.Equals(other.Value); }
+        public override bool Equals(object obj) { return obj is ObscuredFloat o && Equals(o); }
+        public override int GetHashCode() { return Value.GetHashCode(); }
+    }
+}

@@ -1,0 +1,49 @@
+// Stand-in for the Anti-Cheat Toolkit (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt), written from the
+// game's callers: an int kept XOR-masked with the key it was stored under, plus a plain honeypot copy;
+// a read whose two copies disagree is reported to ObscuredCheatingDetector.
+using System;
+using CodeStage.AntiCheat.Detectors;
+
+namespace CodeStage.AntiCheat.ObscuredTypes
+{
+    [Serializable]
+    public struct ObscuredInt : IEquatable<ObscuredInt>
+    {
+        static int cryptoKey = 444444;
+
+        int currentCryptoKey;
+        int hiddenValue;
+        int fakeValue;
+
+        ObscuredInt(int value)
+        {
+            currentCryptoKey = cryptoKey;
+            hiddenValue = value ^ cryptoKey;
+            fakeValue = value;
+        }
+
+        /// <summary>Key for values stored from now on; values already stored keep their own key.</summary>
+        public static void SetNewCryptoKey(int newKey) { cryptoKey = newKey; }
+
+        int Value
+        {
+            get
+            {
+                int value = hiddenValue ^ currentCryptoKey;
+                if (value != fakeValue) ObscuredCheatingDetector.OnMismatch();
+                return value;
+            }
+        }
+
+        public static implicit operator ObscuredInt(int value) { return new ObscuredInt(value); }
+        public static implicit operator int(ObscuredInt value) { return value.Value; }
+        public static ObscuredInt operator ++(ObscuredInt input) { return new ObscuredInt(input.Value + 1); }
+        public static ObscuredInt operator --(ObscuredInt input) { return new ObscuredInt(input.Value - 1); }
+
+        public override string ToString() { return Value.ToString(); }
+        public string ToString(string format) { return Value.ToString(format); }
+        public bool Equals(ObscuredInt other) { return Value == other.Value; }
+        public override bool Equals(object obj) { return obj is ObscuredInt o && Equals(o); }
+        public override int GetHashCode() { return Value.GetHashCode(); }
+    }
+}

@@ -1,0 +1,43 @@
+// Stand-in for the Anti-Cheat Toolkit (CodeStage.AntiCheat.ObscuredTypes.ObscuredShort), written from the
+// game's callers: a short kept XOR-masked with the key it was stored under, plus a plain honeypot copy;
+// a read whose two copies disagree is reported to ObscuredCheatingDetector.
+using System;
+using CodeStage.AntiCheat.Detectors;
+
+namespace CodeStage.AntiCheat.ObscuredTypes
+{
+    [Serializable]
+    public struct ObscuredShort : IEquatable<ObscuredShort>
+    {
+        static short cryptoKey = 214;
+
+        short currentCryptoKey;
+        short hiddenValue;
+        short fakeValue;
+
+        ObscuredShort(short value)
+        {
+            currentCryptoKey = cryptoKey;
+            hiddenValue = (short)(value ^ cryptoKey);
+            fakeValue = value;
+        }
+
+        short Value
+        {
+            get
+            {
+                short value = (short)(hiddenValue ^ currentCryptoKey);
+                if (value != fakeValue) ObscuredCheatingDetector.OnMismatch();
+                return value;
+            }
+        }
+
+        public static implicit operator ObscuredShort(short value) { return new ObscuredShort(value); }
+        public static implicit operator short(ObscuredShort value) { return value.Value; }
+
+        public override string ToString() { return Value.ToString(); }
+        public bool Equals(ObscuredShort other) { return Value == other.Value; }
+        public override bool Equals(object obj) { return obj is ObscuredShort o && Equals(o); }
+        public override int GetHashCode() { return Value.GetHashCode(); }
+    }
+}

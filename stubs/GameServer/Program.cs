@@ -1,0 +1,301 @@
+// Stand-in for the game's ranking server: a plain TCP server on 127.0.0.1 that answers every action
+// the client sends, with the state kept in memory per user (ids it hands out, scores, recharge
+// totals, orders, barrages). Orders are never reported as paid, operator actions are refused and
+// no penalty codes are ever sent.
+// Frames: int32 little-endian length, then (request) int32 action id, int32 head length, protobuf
+// MessagePack head, protobuf body; (answer) int32 head length, protobuf ResponsePack head, body.
+// Start: dotnet run --project stubs/GameServer [port]   (port 9001 by default)
+using System;
+using System.Buffers.Binary;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using GameRanking.Pack;
+using ProtoBuf;
+
+static class Program
+{
+    const int RankId = 1;
+    const int NoActivity = 213, WrongPassword = 200, OrderPending = 301, NoLostOrder = 330, Failed = 1;
+
+    class User
+    {
+        public int Id, Score, FishScore, FireScore, Recharge, OrderCount, DanMuSeen;
+        public string Uid, NickName, Region, HeadChar, Gender;
+    }
+
+    static readonly object sync = new object();
+    static readonly Dictionary<int, User> users = new Dictionary<int, User>();
+    static readonly List<DanMuStateItem> barrages = new List<DanMuStateItem>();
+    static readonly List<DanMuItem> gameBarrages = new List<DanMuItem>();
+    static int port;
+
+    static void Main(string[] args)
+    {
+        port = args.Length > 0 ? int.Parse(args[0]) : 9001;
+        TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+        listener.Start();
+        Console.WriteLine("GameServer listening on 127.0.0.1:" + port);
+        while (true)
+        {
+            TcpClient client = listener.AcceptTcpClient();
+            Task.Run(() => Serve(client));
+        }
+    }
+
+    static void Serve(TcpClient client)
+    {
+        try
+        {
+            using (client)
+            {
+                NetworkStream stream = client.GetStream();
+                byte[] lengthBytes = new byte[4];
+                while (stream.ReadAtLeast(lengthBytes, 4, false) == 4)
+                {
+                    byte[] frame = new byte[BinaryPrimitives.ReadInt32LittleEndian(lengthBytes)];
+                    stream.ReadExactly(frame);
+                    int actionId = BinaryPrimitives.ReadInt32LittleEndian(frame);
+                    int headLength = BinaryPrimitives.ReadInt32LittleEndian(frame.AsSpan(4));
+                    MessagePack head = Serializer.Deserialize<MessagePack>(new MemoryStream(frame, 8, headLength));
+                    byte[] body = frame.AsSpan(8 + headLength).ToArray();
+                    if (head.ErrorCode >> 30 == 1)
+                        body = LZPSS.decompress(body);
+
+                    object answer;
+                    int status;
+                    lock (sync)
+                        status = Answer(actionId, body, out answer);
+                    Console.WriteLine("action " + actionId + " -> " + status);
+                    stream.Write(Frame(actionId, status, answer));
+                }
+            }
+        }
+        catch (Exception ex)
+        {
+            Console.WriteLine("connection closed: " + ex.Message);
+        }
+    }
+
+    static byte[] Frame(int actionId, int status, object answer)
+    {
+        byte[] head = Bytes(new ResponsePack { CMD = actionId, ErrorCode = status });
+        byte[] body = answer == null ? new byte[0] : Bytes(answer);
+        byte[] frame = new byte[8 + head.Length + body.Length];
+        BinaryPrimitives.WriteInt32LittleEndian(frame, frame.Length - 4);
+        BinaryPrimitives.WriteInt32LittleEndian(frame.AsSpan(4), head.Length);
+        head.CopyTo(frame, 8);
+        body.CopyTo(frame, 8 + head.Length);
+        return frame;
+    }
+
+    static byte[] Bytes(object value)
+    {
+        MemoryStream stream = new MemoryStream();
+        Serializer.NonGeneric.Serialize(stream, value);
+        return stream.ToArray();
+    }
+
+    static T Read<T>(byte[] body)
+    {
+        return Serializer.Deserialize<T>(new MemoryStream(body));
+    }
+
+    /// <summary>4 bytes (the plain length), then GZip: what the client's DeCompress takes.</summary>
+    static byte[] Packed(object value)
+    {
+        byte[] plain = Bytes(value);
+        MemoryStream output = new MemoryStream();
+        output.Write(BitConverter.GetBytes(plain.Length));
+        using (GZipStream zip = new GZipStream(output, CompressionLevel.Fastest, true))
+            zip.Write(plain);
+        return output.ToArray();
+    }
+
+    /// <summary>The user with this id; one the server does not know (e.g. after a restart) is kept from now on.</summary>
+    static User Get(int userId, string uid)
+    {
+        User user;
+        if (!users.TryGetValue(userId, out user))
+        {
+            user = new User { Id = userId, Uid = uid };
+            users[userId] = user;
+        }
+        return user;
+    }
+
+    /// <summary>1-based place of the user in the list ordered by the score, highest first.</summary>
+    static int Place(User user, Func<User, int> score)
+    {
+        return users.Values.OrderByDescending(score).ThenBy(u => u.Id).ToList().IndexOf(user) + 1;
+    }
+
+    static RankItemList RankList(Func<User, int> score)
+    {
+        RankItemList list = new RankItemList();
+        int place = 1;
+        foreach (User user in users.Values.OrderByDescending(score).ThenBy(u => u.Id))
+            list.fishList.Add(new RankItem { rankingValue = place++, frozeValue = score(user), nickName = user.NickName });
+        return list;
+    }
+
+    static int Answer(int actionId, byte[] body, out object answer)
+    {
+        answer = null;
+        switch (actionId)
+        {
+            case 2007:
+                answer = new Response2007Pack { regionName = "Local", regionTitle = "L", regionPayInfoStr = "", gameRegion = "127.0.0.1:" + port };
+                return 0;
+            case 2004:
+            {
+                Request2004Pack q = Read<Request2004Pack>(body);
+                User user = users.Values.FirstOrDefault(u => !string.IsNullOrEmpty(q.uid) && u.Uid == q.uid);
+                if (user == null)
+                {
+                    int id = users.Count == 0 ? 1 : users.Keys.Max() + 1;
+                    user = Get(id, string.IsNullOrEmpty(q.uid) ? "user" + id : q.uid);
+                }
+                user.NickName = q.nickname;
+                user.Region = q.region;
+                user.HeadChar = q.headChar;
+                answer = new Response2004Pack { uid = user.Uid, userId = user.Id };
+                return 0;
+            }
+            case 2001:
+            {
+                Request2001Pack q = Read<Request2001Pack>(body);
+                User user = Get(q.userId, q.uid);
+                user.Score = q.score;
+                user.FishScore = q.expPercent;
+                user.FireScore = q.expValue;
+                foreach (string record in q.payRecords)
+                {
+                    int charge;
+                    if (int.TryParse(record.Substring(record.LastIndexOf(':') + 1), out charge))
+                        user.Recharge += charge;
+                }
+                DanMuItemList news = new DanMuItemList();
+                news.items.AddRange(gameBarrages.Skip(user.DanMuSeen));
+                user.DanMuSeen = gameBarrages.Count;
+                answer = new Response2001Pack
+                {
+                    rankId = RankId, localScore = q.score, vipLevel = user.Recharge,
+                    posTime = 0.5f, userDataInterval = 20, initDanMuCount = q.initDanMuCount, danMuCostGolds = 5,
+                    danMuData = news.items.Count > 0 ? Packed(news) : null,
+                    localFishScoreRanking = Place(user, u => u.FishScore), fishScoreRanking = Place(user, u => u.FishScore),
+                    localOneShotScoreRanking = Place(user, u => u.FireScore), fireScoreRanking = Place(user, u => u.FireScore),
+                    localScoreRanking = Place(user, u => u.Score),
+                };
+                return 0;
+            }
+            case 2003:
+                answer = new Response2003Pack { rankId = RankId };
+                return 0;
+            case 2005:
+            {
+                Request2005Pack q = Read<Request2005Pack>(body);
+                User user = Get(q.userId, q.uid);
+                user.NickName = q.nickName;
+                user.HeadChar = q.headChar;
+                user.Gender = q.gender;
+                answer = new Response2005Pack { nickname = q.nickName, headChar = q.headChar, gender = q.gender };
+                return 0;
+            }
+            case 2006:
+            {
+                Request2006Pack q = Read<Request2006Pack>(body);
+                User user = Get(q.userId, q.uid);
+                answer = new Response2006Pack
+                {
+                    rankId = RankId, nickName = user.NickName, region = user.Region, headChar = user.HeadChar, stateInterval = 0.5f,
+                    fishScoreRanking = Place(user, u => u.FishScore), catchRanking = Place(user, u => u.FishScore),
+                    fireScoreRanking = Place(user, u => u.FireScore), oneShotRanking = Place(user, u => u.FireScore),
+                    bigFishRanking = Place(user, u => u.Score),
+                    fishRankList = Packed(RankList(u => u.FishScore)), fireRankList = Packed(RankList(u => u.FireScore)),
+                };
+                return 0;
+            }
+            case 3002:
+            {
+                Response3002Pack a = new Response3002Pack { stateInterval = 0.1f };
+                a.list.AddRange(barrages);
+                answer = a;
+                return 0;
+            }
+            case 3003:
+                return 0;
+            case 3004:
+            {
+                Request3004Pack q = Read<Request3004Pack>(body);
+                User user = Get(q.userId, q.uid);
+                long now = DateTime.Now.Ticks;
+                barrages.Add(new DanMuStateItem { createtime = now, region = user.Region, goldType = q.msgNo, uid = user.Id, strMessage = q.message });
+                gameBarrages.Add(new DanMuItem { uiDMID = gameBarrages.Count + 1, Content = q.message, NativeName = user.NickName, graphStyle = q.msgNo == 0 ? 0 : 1, createTimeStamp = now });
+                answer = new Response3004Pack { region = user.Region, createtime = now };
+                return 0;
+            }
+            case 3005:
+                answer = new Response3005Pack();
+                return 0;
+            case 4001:
+            case 4002:
+            case 4003:
+            case 5007:
+            case 5013:
+                return WrongPassword;
+            case 4004:
+            case 4005:
+            case 4006:
+                return NoActivity;
+            case 5001:
+            {
+                Request5001Pack q = Read<Request5001Pack>(body);
+                User user = Get(q.userId, q.uid);
+                answer = new Response5001Pack { thirdOrderKey = "order" + user.Id + "-" + ++user.OrderCount };
+                return 0;
+            }
+            case 5002:
+                return OrderPending;
+            case 5003:
+                answer = new Response5003Pack { code = -1, redPacketCost = 7000 };
+                return 0;
+            case 5004:
+                answer = new Response5004Pack { onlineGold = -1, onlineReward = 1000, onlineRewardTime = 4, lastServerTime = DateTime.Now };
+                return 0;
+            case 5005:
+                return Failed;
+            case 5006:
+            {
+                Request5006Pack q = Read<Request5006Pack>(body);
+                Console.WriteLine("comment from user " + q.userId + ": " + q.comment);
+                return 0;
+            }
+            case 5008:
+                answer = new Response5008Pack();
+                return 0;
+            case 5009:
+                return 0;
+            case 5010:
+                return NoLostOrder;
+            case 5011:
+                answer = new Response5011Pack();
+                return 0;
+            case 5012:
+                answer = new Response5012Pack();
+                return 0;
+            case 5014:
+                answer = new Response5014Pack { signAheadMinutes = 120, buyCount = 1, maxBuyCount = 1 };
+                return 0;
+            case 5015:
+                answer = new Response5015Pack();
+                return 0;
+            default:
+                return Failed;
+        }
+    }
+}

@@ -1,0 +1,223 @@
+// Stand-in for the Unity engine (UnityEngine): GameObject (components, active state, tags, Find, messages).
+// Written from the game's callers.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        readonly Transform tr;
+        bool active;
+        internal bool keepOnLoad;   // DontDestroyOnLoad (set on a root)
+        internal bool placeholder;  // blank stand-in for missing art: makes missing children/components on demand
+        internal bool asset;        // prefab asset (Resources.Load): never active in the scene
+
+        public string tag = "Untagged";
+        public int layer;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, true) { }
+        public GameObject(string name, params Type[] components) : this(name, true)
+        {
+            foreach (var t in components) AddComponent(t);
+        }
+        internal GameObject(string name, bool active)
+        {
+            this.name = name;
+            this.active = active;
+            tr = new Transform();
+            tr.go = this;
+            components.Add(tr);
+            Engine.Register(this);
+        }
+
+        public GameObject gameObject => this;
+        public Transform transform => tr;
+        public bool activeSelf => active;
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (!active || destroyed) return false;
+                var p = tr.parent;
+                return p == null ? !asset : p.gameObject.activeInHierarchy;
+            }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (active == value) return;
+            bool was = activeInHierarchy;
+            active = value;
+            if (activeInHierarchy != was) Engine.Propagate(this, !was);
+        }
+
+        public bool CompareTag(string t) => tag == t;
+
+        // Unity 4 shortcuts
+        public Camera camera => GetComponent<Camera>();
+        public Renderer renderer => GetComponent<Renderer>();
+        public Animation animation => GetComponent<Animation>();
+        public Collider collider => GetComponent<Collider>();
+
+        // ---- components ----
+        internal Component AddComponentRaw(Type t)
+        {
+            if (!Addable(t) || t == typeof(Transform))
+            {
+                Debug.LogError("AddComponent: cannot add " + t);
+                return null;
+            }
+            var c = (Component)RuntimeHelpers.GetUninitializedObject(t);
+            c.go = this;
+            components.Add(c);
+            Engine.Track(c);
+            t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null)?.Invoke(c, null);
+            return c;
+        }
+        internal static bool Addable(Type t)
+            => t != null && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface
+               && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour);
+        public Component AddComponent(Type t)
+        {
+            var c = AddComponentRaw(t);
+            if (c != null) Engine.Added(c);
+            return c;
+        }
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+        public Component AddComponent(string className) => AddComponent(Engine.FindType(className));
+
+        internal Component FindComponent(Type t)
+        {
+            foreach (var c in components) if (!c.destroyed && t.IsInstanceOfType(c)) return c;
+            return null;
+        }
+        // placeholders add what they lack; objects the game made return null
+        public Component GetComponent(Type t)
+        {
+            if (t == null) return null;
+            var c = FindComponent(t);
+            if (c == null && placeholder && Addable(t)) c = AddComponent(t);
+            return c;
+        }
+        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+        public Component GetComponent(string type) => GetComponent(Engine.FindType(type));
+
+        public Component GetComponentInChildren(Type t)
+        {
+            var c = FindInChildren(t);
+            if (c == null && placeholder && Addable(t)) c = AddComponent(t);
+            return c;
+        }
+        Component FindInChildren(Type t)
+        {
+            if (!activeInHierarchy && !placeholder) return null;
+            var c = FindComponent(t);
+            if (c != null) return c;
+            for (int i = 0; i < tr.childCount; i++)
+                if ((c = tr.GetChild(i).gameObject.FindInChildren(t)) != null) return c;
+            return null;
+        }
+        public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T));
+
+        public Component GetComponentInParent(Type t)
+        {
+            for (var p = tr; p != null; p = p.parent)
+            {
+                var c = p.gameObject.FindComponent(t);
+                if (c != null && p.gameObject.activeInHierarchy) return c;
+            }
+            return null;
+        }
+        public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
+
+        public Component[] GetComponents(Type t) => Collect(t, false, true).ToArray();
+        public T[] GetComponents<T>() => Collect(typeof(T), false, true).ConvertAll(c => (T)(object)c).ToArray();
+        public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => Collect(t, true, includeInactive).ToArray();
+        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => Collect(typeof(T), true, includeInactive).ConvertAll(c => (T)(object)c).ToArray();
+
+        List<Component> Collect(Type t, bool children, bool includeInactive, List<Component> list = null)
+        {
+            list ??= new List<Component>();
+            if (!includeInactive && !activeInHierarchy) return list;
+            foreach (var c in components) if (!c.destroyed && t.IsInstanceOfType(c)) list.Add(c);
+            if (children)
+                for (int i = 0; i < tr.childCount; i++) tr.GetChild(i).gameObject.Collect(t, true, includeInactive, list);
+            return list;
+        }
+
+        // ---- messages (to every MonoBehaviour on the object, private methods too; not to inactive objects) ----
+        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            bool any = false;
+            for (var p = tr; p != null; p = p.parent) any |= p.gameObject.Deliver(methodName, value);
+            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
+        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            if (!Broadcast(methodName, value) && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+        }
+        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
+        bool Broadcast(string m, object v)
+        {
+            bool any = Deliver(m, v);
+            for (int i = 0; i < tr.childCount; i++) any |= tr.GetChild(i).gameObject.Broadcast(m, v);
+            return any;
+        }
+        internal bool Deliver(string methodName, object value)
+        {
+            if (!activeInHierarchy) return false;
+            bool any = false;
+            foreach (var c in components.ToArray())
+                if (c is MonoBehaviour mb && !c.destroyed && Engine.CallMessage(mb, methodName, value)) any = true;
+            return any;
+        }
+
+        // ---- finding ----
+        public static GameObject Find(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            bool rooted = name[0] == '/';
+            string path = rooted ? name.Substring(1) : name;
+            int slash = path.IndexOf('/');
+            string first = slash < 0 ? path : path.Substring(0, slash);
+            foreach (var go in Engine.AllObjects())
+            {
+                if (!go.activeInHierarchy) continue;
+                if (slash < 0)
+                {
+                    if (go.name == path && (!rooted || go.tr.parent == null)) return go;
+                }
+                else if (go.name == first && (!rooted || go.tr.parent == null))
+                {
+                    var t = go.tr.FindPath(path.Substring(slash + 1), go.placeholder);
+                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                }
+            }
+            return null;
+        }
+        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            foreach (var go in Engine.AllObjects()) if (go.activeInHierarchy && go.tag == tag) return go;
+            return null;
+        }
+    }
+}

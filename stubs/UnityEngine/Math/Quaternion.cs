@@ -1,0 +1,150 @@
+// Stand-in for the Unity engine (UnityEngine): Quaternion (left-handed, Euler order Z, X, Y). Written from the game's callers.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Quaternion
+    {
+        public float x, y, z, w;
+        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+
+        public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+
+        public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
+            a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+            a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+            a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+            a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+
+        public static Vector3 operator *(Quaternion q, Vector3 v)
+        {
+            // v + 2w(u x v) + 2 u x (u x v)
+            var u = new Vector3(q.x, q.y, q.z);
+            var t = 2f * Vector3.Cross(u, v);
+            return v + q.w * t + Vector3.Cross(u, t);
+        }
+
+        public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
+        public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
+        public override bool Equals(object o) => o is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
+        public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
+        public override string ToString() => $"({x:F1}, {y:F1}, {z:F1}, {w:F1})";
+
+        public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+        public static Quaternion Inverse(Quaternion q)
+        {
+            float n = Dot(q, q);
+            return n < 1e-12f ? identity : new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
+        }
+        static Quaternion Norm(Quaternion q)
+        {
+            float m = Mathf.Sqrt(Dot(q, q));
+            return m < 1e-12f ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
+        }
+        public static float Angle(Quaternion a, Quaternion b)
+        {
+            float d = Mathf.Min(Mathf.Abs(Dot(a, b)), 1f);
+            return d > 0.999999f ? 0f : Mathf.Acos(d) * 2f * Mathf.Rad2Deg;
+        }
+
+        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        {
+            axis = axis.normalized;
+            float h = angle * Mathf.Deg2Rad * 0.5f, s = Mathf.Sin(h);
+            return axis.sqrMagnitude < 1e-12f ? identity : new Quaternion(axis.x * s, axis.y * s, axis.z * s, Mathf.Cos(h));
+        }
+        public void ToAngleAxis(out float angle, out Vector3 axis)
+        {
+            var q = Norm(this);
+            angle = 2f * Mathf.Acos(Mathf.Clamp(q.w, -1f, 1f)) * Mathf.Rad2Deg;
+            float s = Mathf.Sqrt(1f - q.w * q.w);
+            axis = s < 1e-6f ? Vector3.right : new Vector3(q.x / s, q.y / s, q.z / s);
+        }
+
+        public static Quaternion Euler(float x, float y, float z)
+            => AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
+        public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
+
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                var q = Norm(this);
+                float m02 = 2f * (q.x * q.z + q.w * q.y), m12 = 2f * (q.y * q.z - q.w * q.x), m22 = 1f - 2f * (q.x * q.x + q.y * q.y);
+                float m10 = 2f * (q.x * q.y + q.w * q.z), m11 = 1f - 2f * (q.x * q.x + q.z * q.z);
+                float m00 = 1f - 2f * (q.y * q.y + q.z * q.z), m20 = 2f * (q.x * q.z - q.w * q.y);
+                float ex = Mathf.Asin(Mathf.Clamp(-m12, -1f, 1f)), ey, ez;
+                if (Mathf.Abs(m12) < 0.9999f) { ey = Mathf.Atan2(m02, m22); ez = Mathf.Atan2(m10, m11); }
+                else { ey = Mathf.Atan2(-m20, m00); ez = 0f; }
+                return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
+            }
+            set { this = Euler(value); }
+        }
+        static float Wrap(float a) { a %= 360f; if (a < 0f) a += 360f; return a >= 359.9999f ? 0f : a; }
+
+        public static Quaternion FromToRotation(Vector3 from, Vector3 to)
+        {
+            from = from.normalized; to = to.normalized;
+            float d = Vector3.Dot(from, to);
+            if (d < -0.999999f)
+            {
+                var axis = Vector3.Cross(Vector3.right, from);
+                if (axis.sqrMagnitude < 1e-6f) axis = Vector3.Cross(Vector3.up, from);
+                return AngleAxis(180f, axis);
+            }
+            var c = Vector3.Cross(from, to);
+            return Norm(new Quaternion(c.x, c.y, c.z, 1f + d));
+        }
+        public void SetFromToRotation(Vector3 from, Vector3 to) { this = FromToRotation(from, to); }
+
+        public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
+        public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+        {
+            if (forward.sqrMagnitude < 1e-12f) return identity;
+            var f = forward.normalized;
+            var r = Vector3.Cross(up, f);
+            if (r.sqrMagnitude < 1e-12f) return FromToRotation(Vector3.forward, f);
+            r = r.normalized;
+            var u = Vector3.Cross(f, r);
+            return FromBasis(r, u, f);
+        }
+        public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
+        public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
+
+        // rotation whose matrix has the columns r, u, f
+        static Quaternion FromBasis(Vector3 r, Vector3 u, Vector3 f)
+        {
+            float m00 = r.x, m10 = r.y, m20 = r.z, m01 = u.x, m11 = u.y, m21 = u.z, m02 = f.x, m12 = f.y, m22 = f.z;
+            float tr = m00 + m11 + m22;
+            Quaternion q;
+            if (tr > 0f) { float s = Mathf.Sqrt(tr + 1f) * 2f; q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s); }
+            else if (m00 > m11 && m00 > m22) { float s = Mathf.Sqrt(1f + m00 - m11 - m22) * 2f; q = new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s); }
+            else if (m11 > m22) { float s = Mathf.Sqrt(1f + m11 - m00 - m22) * 2f; q = new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s); }
+            else { float s = Mathf.Sqrt(1f + m22 - m00 - m11) * 2f; q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s); }
+            return Norm(q);
+        }
+
+        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
+        public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
+        {
+            if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
+            return Norm(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
+        }
+        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
+        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
+        {
+            float d = Dot(a, b);
+            if (d < 0f) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
+            if (d > 0.9995f) return LerpUnclamped(a, b, t);
+            float th = Mathf.Acos(d), s = Mathf.Sin(th);
+            float wa = Mathf.Sin((1f - t) * th) / s, wb = Mathf.Sin(t * th) / s;
+            return Norm(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
+        }
+        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegrees)
+        {
+            float angle = Angle(from, to);
+            return angle == 0f ? to : SlerpUnclamped(from, to, Mathf.Min(1f, maxDegrees / angle));
+        }
+    }
+}

@@ -1,0 +1,56 @@
+// Stand-in for the Unity engine (UnityEngine): immediate-mode GUI (inert), the Android Java bridge
+// (throws, as it does off a device) and the attributes the game uses. Written from the game's callers.
+using System;
+
+namespace UnityEngine
+{
+    public static class GUI
+    {
+        public static void Label(Rect position, string text) { }
+    }
+
+    public static class GUILayout
+    {
+        public static bool Button(string text) => false;
+    }
+
+    public class AndroidJavaException : Exception
+    {
+        public AndroidJavaException(string message) : base(message) { }
+    }
+
+    // There is no Java VM here: every constructor and call throws, so the game's catch paths run.
+    public class AndroidJavaObject : IDisposable
+    {
+        internal static Exception OffDevice() => new Exception("No Java VM: AndroidJava* works only on an Android device.");
+        internal AndroidJavaObject() { }
+        public AndroidJavaObject(string className, params object[] args) => throw OffDevice();
+        public void Call(string methodName, params object[] args) => throw OffDevice();
+        public T Call<T>(string methodName, params object[] args) => throw OffDevice();
+        public void CallStatic(string methodName, params object[] args) => throw OffDevice();
+        public T CallStatic<T>(string methodName, params object[] args) => throw OffDevice();
+        public T Get<T>(string fieldName) => throw OffDevice();
+        public void Set<T>(string fieldName, T val) => throw OffDevice();
+        public T GetStatic<T>(string fieldName) => throw OffDevice();
+        public void SetStatic<T>(string fieldName, T val) => throw OffDevice();
+        public void Dispose() { }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) => throw OffDevice();
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute { }
+}
+
+namespace UnityEngine.Serialization
+{
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public sealed class FormerlySerializedAsAttribute : Attribute
+    {
+        public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
+        public string oldName { get; }
+    }
+}
