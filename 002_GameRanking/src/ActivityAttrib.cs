@@ -21,26 +21,26 @@ public class ActivityAttrib : ISerializable
 
     //临时-加强国庆活动每日首次签到领取大红包
     //上次领取一次性登陆红包的日期
-    public ObscuredInt LGRGN;
+    public ObscuredInt TodayLoginGoldReward;
     //充值马上返利-签到
-    public ObscuredInt OLRGN;
-    public ObscuredInt LGRGDII;
+    public ObscuredInt GetOnlineGold;
+    public ObscuredInt TodayLoginDiamondReward;
     public ObscuredInt LGRGDNN;
 
     //--------活动-节日红包------------
     //临时-加强国庆活动红包
     //临时-加强国庆活动-领取过的鱼池ID-Value:数量
     //缓存用-签到领取记录
-    public Dictionary<int, int> REGOLIST = new Dictionary<int, int>();
+    public Dictionary<int, int> ListLoginRewardDone = new Dictionary<int, int>();
     //缓存用-发射炮弹累计值列表(计数列表)
-    public Dictionary<int, int> REDIALIST = new Dictionary<int, int>();
+    public Dictionary<int, int> ListOnlineRewardDone = new Dictionary<int, int>();
     //临时-加强国庆活动签到领取日期
     //红包-上次领取一次性登陆红包的日期
-    public DateTime LGLRSDT = DateTime.Now.AddDays(-1);
+    public DateTime TodayLoginTime = DateTime.Now.AddDays(-1);
     //节日红包-签到领取红包(第几天签到-1 0第1天领取)
-    public ObscuredInt ACMOLYCDGDS;
+    public ObscuredInt TodayMonthlyCardGold;
     //节日红包-活动开始时间
-    public DateTime ACMOLYCDSTTM;
+    public DateTime LastMonthCardTime;
 
     /// <summary>
     /// These fields are not saved. After a load they always hold these initial values.
@@ -58,9 +58,9 @@ public class ActivityAttrib : ISerializable
 
     //(211005)兑换鱼券活动
     //活动-开始点点的临时代码  玩家进入炮台场才记录
-    public ObscuredInt ACLSPSKUTM;
+    public ObscuredInt SpeedSkillTimes;
     //活动-持续的时间(分钟)
-    public ObscuredInt ACLCFSKUSTI;
+    public ObscuredInt ChargeSkillTimes;
     //累计保存游戏时，如果时间差大于2分钟
     //活动-结束时间  游戏发统计数据时，如果时间到了则触发一次领取活动
     public DateTime ACLLSCTDTM = DateTime.Now.AddDays(-1);
@@ -69,9 +69,9 @@ public class ActivityAttrib : ISerializable
 
     //红包活动
     //活动-领取红包口令ID
-    public int ACPKIDT;
+    public int ActivityId;
     //活动-开始日期
-    public DateTime ACRPSTTM;
+    public DateTime RedPacketBeginTime;
     //临时-红包兑换比1:N
     public ObscuredInt ACRMNSM;
     //活动-活动服务器抽取随机数Range small,
@@ -79,11 +79,11 @@ public class ActivityAttrib : ISerializable
     //活动-领取的口令(格式：口令,领取金额)
     public string ACPRMS;
     //活动-兑换券名称
-    public string ACWXNBE;
+    public string WeChatId;
     //活动-实领取日期
     public string ACLRETM;
     //活动-领取口令时得到的列表-成功后清理里面的数据。等待下次领取
-    public List<RedPacketUserItem> ACLLRWUSLT = new List<RedPacketUserItem>();
+    public List<RedPacketUserItem> RedPacketUserList = new List<RedPacketUserItem>();
 
     //临时-活动红包(附庸风雅)
     //活动中的最低倍率(第一次可领取的红包倍率)
@@ -101,9 +101,9 @@ public class ActivityAttrib : ISerializable
     //如果记录的值和当前检查的最低活动职是一样的则不重置
     public ObscuredInt AAMGNUTD;
     //活动-捕鱼击杀数量(活动状态中，每次击杀鱼，增加)
-    public ObscuredInt AASKUDTMSM;
+    public ObscuredInt SpeedCount;
     //活动-玩家当前体验场以上的最低倍数
-    public ObscuredInt AACFGUDTMSM;
+    public ObscuredInt ContinueShotCount;
 
     //活动-挂满攻速的时常-秒
     public ObscuredFloat AAGMNGTME;
@@ -112,13 +112,24 @@ public class ActivityAttrib : ISerializable
     //活动-玩家策略检测间隔(当达到几天之内每天达到玩家设置的次数达到几次以上则符合捕鱼王领取条件)
     public ObscuredInt AAGPLPGDONTDY;
 
+    // Login, month card, red packet and play state kept for the current run; not saved.
+    public ObscuredInt ContinueDay, ClearingTimes, CurSubmarine, SubmarineDestroyCount, LotteryDifficulty, IsStartReq, SignEndTime,
+        RedPacketDistTime, RedPacketState, TotalValue, UserCount, RewardedValue, StartRechargedValue,
+        curTimes, curObtain, remainTimes, curHongLianTimes, curPlacard;
+    public ObscuredFloat PlayMinutes;
+    public DateTime LastMoneyChangTime, MonthlyCardEndTime, RedPacketEndTime, ServerTime, NetEndTime, LastServerTime,
+        netDisconnectTime, valetTimes;
+    public bool IsSignedUp, iconTipHaveShow;
+    public string Conditions, m_redPacketActivityRequestMoney, m_redPacketMoneyNum;
+    public int m_redPacketWinnerCount, m_redPacketTypeCombine, m_redPacketMoneyType, m_redPacketWinnerMessage, RedPacketRecord;
+
     /// <summary>
-    /// ACRPSTTM starts 100 days in the past. It keeps that value when a save older than version 10
+    /// RedPacketBeginTime starts 100 days in the past. It keeps that value when a save older than version 10
     /// is loaded, because only version 10 and later read it.
     /// </summary>
     public ActivityAttrib()
     {
-        ACRPSTTM = DateTime.Now.AddDays(-100);
+        RedPacketBeginTime = DateTime.Now.AddDays(-100);
     }
 
     protected ActivityAttrib(SerializationInfo info, StreamingContext context)
@@ -130,8 +141,8 @@ public class ActivityAttrib : ISerializable
 
             if (version >= 1)
             {
-                LGRGN = (ObscuredInt)info.GetInt32("LGRGN");
-                OLRGN = (ObscuredInt)info.GetInt32("OLRGN");
+                TodayLoginGoldReward = (ObscuredInt)info.GetInt32("LGRGN");
+                GetOnlineGold = (ObscuredInt)info.GetInt32("OLRGN");
             }
             // Version 2 added no fields read here. The empty block keeps the numbering in step
             // with the writer.
@@ -140,29 +151,29 @@ public class ActivityAttrib : ISerializable
             }
             if (version >= 3)
             {
-                LGRGDII = (ObscuredInt)info.GetInt32("LGRGDII");
+                TodayLoginDiamondReward = (ObscuredInt)info.GetInt32("LGRGDII");
                 LGRGDNN = (ObscuredInt)info.GetInt32("LGRGDNN");
             }
             if (version >= 4)
             {
-                // The dictionary type passed here comes from the initialized field, so REGOLIST
-                // and REDIALIST must not be null when the constructor starts.
-                REGOLIST = (Dictionary<int, int>)info.GetValue("REGOLIST", REGOLIST.GetType());
-                REDIALIST = (Dictionary<int, int>)info.GetValue("REDIALIST", REDIALIST.GetType());
+                // The dictionary type passed here comes from the initialized field, so ListLoginRewardDone
+                // and ListOnlineRewardDone must not be null when the constructor starts.
+                ListLoginRewardDone = (Dictionary<int, int>)info.GetValue("REGOLIST", ListLoginRewardDone.GetType());
+                ListOnlineRewardDone = (Dictionary<int, int>)info.GetValue("REDIALIST", ListOnlineRewardDone.GetType());
             }
             if (version >= 5)
             {
-                // For saves older than version 5, LGLRSDT keeps its initializer value: one day
+                // For saves older than version 5, TodayLoginTime keeps its initializer value: one day
                 // before the object was created.
-                LGLRSDT = (DateTime)info.GetValue("LGLRSDT", LGLRSDT.GetType());
+                TodayLoginTime = (DateTime)info.GetValue("LGLRSDT", TodayLoginTime.GetType());
             }
             if (version >= 6)
             {
-                ACMOLYCDGDS = (ObscuredInt)info.GetInt32("ACMOLYCDGDS");
+                TodayMonthlyCardGold = (ObscuredInt)info.GetInt32("ACMOLYCDGDS");
             }
             if (version >= 7)
             {
-                ACMOLYCDSTTM = info.GetDateTime("ACMOLYCDSTTM");
+                LastMonthCardTime = info.GetDateTime("ACMOLYCDSTTM");
             }
             if (version >= 8)
             {
@@ -170,21 +181,21 @@ public class ActivityAttrib : ISerializable
             }
             if (version >= 9)
             {
-                ACLSPSKUTM = (ObscuredInt)info.GetInt32("ACLSPSKUTM");
-                ACLCFSKUSTI = (ObscuredInt)info.GetInt32("ACLCFSKUSTI");
+                SpeedSkillTimes = (ObscuredInt)info.GetInt32("ACLSPSKUTM");
+                ChargeSkillTimes = (ObscuredInt)info.GetInt32("ACLCFSKUSTI");
                 ACLLSCTDTM = info.GetDateTime("ACLLSCTDTM");
                 ACLREDVLDY = (ObscuredInt)info.GetInt32("ACLREDVLDY");
             }
             if (version >= 10)
             {
-                ACPKIDT = info.GetInt32("ACPKIDT");
-                ACRPSTTM = info.GetDateTime("ACRPSTTM");
+                ActivityId = info.GetInt32("ACPKIDT");
+                RedPacketBeginTime = info.GetDateTime("ACRPSTTM");
                 ACRMNSM = (ObscuredInt)info.GetInt32("ACRMNSM");
                 ACRSPNM = (ObscuredInt)info.GetInt32("ACRSPNM");
                 ACPRMS = info.GetString("ACPRMS");
-                ACWXNBE = info.GetString("ACWXNBE");
+                WeChatId = info.GetString("ACWXNBE");
                 ACLRETM = info.GetString("ACLRETM");
-                ACLLRWUSLT = (List<RedPacketUserItem>)info.GetValue("ACLLRWUSLT", ACLLRWUSLT.GetType());
+                RedPacketUserList = (List<RedPacketUserItem>)info.GetValue("ACLLRWUSLT", RedPacketUserList.GetType());
             }
             if (version >= 11)
             {
@@ -199,8 +210,8 @@ public class ActivityAttrib : ISerializable
             if (version >= 13)
             {
                 AAMGNUTD = (ObscuredInt)info.GetInt32("AAMGNUTD");
-                AASKUDTMSM = (ObscuredInt)info.GetInt32("AASKUDTMSM");
-                AACFGUDTMSM = (ObscuredInt)info.GetInt32("AACFGUDTMSM");
+                SpeedCount = (ObscuredInt)info.GetInt32("AASKUDTMSM");
+                ContinueShotCount = (ObscuredInt)info.GetInt32("AACFGUDTMSM");
             }
             if (version >= 14)
             {
@@ -223,34 +234,34 @@ public class ActivityAttrib : ISerializable
         // Every field is written on every save, including ones added in later versions, so a saved
         // record always holds all keys up to m_version.
         info.AddValue("version", m_version);
-        info.AddValue("LGRGN", LGRGN);
-        info.AddValue("OLRGN", OLRGN);
-        info.AddValue("LGRGDII", LGRGDII);
+        info.AddValue("LGRGN", TodayLoginGoldReward);
+        info.AddValue("OLRGN", GetOnlineGold);
+        info.AddValue("LGRGDII", TodayLoginDiamondReward);
         info.AddValue("LGRGDNN", LGRGDNN);
-        info.AddValue("REGOLIST", REGOLIST);
-        info.AddValue("REDIALIST", REDIALIST);
-        info.AddValue("LGLRSDT", LGLRSDT);
-        info.AddValue("ACMOLYCDGDS", this.ACMOLYCDGDS);
-        info.AddValue("ACMOLYCDSTTM", this.ACMOLYCDSTTM);
+        info.AddValue("REGOLIST", ListLoginRewardDone);
+        info.AddValue("REDIALIST", ListOnlineRewardDone);
+        info.AddValue("LGLRSDT", TodayLoginTime);
+        info.AddValue("ACMOLYCDGDS", this.TodayMonthlyCardGold);
+        info.AddValue("ACMOLYCDSTTM", this.LastMonthCardTime);
         info.AddValue("ACLGOLRSDT", this.ACLGOLRSDT);
-        info.AddValue("ACLSPSKUTM", this.ACLSPSKUTM);
-        info.AddValue("ACLCFSKUSTI", this.ACLCFSKUSTI);
+        info.AddValue("ACLSPSKUTM", this.SpeedSkillTimes);
+        info.AddValue("ACLCFSKUSTI", this.ChargeSkillTimes);
         info.AddValue("ACLLSCTDTM", this.ACLLSCTDTM);
         info.AddValue("ACLREDVLDY", this.ACLREDVLDY);
-        info.AddValue("ACPKIDT", this.ACPKIDT);
-        info.AddValue("ACRPSTTM", this.ACRPSTTM);
+        info.AddValue("ACPKIDT", this.ActivityId);
+        info.AddValue("ACRPSTTM", this.RedPacketBeginTime);
         info.AddValue("ACRMNSM", this.ACRMNSM);
         info.AddValue("ACRSPNM", this.ACRSPNM);
         info.AddValue("ACPRMS", this.ACPRMS);
-        info.AddValue("ACWXNBE", this.ACWXNBE);
+        info.AddValue("ACWXNBE", this.WeChatId);
         info.AddValue("ACLRETM", this.ACLRETM);
-        info.AddValue("ACLLRWUSLT", this.ACLLRWUSLT);
+        info.AddValue("ACLLRWUSLT", this.RedPacketUserList);
         info.AddValue("ACMXURDE", this.ACMXURDE);
         info.AddValue("ACLTMYSMD", this.ACLTMYSMD);
         info.AddValue("ACMSGNED", ACMSGNED);
         info.AddValue("AAMGNUTD", this.AAMGNUTD);
-        info.AddValue("AASKUDTMSM", this.AASKUDTMSM);
-        info.AddValue("AACFGUDTMSM", this.AACFGUDTMSM);
+        info.AddValue("AASKUDTMSM", this.SpeedCount);
+        info.AddValue("AACFGUDTMSM", this.ContinueShotCount);
         info.AddValue("AAGMNGTME", this.AAGMNGTME);
         info.AddValue("AAGPLPGDONTDY", this.AAGPLPGDONTDY);
     }
@@ -265,19 +276,19 @@ public class RedPacketUserItem : ISerializable
     /// <summary>
     /// 玩家ID
     /// </summary>
-    public int RPUUID;
+    public int UserId;
     /// <summary>
     /// 玩家领取的红包
     /// </summary>
-    public float RPUMNY;
+    public float RewardMoney;
     /// <summary>
     /// 玩家的昵称
     /// </summary>
-    public string RPUNKNM;
+    public string NickName;
     /// <summary>
     /// 玩家的省份
     /// </summary>
-    public string RPUSTENM;
+    public string Region;
     /// <summary>
     /// 玩家的城市
     /// </summary>
@@ -285,16 +296,20 @@ public class RedPacketUserItem : ISerializable
     /// <summary>
     /// 玩家领取的时间戳
     /// </summary>
-    public int RPURHVUE;
+    public int CreateTime;
     /// <summary>
     /// 红包领取名称
     /// </summary>
-    public string RPURWDNME;
+    public string prize_value;
+
+    // Shown by the red packet and reward lists; not saved.
+    public string OpenId, UserName, tel;
+    public int RedHeadChar, RechargeValue, CompletedNum, TotalNum, act_rev, exchange, VipNum;
 
     public RedPacketUserItem() { }
 
     /// <summary>
-    /// Records written as version 1 leave RPURWDNME null.
+    /// Records written as version 1 leave prize_value null.
     /// </summary>
     protected RedPacketUserItem(SerializationInfo info, StreamingContext context)
     {
@@ -304,16 +319,16 @@ public class RedPacketUserItem : ISerializable
 
             if (version >= 1)
             {
-                RPUUID = info.GetInt32("RPUUID");
-                RPUMNY = info.GetSingle("RPUMNY");
-                RPUNKNM = info.GetString("RPUNKNM");
-                RPUSTENM = info.GetString("RPUSTENM");
+                UserId = info.GetInt32("RPUUID");
+                RewardMoney = info.GetSingle("RPUMNY");
+                NickName = info.GetString("RPUNKNM");
+                Region = info.GetString("RPUSTENM");
                 RPUCTNM = info.GetString("RPUCTNM");
-                RPURHVUE = info.GetInt32("RPURHVUE");
+                CreateTime = info.GetInt32("RPURHVUE");
             }
             if (version >= 2)
             {
-                RPURWDNME = info.GetString("RPURWDNME");
+                prize_value = info.GetString("RPURWDNME");
             }
         }
         catch (Exception e)
@@ -330,12 +345,12 @@ public class RedPacketUserItem : ISerializable
     {
         const int version = 2;
         info.AddValue("version", version);
-        info.AddValue("RPUUID", this.RPUUID);
-        info.AddValue("RPUMNY", this.RPUMNY);
-        info.AddValue("RPUNKNM", this.RPUNKNM);
-        info.AddValue("RPUSTENM", this.RPUSTENM);
+        info.AddValue("RPUUID", this.UserId);
+        info.AddValue("RPUMNY", this.RewardMoney);
+        info.AddValue("RPUNKNM", this.NickName);
+        info.AddValue("RPUSTENM", this.Region);
         info.AddValue("RPUCTNM", this.RPUCTNM);
-        info.AddValue("RPURHVUE", this.RPURHVUE);
-        info.AddValue("RPURWDNME", this.RPURWDNME);
+        info.AddValue("RPURHVUE", this.CreateTime);
+        info.AddValue("RPURWDNME", this.prize_value);
     }
 }

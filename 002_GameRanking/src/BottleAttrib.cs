@@ -16,27 +16,27 @@ public class BottleAttrib : ISerializable
     /// <summary>
     ///页码
     /// </summary>
-    public int[] PIARY = new int[16];
+    public int[] RewardOneStar = new int[16];
 
     /// <summary>
     ///活动ID
     /// </summary>
-    public ObscuredInt ACTID;
+    public ObscuredInt ActivityId;
 
     /// <summary>
     ///活动名
     /// </summary>
-    public string ACTINME;
+    public string ActivityName;
 
     /// <summary>
     ///开始时间
     /// </summary>
-    public System.DateTime STRTI;
+    public System.DateTime BeginTime;
 
     /// <summary>
     ///结束时间
     /// </summary>
-    public System.DateTime __ENTI;
+    public System.DateTime EndTime;
 
     /// <summary>
     /// 兑换卡类型（0兑换劵，1金币,2实际红包)
@@ -56,7 +56,7 @@ public class BottleAttrib : ISerializable
     /// <summary>
     ///抽取数值
     /// </summary>
-    public ObscuredFloat CUREVL;
+    public ObscuredFloat DrawValue;
 
     /// <summary>
     ///抽取奖励方式(true按星级数值计算，false按抽取时间计算（相同时间相同奖励）)
@@ -71,23 +71,30 @@ public class BottleAttrib : ISerializable
     /// <summary>
     ///抽取后存储的原始本地区输出(进度1|进度2|进度3)
     /// </summary>
-    public string RENALV1;
-    public string RENALV2;
-    public string RENALV3;
+    public string mRewardFirst;
+    public string mRewardSecond;
+    public string mRewardThird;
 
     /// <summary>
     /// 标识是第一次创建，如果是的话，第一次将1个星拿出来算出领取时间|extralevel.Equals(0)
     /// </summary>
-    public ObscuredBool BAFSTRCDG;
+    public ObscuredBool firstDraw;
     /// <summary>
     ///红包领取数据列表
     /// </summary>
-    public List<RedPacketUserItem> BARARDURLST = new List<RedPacketUserItem>();
+    public List<RedPacketUserItem> m_listRedPacketItem = new List<RedPacketUserItem>();
 
     /// <summary>
     ///红包时间数据列表
     /// </summary>
-    public ObscuredFloat BAEXRENM;
+    public ObscuredFloat mOnceRecharge;
+
+    // Activity state from the server and the reward window; not saved.
+    public ObscuredFloat GoldValue, Spend, SpendGolds;
+    public ObscuredInt OpenType;
+    public string Banner, PanelImageName, PicName, openId;
+    public bool mIsExchange;
+    public int mIsRecharge, mActivityStatus;
 
     public BottleAttrib()
     {
@@ -104,17 +111,17 @@ public class BottleAttrib : ISerializable
             }
             if (version >= 2)
             {
-                PIARY = (int[])info.GetValue("PIARY", PIARY.GetType());
-                ACTID = (ObscuredInt)info.GetInt32("ACTID");
-                ACTINME = info.GetString("ACTINME");
-                STRTI = (DateTime)info.GetValue("STRTI", STRTI.GetType());
-                // The key is "ENTI", not the field name "__ENTI". It must match the key written in
+                RewardOneStar = (int[])info.GetValue("PIARY", RewardOneStar.GetType());
+                ActivityId = (ObscuredInt)info.GetInt32("ACTID");
+                ActivityName = info.GetString("ACTINME");
+                BeginTime = (DateTime)info.GetValue("STRTI", BeginTime.GetType());
+                // The key is "ENTI", not the field name "EndTime". It must match the key written in
                 // GetObjectData.
-                __ENTI = (DateTime)info.GetValue("ENTI", __ENTI.GetType());
+                EndTime = (DateTime)info.GetValue("ENTI", EndTime.GetType());
                 REWTY = (ObscuredInt)info.GetInt32("REWTY");
                 REWMAVV = (ObscuredFloat)info.GetSingle("REWMAVV");
                 REWMIVV = (ObscuredFloat)info.GetSingle("REWMIVV");
-                CUREVL = (ObscuredFloat)info.GetSingle("CUREVL");
+                DrawValue = (ObscuredFloat)info.GetSingle("CUREVL");
             }
             if (version >= 3)
             {
@@ -126,21 +133,21 @@ public class BottleAttrib : ISerializable
             }
             if (version >= 5)
             {
-                RENALV1 = info.GetString("RENALV1");
-                RENALV2 = info.GetString("RENALV2");
-                RENALV3 = info.GetString("RENALV3");
+                mRewardFirst = info.GetString("RENALV1");
+                mRewardSecond = info.GetString("RENALV2");
+                mRewardThird = info.GetString("RENALV3");
             }
             if (version >= 6)
             {
-                BAFSTRCDG = (ObscuredBool)info.GetBoolean("BAFSTRCDG");
+                firstDraw = (ObscuredBool)info.GetBoolean("BAFSTRCDG");
             }
             if (version >= 7)
             {
-                BARARDURLST = (List<RedPacketUserItem>)info.GetValue("BARARDURLST", BARARDURLST.GetType());
+                m_listRedPacketItem = (List<RedPacketUserItem>)info.GetValue("BARARDURLST", m_listRedPacketItem.GetType());
             }
             if (version >= 8)
             {
-                BAEXRENM = (ObscuredFloat)info.GetSingle("BAEXRENM");
+                mOnceRecharge = (ObscuredFloat)info.GetSingle("BAEXRENM");
             }
         }
         catch (Exception e)
@@ -155,35 +162,35 @@ public class BottleAttrib : ISerializable
         // The version is written inline here. Raise it together with a new read block in the
         // constructor.
         info.AddValue("version", 8);
-        info.AddValue("PIARY", this.PIARY);
-        info.AddValue("ACTID", this.ACTID);
-        info.AddValue("ACTINME", this.ACTINME);
-        info.AddValue("STRTI", this.STRTI);
-        info.AddValue("ENTI", this.__ENTI);
+        info.AddValue("PIARY", this.RewardOneStar);
+        info.AddValue("ACTID", this.ActivityId);
+        info.AddValue("ACTINME", this.ActivityName);
+        info.AddValue("STRTI", this.BeginTime);
+        info.AddValue("ENTI", this.EndTime);
         info.AddValue("REWTY", this.REWTY);
         info.AddValue("REWMAVV", this.REWMAVV);
         info.AddValue("REWMIVV", this.REWMIVV);
-        info.AddValue("CUREVL", this.CUREVL);
+        info.AddValue("CUREVL", this.DrawValue);
         info.AddValue("CGREW", this.CGREW);
         info.AddValue("PHNUB", this.PHNUB);
-        info.AddValue("RENALV1", this.RENALV1);
-        info.AddValue("RENALV2", this.RENALV2);
-        info.AddValue("RENALV3", this.RENALV3);
-        info.AddValue("BAFSTRCDG", this.BAFSTRCDG);
-        info.AddValue("BARARDURLST", this.BARARDURLST);
-        info.AddValue("BAEXRENM", this.BAEXRENM);
+        info.AddValue("RENALV1", this.mRewardFirst);
+        info.AddValue("RENALV2", this.mRewardSecond);
+        info.AddValue("RENALV3", this.mRewardThird);
+        info.AddValue("BAFSTRCDG", this.firstDraw);
+        info.AddValue("BARARDURLST", this.m_listRedPacketItem);
+        info.AddValue("BAEXRENM", this.mOnceRecharge);
     }
 
     /// <summary>
-    /// Sums every page entry in PIARY. For example, entries 1, 2, 0 and then all zeros give 3. An
+    /// Sums every page entry in RewardOneStar. For example, entries 1, 2, 0 and then all zeros give 3. An
     /// all-zero array gives 0.
     /// </summary>
     public int GetStarCount()
     {
         int count = 0;
-        for (int i = 0; i < PIARY.Length; i++)
+        for (int i = 0; i < RewardOneStar.Length; i++)
         {
-            count += PIARY[i];
+            count += RewardOneStar[i];
         }
         return count;
     }

@@ -416,8 +416,8 @@ public class Bullet : MonoBehaviour
         }
         else
         {
-            ChaoJiSkillRat = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIR").Propertys[(int)wAttrib.ibmLevel].RageUint;
-            ChaoJiSkillRat_Real = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIRRatio").Propertys[(int)wAttrib.ibmLevel_TongLingDan].RageUint;
+            ChaoJiSkillRat = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIR").Propertys[(int)wAttrib.levelExceed].RageUint;
+            ChaoJiSkillRat_Real = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIRRatio").Propertys[(int)wAttrib.levelExceedChannalId].RageUint;
         }
     }
 

@@ -22,14 +22,14 @@ public class DanMuStateAttrib : ISerializable
             int version = info.GetInt32("version");
             if (version >= 1)
             {
-                _dmStId = info.GetInt32("DMSTID");
+                danMuId = info.GetInt32("DMSTID");
                 _dmStIndx = info.GetInt32("DMSTINDX");
-                _dmStITp = info.GetInt32("DMSTITP");
-                _dmStISTt = info.GetInt64("DMSTISTT");
-                _dmStICTt = info.GetInt64("DMSTICTT");
-                _dmpUNm = info.GetInt32("DMPUNM");
+                goldType = info.GetInt32("DMSTITP");
+                beginTime = info.GetInt64("DMSTISTT");
+                createtime = info.GetInt64("DMSTICTT");
+                uid = info.GetInt32("DMPUNM");
                 _dmpMogED = info.GetInt32("DMPMOGED");
-                _dmpMogTxtD = info.GetString("DMPMOGTXTD");
+                strMessage = info.GetString("DMPMOGTXTD");
             }
         }
         catch (Exception e)
@@ -38,28 +38,32 @@ public class DanMuStateAttrib : ISerializable
             throw;
         }
     }
-    public int _dmStId { get; set; }
+    public int danMuId { get; set; }
     public int _dmStIndx { get; set; }
-    public int _dmStITp { get; set; }
-    public long _dmStISTt { get; set; }
-    public long _dmStICTt { get; set; }
-    public int _dmpUNm { get; set; }
+    public int goldType { get; set; }
+    public long beginTime { get; set; }
+    public long createtime { get; set; }
+    public int uid { get; set; }
     public int _dmpMogED { get; set; }
-    public string _dmpMogTxtD { get; set; }
+    public string strMessage { get; set; }
+    // Shown by the barrage lists and sent by NetLogic; not saved.
+    public string region, roleName;
+    public int msgRedHeadChar, team, nComboCount, kost, IsVip;
+    public long EndTiem;
     public void GetObjectData(SerializationInfo info, StreamingContext context)
     {
         // The version written here must match the highest block the constructor reads. Every key
         // that block reads must also be written, or GetInt32 throws on load. Key strings are the
         // stored names, so renaming one breaks existing saves.
         info.AddValue("version", 1);
-        info.AddValue("DMSTID", _dmStId);
+        info.AddValue("DMSTID", danMuId);
         info.AddValue("DMSTINDX", _dmStIndx);
-        info.AddValue("DMSTITP", _dmStITp);
-        info.AddValue("DMSTISTT", _dmStISTt);
-        info.AddValue("DMSTICTT", _dmStICTt);
-        info.AddValue("DMPUNM", _dmpUNm);
+        info.AddValue("DMSTITP", goldType);
+        info.AddValue("DMSTISTT", beginTime);
+        info.AddValue("DMSTICTT", createtime);
+        info.AddValue("DMPUNM", uid);
         info.AddValue("DMPMOGED", _dmpMogED);
-        info.AddValue("DMPMOGTXTD", _dmpMogTxtD);
+        info.AddValue("DMPMOGTXTD", strMessage);
     }
 }
 
@@ -70,14 +74,16 @@ public class DanMuStateAttrib : ISerializable
 public class DanMuAttrib : ISerializable
 {
     public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _dmLevel = 0;
-    public List<DanMuStateAttrib> _dmStAtL = new List<DanMuStateAttrib>();
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _dmMoEgctd;
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _dmSetInBl;
-    public DateTime _dmLsDt = DateTime.Now;
+    public List<DanMuStateAttrib> listDanMu = new List<DanMuStateAttrib>();
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt UserSingleDayGiftCount;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt UserSingleDayCount;
+    public DateTime lastUpdateDanMuTime = DateTime.Now;
     public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _cwAsEd;
     public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _darknessLevel = 324;
     public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _firstShowMsgLine = 0;
     public bool _isFirstDanMuDanMu = true;
+    // Seconds left on the special barrage, counted down by NetLogic; not saved.
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt RemainSecond;
     public DanMuAttrib()
     {
 
@@ -86,24 +92,24 @@ public class DanMuAttrib : ISerializable
     {
         try
         {
-            // Version 1 saves hold only the list. Saves older than 3 keep _dmLsDt at DateTime.Now,
+            // Version 1 saves hold only the list. Saves older than 3 keep lastUpdateDanMuTime at DateTime.Now,
             // the load time, and saves older than 5 keep _isFirstDanMuDanMu true.
             int version = info.GetInt32("version");
             if (version >= 1)
             {
-                _dmStAtL = (List<DanMuStateAttrib>)info.GetValue("DAMSIL", _dmStAtL.GetType());
+                listDanMu = (List<DanMuStateAttrib>)info.GetValue("DAMSIL", listDanMu.GetType());
             }
             if (version >= 2)
             {
                 // ObscuredInt fields are read as plain int and converted on assignment;
                 // GetObjectData casts them back to int. Both sides must use int for a key, or the
                 // stored type stops matching.
-                _dmMoEgctd = info.GetInt32("DMMRGO");
+                UserSingleDayGiftCount = info.GetInt32("DMMRGO");
             }
             if (version >= 3)
             {
-                _dmSetInBl = info.GetInt32("DMSETI");
-                _dmLsDt = (DateTime)info.GetValue("DMLSDA", _dmLsDt.GetType());
+                UserSingleDayCount = info.GetInt32("DMSETI");
+                lastUpdateDanMuTime = (DateTime)info.GetValue("DMLSDA", lastUpdateDanMuTime.GetType());
             }
             if (version >= 4)
             {
@@ -129,10 +135,10 @@ public class DanMuAttrib : ISerializable
         // Raising this number means adding a matching "version >= 6" block in the constructor.
         // Older blocks stay unchanged, because old saves still carry those keys.
         info.AddValue("version", 5);
-        info.AddValue("DAMSIL", _dmStAtL);
-        info.AddValue("DMMRGO", (int)_dmMoEgctd);
-        info.AddValue("DMSETI", (int)_dmSetInBl);
-        info.AddValue("DMLSDA", _dmLsDt);
+        info.AddValue("DAMSIL", listDanMu);
+        info.AddValue("DMMRGO", (int)UserSingleDayGiftCount);
+        info.AddValue("DMSETI", (int)UserSingleDayCount);
+        info.AddValue("DMLSDA", lastUpdateDanMuTime);
         info.AddValue("CWASE", (int)_cwAsEd);
         info.AddValue("FIRDMU", _isFirstDanMuDanMu);
     }
@@ -144,10 +150,10 @@ public class DanMuAttrib : ISerializable
 [System.Serializable]
 public class HaiDaoChuanAchieveGet : ISerializable
 {
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _winAmt;
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _winName;
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _winDetail;
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _winImgFile;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt Gold;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt DropDiamond;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt ExpPlus;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt GoldPlus;
     public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _specmAmt = 0;
     public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _specmName = 534;
 
@@ -166,10 +172,10 @@ public class HaiDaoChuanAchieveGet : ISerializable
             int version = info.GetInt32("version");
             if (version >= 1)
             {
-                _winAmt = info.GetInt32("HDCGGGD");
-                _winName = info.GetInt32("HDCGGDND");
-                _winDetail = info.GetInt32("HDCGGWOD");
-                _winImgFile = info.GetInt32("HDCGGFE");
+                Gold = info.GetInt32("HDCGGGD");
+                DropDiamond = info.GetInt32("HDCGGDND");
+                ExpPlus = info.GetInt32("HDCGGWOD");
+                GoldPlus = info.GetInt32("HDCGGFE");
             }
         }
         catch (Exception e)
@@ -181,10 +187,10 @@ public class HaiDaoChuanAchieveGet : ISerializable
     public void GetObjectData(SerializationInfo info, StreamingContext context)
     {
         info.AddValue("version", 1);
-        info.AddValue("HDCGGGD", (int)_winAmt);
-        info.AddValue("HDCGGDND", (int)_winName);
-        info.AddValue("HDCGGWOD", (int)_winDetail);
-        info.AddValue("HDCGGFE", (int)_winImgFile);
+        info.AddValue("HDCGGGD", (int)Gold);
+        info.AddValue("HDCGGDND", (int)DropDiamond);
+        info.AddValue("HDCGGWOD", (int)ExpPlus);
+        info.AddValue("HDCGGFE", (int)GoldPlus);
     }
 }
 
@@ -194,9 +200,9 @@ public class HaiDaoChuanAchieveGet : ISerializable
 [System.Serializable]
 public class HaiDaoChuanExploreData : ISerializable
 {
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _usTime;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt HaiDaoChuanTime;
     public HaiDaoChuanState _state;
-    public List<HaiDaoChuanAchieveGet> _winAchiveL = new List<HaiDaoChuanAchieveGet>();
+    public List<HaiDaoChuanAchieveGet> HaiDaoChuanAchieve = new List<HaiDaoChuanAchieveGet>();
     public HaiDaoChuanExploreData()
     {
 
@@ -208,11 +214,11 @@ public class HaiDaoChuanExploreData : ISerializable
             int version = info.GetInt32("version");
             if (version >= 1)
             {
-                _usTime = info.GetInt32("HDCEDTM");
+                HaiDaoChuanTime = info.GetInt32("HDCEDTM");
                 // The enum is stored as the enum value. It is read back with its own type and cast
                 // through int, so the underlying type must stay int for old saves to load.
                 _state = (HaiDaoChuanState)(int)info.GetValue("HDCEDST", _state.GetType());
-                _winAchiveL = (List<HaiDaoChuanAchieveGet>)info.GetValue("HDCEDASL", _winAchiveL.GetType());
+                HaiDaoChuanAchieve = (List<HaiDaoChuanAchieveGet>)info.GetValue("HDCEDASL", HaiDaoChuanAchieve.GetType());
             }
         }
         catch (Exception e)
@@ -224,9 +230,9 @@ public class HaiDaoChuanExploreData : ISerializable
     public void GetObjectData(SerializationInfo info, StreamingContext context)
     {
         info.AddValue("version", 1);
-        info.AddValue("HDCEDTM", (int)_usTime);
+        info.AddValue("HDCEDTM", (int)HaiDaoChuanTime);
         info.AddValue("HDCEDST", _state);
-        info.AddValue("HDCEDASL", _winAchiveL);
+        info.AddValue("HDCEDASL", HaiDaoChuanAchieve);
     }
 }
 
@@ -236,22 +242,22 @@ public class HaiDaoChuanExploreData : ISerializable
 [System.Serializable]
 public class HaiDaoChuanAttrib : ISerializable
 {
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _hdLevel;
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _hdwOd;
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _hdfE;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt HaiDaoChuanLevel;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt ExpProgress;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt GoldProgress;
 
     /// <summary>
     /// Both explore-data objects are created up front, so GetType in the constructor has a value to
     /// use and they are never null on a new record.
     /// </summary>
-    public HaiDaoChuanExploreData _hdExData = new HaiDaoChuanExploreData();
-    public HaiDaoChuanExploreData _hdTlEnData = new HaiDaoChuanExploreData();
+    public HaiDaoChuanExploreData OnceData = new HaiDaoChuanExploreData();
+    public HaiDaoChuanExploreData TenData = new HaiDaoChuanExploreData();
     /// <summary>
     /// A save older than version 2 leaves this at DateTime.MinValue, which any "same day as last
     /// use" check sees as a past day.
     /// </summary>
-    public DateTime _hdLstUseTm = new DateTime();
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt _hdUsTmDy;
+    public DateTime InvestMentTime = new DateTime();
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt OneNumber;
 
     public HaiDaoChuanAttrib()
     {
@@ -264,18 +270,18 @@ public class HaiDaoChuanAttrib : ISerializable
             int version = info.GetInt32("version");
             if (version >= 1)
             {
-                _hdLevel = info.GetInt32("HDCLVL");
-                _hdwOd = info.GetInt32("HDCWOD");
-                _hdfE = info.GetInt32("HDCFE");
-                _hdExData = (HaiDaoChuanExploreData)info.GetValue("HDCEODT", _hdExData.GetType());
-                _hdTlEnData = (HaiDaoChuanExploreData)info.GetValue("HDCEOTDD", _hdTlEnData.GetType());
+                HaiDaoChuanLevel = info.GetInt32("HDCLVL");
+                ExpProgress = info.GetInt32("HDCWOD");
+                GoldProgress = info.GetInt32("HDCFE");
+                OnceData = (HaiDaoChuanExploreData)info.GetValue("HDCEODT", OnceData.GetType());
+                TenData = (HaiDaoChuanExploreData)info.GetValue("HDCEOTDD", TenData.GetType());
             }
             if (version >= 2)
             {
                 // Version 2 added the last-use time together with the daily use count. The two are
                 // read as a pair, and both are written on every save.
-                _hdLstUseTm = (DateTime)info.GetDateTime("HDLUDTTM");
-                _hdUsTmDy = info.GetInt32("HDUSTMODY");
+                InvestMentTime = (DateTime)info.GetDateTime("HDLUDTTM");
+                OneNumber = info.GetInt32("HDUSTMODY");
             }
         }
         catch (Exception e)
@@ -287,13 +293,13 @@ public class HaiDaoChuanAttrib : ISerializable
     public void GetObjectData(SerializationInfo info, StreamingContext context)
     {
         info.AddValue("version", 2);
-        info.AddValue("HDCLVL", (int)_hdLevel);
-        info.AddValue("HDCWOD", (int)_hdwOd);
-        info.AddValue("HDCFE", (int)_hdfE);
-        info.AddValue("HDCEODT", _hdExData);
-        info.AddValue("HDCEOTDD", _hdTlEnData);
-        info.AddValue("HDLUDTTM", _hdLstUseTm);
-        info.AddValue("HDUSTMODY", (int)_hdUsTmDy);
+        info.AddValue("HDCLVL", (int)HaiDaoChuanLevel);
+        info.AddValue("HDCWOD", (int)ExpProgress);
+        info.AddValue("HDCFE", (int)GoldProgress);
+        info.AddValue("HDCEODT", OnceData);
+        info.AddValue("HDCEOTDD", TenData);
+        info.AddValue("HDLUDTTM", InvestMentTime);
+        info.AddValue("HDUSTMODY", (int)OneNumber);
     }
 }
 

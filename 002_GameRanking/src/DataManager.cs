@@ -1413,10 +1413,10 @@ public class DataManager : MonoBehaviour
             if (!_reDownloadXml)
             {
                 string md5 = GetMd5(xmlBytes);
-                if (md5 != player.curMasterUID)
+                if (md5 != player.loginRegionName)
                 {
                     Debug.LogError("LoadLocalCachedXmlData, xml md5 is invalid, fileMd5:"
-                        + md5 + " correct md5:" + player.curMasterUID);
+                        + md5 + " correct md5:" + player.loginRegionName);
 
                     loadRet = false;
                 }
@@ -1503,10 +1503,10 @@ public class DataManager : MonoBehaviour
                 if (WriteXmlToFile(www))
                 {
                     Global.Instance.newPlayer.myCertifState = _loadedXmlVer;
-                    Global.Instance.newPlayer.curMasterUID = GetMd5(www.bytes);
+                    Global.Instance.newPlayer.loginRegionName = GetMd5(www.bytes);
 
                     Debug.LogError("DownLoadFishXmlObject, Saved, md5:"
-                        + Global.Instance.newPlayer.curMasterUID + " ver:" + _loadedXmlVer);
+                        + Global.Instance.newPlayer.loginRegionName + " ver:" + _loadedXmlVer);
                 }
 
                 if (_reDownloadXml)

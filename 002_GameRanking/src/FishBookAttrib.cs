@@ -9,7 +9,7 @@ public class FishBookAttrib : ISerializable
     public void GetObjectData(SerializationInfo info, StreamingContext varData)
     {
         info.AddValue("version", 1);
-        info.AddValue("CUST", cust);
+        info.AddValue("CUST", rewardStep);
         info.AddValue("RED", ifNew);
         info.AddValue("CKNU", checkNum);
         info.AddValue("DNE", done);
@@ -26,7 +26,7 @@ public class FishBookAttrib : ISerializable
             int val = info.GetInt32("version");
             if (val >= 1)
             {
-                cust = (ObscuredInt)info.GetInt32("CUST");
+                rewardStep = (ObscuredInt)info.GetInt32("CUST");
                 ifNew = (ObscuredBool)info.GetBoolean("RED");
                 checkNum = (ObscuredInt)info.GetInt32("CKNU");
                 done = (ObscuredBool)info.GetBoolean("DNE");
@@ -39,7 +39,7 @@ public class FishBookAttrib : ISerializable
         }
     }
 
-    public ObscuredInt cust;
+    public ObscuredInt rewardStep;
 
     public ObscuredBool ifNew;
 

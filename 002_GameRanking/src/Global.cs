@@ -89,6 +89,18 @@ public class Global : MonoBehaviour {
 	
 	[NonSerialized]
 	public bool loadFlag = false;
+
+	// Set by the start-up screens, read by DataManager and the actions.
+	[NonSerialized]
+	public bool IsCheckVersion;
+	[NonSerialized]
+	public string SceneName, _energyTypeName = "Default";
+	[NonSerialized]
+	public int LoginCmd, LoginSubCmd;
+	public static int MIN_XML_VERSION = 1, MAX_XML_VERSION = int.MaxValue;
+
+	public class GPVersionProb { public bool 相机视角可以缩放; }
+	public static GPVersionProb s_GPVersionProb = new GPVersionProb();
 	
 	private static string codeToken = null;
 	
@@ -308,10 +320,10 @@ public class Global : MonoBehaviour {
     void InitSound()
     {
         // Volume is changed only when the platform scale is below 1.
-        if (Platform.VolumeScale < 0.99f)
+        if (Platform.soundVolume < 0.99f)
         {
-            SoundManager.inst.SetMusicVolume(Platform.VolumeScale, 0.5f);
-            SoundManager.inst.SetSoundVolume(Platform.VolumeScale);
+            SoundManager.inst.SetMusicVolume(Platform.soundVolume, 0.5f);
+            SoundManager.inst.SetSoundVolume(Platform.soundVolume);
         }
     }
 
@@ -327,7 +339,7 @@ public class Global : MonoBehaviour {
             {
                 WeaponListAttrib attrib = new WeaponListAttrib();
                 attrib.weaponType = weapontype;
-                attrib.rentLength = 0;
+                attrib.UnlockHours = 0;
 
                 newPlayer.weaponListAttirb.Add(attrib.weaponType, attrib);
             }
@@ -367,7 +379,7 @@ public class Global : MonoBehaviour {
         {
             WeaponListAttrib attrib = new WeaponListAttrib();
             attrib.weaponType = (WeaponType)Enum.Parse(typeof(WeaponType), strweapon[i]);
-            attrib.rentLength = 0;
+            attrib.UnlockHours = 0;
 
             if (!newPlayer.weaponListAttirb.ContainsKey(attrib.weaponType))
             {
@@ -480,15 +492,15 @@ public class Global : MonoBehaviour {
 		foreach ( string key in DataManager.Instance._boatlist)
 		{
 			SubmarineAttrib attrib = new SubmarineAttrib();
-			attrib.subMarineName = key;
-			attrib.subMarineUpgradeList.Clear();
+			attrib.name = key;
+			attrib.attributeList.Clear();
 			List<string> upgradelist = DataManager.Instance.GetSubmarineData(key)._propertyNameList;
 			foreach (string temp_s in upgradelist)
 			{
-				attrib.subMarineUpgradeList.Add(temp_s, new SeInt(0));
+				attrib.attributeList.Add(temp_s, new SeInt(0));
 			}
 			
-			Instance.newPlayer.submarineAttirb.Add(attrib.subMarineName, attrib);
+			Instance.newPlayer.submarineAttirb.Add(attrib.name, attrib);
 		}
 	}
 

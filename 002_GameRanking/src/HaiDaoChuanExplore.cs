@@ -32,7 +32,7 @@ public class HaiDaoChuanExplore : MonoBehaviour
         exploreData = _exploreData;
         HaiDaoChuan = Global.Instance.newPlayer.haidaochuanAttrib;
         UI_HaiDaoChuan._UI_HaiDaoChuan.Refresh();
-        switch (exploreData.HaiDaoChuanType)
+        switch (exploreData._state)
         {
             case HaiDaoChuanState.Normal: UI_HaiDaoChuan._UI_HaiDaoChuan.BtnStateChangeToNormal(ID); break;
             case HaiDaoChuanState.RunToFind:
@@ -68,7 +68,7 @@ public class HaiDaoChuanExplore : MonoBehaviour
 
             // The state must be RunToFind before the coroutine starts, because
             // GatherHaiDaoChuanGet and the manager's button dispatch read it while the timer runs.
-            exploreData.HaiDaoChuanType = HaiDaoChuanState.RunToFind;
+            exploreData._state = HaiDaoChuanState.RunToFind;
             Global.Instance.newPlayer.gold -= t.Gold*ID;
             // All rewards are rolled up front and stored in exploreData, so finishing or skipping
             // the timer only reveals them and never rerolls.
@@ -107,7 +107,7 @@ public class HaiDaoChuanExplore : MonoBehaviour
 			}
         }
 		Done = false;
-        exploreData.HaiDaoChuanType = HaiDaoChuanState.CanBeAchieved;
+        exploreData._state = HaiDaoChuanState.CanBeAchieved;
 		// The star effect is refreshed only when WindowType is 0. Otherwise CloseWindow refreshes
 		// it later.
 		if(UIManager.instance.WindowType == 0)
@@ -159,9 +159,9 @@ public class HaiDaoChuanExplore : MonoBehaviour
             Global.Instance.newPlayer.diamondNum += t.DropDiamond;
 
         }
-        exploreData.HaiDaoChuanType = HaiDaoChuanState.Normal;
+        exploreData._state = HaiDaoChuanState.Normal;
         UI_HaiDaoChuan._UI_HaiDaoChuan.Refresh();
-        if (exploreData.HaiDaoChuanType == HaiDaoChuanState.Normal)
+        if (exploreData._state == HaiDaoChuanState.Normal)
             UI_HaiDaoChuan._UI_HaiDaoChuan.DisplayReward(exploreData.HaiDaoChuanAchieve);
         else
             Debug.LogError("Kuaile++++++++");
@@ -224,7 +224,7 @@ public class HaiDaoChuanExplore : MonoBehaviour
         // The skip price is read from the para table under the name given in PointDiamond. It is
         // charged only while the slot is counting down.
         int time = DataManager.Instance.GetHaiDaoChuanParaInt(PointDiamond);
-        if (exploreData.HaiDaoChuanType == HaiDaoChuanState.RunToFind)
+        if (exploreData._state == HaiDaoChuanState.RunToFind)
         {
             if (Global.Instance.newPlayer.diamondNum >= time)
             {

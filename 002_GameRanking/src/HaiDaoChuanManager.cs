@@ -49,7 +49,7 @@ public class HaiDaoChuanManager : MonoBehaviour
 
     public void RefreshEffect()
     {
-        if (OnceExplore.exploreData.HaiDaoChuanType == HaiDaoChuanState.CanBeAchieved || TenExplore.exploreData.HaiDaoChuanType == HaiDaoChuanState.CanBeAchieved)
+        if (OnceExplore.exploreData._state == HaiDaoChuanState.CanBeAchieved || TenExplore.exploreData._state == HaiDaoChuanState.CanBeAchieved)
         {
             UI_Main.Instance.PlayStarEffect(UI_Main.Instance.BottomFixedPosition.GetChild(1).GetChild(3));
         }
@@ -87,7 +87,7 @@ public class HaiDaoChuanManager : MonoBehaviour
             exp = OnceExplore;
         if (Name == "Ten")
             exp = TenExplore;
-        switch (exp.exploreData.HaiDaoChuanType)
+        switch (exp.exploreData._state)
         {
             case HaiDaoChuanState.Normal:
 

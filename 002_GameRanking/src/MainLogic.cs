@@ -290,7 +290,7 @@ public class MainLogic : MonoBehaviour
         UI_FishList.Instance.Init();
         UI_Barrage.Instance.Init();
         UI_DataWinow.ins.Init();
-        UI_Boat.Instance.Init();
+        UI_Boat.UIInstance.Init();
         Platform.Instance.Init();
         UI_Mall.Instance.Init();
         UI_ScreenshotShare.Instance.Init();
@@ -411,7 +411,7 @@ public class MainLogic : MonoBehaviour
             {
                 WeaponListAttrib _tem = player.weaponListAttirb[WeaponManager.Instance.curWeaponType];
                 // 20 seconds adds a third to lastSeconds, so the field counts minutes of use.
-                _tem.lastSeconds = _tem.lastSeconds + (20.0f / 60.0f);
+                _tem.UsedTime = _tem.UsedTime + (20.0f / 60.0f);
             }
         }
     }
@@ -422,7 +422,7 @@ public class MainLogic : MonoBehaviour
         DateTime _curTime = DateTime.Now;
         foreach (KeyValuePair<WeaponType, WeaponListAttrib> attr in player.weaponListAttirb)
         {
-            TimeSpan ts = _curTime - attr.Value.unlockDateTime;
+            TimeSpan ts = _curTime - attr.Value.UnlockTime;
             double _secondTime = ts.TotalSeconds;
             if (_secondTime < 0)
             {
@@ -431,7 +431,7 @@ public class MainLogic : MonoBehaviour
 
             // Locked weapons expire after validityTime hours. The absolute value makes a clock set
             // backwards count as elapsed time too.
-            if (attr.Value.isRent != 0 && _secondTime >= (float)attr.Value.rentLength * 3600)
+            if (attr.Value.UnlockMode != 0 && _secondTime >= (float)attr.Value.UnlockHours * 3600)
             {
                 discountWeaponType = attr.Key;
                 weaponList.Add(discountWeaponType);
@@ -488,7 +488,7 @@ public class MainLogic : MonoBehaviour
         }
         yield return new WaitForSeconds(1f);
         // Opens the login-reward window only when it is allowed and the streak is not zero.
-        if (UI_ContinuousLogin.ins.CanOpenLoginRewardWin() && (int)Global.Instance.newPlayer.continuousLoginDays != 0)
+        if (UI_ContinuousLogin.ins.CanOpenLoginRewardWin() && (int)Global.Instance.newPlayer.activityAttribute.ContinueDay != 0)
         {
             UIManager.instance.OpenWindow(UIViewType.UI_CONTINUOSLOGIN);
         }
@@ -933,10 +933,10 @@ public class MainLogic : MonoBehaviour
         RatioAttrib _ratioAttribs = curRatioAttrib;
 
         //商城赠送逻辑
-        if (OperateManager.Instance.isInTheGuide && IsBeforeToday(player.lastSendTime) && player.gold < DataManager.Instance.GetSubmarine_EvritraExtInt("GoldCompensation"))
+        if (OperateManager.Instance.isInTheGuide && IsBeforeToday(player.ggDt) && player.gold < DataManager.Instance.GetSubmarine_EvritraExtInt("GoldCompensation"))
         {
             WhenSendYourGold();
-            player.lastSendTime = DateTime.Now;
+            player.ggDt = DateTime.Now;
         }
         // default value 
         firstSendScoreRef = DataManager.Instance.GetRatioInt("FirstSendScore") + UnityEngine.Random.Range(-DataManager.Instance.GetRatioInt("FirstSendScoreRandRange"), DataManager.Instance.GetRatioInt("FirstSendScoreRandRange"));
@@ -1461,7 +1461,7 @@ public class MainLogic : MonoBehaviour
                 // sets the trial weapon's validity to 0.
                 if (_tempExperienceTime / 3600f <= 0.01)
                 {
-                    Global.Instance.newPlayer.weaponListAttirb[_weaponType].rentLength = 0;
+                    Global.Instance.newPlayer.weaponListAttirb[_weaponType].UnlockHours = 0;
                 }
                 break;
             }
@@ -1537,8 +1537,8 @@ public class MainLogic : MonoBehaviour
             Global.Instance.newPlayer.activityAttribute.curHongLianTimes = 0;
             foreach (KeyValuePair<string, SubmarineAttrib> item in Global.Instance.newPlayer.submarineAttirb)
             {
-                item.Value.powerPlant = 0f;
-                item.Value.oneDayGets = 0;
+                item.Value.Refresh_Use_Time = 0f;
+                item.Value.sbAutoGetGoldDays = 0;
             }
 
             Global.Instance.newPlayer.activityAttribute.curPlacard = 0;
@@ -1673,13 +1673,13 @@ public class MainLogic : MonoBehaviour
                 yield break;
             }
 
-            if (_nowSelectedSubmarineAttrib.isBuy)
+            if (_nowSelectedSubmarineAttrib.upgradingLocked)
             {
-                TimeSpan ts2 = DateTime.Now - _nowSelectedSubmarineAttrib.updateTime;
+                TimeSpan ts2 = DateTime.Now - _nowSelectedSubmarineAttrib.upgradeLockedTime;
                 double _now2User = ts2.TotalSeconds;
                 // thisHirePrice is treated as hours. A value of 2 expires after 7200 seconds, with
                 // clock changes in either direction counted.
-                int _overTime = (int)(_nowSelectedSubmarineAttrib.thisHirePrice * 60 * 60);
+                int _overTime = (int)(_nowSelectedSubmarineAttrib.upgradingLockedHour * 60 * 60);
                 if (_now2User < 0)
                 {
                     _now2User *= (-1);
@@ -1687,7 +1687,7 @@ public class MainLogic : MonoBehaviour
 
                 if (_now2User >= _overTime)
                 {
-                    UI_Boat.Instance.OnTimeOver();
+                    UI_Boat.UIInstance.OnTimeOver();
                     //箭头指针 租期届满
                     UI_Main.Instance.ShowArrowTip(5, true);
                 }
@@ -1869,9 +1869,9 @@ public class MainLogic : MonoBehaviour
                     if (player.weaponListAttirb.ContainsKey(_vipWeaponType))
                     {
                         // A VIP unlock only clears the lock on a weapon that is already owned.
-                        if (player.weaponListAttirb[_vipWeaponType].isLock == 1) 
+                        if (player.weaponListAttirb[_vipWeaponType].UnlockMode == 1) 
                         {
-                            player.weaponListAttirb[_vipWeaponType].isLock = 0;
+                            player.weaponListAttirb[_vipWeaponType].UnlockMode = 0;
                         }
                            
                     } 
@@ -1927,18 +1927,18 @@ public class MainLogic : MonoBehaviour
 
         _oldData = Global.Instance.newPlayer.fishbookAttirb[_fishName];
 
-        if (!_oldData.beginReward)
+        if (!_oldData.ifNew)
         {
-            _oldData.killedCount++;
+            _oldData.checkNum++;
 
             // One kill can pass several thresholds at once, each advancing rewardStep. While
             // beginReward is set, kills are not counted until the reward is claimed.
             for (int i = _oldData.rewardStep; i < DataManager.Instance._fishBookDataDict[_fishName].stars.Count; i++)
             {
-                if (_oldData.killedCount >= DataManager.Instance._fishBookDataDict[_fishName].stars[i].count)
+                if (_oldData.checkNum >= DataManager.Instance._fishBookDataDict[_fishName].stars[i].count)
                 {
                     _oldData.rewardStep++;
-                    _oldData.beginReward = true;
+                    _oldData.ifNew = true;
                     UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlayFishBook, _fishName + ":" + _oldData.rewardStep);
                 }
             }
@@ -1958,7 +1958,7 @@ public class MainLogic : MonoBehaviour
 
         FishBookAttrib _oldData = Global.Instance.newPlayer.fishbookAttirb[_fishName];
 
-        if (!_oldData.beginReward)
+        if (!_oldData.ifNew)
         {
             return 0;
         }
@@ -1988,7 +1988,7 @@ public class MainLogic : MonoBehaviour
 
         FishBookAttrib _oldData = Global.Instance.newPlayer.fishbookAttirb[_fishName];
 
-        if (!_oldData.beginReward)
+        if (!_oldData.ifNew)
         {
             return;
         }
@@ -1999,8 +1999,8 @@ public class MainLogic : MonoBehaviour
 
         // Claiming restarts the kill count, but rewardStep is kept, so the next threshold is the
         // one after it.
-        _oldData.killedCount = 0;
-        _oldData.beginReward = false;
+        _oldData.checkNum = 0;
+        _oldData.ifNew = false;
     }
 
 
@@ -2012,7 +2012,7 @@ public class MainLogic : MonoBehaviour
         }
 
         FishBookAttrib _oldData = Global.Instance.newPlayer.fishbookAttirb[_fishName];
-        _oldData.haveBeenDone = true;
+        _oldData.done = true;
     }
 
     public bool IsFishbookDone(string fishName)
@@ -2025,7 +2025,7 @@ public class MainLogic : MonoBehaviour
         FishBookAttrib _oldData = Global.Instance.newPlayer.fishbookAttirb[fishName];
 
 
-        return _oldData.haveBeenDone;
+        return _oldData.done;
     }
 
     void UpdateFishBook()
@@ -2112,7 +2112,7 @@ public class MainLogic : MonoBehaviour
 
             if (_splitParam[0] == "submarine")
             {
-                if (!SubmarineManager.Instance.GetCurSubmarineAttrib().isBuy)
+                if (!SubmarineManager.Instance.GetCurSubmarineAttrib().upgradingLocked)
                 {
                     SubmarineManager.Instance.UnlockAllSubmarine();
                     UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlayCard, _splitParam[0] + ":ship");
@@ -2121,7 +2121,7 @@ public class MainLogic : MonoBehaviour
                     {
                         // An optional second field gives the hire length used by HireSubmarine.
                         float _price = float.Parse(_splitParam[1]);
-                        UI_Boat.Instance.HireSubmarine(_price);
+                        UI_Boat.UIInstance.HireSubmarine(_price);
                     }
                 }
             }
@@ -2160,7 +2160,7 @@ public class MainLogic : MonoBehaviour
                         WeaponListAttrib _tem = player.weaponListAttirb[_weaponType];
                         // An owned weapon gets its validity hours extended instead of being added
                         // again.
-                        _tem.rentLength = _tem.rentLength + float.Parse(_splitParam[2]);
+                        _tem.UnlockHours = _tem.UnlockHours + float.Parse(_splitParam[2]);
                     }
 
                     UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlayWeaponCard, _splitParam[1].ToString());
@@ -2444,7 +2444,7 @@ public class MainLogic : MonoBehaviour
             // Submarine kills also add to the current submarine's score. The key must exist in
             // subMarine_Attribs.
             SubmarineAttrib subAttrib = player.submarineAttirb[SubmarineManager.Instance.curSubMarineType];
-            subAttrib.score += _cannonScore * _timeRa * catchBigScoreAdd;
+            subAttrib.sbAddition += _cannonScore * _timeRa * catchBigScoreAdd;
         }
     }
 
@@ -2510,7 +2510,7 @@ public class MainLogic : MonoBehaviour
                 break;
         }
 
-        Global.Instance.newPlayer.rankAttirb.killSharkNum += _vipScare * fireFishAddExp;
+        Global.Instance.newPlayer.rankAttirb.killSharkNum += (int)(_vipScare * fireFishAddExp);
     }
     #endregion
 
@@ -2532,10 +2532,10 @@ public class MainLogic : MonoBehaviour
             ActivityAttrib _ar = Global.Instance.newPlayer.activityAttribute;
             TimeSpan ts;
 
-            if (NetLogic.Instance.showRedPacketIcon && _ar.iconState != 0)//状态为0不显示比例锁
+            if (NetLogic.Instance.showRedPacketIcon && _ar.RedPacketState != 0)//状态为0不显示比例锁
             {
                 //当前时间距离报名死前的时间
-                ts = DateTime.Now.AddMinutes(_checkRedActivityTipBeforeMinutes) - _ar.promotionEndTime.AddMinutes(-1 * NetLogic.Instance.timeOffset);
+                ts = DateTime.Now.AddMinutes(_checkRedActivityTipBeforeMinutes) - _ar.RedPacketEndTime.AddMinutes(-1 * NetLogic.Instance.timeOffset);
                 Debug.Log("报名截止" + ts.TotalSeconds);
                 if (Math.Abs((int)ts.TotalSeconds) <= 30 && !_ar.iconTipHaveShow)
                 {
@@ -2544,7 +2544,7 @@ public class MainLogic : MonoBehaviour
                 }
 
                 //当前时间距离活动开始的时间
-                ts = DateTime.Now.AddMinutes(_checkRedActivityTipBeforeMinutes) - _ar.promotionEndTime;
+                ts = DateTime.Now.AddMinutes(_checkRedActivityTipBeforeMinutes) - _ar.RedPacketEndTime;
                 Debug.Log("活动开始" + ts.TotalSeconds);
                 if (Math.Abs((int)ts.TotalSeconds) <= 30 && _ar.iconTipHaveShow)
                 {

@@ -244,7 +244,7 @@ public class NetLogic : MonoBehaviour
                 UpdateLogicState(fUpdateTime);
 
                 // fUpdateTime is in seconds, so each cycle adds 10/60 of a minute.
-                Global.Instance.newPlayer.BaseInfor.PlayMinutes += fUpdateTime / 60;
+                Global.Instance.newPlayer.activityAttribute.PlayMinutes += fUpdateTime / 60;
             }
 
             // One server message is handled per cycle. "cmd:changeregion:<region>[:<payRegion>]"
@@ -778,9 +778,9 @@ public class NetLogic : MonoBehaviour
 
             ReturnPack.clientDateTime = System.DateTime.UtcNow;
 
-            ReturnPack.lastModifyTime = player.BaseInfor.LastMoneyChangTime.ToUniversalTime();
+            ReturnPack.lastModifyTime = player.activityAttribute.LastMoneyChangTime.ToUniversalTime();
 
-            ReturnPack.subfhscore = "fixed_update_count:" + m_updateStateCount.ToString() + " update_interval_time:" + sendPackUpdateTime + " fixed_dtime:" + Time.fixedDeltaTime + " time_diff:" + newfTotalMinutes +" subfhscore:" +(int)(float)SubmarineManager.Instance.GetCurSubmarineAttrib().FishScore;
+            ReturnPack.subfhscore = "fixed_update_count:" + m_updateStateCount.ToString() + " update_interval_time:" + sendPackUpdateTime + " fixed_dtime:" + Time.fixedDeltaTime + " time_diff:" + newfTotalMinutes +" subfhscore:" +(int)(float)SubmarineManager.Instance.GetCurSubmarineAttrib().sbAddition;
 
             // ConsumeGolds and PayRecordList are moved into the packet and cleared before the
             // reply; the failure branch of the callback restores both, so they are neither lost
@@ -815,29 +815,29 @@ public class NetLogic : MonoBehaviour
 
                 ReturnPack.UserData = new GameRanking.Pack.ClientData();
 
-                ReturnPack.UserData.type = (int)player.BaseInfor.LotteryDifficulty;
-                ReturnPack.UserData.curSubmarine = (int)player.BaseInfor.CurSubmarine;
-                ReturnPack.UserData.submarineDestroyCount = (int)player.BaseInfor.SubmarineDestroyCount;
+                ReturnPack.UserData.type = (int)player.activityAttribute.LotteryDifficulty;
+                ReturnPack.UserData.curSubmarine = (int)player.activityAttribute.CurSubmarine;
+                ReturnPack.UserData.submarineDestroyCount = (int)player.activityAttribute.SubmarineDestroyCount;
                 ReturnPack.UserData.golds = (int)player.gold;
                 ReturnPack.UserData.vipLevel = (int)player.diamondNum;
-                ReturnPack.UserData.curWeapon = (int)player.CurWeapon;
+                ReturnPack.UserData.curWeapon = (int)WeaponManager.Instance.curWeaponType;
                 ReturnPack.UserData.submarineType = (short)(int)SubmarineManager.Instance.GetCurSubmarineAttrib().UpLevel;
 
-                ReturnPack.UserData.submarineScore = (int)(float)SubmarineManager.Instance.GetCurSubmarineAttrib().FishScore;
+                ReturnPack.UserData.submarineScore = (int)(float)SubmarineManager.Instance.GetCurSubmarineAttrib().sbAddition;
 
                 ReturnPack.UserData.submarineLevel = (int)SubmarineManager.Instance.GetCurSubmarineAttrib().CurSubmarineUpLevel;
 
                 ReturnPack.UserData.submarineValue = (float)SubmarineManager.Instance.GetCurSubmarineAttrib().SubmarineValue;
 
-                ReturnPack.UserData.starNum = (short)player.ActivityInfor.GetStarCount();
+                ReturnPack.UserData.starNum = (short)player.bottleAttrib.GetStarCount();
 
-                ReturnPack.UserData.clearingTimes = (int)player.BaseInfor.ClearingTimes;
-                ReturnPack.UserData.speedCount = (int)player.BaseInfor.SpeedCount;
-                ReturnPack.UserData.continueShotCount = (int)player.BaseInfor.ContinueShotCount;
+                ReturnPack.UserData.clearingTimes = (int)player.activityAttribute.ClearingTimes;
+                ReturnPack.UserData.speedCount = (int)player.activityAttribute.SpeedCount;
+                ReturnPack.UserData.continueShotCount = (int)player.activityAttribute.ContinueShotCount;
                 ReturnPack.UserData.onlineMinutes = (float)SubmarineManager.Instance.GetCurSubmarineAttrib().OnlineSeconds / 60;
                 ReturnPack.UserData.spRateBonusLevel = (int)SubmarineManager.Instance.GetCurSubmarineAttrib().SpRateBonusLevel;
                 ReturnPack.UserData.subRateBonusLevel = (int)SubmarineManager.Instance.GetCurSubmarineAttrib().SubRateBonusLevel;
-                ReturnPack.UserData.playMinutes = (float)player.BaseInfor.PlayMinutes;
+                ReturnPack.UserData.playMinutes = (float)player.activityAttribute.PlayMinutes;
 
                 try
                 {
@@ -848,9 +848,9 @@ public class NetLogic : MonoBehaviour
                     Debug.LogError(ex);
                 }
 
-                foreach (var kv in player.weaponAttribs)
+                foreach (var kv in player.weaponListAttirb)
                 {
-                    string temp = kv.Value.WeaponType.ToString()+"-UnlockMode:"
+                    string temp = kv.Value.weaponType.ToString()+"-UnlockMode:"
                         + ((int)kv.Value.UnlockMode).ToString()+"-UnLockHours:"
                         + ((float)kv.Value.UnlockHours).ToString()+"-UnlockTime:"
                         + kv.Value.UnlockTime.ToString()+"-usedTime:"
@@ -1605,7 +1605,7 @@ public class NetLogic : MonoBehaviour
             rank.FishScore = 11f;
             rank.Score = 11f;
 
-            player.BaseInfor.LastMoneyChangTime = System.DateTime.Now;
+            player.activityAttribute.LastMoneyChangTime = System.DateTime.Now;
 
             // Deducts a fixed amount but never leaves less than 1 gold.
             player.gold = (ObscuredInt)((int)player.gold - 10000);
@@ -1627,7 +1627,7 @@ public class NetLogic : MonoBehaviour
             rank.FishScore = 1f;
             rank.Score = 1f;
 
-            player.BaseInfor.LastMoneyChangTime = System.DateTime.Now;
+            player.activityAttribute.LastMoneyChangTime = System.DateTime.Now;
 
             player.gold = (ObscuredInt)((int)player.gold - 5000);
             if ((int)player.gold < 1)
@@ -1707,7 +1707,7 @@ public class NetLogic : MonoBehaviour
             rank.FishScore = (float)rank.FishScore * 0.5f;
             rank.Score = (float)rank.Score * 0.5f;
 
-            player.BaseInfor.LastMoneyChangTime = System.DateTime.Now;
+            player.activityAttribute.LastMoneyChangTime = System.DateTime.Now;
 
             player.gold = (ObscuredInt)((int)player.gold - 3000);
             if ((int)player.gold < 1)
@@ -1857,7 +1857,7 @@ public class NetLogic : MonoBehaviour
                 
                 foreach (SubmarineAttrib sa in Global.Instance.newPlayer.submarineAttirb.Values)
                 {
-                    sa.FishScore = 0f;
+                    sa.sbAddition = 0f;
                 }
             }
             Global.Instance.newPlayer.rankAttirb.RankID = rankId;
@@ -1915,8 +1915,8 @@ public class NetLogic : MonoBehaviour
     {
         try
         {
-            if (UI_Boat.Instance != null)
-                UI_Boat.Instance.CheckBuySubmarine();
+            if (UI_Boat.UIInstance != null)
+                UI_Boat.UIInstance.CheckBuySubmarine();
             if (UIManager.instance != null && UIManager.instance.m_eCurView == UIViewType.UI_REWARD)
                 UI_Reward.Instance.OnRechargeChange();
             if (MainLogic.instance != null)
@@ -2152,7 +2152,7 @@ public class NetLogic : MonoBehaviour
         GameRanking.Pack.Request4004Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request4004Pack>(ActionType.GetActivityData);
         ReturnPack.userId = (int)player.accountId;
         ReturnPack.uid = player.uid;
-        ReturnPack.spendGolds = (float)player.ActivityInfor.SpendGolds;
+        ReturnPack.spendGolds = (float)player.bottleAttrib.SpendGolds;
 
         Net.Instance.Send(ActionType.GetActivityData, delegate(int nResult, ActionResult actionResult)
         {
@@ -2163,35 +2163,35 @@ public class NetLogic : MonoBehaviour
                 {
                     //使用活动数据
                     
-                    player.ActivityInfor.ActivityId = (ObscuredInt)retPack.activityId;
-                    player.ActivityInfor.ActivityName = retPack.name;
-                    player.ActivityInfor.BeginTime = new System.DateTime(retPack.beginTime);
-                    player.ActivityInfor.EndTime = new System.DateTime(retPack.endTime);
-                    player.ActivityInfor.Banner = retPack.imageName0;
-                    player.ActivityInfor.PanelImageName = retPack.ImagePanelName;
-                    player.ActivityInfor.PicName = retPack.imageName1;
-                    player.ActivityInfor.OpenType = (ObscuredInt)retPack.OpenType;
-                    player.ActivityInfor.DrawValue = (ObscuredFloat)retPack.DrawValue;
-                    player.ActivityInfor.Spend = (ObscuredFloat)retPack.Spend;
-                    player.ActivityInfor.GoldValue = (ObscuredFloat)retPack.GoldValue;
+                    player.bottleAttrib.ActivityId = (ObscuredInt)retPack.activityId;
+                    player.bottleAttrib.ActivityName = retPack.name;
+                    player.bottleAttrib.BeginTime = new System.DateTime(retPack.beginTime);
+                    player.bottleAttrib.EndTime = new System.DateTime(retPack.endTime);
+                    player.bottleAttrib.Banner = retPack.imageName0;
+                    player.bottleAttrib.PanelImageName = retPack.ImagePanelName;
+                    player.bottleAttrib.PicName = retPack.imageName1;
+                    player.bottleAttrib.OpenType = (ObscuredInt)retPack.OpenType;
+                    player.bottleAttrib.DrawValue = (ObscuredFloat)retPack.DrawValue;
+                    player.bottleAttrib.Spend = (ObscuredFloat)retPack.Spend;
+                    player.bottleAttrib.GoldValue = (ObscuredFloat)retPack.GoldValue;
                     m_fActivityCD = retPack.activityInterval;
                     m_fUploadUserDataInterval = retPack.userDataInterval;
-                    player.ActivityInfor.firstDraw = retPack.firstDraw;
+                    player.bottleAttrib.firstDraw = retPack.firstDraw;
                     if (retPack.list != null)
                     {
-                        player.ActivityInfor.m_listRedPacketItem.Clear();
+                        player.bottleAttrib.m_listRedPacketItem.Clear();
                         for (int i = 0; i < retPack.list.Count; i++)
                         {
                             GameRanking.Pack.RewardUserData item = retPack.list[i];
                             RedPacketUserItem user = new RedPacketUserItem();
-                            user.FishValue = item.fishValue;
+                            user.RewardMoney = item.fishValue;
                             user.CreateTime = item.createTime;
                             user.NickName = item.nickName;
                             user.OpenId = item.openId;
                             user.Region = item.region;
                             user.RedHeadChar = item.redHeadChar;
                             user.UserName = item.userName;
-                            player.ActivityInfor.m_listRedPacketItem.Add(user);
+                            player.bottleAttrib.m_listRedPacketItem.Add(user);
                         }
                     }
 
@@ -2206,16 +2206,16 @@ public class NetLogic : MonoBehaviour
                 try
                 {
                     //将领取过的活动礼包的值恢复到初始状态
-                    for (int i = 0; i < player.ActivityInfor.RewardOneStar.Length; i++)
+                    for (int i = 0; i < player.bottleAttrib.RewardOneStar.Length; i++)
                     {
-                        player.ActivityInfor.RewardOneStar[i] = 0;
+                        player.bottleAttrib.RewardOneStar[i] = 0;
                     }
 
                     // dicStar keys start at 1; a key outside the array throws and is caught,
                     // leaving the rest of the entries unset.
                     foreach (var kv in retPack.dicStar)
                     {
-                        player.ActivityInfor.RewardOneStar[kv.Key - 1] = kv.Value;
+                        player.bottleAttrib.RewardOneStar[kv.Key - 1] = kv.Value;
                     }
                 }
                 catch (System.Exception ex)
@@ -2230,10 +2230,10 @@ public class NetLogic : MonoBehaviour
             {
                 if (nResult == 213)
                 {
-                    player.ActivityInfor.ActivityName = "无活动";
-                    player.ActivityInfor.Banner = string.Empty;
-                    player.ActivityInfor.PanelImageName = string.Empty;
-                    player.ActivityInfor.PicName = string.Empty;
+                    player.bottleAttrib.ActivityName = "无活动";
+                    player.bottleAttrib.Banner = string.Empty;
+                    player.bottleAttrib.PanelImageName = string.Empty;
+                    player.bottleAttrib.PicName = string.Empty;
                     ClearActivityData();
                 }
                 RefreshActivityUI();
@@ -2257,12 +2257,12 @@ public class NetLogic : MonoBehaviour
         //清除拉取的活动数据
         try
         {
-            player.ActivityInfor.GoldValue = 0;
-            player.ActivityInfor.SpendGolds = 0;
+            player.bottleAttrib.GoldValue = 0;
+            player.bottleAttrib.SpendGolds = 0;
 
-            for (int i = 0; i < player.ActivityInfor.RewardOneStar.Length; i++)
+            for (int i = 0; i < player.bottleAttrib.RewardOneStar.Length; i++)
             {
-                player.ActivityInfor.RewardOneStar[i] = 0;
+                player.bottleAttrib.RewardOneStar[i] = 0;
             }
         }
         catch (System.Exception ex)
@@ -2301,7 +2301,7 @@ public class NetLogic : MonoBehaviour
 
         ReturnPack.userId = (int)player.accountId;
         ReturnPack.uid = player.uid;
-        ReturnPack.spendGolds = (float)player.ActivityInfor.SpendGolds;
+        ReturnPack.spendGolds = (float)player.bottleAttrib.SpendGolds;
 
         Net.Instance.Send(ActionType.GetOnePiece, delegate(int nResult, ActionResult actionResult)
         {
@@ -2311,19 +2311,19 @@ public class NetLogic : MonoBehaviour
 
                 m_fActivityOnePieceCD = retPack.delaTime;
 
-                player.ActivityInfor.GoldValue = retPack.goldValue;
-                player.ActivityInfor.ActivityId = (int)retPack.nowActivityId;
-                player.ActivityInfor.firstDraw = retPack.ifAddReward;
-                player.ActivityInfor.OpenType = retPack.openType;
-                player.ActivityInfor.Banner = retPack.imageName0;
-                player.ActivityInfor.PanelImageName = retPack.ImagePanelName;
-                player.ActivityInfor.PicName = retPack.imageName1;
+                player.bottleAttrib.GoldValue = retPack.goldValue;
+                player.bottleAttrib.ActivityId = (int)retPack.nowActivityId;
+                player.bottleAttrib.firstDraw = retPack.ifAddReward;
+                player.bottleAttrib.OpenType = retPack.openType;
+                player.bottleAttrib.Banner = retPack.imageName0;
+                player.bottleAttrib.PanelImageName = retPack.ImagePanelName;
+                player.bottleAttrib.PicName = retPack.imageName1;
 
                 //记录用户活动令牌
 
                 try
                 {
-                    player.ActivityInfor.RewardOneStar[retPack.index - 1]++;
+                    player.bottleAttrib.RewardOneStar[retPack.index - 1]++;
                 }
                 catch (System.Exception ex)
                 {
@@ -2332,10 +2332,10 @@ public class NetLogic : MonoBehaviour
 
                 // The ActivityId field was already overwritten above, so this comparison is always
                 // false and ClearActivityData does not run.
-                if (retPack.nowActivityId != (int)player.ActivityInfor.ActivityId)
+                if (retPack.nowActivityId != (int)player.bottleAttrib.ActivityId)
                 {
                     ClearActivityData();
-                    player.ActivityInfor.ActivityId = (int)retPack.nowActivityId;
+                    player.bottleAttrib.ActivityId = (int)retPack.nowActivityId;
                 }
 
                 RefreshActivityUI();
@@ -2357,7 +2357,7 @@ public class NetLogic : MonoBehaviour
                         
                         if (n == 0)
                         {
-                            string str = "中奖啦，您已获得[FF0000]" + player.ActivityInfor.GoldValue.ToString("f2") + "元[-][8080FF]" + player.ActivityInfor.PicName + "[-], 充值解锁可获得更多星星赢大奖！";
+                            string str = "中奖啦，您已获得[FF0000]" + player.bottleAttrib.GoldValue.ToString("f2") + "元[-][8080FF]" + player.bottleAttrib.PicName + "[-], 充值解锁可获得更多星星赢大奖！";
                             UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, str, () =>
                                 {
                                     UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyGoldBox, ":充值赢大奖!:unlockRewardActivity");
@@ -2417,15 +2417,15 @@ public class NetLogic : MonoBehaviour
         ReturnPack.userId = (int)player.accountId;
         ReturnPack.uid = player.uid;
         ReturnPack.openId = _uid;
-        player.ActivityInfor.openId = _uid;
+        player.bottleAttrib.openId = _uid;
         Net.Instance.Send(ActionType.GetActivityReward, delegate(int nResult, ActionResult actionResult)
         {
             if (nResult == 0)
             {
                 GameRanking.Pack.Response4006Pack retPack = actionResult.GetValue<GameRanking.Pack.Response4006Pack>();
 
-                player.ActivityInfor.ActivityId = (int)retPack.userActivity;
-                player.ActivityInfor.firstDraw = false;
+                player.bottleAttrib.ActivityId = (int)retPack.userActivity;
+                player.bottleAttrib.firstDraw = false;
 
 
 
@@ -2560,37 +2560,37 @@ public class NetLogic : MonoBehaviour
             {
                 GameRanking.Pack.Response5014Pack retPack = actionResult.GetValue<GameRanking.Pack.Response5014Pack>();                
 
-                player.BaseInfor.RedPacketBeginTime = retPack.beginTime;
-                player.BaseInfor.RedPacketEndTime = retPack.endTime;
-                player.BaseInfor.RedPacketDistTime = (ObscuredInt)(int)retPack.distTime;
-                player.BaseInfor.RedPacketState = (ObscuredInt)retPack.state;
-                player.BaseInfor.ServerTime = retPack.serTime;
-                player.BaseInfor.NetEndTime = retPack.netEndTime;
-                player.BaseInfor.SignEndTime = (ObscuredInt)retPack.netEntryEndTime;
-                player.BaseInfor.IsStartReq = (ObscuredInt)retPack.isStartReq;
+                player.activityAttribute.RedPacketBeginTime = retPack.beginTime;
+                player.activityAttribute.RedPacketEndTime = retPack.endTime;
+                player.activityAttribute.RedPacketDistTime = (ObscuredInt)(int)retPack.distTime;
+                player.activityAttribute.RedPacketState = (ObscuredInt)retPack.state;
+                player.activityAttribute.ServerTime = retPack.serTime;
+                player.activityAttribute.NetEndTime = retPack.netEndTime;
+                player.activityAttribute.SignEndTime = (ObscuredInt)retPack.netEntryEndTime;
+                player.activityAttribute.IsStartReq = (ObscuredInt)retPack.isStartReq;
 
                 m_iSignUpAheadMinutes = retPack.signAheadMinutes;
                 m_iRedPacketBuyCount = retPack.buyCount;
                 m_iMaxRedPacketBuyCount = retPack.maxBuyCount;
 
-                player.BaseInfor.RedPacketRecord = retPack.processTime;
-                player.BaseInfor.IfSignUp = retPack.isSignUp;
+                player.activityAttribute.RedPacketRecord = retPack.processTime;
+                player.activityAttribute.IsSignedUp = retPack.isSignUp;
 
-                player.BaseInfor.RedPacketUserList.Clear();
+                player.activityAttribute.RedPacketUserList.Clear();
                 for (int i = 0; i < retPack.list.Count; i++)
                 {
                     GameRanking.Pack.RedPacketUser item = retPack.list[i];
                     RedPacketUserItem user = new RedPacketUserItem();
-                    user.FishValue = item.fishValue;
+                    user.RewardMoney = item.fishValue;
                     user.CreateTime = item.createTime;
                     user.NickName = item.nickName;
                     user.OpenId = item.openId;
                     user.Region = item.region;
                     user.RedHeadChar = item.redHeadChar;
-                    player.BaseInfor.RedPacketUserList.Add(user);
+                    player.activityAttribute.RedPacketUserList.Add(user);
                 }
 
-                player.BaseInfor.RedPacketUserList.Sort((a,b) => {
+                player.activityAttribute.RedPacketUserList.Sort((a,b) => {
                     if(a.CreateTime > b.CreateTime)
                     {
                         return -1;
@@ -2641,7 +2641,7 @@ public class NetLogic : MonoBehaviour
         {
             if (nResult == 0)
             {
-                player.BaseInfor.IfSignUp = true;
+                player.activityAttribute.IsSignedUp = true;
                 GameRanking.Pack.Response5015Pack retPack = actionResult.GetValue<GameRanking.Pack.Response5015Pack>();
                 
                 OnRedPacketSignUpSucceed();
@@ -2912,7 +2912,7 @@ public class NetLogic : MonoBehaviour
         Player player = Global.Instance.newPlayer;
 
         System.DateTime dtTime = System.DateTime.Now;
-        float fTotalMinutes = (float)(dtTime - player.BaseInfor.TodayLoginTime).TotalMinutes;
+        float fTotalMinutes = (float)(dtTime - player.activityAttribute.TodayLoginTime).TotalMinutes;
 
         if (fTotalMinutes < 0)
             fTotalMinutes = -fTotalMinutes;
@@ -2969,26 +2969,26 @@ public class NetLogic : MonoBehaviour
 
                 if (code != -1)
                 {
-                    player.BaseInfor.ContinueDay = (ObscuredInt)code;
-                    player.BaseInfor.TodayLoginGoldReward = (ObscuredInt)retPack.loginGoldReward;
-                    player.BaseInfor.TodayLoginDiamondReward = (ObscuredInt)retPack.todayLoginDiamondReward;
-                    player.BaseInfor.TodayMonthlyCardGold = (ObscuredInt)retPack.monthlyCardGold;
-                    player.BaseInfor.MonthlyCardEndTime = retPack.monthlyCardEnd;
+                    player.activityAttribute.ContinueDay = (ObscuredInt)code;
+                    player.activityAttribute.TodayLoginGoldReward = (ObscuredInt)retPack.loginGoldReward;
+                    player.activityAttribute.TodayLoginDiamondReward = (ObscuredInt)retPack.todayLoginDiamondReward;
+                    player.activityAttribute.TodayMonthlyCardGold = (ObscuredInt)retPack.monthlyCardGold;
+                    player.activityAttribute.MonthlyCardEndTime = retPack.monthlyCardEnd;
                 }
 
                 m_iRedPacketCost = retPack.redPacketCost;
 
-                player.BaseInfor.ListLoginRewardDone.Clear();
-                player.BaseInfor.ListOnlineRewardDone.Clear();
+                player.activityAttribute.ListLoginRewardDone.Clear();
+                player.activityAttribute.ListOnlineRewardDone.Clear();
                 foreach (var kv in retPack.loginRewardDone)
                 {
-                    player.BaseInfor.ListLoginRewardDone.Add(kv.Key, kv.Value);
+                    player.activityAttribute.ListLoginRewardDone.Add(kv.Key, kv.Value);
                 }
                 foreach (var kv in retPack.onlineRewardDone)
                 {
-                    player.BaseInfor.ListOnlineRewardDone.Add(kv.Key, kv.Value);
+                    player.activityAttribute.ListOnlineRewardDone.Add(kv.Key, kv.Value);
                 }
-                player.BaseInfor.TodayLoginTime = System.DateTime.Now;
+                player.activityAttribute.TodayLoginTime = System.DateTime.Now;
                 
 
                 if (rewardCallback != null)
@@ -3014,15 +3014,15 @@ public class NetLogic : MonoBehaviour
     {
         Player player = Global.Instance.newPlayer;
 
-        player.gold = (ObscuredInt)((int)player.gold + (int)player.BaseInfor.TodayLoginGoldReward);
+        player.gold = (ObscuredInt)((int)player.gold + (int)player.activityAttribute.TodayLoginGoldReward);
 
 
-        player.gold = (ObscuredInt)((int)player.gold + (int)player.BaseInfor.TodayMonthlyCardGold);
-        player.diamondNum = (ObscuredInt)((int)player.diamondNum + (int)player.BaseInfor.TodayLoginDiamondReward);
+        player.gold = (ObscuredInt)((int)player.gold + (int)player.activityAttribute.TodayMonthlyCardGold);
+        player.diamondNum = (ObscuredInt)((int)player.diamondNum + (int)player.activityAttribute.TodayLoginDiamondReward);
 
-        player.BaseInfor.TodayLoginGoldReward = (ObscuredInt)0;
-        player.BaseInfor.TodayMonthlyCardGold = (ObscuredInt)0;
-        player.BaseInfor.TodayLoginDiamondReward = (ObscuredInt)0;
+        player.activityAttribute.TodayLoginGoldReward = (ObscuredInt)0;
+        player.activityAttribute.TodayMonthlyCardGold = (ObscuredInt)0;
+        player.activityAttribute.TodayLoginDiamondReward = (ObscuredInt)0;
 
 
         GetOnlineReward();
@@ -3105,13 +3105,13 @@ public class NetLogic : MonoBehaviour
 
                 player.danMuAttrib.UserSingleDayGiftCount = (ObscuredInt)retPack.danMuGiftCount;
 
-                player.BaseInfor.LastServerTime = retPack.lastServerTime;
+                player.activityAttribute.LastServerTime = retPack.lastServerTime;
 
                 m_iContestPoint = retPack.onlineReward;
 
                 if (retPack.onlineGold != -1)
                 {
-                    player.BaseInfor.GetOnlineGold = (ObscuredInt)retPack.onlineGold;
+                    player.activityAttribute.GetOnlineGold = (ObscuredInt)retPack.onlineGold;
                 }
                 else
                 {
@@ -3164,10 +3164,10 @@ public class NetLogic : MonoBehaviour
         
         
 
-        player.gold = (ObscuredInt)((int)player.gold + (int)player.BaseInfor.GetOnlineGold);
+        player.gold = (ObscuredInt)((int)player.gold + (int)player.activityAttribute.GetOnlineGold);
 
 
-        player.BaseInfor.GetOnlineGold = (ObscuredInt)0;
+        player.activityAttribute.GetOnlineGold = (ObscuredInt)0;
     }
 
 
@@ -3918,8 +3918,8 @@ public class NetLogic : MonoBehaviour
 		Net.Instance.Send(ActionType.BuyMonthlyCard, delegate(int result, ActionResult actionResult) {
 			if (result == 0) {
 				GameRanking.Pack.Response5012Pack retPack = actionResult.GetValue<GameRanking.Pack.Response5012Pack>();
-				player.BaseInfor.MonthlyCardEndTime = retPack.goldMonthlyCardend;
-				player.BaseInfor.TodayMonthlyCardGold = (ObscuredInt)retPack.activeEnd;
+				player.activityAttribute.MonthlyCardEndTime = retPack.goldMonthlyCardend;
+				player.activityAttribute.TodayMonthlyCardGold = (ObscuredInt)retPack.activeEnd;
 			} else {
 				Debug.Log("SendBuyMonthlyCardRequest, errorCode:" + result.ToString());
 			}

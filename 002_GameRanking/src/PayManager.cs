@@ -125,7 +125,7 @@ public class PayManager : MonoBehaviour
 				
 				string orderId = GenOrderId();
 				
-                string prefix = Global.Instance.newPlayer.ࡏ;
+                string prefix = Global.Instance.newPlayer.curRegionHardwareId;
                 if (prefix == null || prefix.Length == 0)
                 {
                     prefix = "D";

@@ -105,9 +105,9 @@ public partial class PiaoLiupingControl : MonoBehaviour {
     /// </summary>
     public void Init()
     {
-        if (Global.Instance.newPlayer.reward.propertyBoard_name != null && Global.Instance.newPlayer.reward.propertyBoard_name.Length != 0)
+        if (Global.Instance.newPlayer.bottleAttrib.PicName != null && Global.Instance.newPlayer.bottleAttrib.PicName.Length != 0)
         {
-            _rewardStr = Global.Instance.newPlayer.reward.propertyBoard_name;
+            _rewardStr = Global.Instance.newPlayer.bottleAttrib.PicName;
         }
         _hp = DataManager.Instance.bottleControl._healthValue;
         StartCoroutine(IEShowRewardName());

@@ -5,7 +5,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using System.Security.Cryptography;
 using System.Text;
 

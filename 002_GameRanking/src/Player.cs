@@ -140,6 +140,16 @@ public class Player : ISerializable
   
     public DateTime lastSavedDailyTaskTime = DateTime.Now.AddMinutes(-60);
 
+    // State of the current run that other classes keep on the player; not saved.
+    public float goldRate, expRate;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt ConsumeGolds, vipTakeGolds, vipPoint, superCannonType, sharecount, telephoneFare, goldScore;
+    public List<string> OrderList = new List<string>(), PayRecordList = new List<string>(), _fileCheak = new List<string>(), _zeroBytes = new List<string>();
+    public DateTime LastRequestRankListTime, LastSendStatePackTime, LastUpdateStatePackTime;
+    public Dictionary<WeaponType, float> skillEndTime = new Dictionary<WeaponType, float>();
+    public bool IsUpdata;
+    public Dictionary<string, string> CalcSubmarineInformation = new Dictionary<string, string>();
+    public static string ChannelOrder;
+
     static bool correctData = true;
 
 

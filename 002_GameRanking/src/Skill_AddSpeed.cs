@@ -99,8 +99,8 @@ public class Skill_AddSpeed : Skill {
 			break;
 		case SkillState.Normal:
 			if (Global.Instance.newPlayer.dayFirstShootCount > 0){
-				Global.Instance.newPlayer.m_SkillStats.fire_speed_uses++;
-				Global.Instance.newPlayer.m_SkillStats.fire_speed_total_uses++;
+				Global.Instance.newPlayer.activityAttribute.SpeedSkillTimes++;
+				Global.Instance.newPlayer.activityAttribute.SpeedCount++;
 				Global.Instance.newPlayer.dayFirstShootCount --;
 				// Stopping first means a second use restarts the full duration instead of running
 				// two countdowns that both reset the ratio.

@@ -106,8 +106,8 @@ public class Skill_ChongFengEx : Skill {
 				if (Global.Instance.newPlayer.dayCanFirstShootCount > 0){
 					MainLogic.instance.GotoSkillPrepare(TypeSkillPrepare.TSP_ChaoJiPao);
 					MainLogic.instance.GotoSkillState(TypeSkill.TS_ChaoJiPao);
-					Global.Instance.newPlayer.m_SkillStats.chongfengex_uses++;
-					Global.Instance.newPlayer.m_SkillStats.chongfengex_total_uses++;
+					Global.Instance.newPlayer.activityAttribute.ChargeSkillTimes++;
+					Global.Instance.newPlayer.activityAttribute.ContinueShotCount++;
 					Global.Instance.newPlayer.dayCanFirstShootCount --;
 					UI_MessageBoard.Instance.ShowMessageBoard("进入冲锋炮EX无消耗攻击状态，攻击任何对象，无消耗！！！",IconType.IT_None,1f,0,true);
                     StartCoroutine(IEStartDoSkill());

@@ -96,15 +96,15 @@ public class Submarine : MonoBehaviour
             {
                 // At the cap nothing is added, and the message and CloseSubmarine are repeated
                 // every second until IsUsing turns false.
-                if ((float)Global.Instance.newPlayer.submarineAttirb[SubKind].Today_Use_Time < m_fUseTime*60)
+                if ((float)Global.Instance.newPlayer.submarineAttirb[SubKind].useDayPassCount < m_fUseTime*60)
                 {
-                    Global.Instance.newPlayer.submarineAttirb[SubKind].Today_Use_Time += 1;
+                    Global.Instance.newPlayer.submarineAttirb[SubKind].useDayPassCount += 1;
                     Global.Instance.newPlayer.submarineAttirb[SubKind].Refresh_Use_Time += 1 / 60.0f;
                 }
                 else
                 {
                     UI_MessageBoard.Instance.ShowMessageBoard("今日潜艇已使用:"+m_fUseTime + "分钟,明日再战!", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Trans);
-                    UI_Boat.Instance.CloseSubmarine();
+                    UI_Boat.UIInstance.CloseSubmarine();
                 }
             }
         }
@@ -152,7 +152,7 @@ public class Submarine : MonoBehaviour
     {
         get
         {
-            return (bool)Global.Instance.newPlayer.submarineAttirb[SubKind].Present;
+            return (bool)Global.Instance.newPlayer.submarineAttirb[SubKind].upgradingSignalled;
         }
     }
     protected virtual void _Fire()
@@ -164,7 +164,7 @@ public class Submarine : MonoBehaviour
     public void SetSubUsing(bool bIsUsing)
     {
         SubmarineAttrib data = SubmarineManager.Instance.GetCurSubmarineAttrib();
-        data.Present = bIsUsing;
+        data.upgradingSignalled = bIsUsing;
         Reset();
     }
     //普通开火

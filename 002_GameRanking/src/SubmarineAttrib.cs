@@ -146,4 +146,10 @@ public class SubmarineAttrib : ISerializable
     public ObscuredFloat sbAutoEffectDays;
     public ObscuredInt sbAutoGetGoldDays;
     public ObscuredInt sbAutoGetTotalGoldSec;
+
+    // Use, upgrade and report state of the current run; not saved.
+    public ObscuredBool Open, Unlock;
+    public bool isSelected, m_ShopUnlock;
+    public ObscuredFloat Refresh_Use_Time, SubmarineValue;
+    public ObscuredInt Last_Count, CurSubmarineUpLevel, UpLevel, OnlineSeconds, SpRateBonusLevel, SubRateBonusLevel, mDistance, mUpgradeTimes, _boatLevel;
 }

@@ -51,7 +51,7 @@ public class SubmarineManager : MonoBehaviour
         foreach (var kv in Global.Instance.newPlayer.submarineAttirb)
         {
 
-            if ((bool)kv.Value.Open && (bool)kv.Value.Unlock&&(bool)kv.Value.Present)
+            if ((bool)kv.Value.Open && (bool)kv.Value.Unlock&&(bool)kv.Value.upgradingSignalled)
             {
                 CurSubType = kv.Key;
                 break;
@@ -87,7 +87,7 @@ public class SubmarineManager : MonoBehaviour
         float m_fUseTime = DataManager.Instance.GetSubmarine_EvritraExtInt("firstUseTime");
         while (true)
         {
-            if ((bool)Global.Instance.newPlayer.submarineAttirb[CurSubType].Present && Global.Instance.newPlayer.submarineAttirb[CurSubType].Refresh_Use_Time >= m_fUseTime)
+            if ((bool)Global.Instance.newPlayer.submarineAttirb[CurSubType].upgradingSignalled && Global.Instance.newPlayer.submarineAttirb[CurSubType].Refresh_Use_Time >= m_fUseTime)
             {
                 m_fSubCountTime = 0f;
                 mCurSubCount = 0;
@@ -99,12 +99,12 @@ public class SubmarineManager : MonoBehaviour
 
     public void StartUseing()
     {
-        if ((bool)GetCurSubmarineAttrib().Open && (bool)GetCurSubmarineAttrib().Unlock && (bool)GetCurSubmarineAttrib().Present)
+        if ((bool)GetCurSubmarineAttrib().Open && (bool)GetCurSubmarineAttrib().Unlock && (bool)GetCurSubmarineAttrib().upgradingSignalled)
         {
             m_Sub.SetSubUsing(true);
         }
         // Shows the arrow hint when a submarine is unlocked but not selected.
-        if ((bool)GetCurSubmarineAttrib().Unlock && !(bool)GetCurSubmarineAttrib().Present)
+        if ((bool)GetCurSubmarineAttrib().Unlock && !(bool)GetCurSubmarineAttrib().upgradingSignalled)
             UI_Main.Instance.ShowArrowTip(5, true);
     }
 
@@ -194,14 +194,14 @@ public class SubmarineManager : MonoBehaviour
     {
         // Takes negative amounts for spending, so both counters can go down.
         Global.Instance.newPlayer.submarineAttirb[CurSubType].Last_Count+= goldCount;
-        Global.Instance.newPlayer.submarineAttirb[CurSubType].Total_Count+= goldCount;
+        Global.Instance.newPlayer.submarineAttirb[CurSubType].sbAutoGetTotalGoldSec+= goldCount;
     }
 
     public int GetCurSubmarineTodayCount
     {
         get
         {
-            return (int)Global.Instance.newPlayer.submarineAttirb[CurSubType].Today_Count;
+            return (int)Global.Instance.newPlayer.submarineAttirb[CurSubType].sbAutoGetGoldDays;
         }
     }
 
@@ -230,7 +230,7 @@ public class SubmarineManager : MonoBehaviour
             if(m_Sub.InSub && m_Sub.IsUsing)
             {
                 float refrsehTime = (float)Global.Instance.newPlayer.submarineAttirb[CurSubType].Refresh_Use_Time;
-                int todayCount = (int)Global.Instance.newPlayer.submarineAttirb[CurSubType].Today_Count;
+                int todayCount = (int)Global.Instance.newPlayer.submarineAttirb[CurSubType].sbAutoGetGoldDays;
                 // Finds the first tier whose start is above todayCount and uses the tier before
                 // it. If todayCount is beyond every tier, mWaveSubCount keeps its previous value.
                 int index = 1;

@@ -39,7 +39,7 @@ public class TestRoot : MonoBehaviour
             UI_Mall.Instance.MallAddWeapon(1, System.DateTime.Now, WeaponManager.Instance.mWeaponKindList[i], 1, string.Empty);
         }
 
-        SubmarineManager.Instance.GetCurSubmarineAttrib().isOwned = true;
+        SubmarineManager.Instance.GetCurSubmarineAttrib().unlockedForever = true;
         SubmarineManager.Instance.StartUseing();
 
         int offset = 0;
@@ -78,7 +78,7 @@ public class TestRoot : MonoBehaviour
 
             if (offset % 300 == 0)
             {
-                SubmarineManager.Instance.GetCurSubmarineAttrib().isOwned = true;
+                SubmarineManager.Instance.GetCurSubmarineAttrib().unlockedForever = true;
                 SubmarineManager.Instance.StartUseing();
             }
 

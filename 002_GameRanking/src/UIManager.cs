@@ -155,24 +155,24 @@ public class UIManager : MonoBehaviour
 		// Clearing first lets Init run more than once; Add throws on a duplicate key, so each view
 		// type may appear only once.
 		_windows.Clear();
-		_windows.Add( UIViewType.UI_FEEDBACK, UI_FeedBack.instance);
+		_windows.Add( UIViewType.UI_FEEDBACK, UI_FeedBack.Instance);
 		_windows.Add( UIViewType.UI_MALL, UI_Mall.Instance);
-		_windows.Add( UIViewType.UI_RANKLIST, UI_RankList.instance);
+		_windows.Add( UIViewType.UI_RANKLIST, UI_RankList.Instance);
 		_windows.Add( UIViewType.UI_SETTING, UI_Setting.instance);
-		_windows.Add( UIViewType.UI_SCREENSHOTSHARE, UI_ScreenshotShare.instance);
-		_windows.Add( UIViewType.UI_FISHLIST, UI_FishList.instance);
-		_windows.Add( UIViewType.UI_BOAT, UI_Boat.instance);
-		_windows.Add( UIViewType.UI_REWARD, UI_Reward.instance);
-		_windows.Add( UIViewType.UI_SELSCTCANNON, UI_SelectCannon.instance);
+		_windows.Add( UIViewType.UI_SCREENSHOTSHARE, UI_ScreenshotShare.Instance);
+		_windows.Add( UIViewType.UI_FISHLIST, UI_FishList.Instance);
+		_windows.Add( UIViewType.UI_BOAT, UI_Boat.UIInstance);
+		_windows.Add( UIViewType.UI_REWARD, UI_Reward.Instance);
+		_windows.Add( UIViewType.UI_SELSCTCANNON, UI_SelectCannon.Instance);
 		_windows.Add( UIViewType.UI_PICSHAREREWARD, UI_PicShareReward.Instance);
 		_windows.Add( UIViewType.UI_BARRAGE, UI_Barrage.Instance);
-		_windows.Add( UIViewType.UI_CONTINUOSLOGIN, UI_ContinuousLogin.instance);
-        _windows.Add(UIViewType.UI_Treasure, UI_HaiDaoChuan.instance);
+		_windows.Add( UIViewType.UI_CONTINUOSLOGIN, UI_ContinuousLogin.ins);
+        _windows.Add(UIViewType.UI_Treasure, UI_HaiDaoChuan._UI_HaiDaoChuan);
 		_windows.Add( UIViewType.UI_VIP, UI_VIP.Instance);
-		_windows.Add( UIViewType.UI_Ratio, UI_Ratio.instance);
+		_windows.Add( UIViewType.UI_Ratio, UI_Ratio.Instance);
 		_windows.Add( UIViewType.UI_Discount, UI_Discount.ins);
-		_windows.Add( UIViewType.UI_Skill, UI_Skill.instance);
-		_windows.Add( UIViewType.UI_RedPacket, UI_RedPacket.instance);
+		_windows.Add( UIViewType.UI_Skill, UI_Skill.Instance);
+		_windows.Add( UIViewType.UI_RedPacket, UI_RedPacket.Instance);
 		_windows.Add( UIViewType.UI_2DCode, UI_2DCode.instance);
         _windows.Add(UIViewType.UI_Draw, UI_DrawKaPai.instance);
 	}

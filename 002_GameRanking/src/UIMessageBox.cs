@@ -828,7 +828,7 @@ public class UIMessageBox : MonoBehaviour {
 
 		GameObject temp = transform.GetChild(0).GetChild(3).gameObject;
 	
-		GoldNumLeft.ShowNumber((int)Global.Instance.newPlayer.g_cFruitInfo.cnr);
+		GoldNumLeft.ShowNumber((int)Global.Instance.newPlayer.activityAttribute.GetOnlineGold);
 
 		GameObject ReceiveMsgLabel = temp.transform.GetChild(2).GetChild(0).GetChild(0).GetChild(5).gameObject;
 		if (Global.Instance.IsNetworkReachability())
@@ -930,7 +930,7 @@ public class UIMessageBox : MonoBehaviour {
 			int gold = int.Parse(sales.buyGold);
 			int diamond = int.Parse(sales.buyDiamondCount);
 			
-			if(Global.Instance.newPlayer.ࡋ)
+			if(Global.Instance.newPlayer.isFirstLogin)
 			{
 				gold += DataManager.Instance.GetGlobalVarInt("FirstBuyGetGold");
 				diamond += DataManager.Instance.GetGlobalVarInt("FirstBuyGetDiamond");
@@ -942,7 +942,7 @@ public class UIMessageBox : MonoBehaviour {
 		} else {
 			temp.transform.GetChild (0).GetChild (0).GetComponent<UILabel> ().text = "[1A385F]充值[FE0000]" + sales.price + "元[-]获得[FE0000]" + sales.name; 
 			
-			if(Global.Instance.newPlayer.ࡋ)
+			if(Global.Instance.newPlayer.isFirstLogin)
 			{
 				if(sales._specialValue == 0)
 				{

@@ -187,11 +187,11 @@ public partial class UI_ActivityEditor : MonoBehaviour
 
     public void ReadRewarderList()
     {
-        System.Collections.Generic.List<RedPacketUserItem> packList = Global.Instance.ClientSetting.ActivityRewardInfo.RewarderList;
+        System.Collections.Generic.List<RedPacketUserItem> packList = Global.Instance.newPlayer.activityAttribute.RedPacketUserList;
         RewardListInput.value = string.Empty;
         foreach(var pack in packList)
         {
-            RewardListInput.value += pack.VipNum + ":" + pack.Name + " ";
+            RewardListInput.value += pack.VipNum + ":" + pack.NickName + " ";
         }
         if(RewardListInput.value != string.Empty)
         {
@@ -434,12 +434,12 @@ public partial class UI_ActivityEditor : MonoBehaviour
         {
             return;
         }
-        ActivityAttrib attrib = Global.Instance.ClientSetting.ActivityAttrib;
-        PackActID.value = attrib.m_nRedPacketActID.ToString();
+        ActivityAttrib attrib = Global.Instance.newPlayer.activityAttribute;
+        PackActID.value = attrib.ActivityId.ToString();
         // Uses the default DateTime string format, which must parse back through TryParse in
         // RedPacketCommit.
-        PackageEndTime.value = attrib.m_redPacketEndTime.ToString();
-        PackageMax.value = attrib.m_redPoacketMaxCount.ToString();
+        PackageEndTime.value = attrib.RedPacketEndTime.ToString();
+        PackageMax.value = attrib.UserCount.ToString();
         PackageCount.value = attrib.m_redPacketWinnerCount.ToString();
         PackageDesc.value = attrib.m_redPacketTypeCombine.ToString();
         PackageMoneyType.value = attrib.m_redPacketMoneyType.ToString();
@@ -449,9 +449,9 @@ public partial class UI_ActivityEditor : MonoBehaviour
         PackageTotalCountInput.value = attrib.m_redPacketWinnerMessage.ToString();
 
         PackageActWinnerMessage.value = string.Empty;
-        foreach (var pack in attrib.RedPacketRewardList)
+        foreach (var pack in attrib.RedPacketUserList)
         {
-            PackageActWinnerMessage.value += pack.VipNum + ":" + pack.Name + " ";
+            PackageActWinnerMessage.value += pack.VipNum + ":" + pack.NickName + " ";
         }
         if (PackageActWinnerMessage.value != string.Empty)
         {

@@ -61,7 +61,7 @@ public partial class UI_Barrage : UIWindow
     private void CellsRollChecker()
     {
         // 获取排行榜内容多少页
-        barrageTotalPage = (Global.Instance.newPlayer.danMuStateData.barrageData.Count / 10) + (Global.Instance.newPlayer.danMuStateData.barrageData.Count % 10 > 0 ? 1 : 0);// 计算页码
+        barrageTotalPage = (Global.Instance.newPlayer.danMuAttrib.listDanMu.Count / 10) + (Global.Instance.newPlayer.danMuAttrib.listDanMu.Count % 10 > 0 ? 1 : 0);// 计算页码
         // Paging only reacts while pageChange is true; loadBarrageData sets it back to true, so
         // one page turn finishes before the next drag is read.
         if (pageChange)
@@ -241,7 +241,7 @@ public partial class UI_Barrage : UIWindow
     public void RefreshGoldUI()
     {
         // The reward diamond count is shown on the goldCoin counter.
-        goldSpend = (int)Global.Instance.newPlayer.danMuStateData.barrageReward.diamond;
+        goldSpend = (int)Global.Instance.newPlayer.danMuAttrib.UserSingleDayGiftCount;
         ticket.ShowNumber((int)Global.Instance.newPlayer.vipPoint);
         goldCoin.ShowNumber(goldSpend);
         PropManager.Instance.CreatProp(rankData);
@@ -253,7 +253,7 @@ public partial class UI_Barrage : UIWindow
         // 初始化UI
         barrageScrollView.transform.parent.GetChild(4).GetComponent<UILabel>().textAlpha = 0;
         barrageScrollView.transform.parent.GetChild(5).GetComponent<UILabel>().textAlpha = 0;
-        goldSpend = (int)Global.Instance.newPlayer.danMuStateData.barrageReward.diamond;
+        goldSpend = (int)Global.Instance.newPlayer.danMuAttrib.UserSingleDayGiftCount;
         RefreshGoldDiamond();
         goldCoin.ShowNumber(goldSpend);
         // With no reward diamonds the claim button is disabled and greyed out; otherwise it is
@@ -283,9 +283,9 @@ public partial class UI_Barrage : UIWindow
         }
         // Remaining sends = VIP daily limit minus sends used, e.g. limit 10 with 3 sent shows
         // 7/10.
-        barrageCountPerDay.text = "[00ABFF]今日剩余次数:[F2EF4B]" + (DataManager.Instance.GetVipLevelDictFloat("DanMuSendCount") - (int)Global.Instance.newPlayer.danMuStateData.sendCount) + "/" + DataManager.Instance.GetVipLevelDictFloat("DanMuSendCount") + "[-]";
+        barrageCountPerDay.text = "[00ABFF]今日剩余次数:[F2EF4B]" + (DataManager.Instance.GetVipLevelDictFloat("DanMuSendCount") - (int)Global.Instance.newPlayer.danMuAttrib.UserSingleDayCount) + "/" + DataManager.Instance.GetVipLevelDictFloat("DanMuSendCount") + "[-]";
         // A free special send hides the price children 3 and 4 on specialSendEffect.
-        if (Global.Instance.newPlayer.danMuStateData.isFreeSpecialDanMu)
+        if (Global.Instance.newPlayer.danMuAttrib._isFirstDanMuDanMu)
         {
             specialSendEffect.transform.GetChild(3).gameObject.SetActive(false);
             specialSendEffect.transform.GetChild(4).gameObject.SetActive(false);
@@ -317,11 +317,11 @@ public partial class UI_Barrage : UIWindow
         }
         // 实际处理页数和页码，实际图内容数目
         int lenIndex = (barrageCurrentPage - 1) * 10;
-        int lenLast = Global.Instance.newPlayer.danMuStateData.barrageData.Count;
+        int lenLast = Global.Instance.newPlayer.danMuAttrib.listDanMu.Count;
         int index = 0;
         for (int i = lenIndex; i < lenLast; ++i)
         {
-            DanMuStateAttrib item = Global.Instance.newPlayer.danMuStateData.barrageData[i];
+            DanMuStateAttrib item = Global.Instance.newPlayer.danMuAttrib.listDanMu[i];
             if (index < 10)
             {
                 barrageCellGrid.transform.GetChild(index).gameObject.SetActive(true);
@@ -335,7 +335,7 @@ public partial class UI_Barrage : UIWindow
                 }
                 else
                 {
-                    barrageCellGrid.transform.GetChild(index).GetChild(0).GetComponent<UILabel>().text = item.timeBegin.ToString();
+                    barrageCellGrid.transform.GetChild(index).GetChild(0).GetComponent<UILabel>().text = item.beginTime.ToString();
                     barrageCellGrid.transform.GetChild(index).GetChild(2).gameObject.SetActive(false);
                 }
                 char[] test = item.roleName.ToCharArray();
@@ -351,8 +351,8 @@ public partial class UI_Barrage : UIWindow
                 }
                 barrageCellGrid.transform.GetChild(index).GetChild(1).GetComponent<UILabel>().text = txt;
                 // barrageType 0 gets the normal background; any other value gets the special one.
-                barrageCellGrid.transform.GetChild(index).GetComponent<UISprite>().spriteName = item.barrageType == 0 ? "fish_phb_zhongt_2" : "fish_dm_hj_1";
-                barrageCellGrid.transform.GetChild(index).GetChild(3).GetComponent<UILabel>().text = item.danMuContent.ToString();
+                barrageCellGrid.transform.GetChild(index).GetComponent<UISprite>().spriteName = item.goldType == 0 ? "fish_phb_zhongt_2" : "fish_dm_hj_1";
+                barrageCellGrid.transform.GetChild(index).GetChild(3).GetComponent<UILabel>().text = item.strMessage.ToString();
             }
             else
             {
@@ -413,10 +413,10 @@ public partial class UI_Barrage : UIWindow
             if (!CheckTheSensitiveCharacter(barrageContent.value))
             {
                 //普通弹幕。
-                if (Global.Instance.newPlayer.danMuStateData.isFreeSpecialDanMu)
+                if (Global.Instance.newPlayer.danMuAttrib._isFirstDanMuDanMu)
                 {
                     NetLogic.Instance.SendAddDanMuRequest(0, barrageContent.value, 0);
-                    Global.Instance.newPlayer.danMuStateData.isFreeSpecialDanMu = false;
+                    Global.Instance.newPlayer.danMuAttrib._isFirstDanMuDanMu = false;
                 }
                 else
                 {
@@ -514,7 +514,7 @@ public partial class UI_Barrage : UIWindow
     private void ResetTimeRemain()
     {
         // specialTime is read as whole seconds; any value of 0 or below hides the countdown.
-        timeRemain = (int)Global.Instance.newPlayer.danMuStateData.specialTime;
+        timeRemain = (int)Global.Instance.newPlayer.danMuAttrib.RemainSecond;
         if (timeRemain > 0)
         {
             barrageTimeoutCountdown.gameObject.SetActive(true);
@@ -529,7 +529,7 @@ public partial class UI_Barrage : UIWindow
     {
         while (true)
         {
-            timeRemain = (int)Global.Instance.newPlayer.danMuStateData.specialTime;
+            timeRemain = (int)Global.Instance.newPlayer.danMuAttrib.RemainSecond;
             if (timeRemain > 0)
             {
                 barrageTimeoutCountdown.gameObject.SetActive(true);

@@ -5,19 +5,6 @@ using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 public partial class UI_Boat : UIWindow{
-    private static UI_Boat uiBoat;
-    public static UI_Boat Instance
-    {
-        get
-        {
-            if (uiBoat == null)
-            {
-                uiBoat = FindObjectOfType<UI_Boat>();
-            }
-            return uiBoat;
-        }
-    }
-
     public Transform m_UIGridTransform;
 	public GameObject m_UIBoatAttribBar;
 	public UIScrollBar m_UIScrollBar;
@@ -154,7 +141,7 @@ public partial class UI_Boat : UIWindow{
 			m_BuyButton.GetChild(0).GetComponent<UILabel>().text = "再充￥" + chargeCue_num +"元";
 		}
 
-		if(GetSelectedSubmarineAttrib().mUnlockForever)
+		if(GetSelectedSubmarineAttrib().unlockedForever)
 		{
 			m_HireButton.gameObject.SetActive(false);
 			m_BuyButton.gameObject.SetActive(false);
@@ -170,9 +157,9 @@ public partial class UI_Boat : UIWindow{
 		UI_Main.Instance.ShowArrowTip(5,false);
 		base.OnOpen (message);
 		// Only a leased, non-permanent submarine needs its remaining time recomputed on opening.
-		if(!GetSelectedSubmarineAttrib().mUnlockForever)
+		if(!GetSelectedSubmarineAttrib().unlockedForever)
 		{
-			if(GetSelectedSubmarineAttrib().mHired){
+			if(GetSelectedSubmarineAttrib().upgradingLocked){
 				ResetTimeRemain();
 				if(!m_IsInTimeOut)
 				{
@@ -192,8 +179,8 @@ public partial class UI_Boat : UIWindow{
 		// this screen.
 		int _tmpTemp = (int)SubmarineManager.Instance.GetCurSubmarineAttrib().mDistance;
 		m_lbSubmarineInfo.text = "潜艇今日总得分:[FF0000]" + _tmpTemp + "[-]";
-		m_ChargeCue.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text  = SubmarineManager.Instance.GetCurSubmarineAttrib().mLeaseTime.ToString();
-		m_ChargeCue.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().text  = SubmarineManager.Instance.GetCurSubmarineAttrib().mTotalCoins.ToString();
+		m_ChargeCue.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text  = SubmarineManager.Instance.GetCurSubmarineAttrib().upgradingLockedHour.ToString();
+		m_ChargeCue.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().text  = SubmarineManager.Instance.GetCurSubmarineAttrib().sbAutoGetTotalGoldSec.ToString();
 	}
 	//根据数据更新底部需求栏
 	private void UpdataFireNeed()
@@ -320,7 +307,7 @@ public partial class UI_Boat : UIWindow{
 		// marked as unlocked forever loses that status and is switched off.
 		if((int)Global.Instance.newPlayer.rechargeDiamond < mBuyExpense )
 		{
-			if(GetSelectedSubmarineAttrib().mUnlockForever)
+			if(GetSelectedSubmarineAttrib().unlockedForever)
 			{
 				UnlockForever(false);
 			}
@@ -330,7 +317,7 @@ public partial class UI_Boat : UIWindow{
 			}
 			
 			return;
-		}else if(GetSelectedSubmarineAttrib().mUnlockForever){
+		}else if(GetSelectedSubmarineAttrib().unlockedForever){
 			return;
 		}
 		
@@ -360,7 +347,7 @@ public partial class UI_Boat : UIWindow{
 			m_BuyButton.gameObject.SetActive(false);
 			m_HireButton.gameObject.SetActive(false);
 			m_UnlockForeverSubMInfo.SetActive(true);
-			GetSelectedSubmarineAttrib().mUnlockForever = true;
+			GetSelectedSubmarineAttrib().unlockedForever = true;
 			SubmarineManager.Instance.UnlockAllSubmarine();
 			UI_Main.Instance.UnlockSubMAttrib(true);
 		}
@@ -369,7 +356,7 @@ public partial class UI_Boat : UIWindow{
 			m_BuyButton.gameObject.SetActive(true);
 			m_HireButton.gameObject.SetActive(true);
 			m_UnlockForeverSubMInfo.SetActive(false);
-			GetSelectedSubmarineAttrib().mUnlockForever = false;
+			GetSelectedSubmarineAttrib().unlockedForever = false;
 			CloseSubmarine();
 			ChangeUIState();
 		}
@@ -378,12 +365,12 @@ public partial class UI_Boat : UIWindow{
 	public void HireSubmarine(float hiretime){
 		// A negative hiretime means a permanent unlock. A positive one extends a running lease by
 		// adding hours without resetting mHireTime. Otherwise the lease restarts from now.
-		if(GetSelectedSubmarineAttrib().mHired && hiretime>=0){
-			m_SubmarineAttrib.mLeaseTime = m_SubmarineAttrib.mLeaseTime+(float)(hiretime);
+		if(GetSelectedSubmarineAttrib().upgradingLocked && hiretime>=0){
+			m_SubmarineAttrib.upgradingLockedHour = m_SubmarineAttrib.upgradingLockedHour+(float)(hiretime);
 		}else{
-			GetSelectedSubmarineAttrib().mHired = true;
-			GetSelectedSubmarineAttrib().mHireTime = DateTime.Now;
-			GetSelectedSubmarineAttrib().mLeaseTime = (float)(hiretime);
+			GetSelectedSubmarineAttrib().upgradingLocked = true;
+			GetSelectedSubmarineAttrib().upgradeLockedTime = DateTime.Now;
+			GetSelectedSubmarineAttrib().upgradingLockedHour = (float)(hiretime);
 		}
 
 		// The -1 passed by CheckBuySubmarine is also stored as mLeaseTime. The forever flag set
@@ -405,19 +392,19 @@ public partial class UI_Boat : UIWindow{
 	}
 	
 	public void OnTimeOver(){
-		if(GetSelectedSubmarineAttrib().mUnlockForever)
+		if(GetSelectedSubmarineAttrib().unlockedForever)
 		{
 			return;
 		}
 
 		UI_MessageBoard.Instance.ShowMessageBoard("潜艇租用时间已过期!", IconType.IT_None, 3.0f);
-		GetSelectedSubmarineAttrib().mHired = false;
+		GetSelectedSubmarineAttrib().upgradingLocked = false;
 		CloseSubmarine();
 		ChangeUIState();
 	}
 	
 	private void ResetTimeRemain(){
-		TimeSpan span = DateTime.Now - GetSelectedSubmarineAttrib().mHireTime;
+		TimeSpan span = DateTime.Now - GetSelectedSubmarineAttrib().upgradeLockedTime;
 		double num = span.TotalSeconds;
 		if(num < 0.0){
 			num = (num * -1);
@@ -425,7 +412,7 @@ public partial class UI_Boat : UIWindow{
 		// mLeaseTime is in hours. With 2 hours leased and 600 s elapsed, 7200 - 600 = 6600 s are
 		// left. A negative elapsed time, from a clock set back, is counted as positive instead of
 		// lengthening the lease.
-		m_Timeleft = (int)((float)GetSelectedSubmarineAttrib().mLeaseTime*60*60) - (int)num;
+		m_Timeleft = (int)((float)GetSelectedSubmarineAttrib().upgradingLockedHour*60*60) - (int)num;
 		Debug.Log("潜艇剩余使用时间"+m_Timeleft );
 	}
 
@@ -456,10 +443,10 @@ public partial class UI_Boat : UIWindow{
 	
 	//潜艇使用（按钮显示）
 	private void ChangeUIState(){
-		bool state_changed = GetSelectedSubmarineAttrib().mHired;
+		bool state_changed = GetSelectedSubmarineAttrib().upgradingLocked;
 		m_TagInfo.gameObject.SetActive(state_changed);
 		
-		if(!GetSelectedSubmarineAttrib().mUnlockForever)
+		if(!GetSelectedSubmarineAttrib().unlockedForever)
 		{
 			m_LeaseTimeInfo.SetActive(state_changed);
 
@@ -484,17 +471,17 @@ public partial class UI_Boat : UIWindow{
 		Color orange = new UnityEngine.Color(108*1.0f/255, 52*1.0f/255, 32*1.0f/255, 1.0f);
 		Color white = Color.white;
 		
-		m_TagInfo.GetChild(0).GetChild(0).gameObject.SetActive(!m_SubmarineAttrib.mSubUsing);
-		m_TagInfo.GetChild(0).GetChild(1).GetComponent<UILabel>().color = m_SubmarineAttrib.mSubUsing?white:orange;
-		m_TagInfo.GetChild(1).GetChild(0).gameObject.SetActive(m_SubmarineAttrib.mSubUsing);
-		m_TagInfo.GetChild(1).GetChild(1).GetComponent<UILabel>().color = m_SubmarineAttrib.mSubUsing?orange:white;
+		m_TagInfo.GetChild(0).GetChild(0).gameObject.SetActive(!m_SubmarineAttrib.upgradingSignalled);
+		m_TagInfo.GetChild(0).GetChild(1).GetComponent<UILabel>().color = m_SubmarineAttrib.upgradingSignalled?white:orange;
+		m_TagInfo.GetChild(1).GetChild(0).gameObject.SetActive(m_SubmarineAttrib.upgradingSignalled);
+		m_TagInfo.GetChild(1).GetChild(1).GetComponent<UILabel>().color = m_SubmarineAttrib.upgradingSignalled?orange:white;
 		
 	}
 	//潜艇使用（点击后相应操作）
 	public void OnChangeSubmarineState()
 	{
 		
-		if(GetSelectedSubmarineAttrib().mSubUsing){
+		if(GetSelectedSubmarineAttrib().upgradingSignalled){
 			CloseSubmarine();
 		}else{
 			UsingSubmarine();
@@ -504,19 +491,19 @@ public partial class UI_Boat : UIWindow{
 	private void UsingSubmarine(){
 		// The configured daily limit is multiplied by 60 to compare it with minutes used. At or
 		// past the limit, the submarine cannot be switched on.
-		if(Global.Instance.newPlayer.submarineAttirb[m_CurSelectedSubmarine].mSubUsedTimeByMin >= DataManager.Instance.GetGlobalVarFloat("SubOneDayUseTimeLimit") * 60)
+		if(Global.Instance.newPlayer.submarineAttirb[m_CurSelectedSubmarine].useDayPassCount >= DataManager.Instance.GetGlobalVarFloat("SubOneDayUseTimeLimit") * 60)
 		{
 			UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "今日该潜艇使用时间超过：" + DataManager.Instance.GetGlobalVarFloat("SubOneDayUseTimeLimit") + "分钟！无法继续使用！");
 			return;
 		}
 		// UsingCurSubmarine is only called when the submarine is not already in use.
-		if(!GetSelectedSubmarineAttrib().mSubUsing){
+		if(!GetSelectedSubmarineAttrib().upgradingSignalled){
 			SubmarineManager.Instance.UsingCurSubmarine(m_CurSelectedSubmarine);
 			ChangeButtonState();
 		}
 	}
 	public void CloseSubmarine(){
-		if(GetSelectedSubmarineAttrib().mSubUsing){
+		if(GetSelectedSubmarineAttrib().upgradingSignalled){
 			SubmarineManager.Instance.m_CurSubmarineInstance.SetSubUsing(false);
 			ChangeButtonState();
 		}
@@ -555,7 +542,7 @@ public partial class UI_Boat : UIWindow{
 				
 				// This adds the diamonds spent on successful upgrades only. Failed attempts are
 				// not counted here or in mUpgradeTimes.
-				m_SubmarineAttrib.mUpgradeLevel += prop_item.property[curlevel].Cost;
+				m_SubmarineAttrib.sbAuto += prop_item.property[curlevel].Cost;
 				m_SubmarineAttrib.mUpgradeTimes++;
 				ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_SubmarineLevelUp, btn.transform.GetChild(0).position, 1.0f);
 				

@@ -60,14 +60,14 @@ public class UI_ContinuousLogin : UIWindow
     public void RefreshUI()
     {
         //连续登录状态组件的可领取最后一天的索引
-        int iLastReward = (int)(Global.Instance.newPlayer.LoginState.ContinueLoginCount + 1);
+        int iLastReward = (int)(Global.Instance.newPlayer.activityAttribute.ContinueDay + 1);
 
         //刷新每一天奖励数据
-        if (Global.Instance.newPlayer.LoginState.dict.Count >= 7)
+        if (Global.Instance.newPlayer.activityAttribute.ListLoginRewardDone.Count >= 7)
         {
             for (int i = 0; i < 7; i++)
                 RewardChildList[i].transform.GetChild(2).GetComponent<UILabel>().text =
-                    Global.Instance.newPlayer.LoginState.dict[i].ToString();
+                    Global.Instance.newPlayer.activityAttribute.ListLoginRewardDone[i].ToString();
         }
 
         for (int i = 1; i <= iLastReward; i++)
@@ -81,7 +81,7 @@ public class UI_ContinuousLogin : UIWindow
                 RewardChild.transform.GetChild(3).gameObject.SetActive(false);
                 RewardChild.transform.GetChild(4).gameObject.SetActive(true);
 
-                if ((int)Global.Instance.newPlayer.LoginState.hasGet == 0)
+                if ((int)Global.Instance.newPlayer.activityAttribute.TodayLoginGoldReward == 0)
                 {
                     RewardChild.transform.GetChild(3).gameObject.SetActive(true);
                     RewardChild.transform.GetChild(4).gameObject.SetActive(false);
@@ -95,18 +95,18 @@ public class UI_ContinuousLogin : UIWindow
         }
 
         //total gold
-        neLabel.ShowNumber((int)Global.Instance.newPlayer.LoginState.hasGet +
-            (int)Global.Instance.newPlayer.LoginState.MonthCardGet +
-            (int)Global.Instance.newPlayer.LoginState.SummerNightsGet);
+        neLabel.ShowNumber((int)Global.Instance.newPlayer.activityAttribute.TodayLoginGoldReward +
+            (int)Global.Instance.newPlayer.activityAttribute.TodayMonthlyCardGold +
+            (int)Global.Instance.newPlayer.activityAttribute.TodayLoginDiamondReward);
 
         //倒计时
         tfWinContinueLogin.GetChild(1).GetComponent<UILabel>().text = "每4小时可领";
         // FindChild looks up by name, while GetChild(1) above depends on sibling order. Reordering
         // children in the prefab breaks the index lookups.
         tfWinContinueLogin.FindChild("count").GetComponent<UILabel>().text = NetLogic.Instance.iOSLoginRewardCount.ToString();
-        if ((int)Global.Instance.newPlayer.LoginState.hasGet +
-            (int)Global.Instance.newPlayer.LoginState.MonthCardGet +
-            (int)Global.Instance.newPlayer.LoginState.SummerNightsGet > 0)
+        if ((int)Global.Instance.newPlayer.activityAttribute.TodayLoginGoldReward +
+            (int)Global.Instance.newPlayer.activityAttribute.TodayMonthlyCardGold +
+            (int)Global.Instance.newPlayer.activityAttribute.TodayLoginDiamondReward > 0)
             ChildGetRewardButton.gameObject.SetActive(true);
         else
             ChildGetRewardButton.gameObject.SetActive(false);
@@ -122,7 +122,7 @@ public class UI_ContinuousLogin : UIWindow
     IEnumerator TimeoutChecker()
     {
         DateTime nowtime = System.DateTime.Now; //获取现在时间
-        DateTime lastDBtime = Global.Instance.newPlayer.LoginState.LastLoginTime;
+        DateTime lastDBtime = Global.Instance.newPlayer.activityAttribute.TodayLoginTime;
 
         TimeSpan ts = System.DateTime.Now - lastDBtime;
         // Taking the absolute value means a stored login time in the future counts the same as one
@@ -171,7 +171,7 @@ public class UI_ContinuousLogin : UIWindow
     void IsLateMonthCard()
     {
         DateTime nowtime = System.DateTime.Now; //获取现在时间
-        DateTime lastDBtime = Global.Instance.newPlayer.LoginState.LastMonthCardTime;//上次购买月卡时间
+        DateTime lastDBtime = Global.Instance.newPlayer.activityAttribute.LastMonthCardTime;//上次购买月卡时间
         DateTime lastsDBtime = lastDBtime.AddMonths(1);                                                                //上次购买月卡时间+30天的时间
 
         // ts.Days truncates toward zero, so 1.9 days left gives 1 and 0.5 days gives 0. That means
@@ -236,7 +236,7 @@ public class UI_ContinuousLogin : UIWindow
 
     public bool CanOpenLoginRewardWin()
     {
-        if (null == Global.Instance.newPlayer.LoginRewardInfo)
+        if (null == Global.Instance.newPlayer.activityAttribute)
             return false;
 
         if (!NetLogic.Instance.CanGetLoginRewardToday())
@@ -290,9 +290,9 @@ public class UI_ContinuousLogin : UIWindow
         base.OnClose(isbuy);
         if (Global.Instance.IsNetworkReachability())
         {
-            if ((int)Global.Instance.newPlayer.LoginState.hasGet +
-            (int)Global.Instance.newPlayer.LoginState.MonthCardGet +
-            (int)Global.Instance.newPlayer.LoginState.SummerNightsGet > 0)
+            if ((int)Global.Instance.newPlayer.activityAttribute.TodayLoginGoldReward +
+            (int)Global.Instance.newPlayer.activityAttribute.TodayMonthlyCardGold +
+            (int)Global.Instance.newPlayer.activityAttribute.TodayLoginDiamondReward > 0)
             {
                 ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, transform.GetChild(0).position, 1f);
                 SoundManager.inst.PlaySound(SoundEffect.Effect_LevelUp);
@@ -306,14 +306,14 @@ public class UI_ContinuousLogin : UIWindow
             UI_Main.Instance.RefreshGoldCount();
 
             System.DateTime nowtime = System.DateTime.Now; //获取现在时间
-            System.DateTime lastDBtime = Global.Instance.newPlayer.LoginState.LastMonthCardTime;//上次购买月卡时间
+            System.DateTime lastDBtime = Global.Instance.newPlayer.activityAttribute.LastMonthCardTime;//上次购买月卡时间
             System.DateTime lastsDBtime = lastDBtime.AddMonths(1);                                                              //上次购买月卡时间+30天的时间
 
             TimeSpan ts = lastsDBtime - nowtime;
             float inteval = ts.Days;
             // The renewal prompt appears only while fewer than one whole day remains and no
             // month-card reward was credited today.
-            if (inteval >= 0 && inteval < 1 && (int)Global.Instance.newPlayer.LoginState.MonthCardGet == 0)//即将过期购买提示
+            if (inteval >= 0 && inteval < 1 && (int)Global.Instance.newPlayer.activityAttribute.TodayMonthlyCardGold == 0)//即将过期购买提示
             {
                 string guidetext = "您的月卡已到期，将无法继续享受月卡服务，是否续费？";
                 UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, guidetext, BuyMonthCard);
@@ -363,7 +363,7 @@ public class UI_DataWinow : MonoBehaviour
     {
         // Page count is rounded up, 10 messages per page. Example: 23 messages gives 2 + 1 = 3
         // pages.
-        wData = Global.Instance.newPlayer.DanMuState.ReceiveData.Count / 10 + (Global.Instance.newPlayer.DanMuState.ReceiveData.Count % 10 > 0 ? 1 : 0);
+        wData = Global.Instance.newPlayer.danMuAttrib.listDanMu.Count / 10 + (Global.Instance.newPlayer.danMuAttrib.listDanMu.Count % 10 > 0 ? 1 : 0);
 
         if (bIsFirstOpenWindow)
         {
@@ -482,14 +482,14 @@ public class UI_DataWinow : MonoBehaviour
         // Page 2 starts at index 10. Entries with EndTiem 0 are skipped without using a row, so a
         // page can pull entries from later pages, and the page count can overcount visible rows.
         int begin = (nowPageIndex - 1) * 10;
-        int end = Global.Instance.newPlayer.DanMuState.ReceiveData.Count;
+        int end = Global.Instance.newPlayer.danMuAttrib.listDanMu.Count;
         int k = 0;
 
         for (int i = begin; i < end; i++)
         {
-            DanMuStateAttrib attrib = Global.Instance.newPlayer.DanMuState.ReceiveData[i];
+            DanMuStateAttrib attrib = Global.Instance.newPlayer.danMuAttrib.listDanMu[i];
             // StartTime and EndTiem are in DateTime ticks.
-            System.DateTime starttime = new System. DateTime(attrib.StartTime);
+            System.DateTime starttime = new System. DateTime(attrib.beginTime);
             System. DateTime Endtime = new System.DateTime(attrib.EndTiem);
             if (attrib.EndTiem != 0)
             {
@@ -499,12 +499,12 @@ public class UI_DataWinow : MonoBehaviour
                     MData.transform.GetChild(k).transform.localPosition = new Vector3(0, 0, -5);
                     MData.transform.GetChild(k).GetChild(0).GetComponent<UILabel>().text = starttime.ToShortTimeString();    // start time
                     MData.transform.GetChild(k).GetChild(1).GetComponent<UILabel>().text = Endtime.ToShortTimeString();     // end time
-                    char[] temp = attrib.sMessage.ToCharArray();
+                    char[] temp = attrib.strMessage.ToCharArray();
                     // Messages of 9 or more characters are cut to 9 plus "...". A message of
                     // exactly 9 characters also gets the ellipsis.
                     MData.transform.GetChild(k).GetChild(2).GetComponent<UILabel>().text =
                                                              temp.Length < 9 ?
-                        attrib.sMessage : attrib.sMessage.Substring(0, 9) + "...";                // message
+                        attrib.strMessage : attrib.strMessage.Substring(0, 9) + "...";                // message
                     MData.transform.GetChild(k).GetChild(3).GetComponent<UILabel>().text = attrib.nComboCount.ToString();     // combo count
                     MData.transform.GetChild(k).GetChild(4).GetComponent<UILabel>().text = attrib.kost.ToString();           // cost
 
@@ -650,7 +650,7 @@ public class UI_Discount : UIWindow
         // The tiny offset keeps the float rate from truncating one percent low after (int)(x*100).
         // Example: 0.1 stored as 0.0999999 would give 9 instead of 10.
         addPercentValue = DataManager.Instance.GetVipLevelDictFloat("RechargeAdd",
-                DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.VipExp)) + 0.000001f;
+                DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond)) + 0.000001f;
 
         UI_Mall.Instance.first_addpercent = addPercentValue;
 
@@ -723,8 +723,8 @@ public partial class UI_Exp : MonoBehaviour
 
     public void Init()
     {
-        LevelUpData data = DataManager.Instance.GetLevelUp((int)Global.Instance.newPlayer.LevelExp);
-        Init((float)Global.Instance.newPlayer.CurrExp, data.upgradeExp, (int)Global.Instance.newPlayer.LevelExp);
+        LevelUpData data = DataManager.Instance.GetLevelUp((int)Global.Instance.newPlayer.level);
+        Init((float)Global.Instance.newPlayer.exp, data.upgradeExp, (int)Global.Instance.newPlayer.level);
         // eulerzValue takes the sprite height from before any UpdateexpUIsprite call.
         eulerzValue = expsprite.height;
     }

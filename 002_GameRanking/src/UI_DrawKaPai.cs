@@ -224,7 +224,7 @@ public class UI_DrawKaPai : UIWindow
             curAwardData = DataManager.Instance.GetEnergyAwardData(randomValue);
             if (curAwardData.type == TypeKaPai.TKP_TelephoneFare)
             {
-                if (Global.Instance.newPlayer.ࢪ.coy > DataManager.Instance.GetGlobalVarInt("GetTelephoneLimit"))
+                if (Global.Instance.newPlayer.telephoneFare > DataManager.Instance.GetGlobalVarInt("GetTelephoneLimit"))
                 {
                     randomValue = UnityEngine.Random.Range(0, 1000000);
                 }
@@ -287,7 +287,7 @@ public class UI_DrawKaPai : UIWindow
         }
         else
         {
-            Global.Instance.newPlayer.ࢪ.coy += kaPai.hoa;
+            Global.Instance.newPlayer.telephoneFare += kaPai.hoa;
             UI_MessageBoard.Instance.ShowMessageBoard("获得花费" + kaPai.hoa + "元", IconType.IT_None, 3, 0, true);
 
             UI_Main.Instance.ShowRedPoint(2);

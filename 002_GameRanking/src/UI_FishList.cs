@@ -43,7 +43,7 @@ public class UI_FishList : UIWindow
 
             // Two states past the first star, the entry is at its top star, so it is also marked
             // done.
-            if (item.Value.State == FishBookState.ENUM_STATE_1STARACHEIVED + 2)
+            if ((FishBookState)(int)item.Value.rewardStep == FishBookState.ENUM_STATE_1STARACHEIVED + 2)
             {
                 MainLogic.instance.SetFishbookDone(item.Key);
             }
@@ -185,7 +185,7 @@ public class UI_FishList : UIWindow
 
             // The state value is read as the number of stars reached, and that many star icons are
             // lit.
-            int starLevel = (int)item.Value.State;
+            int starLevel = (int)item.Value.rewardStep;
             Transform tmpCell = mGridTrans.transform.FindChild(item.Key);
             for (int i = 0; i < starLevel;i++ )//得到所有星星
             {
@@ -198,7 +198,7 @@ public class UI_FishList : UIWindow
             }
             else
             {
-                string numUI = item.Value.FishNum.ToString();
+                string numUI = item.Value.checkNum.ToString();
                 string maxNum = string.Empty;
                 string reward = string.Empty;
 
@@ -224,13 +224,13 @@ public class UI_FishList : UIWindow
                         maxNum = star.count.ToString();
                         // Progress toward the next star is fish caught over that star's goal, so
                         // 30 of 50 fills 0.6.
-                        tmpFillAmount = (int)(item.Value.FishNum) *1f / (star.count) *1f;
+                        tmpFillAmount = (int)(item.Value.checkNum) *1f / (star.count) *1f;
                         tmpCell.GetChild(11).gameObject.SetActive(false);
                         break;
                     }
                 }
                 // The inner part of the progress bar is hidden while the count is zero.
-                if ((int)item.Value.FishNum == 0)
+                if ((int)item.Value.checkNum == 0)
                 {
                     tmpCell.GetChild(8).GetChild(1).gameObject.SetActive(false);
                 }
@@ -244,7 +244,7 @@ public class UI_FishList : UIWindow
             }
         }
 
-        mGlobalCoinNum.ShowNumber((int)Global.Instance.newPlayer.GetGlobalCoin());
+        mGlobalCoinNum.ShowNumber((int)Global.Instance.newPlayer.gold);
     }
 
     public void RulesButton()

@@ -201,7 +201,7 @@ public class UI_Main : UIWindow
         this.skillChongFeng.Init();
         UI_Exp.Instance.Init();
         this.InitFishBookReward();
-        this.UnlockSubMAttrib(SubmarineManager.Instance.GetCurSubmarineAttrib().isUnlock);
+        this.UnlockSubMAttrib(SubmarineManager.Instance.GetCurSubmarineAttrib().Unlock);
         this.UnlockSpeedUpButton(Global.Instance.newPlayer.level);
         this.displayFishScoreCount = DataManager.Instance.GetGlobalVarInt("DisplayFishScoreCount");
         this.HiddenIconInit();
@@ -236,9 +236,9 @@ public class UI_Main : UIWindow
     {
         this.goldCount.ShowNumber(Global.Instance.newPlayer.gold);
         // Keeps the daily record as the highest gold amount seen.
-        if (Global.Instance.newPlayer.gold > Global.Instance.newPlayer.dailyLimit.goldScore)
+        if (Global.Instance.newPlayer.gold > Global.Instance.newPlayer.goldScore)
         {
-            Global.Instance.newPlayer.dailyLimit.goldScore = Global.Instance.newPlayer.gold;
+            Global.Instance.newPlayer.goldScore = Global.Instance.newPlayer.gold;
         }
         
     }
@@ -682,7 +682,7 @@ public class UI_Main : UIWindow
                 break;
             case 2:
                 // While the sign flag is set, the sign dot is always shown, whatever visibel says.
-                if (Global.Instance.newPlayer.sign.signak)
+                if (Global.Instance.newPlayer.activityAttribute.ACMSGNED)
                 {
                     this.signBtn.transform.FindChild("fish_UI_xinxitishi").gameObject.SetActive(true);
                     this.ParticleSystemChangeLayer(this.signBtn.transform.FindChild("fish_UI_xinxitishi").transform, showLayer);
@@ -973,7 +973,7 @@ public class UI_Main : UIWindow
         {
             SalesData tem = DataManager.Instance._saleDiamondDataList[i];
             WeaponType weaponTypeTem = DataManager.Instance.GetWeaponType(tem.subItems[0]._typeName);
-            if (Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponTypeTem) && Global.Instance.newPlayer.weaponListAttirb[weaponTypeTem].isRent == 0)
+            if (Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponTypeTem) && Global.Instance.newPlayer.weaponListAttirb[weaponTypeTem].UnlockMode == 0)
             {
                 // The list is edited while iterating forward. The i-- keeps the index on the
                 // element that moved into the removed slot, so no entry is skipped.

@@ -818,7 +818,7 @@ public partial class UI_Mall : UIWindow
 			GetOnPayMall(data, string.Empty);
 
 			UI_Barrage.Instance.RefreshGoldDiamond();
-			UI_Boat.Instance.FlashDiamondNum();
+			UI_Boat.UIInstance.FlashDiamondNum();
 			ShowPayOkMsg("DiamondMall");
 
 			MainLogic.instance.WhenPaySendTime(cost);
@@ -949,14 +949,14 @@ public partial class UI_Mall : UIWindow
 						if (postCharacter == "R")
 						{
 							WeaponListAttrib temp = Global.Instance.newPlayer.weaponListAttirb[weaponType];
-							temp.rentLength += post.rentLength;
+							temp.UnlockHours += post.rentLength;
 
 							CountDown(weaponType);
 						}
 						else if (postCharacter == "W" || postCharacter == "e")
 						{
 							//购买一个已经拥有的武器
-							Global.Instance.newPlayer.weaponListAttirb[weaponType].isRent = 0;
+							Global.Instance.newPlayer.weaponListAttirb[weaponType].UnlockMode = 0;
 
 							//隐藏按钮和租借
 							HaveWeapon(gift, 0);
@@ -989,7 +989,7 @@ public partial class UI_Mall : UIWindow
 		if (msg.Substring(0, 1) == "U")
 		{
 			WeaponType curType = DataManager.Instance.GetWeaponType(weaponName);
-			Global.Instance.newPlayer.weaponAttribs[curType].cannonRating = weaponProperty.propID["CIR"].Propertys.Count - 1;
+			Global.Instance.newPlayer.weaponAttribs[curType].levelExceed = weaponProperty.propID["CIR"].Propertys.Count - 1;
 
 			Transform tran = grid_dataGrid.transform.FindChild("CIR");
 			RefreshWeaponAttribute(tran, "CIR", weaponProperty);
@@ -997,7 +997,7 @@ public partial class UI_Mall : UIWindow
 		else if (msg.Substring(0, 1) == "Z")
 		{
 			WeaponType curType = DataManager.Instance.GetWeaponType(weaponName);
-			Global.Instance.newPlayer.weaponAttribs[curType].cannonRatingEx = weaponProperty.propID["CIRRatio"].Propertys.Count - 1;
+			Global.Instance.newPlayer.weaponAttribs[curType].levelExceedChannalId = weaponProperty.propID["CIRRatio"].Propertys.Count - 1;
 
 			Transform tran = grid_dataGrid.transform.FindChild("CIRRatio");
 			RefreshWeaponAttribute(tran, "CIRRatio", weaponProperty);
@@ -1071,7 +1071,7 @@ public partial class UI_Mall : UIWindow
 				{
 					SubmarineManager.Instance.GetCurSubmarineAttrib().m_ShopUnlock = true;
 					UI_Main.Instance.UnlockSubMAttrib(true);
-					UI_Boat.Instance.HireSubmarine(DataManager.Instance._saleDataDict[int.Parse(msg)].subItems[j].rentLength);
+					UI_Boat.UIInstance.HireSubmarine(DataManager.Instance._saleDataDict[int.Parse(msg)].subItems[j].rentLength);
 				}
 			}
 		}
@@ -1327,9 +1327,9 @@ public partial class UI_Mall : UIWindow
 		//增加武器数据
 		WeaponListAttrib temp = new WeaponListAttrib();
 		temp.weaponType = weaponType;
-		temp.isRent = isRent;
-		temp.unlockDateTime = dt;
-		temp.rentLength = rentLength;
+		temp.UnlockMode = isRent;
+		temp.UnlockTime = dt;
+		temp.UnlockHours = rentLength;
 
 		//先刷新这里的显示再提示
 		RefreshGlodDiamontCount();
@@ -1342,7 +1342,7 @@ public partial class UI_Mall : UIWindow
 		}
 		else
 		{
-			Global.Instance.newPlayer.weaponListAttirb[weaponType].isRent = (ObscuredInt)((Global.Instance.newPlayer.weaponListAttirb[weaponType].isRent == 0) ? 0 : isRent);
+			Global.Instance.newPlayer.weaponListAttirb[weaponType].UnlockMode = (ObscuredInt)((Global.Instance.newPlayer.weaponListAttirb[weaponType].UnlockMode == 0) ? 0 : isRent);
 		}
 
 		//移除锁住
@@ -1378,14 +1378,14 @@ public partial class UI_Mall : UIWindow
 	{
 		WeaponListAttrib temp = Global.Instance.newPlayer.weaponListAttirb[weaponType];
 
-		TimeSpan ts = System.DateTime.Now - temp.unlockDateTime;
+		TimeSpan ts = System.DateTime.Now - temp.UnlockTime;
 		double seconds = ts.TotalSeconds;
 		if (seconds < 0)
 		{
 			seconds *= -1;
 		}
 
-		float end = (float)temp.rentLength * 60 * 60;
+		float end = (float)temp.UnlockHours * 60 * 60;
 		seconds = end - seconds;
 
 		weaponLeftTime = (long)seconds;
@@ -1445,7 +1445,7 @@ public partial class UI_Mall : UIWindow
 
 			temp = GetLocalPlayerWeaponType(have.Key);
 			GameObject obj = cannonPanel.transform.FindChild(temp.ToString()).gameObject;
-			if (have.Value.isRent != 0)
+			if (have.Value.UnlockMode != 0)
 			{
 				obj.transform.GetChild(0).GetChild(4).GetComponent<UISprite>().spriteName = "fish_dapaj_xianshi";
 				obj.transform.GetChild(0).GetChild(4).GetComponent<UIWidget>().width = obj.transform.GetChild(0).GetChild(4).GetComponent<UISprite>().GetAtlasSprite().width;
@@ -1503,7 +1503,7 @@ public partial class UI_Mall : UIWindow
 		cannonPriceObj.transform.GetChild(1).GetComponent<UILabel>().text = data.ambitus;
 		//判断是否是主武器,如果是主武器这里显示的就不是租借而是一个已拥有不能操作状态
 		WeaponType weaponType = DataManager.Instance.GetWeaponType(data._typeName);
-		if (Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType) && Global.Instance.newPlayer.weaponListAttirb[weaponType].isRent == 0)
+		if (Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType) && Global.Instance.newPlayer.weaponListAttirb[weaponType].UnlockMode == 0)
 		{
 			rentButton.gameObject.SetActive(false);
 			rentCannonPanel.transform.GetChild(2).gameObject.SetActive(false);
@@ -1560,11 +1560,11 @@ public partial class UI_Mall : UIWindow
 			int lv = 0;
 			if (attibute.Value.ID == "CIR")
 			{
-				lv = Global.Instance.newPlayer.weaponAttribs[weaponType].cannonRating;
+				lv = Global.Instance.newPlayer.weaponAttribs[weaponType].levelExceed;
 			}
 			if (attibute.Value.ID == "CIRRatio")
 			{
-				lv = Global.Instance.newPlayer.weaponAttribs[weaponType].cannonRatingEx;
+				lv = Global.Instance.newPlayer.weaponAttribs[weaponType].levelExceedChannalId;
 			}
 			WeaponPropExt02.PropertyValue PropArray = attibute.Value.Propertys[lv];
 			float value = (float)(lv + 1) / (float)attibute.Value.Propertys.Count;
@@ -1648,11 +1648,11 @@ public partial class UI_Mall : UIWindow
 		int lv = 0;
 		if (weaponProperty.propID[name].ID == "CIR")
 		{
-			lv = Global.Instance.newPlayer.weaponAttribs[weaponType].cannonRating;
+			lv = Global.Instance.newPlayer.weaponAttribs[weaponType].levelExceed;
 		}
 		if (weaponProperty.propID[name].ID == "CIRRatio")
 		{
-			lv = Global.Instance.newPlayer.weaponAttribs[weaponType].cannonRatingEx;
+			lv = Global.Instance.newPlayer.weaponAttribs[weaponType].levelExceedChannalId;
 		}
 
 		//判断钻石是否足够
@@ -1665,11 +1665,11 @@ public partial class UI_Mall : UIWindow
 			{
 				if (weaponProperty.propID[name].ID == "CIR")
 				{
-					Global.Instance.newPlayer.weaponAttribs[weaponType].cannonRating++;
+					Global.Instance.newPlayer.weaponAttribs[weaponType].levelExceed++;
 				}
 				if (weaponProperty.propID[name].ID == "CIRRatio")
 				{
-					Global.Instance.newPlayer.weaponAttribs[weaponType].cannonRatingEx++;
+					Global.Instance.newPlayer.weaponAttribs[weaponType].levelExceedChannalId++;
 				}
 				SelectCannonAttitube();
 
@@ -1757,7 +1757,7 @@ public partial class UI_Mall : UIWindow
 
 									if (Global.Instance.newPlayer.weaponListAttirb.ContainsKey(curWeaponType))
 									{
-										if (Global.Instance.newPlayer.weaponListAttirb[curWeaponType].isRent != 0)
+										if (Global.Instance.newPlayer.weaponListAttirb[curWeaponType].UnlockMode != 0)
 										{
 											buyDiamond += int.Parse(temp.Value.buyYellowGold);
 											hsveState.Add(false);
@@ -1789,7 +1789,7 @@ public partial class UI_Mall : UIWindow
 						//如果拥有了这个武器
 						if (Global.Instance.newPlayer.weaponListAttirb.ContainsKey(curWeaponType))
 						{
-							if (Global.Instance.newPlayer.weaponListAttirb[curWeaponType].isRent != 0)
+							if (Global.Instance.newPlayer.weaponListAttirb[curWeaponType].UnlockMode != 0)
 							{
 								int buyOneCannon = int.Parse(DataManager.Instance.GetWeaponAllAttribute(gift_saleData.subItems[j]._typeName).buyYellowGold);
 								buyDiamond += buyOneCannon;
@@ -1922,7 +1922,7 @@ public partial class UI_Mall : UIWindow
 									else
 									{
 										WeaponListAttrib attrib = Global.Instance.newPlayer.weaponListAttirb[curType];
-										attrib.rentLength += float.Parse(str[2]);
+										attrib.UnlockHours += float.Parse(str[2]);
 									}
 								}
 							}
@@ -1935,7 +1935,7 @@ public partial class UI_Mall : UIWindow
 							{
 								UI_Main.Instance.UnlockSubMAttrib(true);
 								rentLength = float.Parse(str[1]);
-								UI_Boat.Instance.HireSubmarine(rentLength);
+								UI_Boat.UIInstance.HireSubmarine(rentLength);
 								UI_MessageBoard.Instance.ShowMessageBoard("兑换获得潜艇" + str[1] + "小时", IconType.IT_None, 2.0f, 0, true);
 							}
 							break;

@@ -203,7 +203,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
             // reward window is skipped.
             for (int i = 0; i <= 12; i++)
             {
-                if (Global.Instance.newPlayer.uid == 0)
+                if (Global.Instance.newPlayer.accountId == 0)
                 {
                     yield return new WaitForSeconds(1.0f);
                 }
@@ -212,7 +212,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
                     break;
                 }               
             }
-            if (Global.Instance.newPlayer.uid != 0)
+            if (Global.Instance.newPlayer.accountId != 0)
             {
                 UIManager.instance.OpenWindow(UIViewType.UI_CONTINUOSLOGIN);
             }
@@ -236,7 +236,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
 
         SaveInfoAndClose();
 
-        gameId.text = "ID: " + Global.Instance.newPlayer.uid;
+        gameId.text = "ID: " + Global.Instance.newPlayer.accountId;
         UI_Main.Instance.ParticleSpecialEffectPlay(true);
     }
 
@@ -299,7 +299,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
             nDiamond = DataManager.Instance.GetGlobalVarInt("DiamondsNumForModifyUserInfo");
             saveChanges.transform.GetChild(3).GetComponent<UILabel>().text = nDiamond.ToString();
             titleLabel.text = "玩家信息";
-            gameId.text = "ID: " + Global.Instance.newPlayer.uid;
+            gameId.text = "ID: " + Global.Instance.newPlayer.accountId;
             gameId.gameObject.SetActive(true);
             okBtn.transform.GetChild(1).GetComponent<UILabel>().text = "关闭";
             // Remove must come before Add, or both OnOk and Hide would fire on a single click.

@@ -221,7 +221,7 @@ public class UI_PublicActive : UIWindow
 		// Both claim handlers add their reward to Diamond while playing the gold effect.
 		Debug.LogError("Don't get here!!!!!!!!!");
 		GoldAnimation(go);
-		Global.Instance.newPlayer.diamondNum += (int)Global.Instance.newPlayer.ActivityData.LoginGold;
+		Global.Instance.newPlayer.diamondNum += (int)Global.Instance.newPlayer.activityAttribute.TodayLoginGoldReward;
 		GoldNum.ShowNumber((int)Global.Instance.newPlayer.gold);
 		DiamondNum.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
 		RefreshButtonOnlineState(go,false);
@@ -232,7 +232,7 @@ public class UI_PublicActive : UIWindow
 	{
 		Debug.LogError("Don't get here!!!!!!!!!");
 		GoldAnimation(go);
-		Global.Instance.newPlayer.diamondNum += (int)Global.Instance.newPlayer.ActivityData.ReturnGold;
+		Global.Instance.newPlayer.diamondNum += (int)Global.Instance.newPlayer.activityAttribute.GetOnlineGold;
 		GoldNum.ShowNumber((int)Global.Instance.newPlayer.gold);
 		DiamondNum.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
 		RefreshButtonOnlineState(go,false);
@@ -244,7 +244,7 @@ public class UI_PublicActive : UIWindow
 		// With no network both claim rows show the offline state whatever the reward amounts are.
 		if(Global.Instance.IsNetworkReachability())
 		{
-			if((int)Global.Instance.newPlayer.ActivityData.LoginGold>0)
+			if((int)Global.Instance.newPlayer.activityAttribute.TodayLoginGoldReward>0)
 			{
 				RefreshButtonOnlineState(Grid.FindChild("2").gameObject,true);
 			}
@@ -252,7 +252,7 @@ public class UI_PublicActive : UIWindow
 			{
 				RefreshButtonOnlineState(Grid.FindChild("2").gameObject,false);
 			}
-			if((int)Global.Instance.newPlayer.ActivityData.ReturnGold>0)
+			if((int)Global.Instance.newPlayer.activityAttribute.GetOnlineGold>0)
 			{
 				RefreshButtonOnlineState(Grid.FindChild("3").gameObject,true);
 			}
@@ -333,13 +333,13 @@ public class UI_PublicActive : UIWindow
 	private void ShowBoatGameObject(int level)
 	{
 		bool isFound = false;
-		if(SubmarineManager.Instance.GetCurSubmarineAttrib().IsHas)
+		if(SubmarineManager.Instance.GetCurSubmarineAttrib().upgradingLocked)
 		{
 			
 			BoatGameObject.transform.GetChild(3).GetChild(1).GetChild(0).gameObject.SetActive(false);
 			BoatGameObject.transform.GetChild(3).GetChild(1).GetChild(3).gameObject.SetActive(true);
 			BoatGameObject.transform.GetChild(3).GetComponent<UIButton>().enabled = true;
-			BoatGameObject.transform.GetChild(3).GetChild(1).GetChild(3).GetChild(2).GetComponent<UILabel>().text = SubmarineManager.Instance.GetCurSubmarineAttrib().IsBought?"前往查看":"前往租借";
+			BoatGameObject.transform.GetChild(3).GetChild(1).GetChild(3).GetChild(2).GetComponent<UILabel>().text = SubmarineManager.Instance.GetCurSubmarineAttrib().unlockedForever?"前往查看":"前往租借";
 		}
 		else
 		{

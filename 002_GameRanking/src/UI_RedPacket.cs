@@ -115,14 +115,14 @@ public partial class UI_RedPacket : UIWindow
 		this.weChatIdWidget.gameObject.SetActive(!flag);
 		this.totalValueWidget.gameObject.SetActive(flag);
 		this.rewardedValueWidget.gameObject.SetActive(!flag);
-		ActivityAttrib activity = Global.Instance.newPlayer.RedPacketActivity;
+		ActivityAttrib activity = Global.Instance.newPlayer.activityAttribute;
 		// ActivityId 0 means no activity, so the time labels are cleared.
 		if (activity.ActivityId != 0)
 		{
-			this.releaseTimeLabel.text = "红包发放时间:" + activity.ReleaseTime.ToString("yyyy/M/d") + "[FFFF00] " + activity.ReleaseTime.ToString("HH:mm") + "[-]";
+			this.releaseTimeLabel.text = "红包发放时间:" + activity.RedPacketEndTime.ToString("yyyy/M/d") + "[FFFF00] " + activity.RedPacketEndTime.ToString("HH:mm") + "[-]";
 			// Sign-up closes SignUpDeadlineMinutes before release; the offset is subtracted from
 			// ReleaseTime.
-			this.deadlineLabel.text = "提交截止时间" + activity.ReleaseTime.AddMinutes(-1.0 * (double)NetLogic.Instance.SignUpDeadlineMinutes).ToString("yyyy/M/d") + "[FFFF00] " + activity.ReleaseTime.AddMinutes(-1.0 * (double)NetLogic.Instance.SignUpDeadlineMinutes).ToString("HH:mm") + "[-]";
+			this.deadlineLabel.text = "提交截止时间" + activity.RedPacketEndTime.AddMinutes(-1.0 * (double)NetLogic.Instance.SignUpDeadlineMinutes).ToString("yyyy/M/d") + "[FFFF00] " + activity.RedPacketEndTime.AddMinutes(-1.0 * (double)NetLogic.Instance.SignUpDeadlineMinutes).ToString("HH:mm") + "[-]";
 			string text = DataManager.Instance.GetStringFormat("red_maxusertip");
 			if (text.Contains("{0}"))
 			{
@@ -155,7 +155,7 @@ public partial class UI_RedPacket : UIWindow
 		case ItemPageType.RedPacketInfo:
 			// Order matters: the condition parse may disable the button, then signed-up and ended
 			// states override it with their own labels.
-			if (DateTime.Now <= activity.ReleaseTime)
+			if (DateTime.Now <= activity.RedPacketEndTime)
 			{
 				setGetRedPBtn(true);
 				this.getRedPacketBtn.transform.GetChild(0).GetComponent<UILabel>().text = "抢QQ红包";
@@ -166,7 +166,7 @@ public partial class UI_RedPacket : UIWindow
 				setGetRedPBtn(false);
 				this.getRedPacketBtn.transform.GetChild(0).GetComponent<UILabel>().text = "已报名";
 			}
-			if (DateTime.Now > activity.ReleaseTime)
+			if (DateTime.Now > activity.RedPacketEndTime)
 			{
 				setGetRedPBtn(false);
 				this.getRedPacketBtn.transform.GetChild(0).GetComponent<UILabel>().text = "活动已结束";
@@ -175,7 +175,7 @@ public partial class UI_RedPacket : UIWindow
 		case ItemPageType.RewardPlayerList:
 			setGetRedPBtn(true);
 			this.getRedPacketBtn.transform.GetChild(0).GetComponent<UILabel>().text = "复制微信号";
-			ParseRewardPlayerList(activity.RewardPlayers);
+			ParseRewardPlayerList(activity.RedPacketUserList);
 			break;
 		}
 		this.itemGrid.Reposition();
@@ -366,7 +366,7 @@ public partial class UI_RedPacket : UIWindow
 						component.text = string.Format(DataManager.Instance.GetStringFormat("red_speed_skill_times"), array3[1]);
 						component4.spriteName = "fish_paot_peisu1";
 						num2 = int.Parse(array3[1]);
-						current = (int)player.RedPacketActivity.SpeedSkillTimes;
+						current = (int)player.activityAttribute.SpeedSkillTimes;
 						if (num2 <= current)
 						{
 							component2.value = 1f;
@@ -380,7 +380,7 @@ public partial class UI_RedPacket : UIWindow
 						component.text = string.Format(DataManager.Instance.GetStringFormat("red_chongfeng_skill_times"), array3[1]);
 						component4.spriteName = "fish_icon_chongfengex_a";
 						num2 = int.Parse(array3[1]);
-						current = (int)player.RedPacketActivity.ChargeSkillTimes;
+						current = (int)player.activityAttribute.ChargeSkillTimes;
 						if (num2 <= current)
 						{
 							component2.value = 1f;
@@ -395,7 +395,7 @@ public partial class UI_RedPacket : UIWindow
 						component4.spriteName = "flsh_shop_jb_h";
 						num2 = int.Parse(array3[1]);
 						// Counts only recharge since the activity started, floored at zero.
-						current = (int)player.rechargeDiamond - (int)player.RedPacketActivity.StartRechargedValue;
+						current = (int)player.rechargeDiamond - (int)player.activityAttribute.StartRechargedValue;
 						current = ((current <= 0) ? 0 : current);
 						if (num2 <= current)
 						{
@@ -453,7 +453,7 @@ public partial class UI_RedPacket : UIWindow
 						component.text = string.Format(DataManager.Instance.GetStringFormat("red_submarine_fishscore"), array3[1]);
 						component4.spriteName = "ship";
 						num2 = int.Parse(array3[1]);
-						current = (int)(float)SubmarineManager.Instance.GetCurSubmarineAttrib().FishScore;
+						current = (int)(float)SubmarineManager.Instance.GetCurSubmarineAttrib().sbAddition;
 						if (num2 <= current)
 						{
 							component2.value = 1f;
@@ -467,7 +467,7 @@ public partial class UI_RedPacket : UIWindow
 						component.text = string.Format(DataManager.Instance.GetStringFormat("red_submarine_updatepoint"), array3[1]);
 						component4.spriteName = "ship";
 						num2 = int.Parse(array3[1]);
-						current = (int)SubmarineManager.Instance.GetCurSubmarineAttrib().UpdatePoint;
+						current = (int)SubmarineManager.Instance.GetCurSubmarineAttrib().sbAuto;
 						if (num2 <= current)
 						{
 							component2.value = 1f;
@@ -660,12 +660,12 @@ public partial class UI_RedPacket : UIWindow
 		if (this.curPageType == ItemPageType.RedPacketInfo)
 		{
 			this.commitWnd.SetActive(true);
-			ActivityAttrib activity = Global.Instance.newPlayer.RedPacketActivity;
-			this.activityEndTimeLabel.text = string.Format(DataManager.Instance.GetStringFormat("red_activityendtime"), activity.ReleaseTime.ToString("yyyy/M/d") + "[FFFF00] " + activity.ReleaseTime.ToString("HH:mm") + "[-]");
+			ActivityAttrib activity = Global.Instance.newPlayer.activityAttribute;
+			this.activityEndTimeLabel.text = string.Format(DataManager.Instance.GetStringFormat("red_activityendtime"), activity.RedPacketEndTime.ToString("yyyy/M/d") + "[FFFF00] " + activity.RedPacketEndTime.ToString("HH:mm") + "[-]");
 		}
 		if (this.curPageType == ItemPageType.RewardPlayerList)
 		{
-			ActivityAttrib activity2 = Global.Instance.newPlayer.RedPacketActivity;
+			ActivityAttrib activity2 = Global.Instance.newPlayer.activityAttribute;
 			Platform.Instance.CallCopyText(activity2.WeChatId);
 		}
 	}
@@ -698,7 +698,7 @@ public partial class UI_RedPacket : UIWindow
 		UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "提交成功，审核通过后会及时将你加入红包发放群，请在发放时间前登录等待！");
 		CloseCommitWnd();
 		// Button state follows the IsSignedUp flag, not the success call alone.
-		if (Global.Instance.newPlayer.RedPacketActivity.IsSignedUp)
+		if (Global.Instance.newPlayer.activityAttribute.IsSignedUp)
 		{
 			setGetRedPBtn(false);
 			this.getRedPacketBtn.transform.GetChild(0).GetComponent<UILabel>().text = "已报名";

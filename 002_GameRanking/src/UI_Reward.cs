@@ -108,7 +108,7 @@ public partial class UI_Reward : UIWindow
     {
         // Each entry of mGetBottles drives one cell of mRewards by index, so the array must not be
         // longer than the 16 cells built in Init.
-        int[] starArr = Global.Instance.newPlayer.bottleAttrib.mGetBottles;
+        int[] starArr = Global.Instance.newPlayer.bottleAttrib.RewardOneStar;
 
         int starNums = 0;
         for (int i = 0; i < starArr.Length; i++)
@@ -207,18 +207,18 @@ public partial class UI_Reward : UIWindow
 			return;
 		}
 		
-		string labelStr = messageLable [0] + data.mActivitiesName;
+		string labelStr = messageLable [0] + data.ActivityName;
 		labelStr += 
 			messageLable [1] + 
-			data.mActivitiesStartTimeData.ToString ("yyyy年M月d日H时");
+			data.BeginTime.ToString ("yyyy年M月d日H时");
 		
 		labelStr += 
 			messageLable [2] + 
-			data.mActivitiesEndTimeData.ToString ("yyyy年M月d日H时") + 
+			data.EndTime.ToString ("yyyy年M月d日H时") + 
 			messageLable [3];
 		
 		mLabel_active.text = labelStr;
-		mLabel_time.text = "活动时间：" + data.mActivitiesStartTimeData.ToString ("yyyy/M/d") + "~" + data.mActivitiesEndTimeData.ToString ("yyyy/M/d");
+		mLabel_time.text = "活动时间：" + data.BeginTime.ToString ("yyyy/M/d") + "~" + data.EndTime.ToString ("yyyy/M/d");
 
         mRewardTitle.GetChild(0).GetComponent<UILabel>().text = "[0A3260]一等奖[-]\n[FF0000]" + data.mRewardFirst + "[-]";
         mRewardTitle.GetChild(1).GetComponent<UILabel>().text = "[0A3260]二等奖[-]\n[FF0000]" + data.mRewardSecond + "[-]";
@@ -236,9 +236,9 @@ public partial class UI_Reward : UIWindow
         // mIsRecharge == 0 shows mSurplus as money with two decimals. Otherwise it is shown as a
         // count followed by mActivitiesname.
         if (data.mIsRecharge == 0)
-			mLabel_active2.text = string.Format ("[FF0000]{0}元+额外{1}元[-]", data.mSurplus.ToString ("f2"), Global.Instance.newPlayer.bottleAttrib.mOnceRecharge);
+			mLabel_active2.text = string.Format ("[FF0000]{0}元+额外{1}元[-]", data.GoldValue.ToString ("f2"), Global.Instance.newPlayer.bottleAttrib.mOnceRecharge);
 		else
-			mLabel_active2.text = string.Format ("[FF0000]{0}个[-][3030FF]{1}[-]", data.mSurplus, data.mActivitiesname);
+			mLabel_active2.text = string.Format ("[FF0000]{0}个[-][3030FF]{1}[-]", data.GoldValue, data.PicName);
 		
 	}
 
@@ -254,10 +254,10 @@ public partial class UI_Reward : UIWindow
 		// Only the money case shows a message board. In the other case the text is built but never
 		// displayed.
 		if (data.mIsRecharge == 0) {
-			txt = data.mSurplus.ToString ("f2") + "元 [8080FF]" + data.mActivitiesname + "[-]";
+			txt = data.GoldValue.ToString ("f2") + "元 [8080FF]" + data.PicName + "[-]";
 			UI_MessageBoard.Instance.ShowMessageBoard ("累积" + txt, IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Solid, 2, 0, true);
 		} else
-            txt = data.mSurplus + "个 [8080FF]" + data.mActivitiesname + "[-]";
+            txt = data.GoldValue + "个 [8080FF]" + data.PicName + "[-]";
 	}
 	
 	//兑换按钮
@@ -283,7 +283,7 @@ public partial class UI_Reward : UIWindow
 	//得到获得宝箱数量
 	public int  GetStarsNum()
 	{
-        int[] starArr = Global.Instance.newPlayer.bottleAttrib.mGetBottles;
+        int[] starArr = Global.Instance.newPlayer.bottleAttrib.RewardOneStar;
 		
 		int starNums = 0;
 		for (int i=0;i< starArr.Length;i++)
@@ -301,11 +301,11 @@ public partial class UI_Reward : UIWindow
         BottleAttrib data = Global.Instance.newPlayer.bottleAttrib;
 		// The integer cast happens before "/ 10 * 10", so the amount is rounded down to a whole
 		// ten. For example, 37.8 + 5 = 42.8, which gives 42, then 40.
-		mRewardGolds = (int)((float)data.mSurplus + (float)Global.Instance.newPlayer.bottleAttrib.mOnceRecharge) / 10 * 10;
+		mRewardGolds = (int)((float)data.GoldValue + (float)Global.Instance.newPlayer.bottleAttrib.mOnceRecharge) / 10 * 10;
         // The red packet value is the part of mSurplus above mRewardGolds, multiplied by
         // mRewardRatio. Because mRewardGolds also includes mOnceRecharge, this can come out
         // negative.
-        mRedpacketValue = (int)(((float)data.mSurplus - mRewardGolds) * DataManager.Instance.bottleControl.mRewardRatio);
+        mRedpacketValue = (int)(((float)data.GoldValue - mRewardGolds) * DataManager.Instance.bottleControl.mRewardRatio);
         mLabel_phoneNum.text = "￥" + mRewardGolds + "元";
         mLabel_hbValue.text = mRedpacketValue.ToString();
 	}
@@ -370,7 +370,7 @@ public partial class UI_Reward : UIWindow
     {
         BottleAttrib acd = Global.Instance.newPlayer.bottleAttrib;
         int index = 0;
-        foreach (RedPacketUserItem record in acd.mRecords)
+        foreach (RedPacketUserItem record in acd.m_listRedPacketItem)
         {
             // At most maxRewarder (20) records are shown, because only that many rows are made in
             // InitRewarderList.
@@ -393,7 +393,7 @@ public partial class UI_Reward : UIWindow
                 info.GetChild(0).GetChild(0).GetComponent<UISprite>().spriteName = "fish_phb_wg1_" + (index + 1);
             }
 
-            int vipLevel = DataManager.Instance.GetVipLevel(record.uid);
+            int vipLevel = DataManager.Instance.GetVipLevel(record.RechargeValue);
             if (vipLevel > 0)
             {
                 info.GetChild(1).gameObject.SetActive(true);
@@ -407,7 +407,7 @@ public partial class UI_Reward : UIWindow
             info.GetChild(2).GetComponent<UILabel>().text = record.tel;
             info.GetChild(3).GetComponent<UILabel>().text = record.act_rev + "/" + record.exchange;
             // A non-empty prize_value replaces the computed "expected revenue" text.
-            info.GetChild(4).GetComponent<UILabel>().text = "￥" + record.expect_rev.ToString("f2") + acd.mActivitiesname;
+            info.GetChild(4).GetComponent<UILabel>().text = "￥" + record.RewardMoney.ToString("f2") + acd.PicName;
             if (record.prize_value != null && record.prize_value.Length > 0)
             {
                 info.GetChild(4).GetComponent<UILabel>().text = record.prize_value;
@@ -415,7 +415,7 @@ public partial class UI_Reward : UIWindow
 
             // guid is cast to int before the compare, so guids beyond the int range wrap and will
             // not match as expected.
-            if (record.order == (int)Global.Instance.newPlayer.accountId)
+            if (record.UserId == (int)Global.Instance.newPlayer.accountId)
             {
                 tempRewarder.GetComponent<UISprite>().spriteName = "fish_dm_hj_1";
             }
@@ -564,7 +564,7 @@ public partial class UI_ScreenshotShare : UIWindow
     {
         shareContent = DataManager.Instance.GetGlobalVarString("DefaultShareContent");
         // The Tencent share button is hidden on the 360 channel.
-        if (Global.Instance.gChannel == ThirdPlatformType.Platform_QH360)
+        if (Global.Instance.mPlatformType == ThirdPlatformType.Platform_QH360)
         {
             mBtnTxShare.SetActive(false);
         }

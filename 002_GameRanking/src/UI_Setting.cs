@@ -7,7 +7,7 @@ public class UI_Setting : UIWindow
     public UIBtnExt btn_ExitGame;
     static UI_Setting _instance;
 
-    public static UI_Setting ࠋ
+    public static UI_Setting instance
     {
         get
         {

@@ -17,9 +17,9 @@ public class VersionNumber : MonoBehaviour {
 	public void Init ()
 	{
 		#if UNITY_EDITOR
-        transform.GetComponent<UILabel>().text = "版本号:" + DataManager.Instance.GetGlobalVarString("VersionNum") + "." + Global.mPackageID;
+        transform.GetComponent<UILabel>().text = "版本号:" + DataManager.Instance.GetGlobalVarString("VersionNum") + "." + Global.Instance.appVcode;
 		#else
-        transform.GetComponent<UILabel>().text = "版本号:" + DataManager.Instance.GetGlobalVarString("VersionNum") + "." + Global.mPackageID;
+        transform.GetComponent<UILabel>().text = "版本号:" + DataManager.Instance.GetGlobalVarString("VersionNum") + "." + Global.Instance.appVcode;
 		#endif
 	}
 

@@ -19,18 +19,18 @@ public class WeaponListAttrib : ISerializable
     /// <summary>
     /// 解除锁定的方式，默认Nona，不锁定
     /// </summary>
-    public ObscuredInt isRent = (ObscuredInt)0;
+    public ObscuredInt UnlockMode = (ObscuredInt)0;
     /// <summary>
     /// 解除道具的时间
     /// </summary>
-    public System.DateTime unlockDateTime;
+    public System.DateTime UnlockTime;
     /// <summary>
     /// 倒计时小时数
     /// </summary>
-    public ObscuredFloat rentLength;
+    public ObscuredFloat UnlockHours;
 
     //上次购买的时间戳
-    public ObscuredFloat lastSeconds;
+    public ObscuredFloat UsedTime;
 
     public WeaponListAttrib()
     {
@@ -52,14 +52,14 @@ public class WeaponListAttrib : ISerializable
                 // The enum is read back using the type of the current field, so WeaponType's
                 // values must stay compatible with older saves.
                 weaponType = (WeaponType)info.GetValue("WETP", weaponType.GetType());
-                isRent = (ObscuredInt)info.GetInt32("UNMDE");
-                unlockDateTime = (System.DateTime)info.GetValue("UNTIMM", unlockDateTime.GetType());
-                rentLength = (ObscuredFloat)info.GetSingle("ULTIHOU");
+                UnlockMode = (ObscuredInt)info.GetInt32("UNMDE");
+                UnlockTime = (System.DateTime)info.GetValue("UNTIMM", UnlockTime.GetType());
+                UnlockHours = (ObscuredFloat)info.GetSingle("ULTIHOU");
             }
             if (version >= 2)
             {
-                // Saves written as version 1 leave lastSeconds at 0.
-                lastSeconds = (ObscuredFloat)info.GetSingle("WLAUEDTME");
+                // Saves written as version 1 leave UsedTime at 0.
+                UsedTime = (ObscuredFloat)info.GetSingle("WLAUEDTME");
             }
         }
         catch (Exception e)
@@ -79,9 +79,9 @@ public class WeaponListAttrib : ISerializable
         // Raise this together with a new "version >= N" block in the constructor.
         info.AddValue("version", 2);
         info.AddValue("WETP", this.weaponType);
-        info.AddValue("UNMDE", this.isRent);
-        info.AddValue("UNTIMM", this.unlockDateTime);
-        info.AddValue("ULTIHOU", this.rentLength);
-        info.AddValue("WLAUEDTME", this.lastSeconds);
+        info.AddValue("UNMDE", this.UnlockMode);
+        info.AddValue("UNTIMM", this.UnlockTime);
+        info.AddValue("ULTIHOU", this.UnlockHours);
+        info.AddValue("WLAUEDTME", this.UsedTime);
     }
 }

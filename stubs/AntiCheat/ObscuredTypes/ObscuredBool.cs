@@ -7,7 +7,7 @@ using CodeStage.AntiCheat.Detectors;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredBool : IEquatable<ObscuredBool>
+    public struct ObscuredBool
     {
         static byte cryptoKey = 215;
 
@@ -39,8 +39,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator bool(ObscuredBool value) { return value.Value; }
 
         public override string ToString() { return Value.ToString(); }
-        public bool Equals(ObscuredBool other) { return Value == other.Value; }
-        public override bool Equals(object obj) { return obj is ObscuredBool o && Equals(o); }
+        public override bool Equals(object obj) { return obj is ObscuredBool o && Value == o.Value; }
         public override int GetHashCode() { return Value.GetHashCode(); }
     }
 }

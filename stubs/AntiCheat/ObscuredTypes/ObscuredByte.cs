@@ -7,7 +7,7 @@ using CodeStage.AntiCheat.Detectors;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredByte : IEquatable<ObscuredByte>
+    public struct ObscuredByte
     {
         static byte cryptoKey = 105;
 
@@ -36,8 +36,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator byte(ObscuredByte value) { return value.Value; }
 
         public override string ToString() { return Value.ToString(); }
-        public bool Equals(ObscuredByte other) { return Value == other.Value; }
-        public override bool Equals(object obj) { return obj is ObscuredByte o && Equals(o); }
+        public override bool Equals(object obj) { return obj is ObscuredByte o && Value == o.Value; }
         public override int GetHashCode() { return Value.GetHashCode(); }
     }
 }

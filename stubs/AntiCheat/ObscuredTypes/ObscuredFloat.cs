@@ -7,7 +7,7 @@ using CodeStage.AntiCheat.Detectors;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredFloat : IEquatable<ObscuredFloat>
+    public struct ObscuredFloat
     {
         static int cryptoKey = 230887;
 
@@ -39,8 +39,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator float(ObscuredFloat value) { return value.Value; }
 
         public override string ToString() { return Value.ToString(); }
-        public bool Equals(ObscuredFloat other) { return Value.Equals(other.Value); }
-        public override bool Equals(object obj) { return obj is ObscuredFloat o && Equals(o); }
+        public override bool Equals(object obj) { return obj is ObscuredFloat o && Value.Equals(o.Value); }
         public override int GetHashCode() { return Value.GetHashCode(); }
     }
 }

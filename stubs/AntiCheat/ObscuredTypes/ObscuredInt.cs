@@ -7,7 +7,7 @@ using CodeStage.AntiCheat.Detectors;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredInt : IEquatable<ObscuredInt>
+    public struct ObscuredInt
     {
         static int cryptoKey = 444444;
 
@@ -37,13 +37,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static implicit operator ObscuredInt(int value) { return new ObscuredInt(value); }
         public static implicit operator int(ObscuredInt value) { return value.Value; }
-        public static ObscuredInt operator ++(ObscuredInt input) { return new ObscuredInt(input.Value + 1); }
-        public static ObscuredInt operator --(ObscuredInt input) { return new ObscuredInt(input.Value - 1); }
 
         public override string ToString() { return Value.ToString(); }
-        public string ToString(string format) { return Value.ToString(format); }
-        public bool Equals(ObscuredInt other) { return Value == other.Value; }
-        public override bool Equals(object obj) { return obj is ObscuredInt o && Equals(o); }
+        public override bool Equals(object obj) { return obj is ObscuredInt o && Value == o.Value; }
         public override int GetHashCode() { return Value.GetHashCode(); }
     }
 }

@@ -7,7 +7,7 @@ using CodeStage.AntiCheat.Detectors;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredShort : IEquatable<ObscuredShort>
+    public struct ObscuredShort
     {
         static short cryptoKey = 214;
 
@@ -36,8 +36,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator short(ObscuredShort value) { return value.Value; }
 
         public override string ToString() { return Value.ToString(); }
-        public bool Equals(ObscuredShort other) { return Value == other.Value; }
-        public override bool Equals(object obj) { return obj is ObscuredShort o && Equals(o); }
+        public override bool Equals(object obj) { return obj is ObscuredShort o && Value == o.Value; }
         public override int GetHashCode() { return Value.GetHashCode(); }
     }
 }

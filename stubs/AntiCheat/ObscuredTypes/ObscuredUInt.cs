@@ -7,7 +7,7 @@ using CodeStage.AntiCheat.Detectors;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredUInt : IEquatable<ObscuredUInt>
+    public struct ObscuredUInt
     {
         static uint cryptoKey = 240513u;
 
@@ -36,8 +36,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator uint(ObscuredUInt value) { return value.Value; }
 
         public override string ToString() { return Value.ToString(); }
-        public bool Equals(ObscuredUInt other) { return Value == other.Value; }
-        public override bool Equals(object obj) { return obj is ObscuredUInt o && Equals(o); }
+        public override bool Equals(object obj) { return obj is ObscuredUInt o && Value == o.Value; }
         public override int GetHashCode() { return Value.GetHashCode(); }
     }
 }
