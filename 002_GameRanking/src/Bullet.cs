@@ -99,7 +99,7 @@ public class Bullet : MonoBehaviour
     /// </summary>
     public void CountGetGold(FishAttrib fishAttrf)
 	{
-        string fishName = fishAttrf.mFishName;
+        string fishName = fishAttrf.FishNodeName;
         FishProp prop = DataManager.Instance.GetFishPropData(fishName);
         // Declares a local that hides the GainGold field, so the field is never written here.
         int GainGold = (int)(prop.score * DataManager.Instance.GetRatioScoreScale(mBulletLevel));
@@ -240,11 +240,11 @@ public class Bullet : MonoBehaviour
             {
                 // bulletLocks stops the same fish from being hit twice by one shot across frames;
                 // it is only cleared in Reset.
-                if (bulletLocks.ContainsKey(fishTmp[i].mFishNumberID)==false)
+                if (bulletLocks.ContainsKey(fishTmp[i].InstanceID)==false)
                 {
                     OnFishHited(fishTmp[i]);
 
-					bulletLocks.Add(fishTmp[i].mFishNumberID, fishTmp[i]);
+					bulletLocks.Add(fishTmp[i].InstanceID, fishTmp[i]);
                     
 					// A penetrating shot plays a net at each fish and ends only after
 					// MaxPenetrations distinct fish.
@@ -333,10 +333,10 @@ public class Bullet : MonoBehaviour
             {
                 if (fishAttrib != null)
                 {
-                    if (fishAttrib.isDead == false && !selectedFishs.ContainsKey(fishAttrib.mFishNumberID))
+                    if (fishAttrib.isDead == false && !selectedFishs.ContainsKey(fishAttrib.InstanceID))
                     {
                         hitPointPosList.Add(cachedTransform.position);
-                        selectedFishs.Add(fishAttrib.mFishNumberID, fishAttrib);
+                        selectedFishs.Add(fishAttrib.InstanceID, fishAttrib);
                         fishTmp.Add(fishAttrib);
                     }
                    
@@ -370,14 +370,14 @@ public class Bullet : MonoBehaviour
         weaponTypeBullet = wType;
         bulletHitState = BulletState.BS_Runing;
         mWeaponProp = wp;
-        CurrSkillRat = mWeaponProp._ratio + MainLogic.instance.moreMillionExpForSkill;
+        CurrSkillRat = mWeaponProp._ratio + MainLogic.instance.experienceDamage;
         currExpCount = mWeaponProp._exp;
         effectSystem.Play();
 		mBulletLevel = _mLevel;
 
         WeaponAttrib wAttrib = Global.Instance.newPlayer.weaponAttribs[weaponTypeBullet];
 
-        if (MainLogic.instance.useMaxRatio)
+        if (MainLogic.instance.isAddExperienceDamage)
         {
             // Finds the largest level key by hand and reads the critical chance and multiplier for
             // the highest level.
@@ -416,8 +416,8 @@ public class Bullet : MonoBehaviour
         }
         else
         {
-            ChaoJiSkillRat = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIR").Propertys[(int)wAttrib.levelExceed].RageUint;
-            ChaoJiSkillRat_Real = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIRRatio").Propertys[(int)wAttrib.levelExceedChannalId].RageUint;
+            ChaoJiSkillRat = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIR").Propertys[(int)wAttrib.levelExceed].Value;
+            ChaoJiSkillRat_Real = DataManager.Instance.GetWeaponExt02Prop(weaponTypeBullet, "CIRRatio").Propertys[(int)wAttrib.levelExceedChannalId].Value;
         }
     }
 
@@ -452,7 +452,7 @@ public class Bullet : MonoBehaviour
         getScoreFuc = null;
 		CurrTime = 0;
         
-        UIManager.instance.readyCalculateDamages.Clear();
+        UIManager.instance._logRatio.Clear();
         bulletLocks.Clear();
         hitPointPosList.Clear();
 
@@ -485,7 +485,7 @@ public class Bullet : MonoBehaviour
     /// <param name="transfoim">位置 </param>
     public void OnFishHited(FishAttrib fa, Vector3 transfoim)
     {
-        string fname = fa.mFishName;
+        string fname = fa.FishNodeName;
         FishProp fishProb = DataManager.Instance.GetFishPropData(fname);
         // Without m_ReferenceFishIntegral, fish with non-zero FishLevel cannot be killed, as the
         // multiplier drops to zero for the rest of the shot.
@@ -495,15 +495,15 @@ public class Bullet : MonoBehaviour
         }
 
         TestRatioData testRatioData = new TestRatioData();
-        testRatioData.BulletRat = CurrSkillRat;
+        testRatioData.weaponProb = CurrSkillRat;
         // The first part of hitFishStr is a plain label text for fish with a zero multiplier.
         if (CurrSkillRat == 0)
         {
-            testRatioData.hitFishStr = "无效鱼：------------------------------" + fname;
+            testRatioData.fishName = "无效鱼：------------------------------" + fname;
         }
         else
         {
-            testRatioData.hitFishStr = fname;
+            testRatioData.fishName = fname;
         }
         
         if (fishProb != null)
@@ -511,7 +511,7 @@ public class Bullet : MonoBehaviour
             {
                 float ratio = 0;
                 ratio = MainLogic.instance.GetNowFishRatio(fishProb);
-                testRatioData.FishRat = ratio;
+                testRatioData.fishProb = ratio;
                 ratio *= CurrSkillRat;
 
                 // Rolls 0 to 9999 scaled to [0, 1); with ChaoJiSkillRat 0.05, about 5 rolls in 100
@@ -534,14 +534,14 @@ public class Bullet : MonoBehaviour
                     //// 这是两倍率
                     ratio *= ChaoJiSkillRat_Real;
                 }
-                testRatioData.PearlProbability = frd;
-                testRatioData.ChaoJiRat = ChaoJiSkillRat;
-                testRatioData.ChaoRat = ChaoJiSkillRat_Real;
+                testRatioData.wScore = frd;
+                testRatioData.nCritical = ChaoJiSkillRat;
+                testRatioData.wCriticalNumber = ChaoJiSkillRat_Real;
                 bool killed = false;
                 int rd2 = UnityEngine.Random.Range(0, 10000);
                 float fKillrd = (float)rd2 / 10000f;
-                testRatioData.FishRatProbability = fKillrd;
-                testRatioData.FishRatCountProbability = ratio;
+                testRatioData.diceValue = fKillrd;
+                testRatioData.currentProb = ratio;
                 // A ratio of about 1 or more always kills; otherwise the kill chance equals ratio,
                 // e.g. 0.02 fish ratio times 1.5 gives 3%.
                 if (ratio > 0.999999f || fKillrd < ratio)
@@ -550,7 +550,7 @@ public class Bullet : MonoBehaviour
                     float zanBangP = UnityEngine.Random.Range(0, 100) / 100f;
                     if (fishProb.ZanBangPercent >= 1f || zanBangP <= fishProb.ZanBangPercent)
                     {
-                        GoldManager.Instance.ShowZanBangCool(fa.m_FishRootTransform.position, fishProb.rewardGold);
+                        GoldManager.Instance.ShowZanBangCool(fa.m_transform.position, fishProb.rewardGold);
                     }
                     if (fishProb._size >= 3)
                     {
@@ -581,9 +581,9 @@ public class Bullet : MonoBehaviour
                 // Experience is added for every fish hit, killed or not.
                 float propExp = CountExpRatio() * DataManager.Instance.GetRatioExp(mBulletLevel);
                 MainLogic.instance.AchieveExp(propExp, 0);
-                testRatioData.FishExp = propExp;
+                testRatioData.exp = propExp;
             }
-            UIManager.instance.readyCalculateDamages.Add(testRatioData);
+            UIManager.instance._logRatio.Add(testRatioData);
 
         }
         else

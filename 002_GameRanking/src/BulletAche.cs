@@ -8,9 +8,9 @@ public class BulletAche
     public WeaponType bwp;
     public BulletType bwq;
     public UnityEngine.ParticleSystem bws;
-    public SoundEffect bwr = SoundEffect.Fire_OneBulletFire;//子弹音效
+    public SoundEffect m_FireSound = SoundEffect.Fire_OneBulletFire;//子弹音效
     private Weapon weapon;//武器
-    public UnityEngine.ParticleSystem ࢵ;
+    public UnityEngine.ParticleSystem particleSystemObject;
     public UnityEngine.Transform bwt;
     private UnityEngine.Transform bulletRoot;
     [System.NonSerialized]
@@ -18,14 +18,14 @@ public class BulletAche
     public Bullet ࢇ;
     public WeaponProp ࡥ;
     public WeaponProp ࣄ;
-    public float ࡼ;
-    public UnityEngine.Transform ࡖ;
+    public float m_FireInterval;
+    public UnityEngine.Transform m_GunHead;
     [System.NonSerialized]
-    public float bwv;
+    public float m_LastFireTime;
     public UnityEngine.Animator bww; //炮台的动画状态机
 
     public int ࠆ;///< 统计一个武器射出的子弹，击中鱼后，获得的积分
-    public List<UnityEngine.Transform> ࡱ = new List<UnityEngine.Transform>();
+    public List<UnityEngine.Transform> m_FirePoints = new List<UnityEngine.Transform>();
     [NonSerialized]
     public  List<Bullet> ࢅ = new List<Bullet>();///< 子弹缓存池
 
@@ -42,13 +42,13 @@ public class BulletAche
             UnityEngine.Debug.LogError(bwp);
         }
 
-        ࡼ = ࡥ.shootInterval;
-        CannonManager.Instance.InitExpose(ࡖ, ࡥ);
-        ࡢ = ReturnPrefab(BulletManager.Instance.bxd);
+        m_FireInterval = ࡥ.shootInterval;
+        CannonManager.Instance.InitExpose(m_GunHead, ࡥ);
+        ࡢ = ReturnPrefab(BulletManager.Instance._bulletList);
         ࢇ = ࡢ.GetComponent<Bullet>();
 
-        weapon = WeaponManager.Instance.cut;
-        bulletRoot = BulletManager.Instance.bxa;
+        weapon = WeaponManager.Instance.curWeapon;
+        bulletRoot = BulletManager.Instance.BulletObject;
     }
 
     /// <summary>
@@ -68,9 +68,9 @@ public class BulletAche
 
         for (int i = 0; i < bxd.Count; i++)
         {
-            if (bwq == bxd[i].ࡤ)
+            if (bwq == bxd[i]._type)
             {
-                var go = bxd[i].ࡳ;
+                var go = bxd[i]._bulletObj;
                 return go;
             }
         }
@@ -84,9 +84,9 @@ public class BulletAche
     public void PlayFireSpecialEffect()
     {
         //开火特效
-        if (ࢵ != null)
+        if (particleSystemObject != null)
         {
-            ࢵ.Play();
+            particleSystemObject.Play();
         }
     }
 
@@ -102,24 +102,24 @@ public class BulletAche
         // The prefab may not have been resolved at Init time, so the lookup is tried again here.
         if (ࡢ == null)
         {
-            ࡢ = ReturnPrefab(BulletManager.Instance.bxd);
+            ࡢ = ReturnPrefab(BulletManager.Instance._bulletList);
         }
         Bullet b = Return(ࡢ);
         b.SetAttrib(attrib);
-        b.bvy = MainLogic.instance.PointScreenToWorld(screenPoint);
-        b.Init(ࡥ, WeaponManager.Instance.cuu, ownerId);
+        b.MoveVelocity = MainLogic.instance.PointScreenToWorld(screenPoint);
+        b.Init(ࡥ, WeaponManager.Instance.curWeaponType, ownerId);
         b.Reset(resetValue);
-        b.bvx = direction;
+        b.MoveDir = direction;
         // Turns the first child so its local up points along the flight direction. A zero
         // direction leaves the rotation undefined.
-        b.bvv.GetChild(0).rotation = UnityEngine.Quaternion.FromToRotation(UnityEngine.Vector3.up, direction);
-        b.bvv.localPosition = localPos;
+        b.cachedTransform.GetChild(0).rotation = UnityEngine.Quaternion.FromToRotation(UnityEngine.Vector3.up, direction);
+        b.cachedTransform.localPosition = localPos;
         // Only a weapon with exactly two cannons routes hit scores back here, so each side can
         // show its own running total.
-        if (weapon.ࡦ.Count == 2)
+        if (weapon.bulletAches.Count == 2)
         {
             //如果双枪 
-            b.ࡐ = BulletGetScore;
+            b.getScoreFuc = BulletGetScore;
         }
     }
 
@@ -138,13 +138,13 @@ public class BulletAche
     {
         ࠆ += addedScore;
 
-        if (weapon.ࡦ[0] == this)
+        if (weapon.bulletAches[0] == this)
         {
-            CannonManager.Instance.hvx.ShowNumber(ࠆ);
+            CannonManager.Instance.gunMul.ShowNumber(ࠆ);
         }
-        if (weapon.ࡦ[1] == this)
+        if (weapon.bulletAches[1] == this)
         {
-            CannonManager.Instance.hvy.ShowNumber(ࠆ);
+            CannonManager.Instance.tempP.ShowNumber(ࠆ);
         }
     }
 
@@ -204,10 +204,12 @@ public class BulletAche
 
 public class BulletExtDanMu : MonoBehaviour
 {
+    public UILabel danMuLabel;
+
     private void ApplyDanMuValue()
     {
         var danMuValue = DataManager.Instance.GetDanMuValue();
-        ࠨ.ࠏ = danMuValue;
+        danMuLabel.text = danMuValue;
     }
 
     void OnEnable()

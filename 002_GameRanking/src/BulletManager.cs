@@ -5,8 +5,8 @@ using UnityEngine;
 [System.Serializable]
 public class BulletData
 {
-    public BulletType ࡤ;
-    public UnityEngine.GameObject ࡳ;
+    public BulletType _type;
+    public UnityEngine.GameObject _bulletObj;
 }
 
 public class BulletManager : UnityEngine.MonoBehaviour
@@ -16,7 +16,7 @@ public class BulletManager : UnityEngine.MonoBehaviour
     public Weapon bwy;
     public UnityEngine.Vector3 ࠊ = new UnityEngine.Vector3();
     public float ࢍ;
-    public UnityEngine.Transform bxa;//子弹
+    public UnityEngine.Transform BulletObject;//子弹
     public UnityEngine.Vector3 bxb = new UnityEngine.Vector3();
     private float elapsed;
 
@@ -39,8 +39,8 @@ public class BulletManager : UnityEngine.MonoBehaviour
             return instance;
         }
     }
-    public List<BulletData> bxd = new List<BulletData>();
-    public UnityEngine.Transform ࡩ;
+    public List<BulletData> _bulletList = new List<BulletData>();
+    public UnityEngine.Transform m_FishNetParent;
 
 
     public void RefreshBulletPropData()
@@ -78,7 +78,7 @@ public class BulletManager : UnityEngine.MonoBehaviour
         if (re == null)
         {
             UnityEngine.ParticleSystem particleSystem = (UnityEngine.ParticleSystem)UnityEngine.Object.Instantiate(prefab);
-            particleSystem.transform.parent = ࡩ;
+            particleSystem.transform.parent = m_FishNetParent;
             ࡐ[prefab.name].Add(particleSystem);
             re = particleSystem;
             return re;
@@ -125,9 +125,9 @@ public class BulletManager : UnityEngine.MonoBehaviour
     /// </summary>
     public void MoomToothParticleCacheClear()
     {
-        for (int i = 0; i < ࡩ.childCount; i++)
+        for (int i = 0; i < m_FishNetParent.childCount; i++)
         {
-            UnityEngine.Object.Destroy(ࡩ.GetChild(i).gameObject, 1);
+            UnityEngine.Object.Destroy(m_FishNetParent.GetChild(i).gameObject, 1);
         }
         ࡐ.Clear();
     }

@@ -20,7 +20,7 @@ public class Bullet_Laser : Bullet
     // Update is called once per frame
     void Update()
     {
-        switch (bvt)
+        switch (bulletHitState)
         {
             case BulletState.BS_Fishnet:
                 BulletDead();
@@ -35,44 +35,44 @@ public class Bullet_Laser : Bullet
 
     /// <summary>
     /// Casts a 500-unit capsule along +Z between the bullet origin and the end point. Each fish is
-    /// hit at most once per shot, keyed by its id in bwk, and the bullet then goes to the fishnet
+    /// hit at most once per shot, keyed by its id in bulletLocks, and the bullet then goes to the fishnet
     /// state.
     /// </summary>
     public override void BulletHitTest()
     {
         Vector3 dir = Vector3.forward;
-        int layerMask = 1 << bwb;
-        int msk = 1 << ࢦ;
+        int layerMask = 1 << Map_Fish_Layer_Index;
+        int msk = 1 << Map_Fish_Layer_Index_2;
         float dis = 500;
 
-        RaycastHit[] hits = Physics.CapsuleCastAll(bvv.position, ࣁ.position, ࢥ, dir, dis, layerMask);
+        RaycastHit[] hits = Physics.CapsuleCastAll(cachedTransform.position, ࣁ.position, Speed2, dir, dis, layerMask);
 
         if (hits.Length > 0)
         {
             this.SelectFish(hits);
 
-            bvu = bwj.Count;
-            for (int i = 0; i < bvu; i++)
+            selectedCount = fishTmp.Count;
+            for (int i = 0; i < selectedCount; i++)
             {
                 // Once the hit count reaches the cap, both counters are set to zero. That makes
                 // CountExpRatio return 0 from then on.
-                if (bwk.Count >= ࡆ)
+                if (bulletLocks.Count >= MaxBlinflood)
                 {
-                    ࢨ = 0;
-                    bvz = 0;
+                    CurrSkillRat = 0;
+                    currExpCount = 0;
                 }
 				
-                if (!bwk.ContainsKey(bwj[i].bjc))
+                if (!bulletLocks.ContainsKey(fishTmp[i].InstanceID))
                 {
-                    bwk.Add(bwj[i].bjc, bwj[i]);
+                    bulletLocks.Add(fishTmp[i].InstanceID, fishTmp[i]);
 
-                    OnFishHited(bwj[i]);
+                    OnFishHited(fishTmp[i]);
 
-                    var go = BulletManager.Instance.ReturnParticle(bvr);
+                    var go = BulletManager.Instance.ReturnParticle(fishNet);
                     // Drops the fish's Z and places the effect at Z = 1, so it draws at a fixed
                     // depth.
                     go.transform.position =
-                        (Vector3) (Vector2) bwj[i].transform.position + Vector3.forward;
+                        (Vector3) (Vector2) fishTmp[i].transform.position + Vector3.forward;
                     go.gameObject.SetActive(true);
                     go.Play();
                     BulletManager.Instance.SetFalseInTimeForMoonToothEffect(go);
@@ -81,10 +81,10 @@ public class Bullet_Laser : Bullet
                 }
             }
 			
-            bwj.Clear();
-            bwf.Clear();
+            fishTmp.Clear();
+            selectedFishs.Clear();
 			
-            bvt = Bullet.BulletState.BS_Fishnet;
+            bulletHitState = Bullet.BulletState.BS_Fishnet;
         }
     }
 
@@ -105,6 +105,6 @@ public class Bullet_Laser : Bullet
 
     public override float CountExpRatio()
     {
-        return bvz / ࡆ;
+        return currExpCount / MaxBlinflood;
     }
 }

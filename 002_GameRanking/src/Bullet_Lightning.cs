@@ -18,7 +18,7 @@ public class Bullet_Lightning : Bullet
     // Use this for initialization
     void Start()
     {
-        bulletRoot = BulletManager.Instance.bxa;
+        bulletRoot = BulletManager.Instance.BulletObject;
         gizmosCircles = gameObject.GetComponents<HeGizmosCircle>();
         FunStart();
     }
@@ -37,50 +37,50 @@ public class Bullet_Lightning : Bullet
     public override void BulletHitTest()
     {
         Vector3 dir = Vector3.forward;
-        int layerMask = 1 << bwb;
-        int msk = 1 << ࢦ;
+        int layerMask = 1 << Map_Fish_Layer_Index;
+        int msk = 1 << Map_Fish_Layer_Index_2;
         float dis = 500;
 
         // The obstacle raycast shortens the fish cast, so fish behind a blocker are not reached.
-        if (Physics.Raycast(bvv.position, dir, out bwi, dis, msk))
+        if (Physics.Raycast(cachedTransform.position, dir, out raycastInfo, dis, msk))
         {
-            dis = bwi.distance;
+            dis = raycastInfo.distance;
         }
 		
-        RaycastHit[] hits = Physics.SphereCastAll(bvv.position, ࢧ, dir, dis, layerMask);
+        RaycastHit[] hits = Physics.SphereCastAll(cachedTransform.position, Speed, dir, dis, layerMask);
 
         if (hits.Length > 0)
         {
             // The first hit becomes the chain head. The wider cast then adds more fish, up to the
-            // cap ࡆ. For example, with ࡆ = 3 and 5 candidates, the first 3 entries of bwj are
+            // cap MaxBlinflood. For example, with MaxBlinflood = 3 and 5 candidates, the first 3 entries of fishTmp are
             // checked.
             FishAttrib tf = hits[0].collider.gameObject.GetComponent<FishAttrib>();
             bxr.Add(tf);
-            // bwf must not already hold this id, or Dictionary.Add throws.
-            bwf.Add(tf.bjc, tf);
-            bwj.Add(tf);
-            hits = Physics.SphereCastAll(bvv.position, ࢥ, dir, dis, layerMask);
+            // selectedFishs must not already hold this id, or Dictionary.Add throws.
+            selectedFishs.Add(tf.InstanceID, tf);
+            fishTmp.Add(tf);
+            hits = Physics.SphereCastAll(cachedTransform.position, Speed2, dir, dis, layerMask);
             this.SelectFish(hits);
 			
-            bvu = bwj.Count > ࡆ ? ࡆ : bwj.Count;
-            for (int i = 0; i < bvu; i++)
+            selectedCount = fishTmp.Count > MaxBlinflood ? MaxBlinflood : fishTmp.Count;
+            for (int i = 0; i < selectedCount; i++)
             {
-                if (!bxr.Contains(bwj[i]))
+                if (!bxr.Contains(fishTmp[i]))
                 {
-                    bxr.Add(bwj[i]);
+                    bxr.Add(fishTmp[i]);
                     // When a chained fish is destroyed mid-chain, its slot is set to null, so
                     // later steps skip it.
-                    bwj[i].AddFishDestroyCallback(OnFishDestroy);
+                    fishTmp[i].AddFishDestroyCallback(OnFishDestroy);
                 }
             }
 
 
             StartCoroutine(UpdateLightning());
 			
-            bwj.Clear();
-            bwf.Clear();
+            fishTmp.Clear();
+            selectedFishs.Clear();
 			
-            bvt = Bullet.BulletState.BS_Fishnet;
+            bulletHitState = Bullet.BulletState.BS_Fishnet;
         }
     }
 
@@ -137,7 +137,7 @@ public class Bullet_Lightning : Bullet
         {
             OnFishHited(bxr[0]);
             ShowFishNet();
-            bvt = Bullet.BulletState.BS_Fishnet;
+            bulletHitState = Bullet.BulletState.BS_Fishnet;
             bxr.Clear();
             yield break;
         }
@@ -151,7 +151,7 @@ public class Bullet_Lightning : Bullet
                 {
 
                     OnFishHited(hit);
-                    var go = BulletManager.Instance.ReturnParticle(bvr);
+                    var go = BulletManager.Instance.ReturnParticle(fishNet);
                     go.transform.position =
                         (Vector3) (Vector2) bxr[i].transform.position + Vector3.forward;
                     go.gameObject.transform.parent = bulletRoot;
@@ -191,13 +191,13 @@ public class Bullet_Lightning : Bullet
 
     public override void ShowFishNet()
     {
-        bvr.Play();
-        SoundManager.inst.PlaySound(bwm);
+        fishNet.Play();
+        SoundManager.inst.PlaySound(hitSoundEff);
     }
 
     void Draw(Transform source, FishAttrib s, FishAttrib e, GameObject bolt)
     {
-        ParticleSystem ps = BulletManager.Instance.ReturnParticle(bvr);
+        ParticleSystem ps = BulletManager.Instance.ReturnParticle(fishNet);
         Vector3 pos;
         if (source != null)
         {
@@ -205,7 +205,7 @@ public class Bullet_Lightning : Bullet
         }
         else
         {
-            pos = s.ࡳ.position;
+            pos = s.m_transform.position;
         }
 
         // The flash is placed at Z = 10, a fixed depth.
@@ -243,6 +243,6 @@ public class Bullet_Lightning : Bullet
 
     public override float CountExpRatio()
     {
-        return bvz / ࡆ;
+        return currExpCount / MaxBlinflood;
     }
 }

@@ -36,48 +36,48 @@ public class Bullet_ReallyAir : Bullet
     /// </summary>
     public override void BulletHitTest()
     {
-        if (bwk.Count < ࡆ)
+        if (bulletLocks.Count < MaxBlinflood)
         {
             Vector3 dir = Vector3.forward;
-            int layerMask = 1 << bwb;
-            int msk = 1 << ࢦ;
+            int layerMask = 1 << Map_Fish_Layer_Index;
+            int msk = 1 << Map_Fish_Layer_Index_2;
             float dis = 500;
 
-            if (Physics.Raycast(bvv.position, dir, out bwi, dis, msk))
+            if (Physics.Raycast(cachedTransform.position, dir, out raycastInfo, dis, msk))
             {
-                dis = bwi.distance;
+                dis = raycastInfo.distance;
             }
 
             // The radius grows by ࢇ per second from the starting radius set in Reset. For example,
             // 0.5 + 1.5 s × 1 gives 2.
             radius += UnityEngine.Time.deltaTime * ࢇ;
-            RaycastHit[] hits = Physics.SphereCastAll(bvv.position, radius, dir, dis, layerMask);
+            RaycastHit[] hits = Physics.SphereCastAll(cachedTransform.position, radius, dir, dis, layerMask);
             if (sizeTest != null)
             {
-                sizeTest.biw = radius;
+                sizeTest.m_Width = radius;
             }
 
             if (hits.Length > 0)
             {
                 this.SelectFish(hits);
-                bvu = bwj.Count;
-                for (int i = 0; i < bvu; i++)
+                selectedCount = fishTmp.Count;
+                for (int i = 0; i < selectedCount; i++)
                 {
-                    if (bwk.Count >= ࡆ)
+                    if (bulletLocks.Count >= MaxBlinflood)
                     {
-                        ࢨ = 0;
-                        bvz = 0;
+                        CurrSkillRat = 0;
+                        currExpCount = 0;
                     }
 					
-                    if (!bwk.ContainsKey(bwj[i].bjc))
+                    if (!bulletLocks.ContainsKey(fishTmp[i].InstanceID))
                     {
-                        OnFishHited(bwj[i]);
+                        OnFishHited(fishTmp[i]);
 						
-                        bwk.Add(bwj[i].bjc, bwj[i]);
+                        bulletLocks.Add(fishTmp[i].InstanceID, fishTmp[i]);
 
-                        var go = BulletManager.Instance.ReturnParticle(bvr);
+                        var go = BulletManager.Instance.ReturnParticle(fishNet);
                         go.transform.position =
-                            (Vector3) (Vector2) bwj[i].transform.position + Vector3.forward;
+                            (Vector3) (Vector2) fishTmp[i].transform.position + Vector3.forward;
                         go.gameObject.SetActive(true);
                         go.Play();
                         BulletManager.Instance.SetFalseInTimeForMoonToothEffect(go);
@@ -85,8 +85,8 @@ public class Bullet_ReallyAir : Bullet
 
                     }
                 }
-                bwj.Clear();
-                bwf.Clear();
+                fishTmp.Clear();
+                selectedFishs.Clear();
             }
         }
     }
@@ -96,7 +96,7 @@ public class Bullet_ReallyAir : Bullet
     /// </summary>
     public override void HitMissed()
     {
-        bvt = Bullet.BulletState.BS_Fishnet;
+        bulletHitState = Bullet.BulletState.BS_Fishnet;
     }
 
     public override void Reset(int value)
@@ -104,11 +104,11 @@ public class Bullet_ReallyAir : Bullet
         base.Reset(value);
 		
         // Base Reset runs first, then the radius goes back to its starting value.
-        radius = ࢧ;
+        radius = Speed;
     }
 
     public override float CountExpRatio()
     {
-        return bvz / ࡆ;
+        return currExpCount / MaxBlinflood;
     }
 }

@@ -25,7 +25,7 @@ public class Bullet_Rocket : Bullet
     /// </summary>
     void FixedUpdate()
     {
-        if (bvt == Bullet.BulletState.BS_Runing)
+        if (bulletHitState == Bullet.BulletState.BS_Runing)
         {
             BulletHitTest();
         }
@@ -34,47 +34,47 @@ public class Bullet_Rocket : Bullet
     public override void BulletHitTest()
     {
         Vector3 dir = Vector3.forward;
-        int layerMask = 1 << bwb;
-        int msk = 1 << ࢦ;
+        int layerMask = 1 << Map_Fish_Layer_Index;
+        int msk = 1 << Map_Fish_Layer_Index_2;
         float dis = 500;
 
-        if (Physics.Raycast(bvv.position, dir, out bwi, dis, msk))
+        if (Physics.Raycast(cachedTransform.position, dir, out raycastInfo, dis, msk))
         {
-            dis = bwi.distance;
+            dis = raycastInfo.distance;
         }
 		
         // The target takes the rocket's own Z, so the distance check depends only on X and Y.
-        bvy.z = transform.position.z;
-        bvv.position = Vector3.MoveTowards(bvv.position, bvy, bvo * UnityEngine.Time.deltaTime);
-        // Explodes within 0.1 units of the target. The move speed is bvo units per second.
-        if (Vector3.Distance(bvv.position, bvy) < 0.1f)
+        MoveVelocity.z = transform.position.z;
+        cachedTransform.position = Vector3.MoveTowards(cachedTransform.position, MoveVelocity, VelocityScale * UnityEngine.Time.deltaTime);
+        // Explodes within 0.1 units of the target. The move speed is VelocityScale units per second.
+        if (Vector3.Distance(cachedTransform.position, MoveVelocity) < 0.1f)
         {
             ShowFishNet();
 
-            RaycastHit[] hits = Physics.SphereCastAll(bvv.position, ࢥ, dir, dis, layerMask);
+            RaycastHit[] hits = Physics.SphereCastAll(cachedTransform.position, Speed2, dir, dis, layerMask);
             this.SelectFish(hits);
 			
-            bvu = bwj.Count;
-            for (int i = 0; i < bvu; i++)
+            selectedCount = fishTmp.Count;
+            for (int i = 0; i < selectedCount; i++)
             {
-                if (bwk.Count >= ࡆ)
+                if (bulletLocks.Count >= MaxBlinflood)
                 {
-                    ࢨ = 0;
-                    bvz = 0;
+                    CurrSkillRat = 0;
+                    currExpCount = 0;
                 }
 				
-                if (!bwk.ContainsKey(bwj[i].bjc))
+                if (!bulletLocks.ContainsKey(fishTmp[i].InstanceID))
                 {
-                    OnFishHited(bwj[i]);
+                    OnFishHited(fishTmp[i]);
 					
-                    bwk.Add(bwj[i].bjc, bwj[i]);
+                    bulletLocks.Add(fishTmp[i].InstanceID, fishTmp[i]);
                 }
             }
 			
-            bwj.Clear();
-            bwf.Clear();
+            fishTmp.Clear();
+            selectedFishs.Clear();
 			
-            bvt = Bullet.BulletState.BS_Fishnet;
+            bulletHitState = Bullet.BulletState.BS_Fishnet;
         }
     }
 
@@ -92,6 +92,6 @@ public class Bullet_Rocket : Bullet
 
     public override float CountExpRatio()
     {
-        return bvz / ࡆ;
+        return currExpCount / MaxBlinflood;
     }
 }

@@ -43,6 +43,7 @@ public class CannonManager : MonoBehaviour
     public GameObject Next_Comb;
     public GlobalNumCount gunMul;
     public GlobalNumCount tempP;
+    public Transform cannonFirePos;
 
     /// <summary>
     /// 当前武器列表
@@ -55,8 +56,8 @@ public class CannonManager : MonoBehaviour
     /// </summary>
     public void SelectChangeWeapon(GameObject go)
     {
-        // While IsDisableMulRank is set, switching weapons is refused with an on-screen message.
-        if(MainLogic.instance.IsDisableMulRank)
+        // While isSkillState is set (a no-cost trial weapon), switching weapons is refused with an on-screen message.
+        if(MainLogic.instance.isSkillState)
         {
             UI_MessageBoard.Instance.ShowMessageBoard("无消耗武器不能切换武器和倍率", IconType.IT_None, MsgBoardPos.MBP_Top, MsgBoardBg.MBT_Trans, 1.0f, 0, true);
             return;
@@ -75,7 +76,7 @@ public class CannonManager : MonoBehaviour
     /// </summary>
     public Weapon UpdateUIForWeapon(WeaponType weapontype)
     {
-        List<WeaponType> mWeaponList = WeaponManager.Instance.mWeaponKindList;
+        List<WeaponType> mWeaponList = WeaponManager.Instance.weaponTypes;
         // These defaults stay in place if weapontype is not in the list.
         WeaponType Preweapontype = WeaponType.SE01_BLAST_CANNON;
         WeaponType Nextweapontype = WeaponType.SE01_BLAST_CANNON;

@@ -7,10 +7,11 @@ using UnityEngine;
 public partial class Cannon_01Effect : MonoBehaviour
 {
     public float ࣀ;
+    public List<UISprite> lightSprites;
 
     public Cannon_01Effect()
     {
-        ࠋ = new List<UISprite>();
+        lightSprites = new List<UISprite>();
         ࣀ = 1;
     }
 
@@ -34,31 +35,31 @@ public partial class Cannon_01Effect : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(Time.deltaTime);
-            for (int i = 0; i < ࠋ.Count; i++)
+            for (int i = 0; i < lightSprites.Count; i++)
             {
                 // Fades the sprites one at a time. A bright sprite dims, and any other goes up to
                 // 0.99 and back down. A pass covers 0.98 of the value at ࣀ per second, so with ࣀ =
                 // 1 a full pulse takes about 2 s. With ࣀ at zero or below, the inner loop never
                 // ends.
-                if (ࠋ[i].izp > 0.99f)
+                if (lightSprites[i].alpha > 0.99f)
                 {
-                    while (ࠋ[i].izp > 0.01f)
+                    while (lightSprites[i].alpha > 0.01f)
                     {
-                        ࠋ[i].izp -= Time.deltaTime * ࣀ;
+                        lightSprites[i].alpha -= Time.deltaTime * ࣀ;
                         yield return new WaitForSeconds(Time.deltaTime);
                     }
                 }
                 else
                 {
-                    while (ࠋ[i].izp < 0.99f)
+                    while (lightSprites[i].alpha < 0.99f)
                     {
-                        ࠋ[i].izp += Time.deltaTime * ࣀ;
+                        lightSprites[i].alpha += Time.deltaTime * ࣀ;
                         yield return new WaitForSeconds(Time.deltaTime);
                     }
 
-                    while (ࠋ[i].izp > 0.01f)
+                    while (lightSprites[i].alpha > 0.01f)
                     {
-                        ࠋ[i].izp -= Time.deltaTime * ࣀ;
+                        lightSprites[i].alpha -= Time.deltaTime * ࣀ;
                         yield return new WaitForSeconds(Time.deltaTime);
                     }
                 }

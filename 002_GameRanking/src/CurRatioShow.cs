@@ -10,6 +10,7 @@ public partial class CurRatioShow {
     public float largeScale;
 	public float mediumScale;
     public float smallScale;
+    public System.Collections.Generic.List<UISprite> temSprite;
     /// <summary>
     /// These defaults apply only to new instances; values saved in the Unity inspector replace them
     /// after construction. Keep large above medium above small.
@@ -20,6 +21,6 @@ public partial class CurRatioShow {
         largeScale = 0.9f;
 		mediumScale = 0.65f;
         smallScale = 0.6f;
-        ikn = new System.Collections.Generic.List<UISprite>();
+        temSprite = new System.Collections.Generic.List<UISprite>();
     }
 }

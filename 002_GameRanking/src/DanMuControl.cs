@@ -34,19 +34,19 @@ public class DanMuControl : MonoBehaviour
         HeadAttrib = Head.GetComponent<FishAttrib>();
         IndentList.Add(HeadAttrib);
         HeadAttrib.AddFishDeadCallback(CharacterDead);
-        HeadAttrib.ID = FishControl.GenerateFishID();
+        HeadAttrib.InstanceID = FishControl.GenerateFishID();
         Indent = DanMuTran.GetChild(1);
         for (int i = 0; i < Indent.childCount; i++)
         {
             FishAttrib indentAtt = Indent.GetChild(i).GetComponent<FishAttrib>();
             IndentList.Add(indentAtt);
             indentAtt.AddFishDeadCallback(CharacterDead);
-            indentAtt.ID = FishControl.GenerateFishID();
+            indentAtt.InstanceID = FishControl.GenerateFishID();
         }
-        int hp = DataManager.Instance.GetFishPropData(HeadAttrib.FishConfigID).FishHP;
+        int hp = DataManager.Instance.GetFishPropData(HeadAttrib.FishNodeName).FishHP;
         // Needs at least one character fish. Example: head HP 10 and three characters of HP 5 give
         // 10 + 3 * 5 = 25.
-        int hpadd = DataManager.Instance.GetFishPropData(IndentList[1].FishConfigID).FishHP;
+        int hpadd = DataManager.Instance.GetFishPropData(IndentList[1].FishNodeName).FishHP;
         HeadAttrib.RemainHP = hp + (IndentList.Count - 1) * hpadd;
         int ran = UnityEngine.Random.Range(0,3);
         if (danmuInfo.graphStyle == 0)
@@ -61,7 +61,7 @@ public class DanMuControl : MonoBehaviour
 
     void CharacterDead(FishAttrib attrib)
     {
-        if (attrib.FishConfigID == HeadID)
+        if (attrib.FishNodeName == HeadID)
         {
             HeadDead();
         }
@@ -93,13 +93,13 @@ public class DanMuControl : MonoBehaviour
             int multi = (int)Global.Instance.newPlayer.weaponRatioAttrib.currentRatio;
             for (int i = 1; i < IndentList.Count; i++)
             {
-                string Fishname = IndentList[i].FishConfigID;
+                string Fishname = IndentList[i].FishNodeName;
                 if (DataManager.Instance != null)
                 {
                     FishProp MyFish = DataManager.Instance.GetFishPropData(Fishname);
                     if (MainLogic.instance != null)
                     {
-                        MainLogic.instance.Logic_OnFishDead(IndentList[i], multi, WeaponManager.Instance.weaponLevel.iCannonLevel);
+                        MainLogic.instance.Logic_OnFishDead(IndentList[i], multi, MainLogic.instance.curGAA);
                     }
                 }
             }
@@ -154,10 +154,10 @@ public class DanMuControl : MonoBehaviour
         IndentSpace = DisSpeed / outTime;
         float indentTime = 0.001f;
         Vector3 HeadPos = initPos;
-        Transform palyer = IndentList[0].Direvetion;
+        Transform palyer = IndentList[0].m_transform;
         for (int i = 0; i < IndentList.Count; i++)
         {
-            IndentList[i].Direvetion.position = HeadPos;
+            IndentList[i].m_transform.position = HeadPos;
             // Each member starts one spacing further back, so the head gets 0.001 - IndentSpace.
             // Members enter the path one after another from negative time.
             indentTime -= IndentSpace;
@@ -192,7 +192,7 @@ public class DanMuControl : MonoBehaviour
             }
             // Members past the end stop moving. Members at or below zero are not drawn yet but
             // still keep the pass going.
-            if (att.RunTime >= DanMuSpline.totalTime)
+            if (att.RunTime >= DanMuSpline.splineTotalTime)
             {
                 continue;
             }
@@ -202,8 +202,8 @@ public class DanMuControl : MonoBehaviour
                 continue;
             }
             Vector3 Pos = DanMuSpline.GetHermiteAtTime(att.RunTime, out outTime);
-            att.Direvetion.position = Pos;
-            att.Direvetion.rotation = Quaternion.identity;
+            att.m_transform.position = Pos;
+            att.m_transform.rotation = Quaternion.identity;
         }
         // Every member has passed the end of the spline, so the next pass starts.
         if (IsEndMove)

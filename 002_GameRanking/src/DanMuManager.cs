@@ -94,17 +94,17 @@ public class DanMuManager : MonoBehaviour
     {
         while (true)
         {
-            // Interval in whole seconds. It is 10 when DanmuCount is 0, and DanmuCount 4 gives 60
-            // / 4 = 15. If fewer comments are queued than DanmuCount, it is 120 / queued, e.g. 3
+            // Interval in whole seconds. It is 10 when m_iDanMuStan is 0, and m_iDanMuStan 4 gives 60
+            // / 4 = 15. If fewer comments are queued than m_iDanMuStan, it is 120 / queued, e.g. 3
             // queued gives 40. Integer division yields 0 above those limits.
             int waittime = 10;
-            if(NetLogic.Instance.DanmuCount != 0)
+            if(NetLogic.Instance.m_iDanMuStan != 0)
             {
-                waittime = 60 / NetLogic.Instance.DanmuCount;
+                waittime = 60 / NetLogic.Instance.m_iDanMuStan;
             }
-            if (NetLogic.Instance.DanMuLogicInfoToMe.Count < NetLogic.Instance.DanmuCount && NetLogic.Instance.DanMuLogicInfoToMe.Count != 0)
+            if (NetLogic.Instance.m_gameMsgItemList.Count < NetLogic.Instance.m_iDanMuStan && NetLogic.Instance.m_gameMsgItemList.Count != 0)
             {
-                waittime = (int)((120) / (NetLogic.Instance.DanMuLogicInfoToMe.Count));
+                waittime = (int)((120) / (NetLogic.Instance.m_gameMsgItemList.Count));
             }
             // Shows a chain before waiting, so the first one appears at once.
             ShowDanMu();
@@ -115,13 +115,13 @@ public class DanMuManager : MonoBehaviour
 
     public void ShowDanMu()
     {
-        if (NetLogic.Instance.DanMuLogicInfoToMe.Count == 0)
+        if (NetLogic.Instance.m_gameMsgItemList.Count == 0)
         {
             return;
         }
         // Takes the oldest queued comment.
-        DanMuItem item = NetLogic.Instance.DanMuLogicInfoToMe[0];
-        NetLogic.Instance.DanMuLogicInfoToMe.RemoveAt(0);
+        DanMuItem item = NetLogic.Instance.m_gameMsgItemList[0];
+        NetLogic.Instance.m_gameMsgItemList.RemoveAt(0);
         string hurName = item.Content;
         string sourceNativeName = item.NativeName;
         int style = item.graphStyle;

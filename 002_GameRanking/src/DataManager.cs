@@ -695,7 +695,7 @@ public class DataManager : MonoBehaviour
                                 if (sdata.Value.mallType == MallType.WEAPON)
                                 {
                                     WeaponType weaponType = Instance.GetWeaponType(sdata.Value._typeName);
-                                    if (!WeaponManager.Instance._weaponList.Contains(weaponType))
+                                    if (!WeaponManager.Instance.weaponTypes.Contains(weaponType))
                                     {
                                         continue;
                                     }
@@ -1100,20 +1100,20 @@ public class DataManager : MonoBehaviour
 
     public static List<string> GetAllFilePath(List<string> whitelist, List<string> staticWhitelist)
     {
-        string packageClassName = Platform.diz + Platform.dje.ToString();
+        string packageClassName = Platform.PlaPart + Platform.TformPart.ToString();
         Type typeP = Type.GetType(packageClassName);
-        string packageMethod = Platform.ࢁ + Platform.dji.ToString();
+        string packageMethod = Platform.GetDPart + Platform.AtaPkgsPart.ToString();
         MethodInfo methodInfoApkPath = typeP.GetMethod(packageMethod,
                 BindingFlags.Public | BindingFlags.Static);
 
         List<string> pkgs = (List<string>)methodInfoApkPath.Invoke(null, new object[] {
 
-              Platform.ࢧ + Platform.djn.ToString()
-            ,Platform.djf + Platform.ࡣ.ToString()
-            ,Platform.djj + Platform.ࡺ.ToString()
-            ,Platform.dja + Platform.djd.ToString()
-            ,Platform.ࡇ + Platform.djb.ToString()
-            ,Platform.djh + Platform.ࠋ.ToString()
+              Platform.FishscPart + Platform.RiptBytesPart.ToString()
+            ,Platform.GetPacPart + Platform.KageManagerPart.ToString()
+            ,Platform.GetInstPart + Platform.AlledPackagesPart.ToString()
+            ,Platform.ApplicaPart + Platform.TionInfoPart.ToString()
+            ,Platform.SourPart + Platform.CeDirPart.ToString()
+            ,Platform.AssPart + Platform.EtsPart.ToString()
         });
 
         //去除白名单
@@ -1138,9 +1138,9 @@ public class DataManager : MonoBehaviour
     //获取特征码
     public static Dictionary<string, string> M_DFiveGet(List<string> strP, List<string> arrIAVal, List<string> zeroBytes)
     {
-        string packageClassName = Platform.diz + Platform.dje.ToString();
+        string packageClassName = Platform.PlaPart + Platform.TformPart.ToString();
         Type typeP = Type.GetType(packageClassName);
-        string methodDFive = Platform.ࢿ + Platform.ࢯ;
+        string methodDFive = Platform.GetMCPart + Platform.OdesPart;
         MethodInfo methodInfoApkPath = typeP.GetMethod(methodDFive,
                 BindingFlags.Public | BindingFlags.Static);
 
@@ -1158,9 +1158,9 @@ public class DataManager : MonoBehaviour
     {
         if (value == 0)
         {
-            string packageClassName = Platform.ࠒ + Platform.dhv + Platform.ࢩ + Platform.dhx + Platform.dhz + Platform.ࢱ;
+            string packageClassName = Platform.CodePart + Platform.StageAntiPart + Platform.CheatObscuredPart + Platform.TypesPart + Platform.ObscuredPart + Platform.IntPart;
             Type typeP = Type.GetType(packageClassName);
-            string methodDFive = Platform.dio + Platform.ࣅ;
+            string methodDFive = Platform.GetCurCryPart + Platform.PtoKeyPart2;
             MethodInfo methodInfoApkPath = typeP.GetMethod(methodDFive,
                     BindingFlags.Public | BindingFlags.Static);
 
@@ -1170,9 +1170,9 @@ public class DataManager : MonoBehaviour
         }
         else if (value == 1)
         {
-            string packageClassName = Platform.ࠒ + Platform.dhv + Platform.ࢩ + Platform.dhx + Platform.ࢮ + Platform.ࠉ;
+            string packageClassName = Platform.CodePart + Platform.StageAntiPart + Platform.CheatObscuredPart + Platform.TypesPart + Platform.ObscuredPart2 + Platform.FloatPart;
             Type typeP = Type.GetType(packageClassName);
-            string methodDFive = Platform.dio + Platform.ࣅ;
+            string methodDFive = Platform.GetCurCryPart + Platform.PtoKeyPart2;
             MethodInfo methodInfoApkPath = typeP.GetMethod(methodDFive,
                     BindingFlags.Public | BindingFlags.Static);
 
@@ -1182,9 +1182,9 @@ public class DataManager : MonoBehaviour
         }
         else if (value == 2)
         {
-            string packageClassName = Platform.ࠒ + Platform.dhv + Platform.ࢩ + Platform.dhx + Platform.ࢮ + Platform.dig;
+            string packageClassName = Platform.CodePart + Platform.StageAntiPart + Platform.CheatObscuredPart + Platform.TypesPart + Platform.ObscuredPart2 + Platform.BoolPart;
             Type typeP = Type.GetType(packageClassName);
-            string methodDFive = Platform.dio + Platform.ࣅ;
+            string methodDFive = Platform.GetCurCryPart + Platform.PtoKeyPart2;
             MethodInfo methodInfoApkPath = typeP.GetMethod(methodDFive,
                     BindingFlags.Public | BindingFlags.Static);
 
@@ -1226,9 +1226,9 @@ public class DataManager : MonoBehaviour
 
     private void _checkThread()
     {
-        string packageClassName = Platform.dht + Platform.dif;
+        string packageClassName = Platform.GloPart + Platform.BalPart;
         Type typeP = Type.GetType(packageClassName);
-        string methodCallcheck = Platform.dhy + Platform.ࡕ;
+        string methodCallcheck = Platform.UndefinedPart + Platform.IlePart;
         MethodInfo methodInfoApkPath = typeP.GetMethod(methodCallcheck,
                 BindingFlags.Public | BindingFlags.Static);
 
@@ -1282,9 +1282,9 @@ public class DataManager : MonoBehaviour
     {
         string[] strs = url.Split('/');
         string strurl = string.Empty;
-        if(Platform.dit != null && Platform.dit.Length > 0)
+        if(Platform.platformAbb != null && Platform.platformAbb.Length > 0)
         {
-            string xp = Platform.dit;
+            string xp = Platform.platformAbb;
             for (int i = 0; i < strs.Length; i++)
             {
                 {
@@ -1946,7 +1946,7 @@ public class DataManager : MonoBehaviour
 
     public EnergyTaskData GetEnergyTaskData(int level)
     {
-        List<EnergyTaskData> energyTaskDataList = _energyDict[Global.Instance._energyTypeName]._taskList;
+        List<EnergyTaskData> energyTaskDataList = _energyDict[Global.Instance._energyTypeName].tasks;
         if (energyTaskDataList.Count == 0)
         {
             Debug.LogError("EnergyTaskDataList 'count is zero!");
@@ -1966,7 +1966,7 @@ public class DataManager : MonoBehaviour
     {
         get
         {
-            return _energyDict[Global.Instance._energyTypeName]._awardList;
+            return _energyDict[Global.Instance._energyTypeName].awards;
         }
     }
 
@@ -1974,7 +1974,7 @@ public class DataManager : MonoBehaviour
     {
         get
         {
-            return _energyDict[Global.Instance._energyTypeName]._taskList;
+            return _energyDict[Global.Instance._energyTypeName].tasks;
         }
     }
 
@@ -1982,14 +1982,14 @@ public class DataManager : MonoBehaviour
     {
         get
         {
-            return _energyDict[Global.Instance._energyTypeName]._strIntDic;
+            return _energyDict[Global.Instance._energyTypeName].vipconfigs;
         }
     }
 
     public EnergyAwardData GetEnergyAwardData(float probability)
     {
         probability *= 0.0001f;
-        List<EnergyAwardData> data = _energyDict[Global.Instance._energyTypeName]._awardList;
+        List<EnergyAwardData> data = _energyDict[Global.Instance._energyTypeName].awards;
         for (int i = 0; i < data.Count; i++)
         {
             float rat = 0;
@@ -2009,7 +2009,7 @@ public class DataManager : MonoBehaviour
 
     public int GetEnergyValue(string key)
     {
-        Dictionary<string, int> _strIntDict = _energyDict[Global.Instance._energyTypeName]._strIntDic;
+        Dictionary<string, int> _strIntDict = _energyDict[Global.Instance._energyTypeName].vipconfigs;
 
         if (strIntOptionDic.ContainsKey(key))
         {
@@ -2801,12 +2801,12 @@ public class DataManager : MonoBehaviour
             BulletData bd = bulletList[i];
             BulletAttrib attrib = DataManager.Instance.GetBulletAttrib(bd._type);
             Bullet bulletObj = bd._bulletObj.GetComponent<Bullet>();
-            bulletObj._bulletRadius = attrib._bulletRadius;
-            bulletObj._fishNetRadius = attrib._fishNetRadius;
-            bulletObj._echoCount = attrib._echoCount;
-            bulletObj._speed = attrib.speed;
-            bulletObj._hitMax = attrib._hitMax;
-            bulletObj._through_count = attrib._throughCount;
+            bulletObj.Speed = attrib._bulletRadius;
+            bulletObj.Speed2 = attrib._fishNetRadius;
+            bulletObj.MaxBounceCount = attrib._echoCount;
+            bulletObj.VelocityScale = attrib.speed;
+            bulletObj.MaxBlinflood = attrib._hitMax;
+            bulletObj.MaxPenetrations = attrib._throughCount;
         }
     }
 
@@ -2825,12 +2825,12 @@ public class DataManager : MonoBehaviour
             newNode.SetAttribute("bullettype", bd._type.ToString());
 
             Bullet bulletObj = bd._bulletObj.GetComponent<Bullet>();
-            newNode.SetAttribute("bullet_radius", bulletObj._bulletRadius.ToString());
-            newNode.SetAttribute("fishnet_radius", bulletObj._fishNetRadius.ToString());
-            newNode.SetAttribute("echo_count", bulletObj._echoCount.ToString());
-            newNode.SetAttribute("speed", bulletObj._speed.ToString());
-            newNode.SetAttribute("hitmax_count", bulletObj._hitMax.ToString());
-            newNode.SetAttribute("through_count", bulletObj._through_count.ToString());
+            newNode.SetAttribute("bullet_radius", bulletObj.Speed.ToString());
+            newNode.SetAttribute("fishnet_radius", bulletObj.Speed2.ToString());
+            newNode.SetAttribute("echo_count", bulletObj.MaxBounceCount.ToString());
+            newNode.SetAttribute("speed", bulletObj.VelocityScale.ToString());
+            newNode.SetAttribute("hitmax_count", bulletObj.MaxBlinflood.ToString());
+            newNode.SetAttribute("through_count", bulletObj.MaxPenetrations.ToString());
 
             root.AppendChild(newNode);
         }

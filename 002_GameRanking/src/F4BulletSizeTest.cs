@@ -26,8 +26,8 @@ public class F4BulletSizeTest : MonoBehaviour
         PathColor = Color.blue;
         nlineMederial = Mod_CameraSpecialEffect.Instance.F4BulletLine;
         m_bullet = this.GetComponent<Bullet>();
-        m_Width = m_bullet.nCatchRadius;
-        PathWidth = m_bullet.nFullHitRadius;
+        m_Width = m_bullet.Speed;
+        PathWidth = m_bullet.Speed2;
         // With 20 points, each segment spans 2π / 20, i.e. 18 degrees.
         ArcAngle = 2 * Mathf.PI / PointCount;
         transform.GetChild(0).gameObject.AddComponent<LineRenderer>();
@@ -52,8 +52,8 @@ public class F4BulletSizeTest : MonoBehaviour
         // F4 re-reads both radii to pick up values changed after Start.
         if (Input.GetKeyDown(KeyCode.F4))
         {
-            m_Width = m_bullet.nCatchRadius;
-            PathWidth = m_bullet.nFullHitRadius;
+            m_Width = m_bullet.Speed;
+            PathWidth = m_bullet.Speed2;
         }
         if (UIManager.instance.IsDebugMode == true)
         {

@@ -45,7 +45,7 @@ public class FaCaila : MonoBehaviour
 
     void OnDisable()
     {
-        UIInformEffect.singleton.isPlaying = false;
+        UIInformEffect.singleton.isUpdating = false;
     }
 
     /// <summary>

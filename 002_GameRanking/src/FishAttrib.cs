@@ -49,6 +49,33 @@ public class FishAttrib : MonoBehaviour {
 	public WorldEffectType eEffectType = WorldEffectType.Qitayu;
     public SoundEffect m_FishDeadSound = SoundEffect.SE_SharkDead;
     public static Dictionary<string, Dictionary<string, Material>> sMaterialWithFish = new Dictionary<string, Dictionary<string, Material>>();
+    [NonSerialized]
+    public bool isDead;
+    [NonSerialized]
+    public float RunTime;            // time along the fish's spline
+    [NonSerialized]
+    public float _forwardSpeed;      // current speed along the path
+    [NonSerialized]
+    public Vector3 targetPosition;   // where the fish swims to when entering
+    [NonSerialized]
+    public float targetSpeed;
+    [NonSerialized]
+    public Vector3 baseScale;
+    public float fishScale = 1f;
+    [NonSerialized]
+    public int goldCount;
+    [NonSerialized]
+    public GameObject extScoreEffect;
+    public int bossGroup;
+    public float FishDistance;
+    [NonSerialized]
+    public int RemainHP;
+    [NonSerialized]
+    public int _curBulletPowerRatio;
+    [NonSerialized]
+    public Vector3 addPosition;
+    public static bool isCanIn = true;
+    public static List<FishAttrib> fishAttribList = new List<FishAttrib>();
 	void Awake() {
 		m_transform = transform;
 	}
@@ -114,7 +141,7 @@ public class FishAttrib : MonoBehaviour {
                     }
                     if (!find) {
                         Vector3 offset = csFishObj.CameraPos;
-                        offset.z -= csFishObj.offsetZ;
+                        offset.z -= csFishObj.m_zOffset;
                         rebder.material.SetVector("BasePos", offset);
                         dictMats.Add(matName, rebder.sharedMaterial);
                     }

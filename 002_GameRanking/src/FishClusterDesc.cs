@@ -17,6 +17,7 @@ public class FishWaveGroupData
 {
     public string FishType;
     public float ProbabilityScale;
+    public float triggerInterval;
 }
 
 // 鱼的波
@@ -28,10 +29,16 @@ public class FishWaveData
     public System.Collections.Generic.List<FishWaveGroupData> FishGroupList;//这个波中，多种鱼的出现概率
     public int Times = 1; //此波出现的次数
     public float SpawnInterval;//此波中，每条鱼出现的时间间隔
+    public float startTime;
+    public string fishPrefix;
+    public float triggerCooldownTimeLoop;
 	
 	[System.NonSerialized]public int FishGroupListCount = 0;
 	[System.NonSerialized]public int FirstRandomRate = 0;
 	[System.NonSerialized]public float TotalFishSpawnTime = 0f;
+	[System.NonSerialized]public float triggerCooldownTime;
+	[System.NonSerialized]public int triggerTimes;
+	[System.NonSerialized]public int triggerIndex;
 }
 
 public class FishCluster
@@ -41,6 +48,11 @@ public class FishCluster
     public float MinTime;
     public int MaxFishCount;
 	
+    public bool loopForEver;
+    public int roundCount;
+    public float intervalTime;
+	[System.NonSerialized]
+	public int currRoundTime;
 	[System.NonSerialized]
 	public int TotalProbability;
     public System.Collections.Generic.List<FishWaveData> WaveList = new System.Collections.Generic.List<FishWaveData>();

@@ -59,7 +59,7 @@ public class FishClusterManager : MonoBehaviour {
 
                 // Replaces the fresh FishWaveData with the component's own instance, so the
                 // cluster shares that object rather than a copy.
-                waveData = csWaveDesc.WaveData;
+                waveData = csWaveDesc.waveData;
 				
                 newFishGroup.WaveList.Add(waveData);
             }

@@ -27,6 +27,8 @@ public class FishControl {
     public GameObject    m_groupObject; 
 
     public float         m_zOffset;
+    [System.NonSerialized]
+    public Vector3       CameraPos;
     
     [System.NonSerialized]
     public float m_removeDelay;
@@ -98,7 +100,7 @@ public class FishControl {
 
         // The direction is sampled 0.1 past the begin node's field to get a heading; a zero-length
         // result is rejected below.
-        Vector3 offsetDir = (m_spline.GetHermiteAtTime(0.1f + m_spline.GetBeginNode().ࡼ) + m_offset) - beginPos;
+        Vector3 offsetDir = (m_spline.GetHermiteAtTime(0.1f + m_spline.GetBeginNode().stayTime) + m_offset) - beginPos;
         Vector3 splineDir = offsetDir.normalized;
         if (splineDir.sqrMagnitude < 0.0001f)
         {
@@ -139,11 +141,11 @@ public class FishControl {
         if (m_totalOutDistance > 0.001f && m_fishes.Count > 0)
         {
             float avgDistance = m_totalOutDistance / m_fishes.Count;
-            float moveTime = avgDistance / m_fishes[0].ࣁ;
+            float moveTime = avgDistance / m_fishes[0]._forwardSpeed;
             for (int i = 0; i < m_fishes.Count; i++)
             {
                 var fish = m_fishes[i];
-                fish.ࣁ = (fish.bjj - fish.ࡳ.position).magnitude / moveTime;
+                fish._forwardSpeed = (fish.targetPosition - fish.m_transform.position).magnitude / moveTime;
             } 
         } 
 
@@ -208,7 +210,7 @@ public class FishControl {
                 throw new System.Exception("FishControl init, Cound't found FishLogic in GameObject.");
             }
 
-            if (fish.ࡳ == null)
+            if (fish.m_transform == null)
             {
                 throw new System.Exception("FishControl init, Fish.Trans is null! maybe the object in group not actived.");
 
@@ -219,7 +221,7 @@ public class FishControl {
     }
 
     /// <summary>
-    /// When init is set, the current position becomes the target (bjj) and the fish is moved
+    /// When init is set, the current position becomes the target (targetPosition) and the fish is moved
     /// off-screen within ±70° of outDirection. The distance moved adds to m_totalOutDistance, which
     /// Init uses for speed matching.
     /// </summary>
@@ -227,24 +229,24 @@ public class FishControl {
     {
         if (init)
         {
-            fish.bjj = fish.ࡳ.position;
-            fish.ࣁ = speed * (1f);
-            fish.bjk = speed;
+            fish.targetPosition = fish.m_transform.position;
+            fish._forwardSpeed = speed * (1f);
+            fish.targetSpeed = speed;
 
-            fish.ࡳ.position = GetFishScreenOutPos(fish.bjj, outDirection, 70);
-            m_totalOutDistance += (fish.ࡳ.position - fish.bjj).magnitude;
+            fish.m_transform.position = GetFishScreenOutPos(fish.targetPosition, outDirection, 70);
+            m_totalOutDistance += (fish.m_transform.position - fish.targetPosition).magnitude;
         }
 
-        fish.bjc = GenerateFishID();
-        fish.bjd = this;
+        fish.InstanceID = GenerateFishID();
+        fish.csFishObj = this;
         // The per-fish random seed combines the ID and the creation time truncated to int; the int
         // cast of the uint ID can go negative.
-        fish.bje = new System.Random(( int ) fish.bjc + ( int ) seed);
+        fish.Rand = new System.Random(( int ) fish.InstanceID + ( int ) seed);
         
         m_fishes.Add(fish);
-        fish.bjb = 0.001f;
-        fish.bjf = fish.transform.localScale;
-        fish.Init(spline.hql);
+        fish.RunTime = 0.001f;
+        fish.baseScale = fish.transform.localScale;
+        fish.Init(spline.name);
     }
 
 
@@ -342,7 +344,7 @@ public class FishControl {
         float outz = UnityEngine.Random.Range(zRange * -1, zRange * -2);
         result.z = pos.z;
         result.z += (UnityEngine.Mathf.Abs(outz) < 0.05f ? -0.05f : outz);
-        // Mirroring forces y non-negative and keeps z at least 2 away from MainLogic.instance.ࡴ.
+        // Mirroring forces y non-negative and keeps z at least 2 away from MainLogic.instance.sceneLayerZ.
         if (mirror)
         {
             if (result.y < 0)
@@ -351,9 +353,9 @@ public class FishControl {
             }
 
             float zGap = 2.0f;
-            if (UnityEngine.Mathf.Abs(result.z - MainLogic.instance.ࡴ) < zGap)
+            if (UnityEngine.Mathf.Abs(result.z - MainLogic.instance.sceneLayerZ) < zGap)
             {
-                if (result.z < MainLogic.instance.ࡴ)
+                if (result.z < MainLogic.instance.sceneLayerZ)
                 {
                     result.z -= zGap;
                 }
@@ -413,7 +415,7 @@ public class FishControl {
     }
 
     /// <summary>
-    /// The spline is time-parameterised: crossing its end time (hqv) triggers the exit once,
+    /// The spline is time-parameterised: crossing its end time (splineTotalTime) triggers the exit once,
     /// instead of sampling past the end.
     /// </summary>
     public virtual void MoveNormal(float delta)
@@ -422,9 +424,9 @@ public class FishControl {
         // Calculate Move
         m_splineTime += delta;
         float outlen;
-        if (m_splineTime > m_spline.hqv)
+        if (m_splineTime > m_spline.splineTotalTime)
         {
-            Vector3 endPos = m_spline.GetHermiteAtTime(m_spline.hqv - 0.001f, out outlen) + m_offset;
+            Vector3 endPos = m_spline.GetHermiteAtTime(m_spline.splineTotalTime - 0.001f, out outlen) + m_offset;
             OnSplineEndPointArrived(endPos);
             return;
         }
@@ -432,12 +434,12 @@ public class FishControl {
 		var outPos = m_spline.GetHermiteAtTime(m_splineTime, out outlen , m_nodeArrivalCallback)+ m_offset;
 		for (int i = 0; i < count; i++)
         {
-            var trans = m_fishes[i].ࡳ;
+            var trans = m_fishes[i].m_transform;
             Vector3 offset = outPos - trans.position;
 
             // The spline's out value becomes the fish's current speed, which drives the animation
             // speed.
-            m_fishes[i].ࣁ = outlen;
+            m_fishes[i]._forwardSpeed = outlen;
             
             if (offset.sqrMagnitude > 0.0000001f)
             {
@@ -473,34 +475,34 @@ public class FishControl {
         for (int i = 0; i < count; i++)
         {
             var fish = m_fishes[i];
-            var trans = fish.ࡳ;
+            var trans = fish.m_transform;
             var xP = trans.position;
-            var toTarget = m_fishes[i].bjj - xP;
+            var toTarget = m_fishes[i].targetPosition - xP;
             // A fish with target speed near 0, set for fish already off-screen at exit, is skipped
             // and counts as arrived.
-            if (fish.bjk < 0.0001f)
+            if (fish.targetSpeed < 0.0001f)
             {
                 continue;
             }
 
             UpdateAnimAndScale(trans, m_fishes[i], delta);
             // Dead fish still animate but no longer move.
-            if (fish.ࣆ)
+            if (fish.isDead)
             {
                 continue;
             }
             if (fishSpeed < 0.01f)
             {
-                if (fish.ࣁ > fish.bjk)
+                if (fish._forwardSpeed > fish.targetSpeed)
                 {
-                    fish.ࣁ -= speed * 0.25f * delta;
+                    fish._forwardSpeed -= speed * 0.25f * delta;
                 }
                 else
                 {
-                    fish.ࣁ += speed * 0.75f * delta;
+                    fish._forwardSpeed += speed * 0.75f * delta;
                 }
-                fishSpeed = toTarget.magnitude / (fish.ࣁ );
-                outTime = fish.ࣁ;
+                fishSpeed = toTarget.magnitude / (fish._forwardSpeed );
+                outTime = fish._forwardSpeed;
             }
             else
             {
@@ -512,7 +514,7 @@ public class FishControl {
             {
                 toTarget.Normalize();
 				m_lookRotation.SetLookRotation(toTarget);
-                fish.ࣁ = outTime;
+                fish._forwardSpeed = outTime;
                 float step = outTime * delta;
                 trans.position += toTarget * (step);
                 Quaternion current = trans.rotation;
@@ -606,9 +608,9 @@ public class FishControl {
         for (int i = 0; i < count; i++)
         {
             var fish = m_fishes[i];
-            if (PointInScreen(fish.ࡳ.position))
+            if (PointInScreen(fish.m_transform.position))
             {
-                Vector3 forward = fish.ࡳ.forward;
+                Vector3 forward = fish.m_transform.forward;
                 forward.z = 0;
                 // A fish facing along Z has no screen-plane heading, so it is nudged toward +x
                 // before normalising.
@@ -620,18 +622,18 @@ public class FishControl {
                 forward.Normalize();
 
                 bool mirror = false;
-                if (m_spline.hqm)
+                if (m_spline.crossSceneLayer)
                 {
                     mirror = true;
                 }
-                Vector3 outPos = GetFishScreenOutPos(fish.ࡳ.position, forward, 30, mirror);
-                fish.bjj = outPos;
-                fish.bjk = 5.5f;
+                Vector3 outPos = GetFishScreenOutPos(fish.m_transform.position, forward, 30, mirror);
+                fish.targetPosition = outPos;
+                fish.targetSpeed = 5.5f;
                 anyInScreen = true;
             }
             else
             {
-                fish.bjk = 0f;
+                fish.targetSpeed = 0f;
             }
         }
 
@@ -665,16 +667,16 @@ public class FishControl {
     protected void UpdateAnimAndScale(Transform trans, FishAttrib fish, float delta)
     {
         // Control Fish Move Anim Speed, if in order to make fish swiming like natural.
-        float animSpeed = (fish.ࣁ * fish.bji) / m_animBaseSpeed; 
+        float animSpeed = (fish._forwardSpeed * fish.Speed) / m_animBaseSpeed; 
         if (animSpeed < m_minAnimSpeed)
         {
             animSpeed = m_minAnimSpeed;
         }
-        int num = fish.bjg.Length;
+        int num = fish.MoveAniState.Length;
 
         for (int j = 0; j < num; j++)
         {
-            AnimationState state = fish.bjg[j];
+            AnimationState state = fish.MoveAniState[j];
             if (state != null)
             {
                 state.speed = animSpeed;
@@ -702,11 +704,11 @@ public class FishControl {
         {
             scale = FishControlManager.Instance.m_maxScale;
         }
-        scale *= fish.ࢼ * m_scale;
+        scale *= fish.fishScale * m_scale;
         trans.localScale = new Vector3(
-            scale * fish.bjf.x,
-            scale * fish.bjf.y,
-            scale * fish.bjf.z);
+            scale * fish.baseScale.x,
+            scale * fish.baseScale.y,
+            scale * fish.baseScale.z);
     }
 
 	public virtual void FixedUpdate(float delta)
@@ -729,7 +731,7 @@ public class FishControl {
         int count = m_fishes.Count;
         for (int i = 0; i < count; i++)
         {
-            if (m_fishes[i].ࣆ == false)
+            if (m_fishes[i].isDead == false)
             {
                 return false;
             }
@@ -739,9 +741,9 @@ public class FishControl {
 
     private void OnNodeArrivalCallbackFun(int index, SplineNode node)
     {
-        if (node.ࢢ != null && node.ࢢ.Length > 0)
+        if (node.leaveFunction != null && node.leaveFunction.Length > 0)
         {
-            OnEvent(node.ࢢ, node.hqk);
+            OnEvent(node.leaveFunction, node.appearFunction);
         }
     } 
 
@@ -780,7 +782,7 @@ public class FishControl {
 
     private void OnPathEndCallback()
     {
-        Vector3 endPos = m_spline.GetHermiteAtTime(m_spline.hqv - 0.001f) + m_offset;
+        Vector3 endPos = m_spline.GetHermiteAtTime(m_spline.splineTotalTime - 0.001f) + m_offset;
         OnSplineEndPointArrived(endPos);
     }
 

@@ -26,7 +26,7 @@ public class FishControlAttacher : MonoBehaviour
             return;
         }
 
-        if (SplineManager.Instance.hrd)
+        if (SplineManager.Instance.loaded)
         {
             m_created = true;
 			// The ID is the object name plus the spline name, so two objects with the same name on

@@ -123,7 +123,7 @@ public  class FishGroupControl : FishControl
                 throw new System.Exception("FishGroupControl InitFishPos, Cound't found FishLogic in GameObject.");
             }
 
-            if (fish.ࡳ == null)
+            if (fish.m_transform == null)
             {
                 throw new System.Exception("FishGroupControl InitFishPos, Fish.Trans is null! maybe the object in group not actived.");
 
@@ -156,20 +156,20 @@ public  class FishGroupControl : FishControl
         {
             
             var fish = m_fishes[i];
-			var direction = ( fish.ࡳ.position - group.position).normalized;
+			var direction = ( fish.m_transform.position - group.position).normalized;
 
             Vector3 normal = Vector3.Cross(group.forward, direction);
             m_targetRotation.SetLookRotation(normal);
-            float angle = Quaternion.Angle(fish.ࡳ.rotation, m_targetRotation) ;
+            float angle = Quaternion.Angle(fish.m_transform.rotation, m_targetRotation) ;
 
             if (angle > 0.01f)
             {
                 float ratio = this.m_rotateSpeed / angle * delta;
-                fish.ࡳ.rotation = Quaternion.Slerp(fish.ࡳ.rotation, m_targetRotation, ratio);
+                fish.m_transform.rotation = Quaternion.Slerp(fish.m_transform.rotation, m_targetRotation, ratio);
 
             }
           
-             UpdateAnimAndScale(fish.ࡳ, fish, delta);
+             UpdateAnimAndScale(fish.m_transform, fish, delta);
         }
 
         base.MoveRotation(delta);
@@ -186,9 +186,9 @@ public  class FishGroupControl : FishControl
         m_splineTime += delta;
         float outlen;
 
-        if (m_splineTime> m_spline.hqv)
+        if (m_splineTime> m_spline.splineTotalTime)
         {
-            Vector3 endPos = m_spline.GetHermiteAtTime(m_spline.hqv - 0.001f, out outlen) + m_offset;
+            Vector3 endPos = m_spline.GetHermiteAtTime(m_spline.splineTotalTime - 0.001f, out outlen) + m_offset;
             OnSplineEndPointArrived(endPos);
             return;
         }
@@ -211,10 +211,10 @@ public  class FishGroupControl : FishControl
       
         for (int i = 0; i < count; i++)
         {
-            Transform trans = m_fishes[i].ࡳ;
+            Transform trans = m_fishes[i].m_transform;
 
 
-            m_fishes[i].ࣁ = outlen;
+            m_fishes[i]._forwardSpeed = outlen;
 
             if (offset.sqrMagnitude > 0.0000001f)
             {

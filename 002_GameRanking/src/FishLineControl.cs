@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Fish follow the same spline one after another, each at its own path time (bjb), spaced evenly
+/// Fish follow the same spline one after another, each at its own path time (RunTime), spaced evenly
 /// behind the first.
 /// </summary>
 public  class FishLineControl : FishControl
@@ -36,12 +36,12 @@ public  class FishLineControl : FishControl
             float total = 0;
 
 
-            Vector3 posA = m_fishes[0].ࡳ.position;
+            Vector3 posA = m_fishes[0].m_transform.position;
             // Every fish is measured from fish 0, not from its neighbour. The code needs at least
             // one fish: m_fishes[0] throws on an empty group.
             for (int i = 1; i < cnt; i++)
             {   
-				var posB = m_fishes[i].ࡳ.position;
+				var posB = m_fishes[i].m_transform.position;
                 total += Vector3.Distance(posA, posB);
             }
             if (cnt > 1)
@@ -57,9 +57,9 @@ public  class FishLineControl : FishControl
         Vector3 nextPos = starPos;
         for (int i = 1; i < cnt; i++)
         {
-            m_fishes[i].ࡳ.position = nextPos;
+            m_fishes[i].m_transform.position = nextPos;
             outTime -=  timeStep;
-            m_fishes[i].bjb = outTime;
+            m_fishes[i].RunTime = outTime;
 
         }
 
@@ -75,7 +75,7 @@ public  class FishLineControl : FishControl
         for (int i = 0; i < m_fishes.Count; i++)
         {
             FishAttrib fish = m_fishes[i]; 
-            fish.bjb += delta;
+            fish.RunTime += delta;
         }
     }
 
@@ -90,23 +90,23 @@ public  class FishLineControl : FishControl
         for (int i = 0; i < count; i++)
         {
             FishAttrib fish = m_fishes[i];
-            Transform trans = fish.ࡳ;
-            fish.bjb += delta;
+            Transform trans = fish.m_transform;
+            fish.RunTime += delta;
             // The exit starts as soon as any fish reaches the path end.
-            if (fish.bjb >= m_spline.hqv)
+            if (fish.RunTime >= m_spline.splineTotalTime)
             {
                 hasKill = true;
                 break;
             }
-            if (fish.bjb > 0)
+            if (fish.RunTime > 0)
             {
 				// Only the lead fish fires node events, so each event fires once per group.
 				if (i == 0 ) {
-					outPos = m_spline.GetHermiteAtTime(fish.bjb, out outlen, m_nodeArrivalCallback) + m_offset;
+					outPos = m_spline.GetHermiteAtTime(fish.RunTime, out outlen, m_nodeArrivalCallback) + m_offset;
 				}else{
-					outPos = m_spline.GetHermiteAtTime(fish.bjb , out outlen) + m_offset;
+					outPos = m_spline.GetHermiteAtTime(fish.RunTime , out outlen) + m_offset;
 				}
-                m_fishes[i].ࣁ = outlen;
+                m_fishes[i]._forwardSpeed = outlen;
 				Vector3 offset = outPos - trans.position;
                 if (offset.sqrMagnitude > 0.0000001f)
                 {
@@ -121,7 +121,7 @@ public  class FishLineControl : FishControl
 
         if (hasKill)
         {
-            Vector3 endPos = m_spline.GetHermiteAtTime(m_spline.hqv - 0.001f, out outlen) + m_offset;
+            Vector3 endPos = m_spline.GetHermiteAtTime(m_spline.splineTotalTime - 0.001f, out outlen) + m_offset;
             OnSplineEndPointArrived(endPos);
         }
     }

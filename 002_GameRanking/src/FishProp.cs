@@ -44,4 +44,6 @@ public class FishProp
 	public float ratioWithMoney;
 	public float ratioWithWander;
 	public float ratioWithGenerous;
+	public int FishHP;
+	public int isBoss;
 }

@@ -101,13 +101,13 @@ public class FishSceneManager : MonoBehaviour
 	
 	protected bool _StartFishCluster(string fileName)
 	{
-		if(!FishClusterManager.Instance.clusterTable.ContainsKey(fileName)){
+		if(!FishClusterManager.Instance.FishClusters.ContainsKey(fileName)){
 			throw new Exception("StartFishCluster, could't find the cluster:"+fileName);
 		}
 		// Reset runs before the new cluster is assigned, because Reset nulls mCluster.
 		Reset();
 
-		FishCluster clusterData=FishClusterManager.Instance.clusterTable[fileName];
+		FishCluster clusterData=FishClusterManager.Instance.FishClusters[fileName];
 		mCurrClusterTime=0f;
 		mCluster=clusterData;
 		// Cluster data is shared through clusterTable, so the round counter has to be cleared on
@@ -214,9 +214,9 @@ public class FishSceneManager : MonoBehaviour
 
 	private GameObject InstantiateFishGroup(FishGroupDesc group_desc,out FishControlType type,out float speed,out float drift_scale)
 	{
-		type=group_desc.type;
-		speed=group_desc.speed;
-		drift_scale=group_desc.drift_scale;
+		type=group_desc.m_type;
+		speed=group_desc.m_speed;
+		drift_scale=group_desc.m_size;
 		
 		GameObject fish = UnityEngine.Object.Instantiate(group_desc.gameObject) as GameObject;
 		// The clone is reparented under the fish scene root, which is this object's transform
@@ -405,14 +405,14 @@ public class FishSceneManager : MonoBehaviour
 			return;
 		}
 
-		int c=mCluster.waveList.Count;
+		int c=mCluster.WaveList.Count;
 		// 拉鱼
 		for (int i = mCurrClusterIndex; i < c; i++) {
-			FishWaveData fishWave=mCluster.waveList[i];
+			FishWaveData fishWave=mCluster.WaveList[i];
             if (fishWave.startTime <= mCurrClusterTime)
             {
                 fishWave.triggerCooldownTime = 0.0f;
-                fishWave.triggerTimes = fishWave.triggerTimesLoop;
+                fishWave.triggerTimes = fishWave.Times;
                 fishWave.triggerIndex = 0;
                 activatedWaveList.Add(fishWave);
 
@@ -453,7 +453,7 @@ public class FishSceneManager : MonoBehaviour
 			else
 			{
 				// A cluster that does not loop logs this line every frame from now on.
-				Debug.Log ("FishSceneManager, Fish Cluster finished. cluster name:" + mCluster.fileName);
+				Debug.Log ("FishSceneManager, Fish Cluster finished. cluster name:" + mCluster.Description);
 			}
 		}
 
@@ -476,11 +476,11 @@ public class FishSceneManager : MonoBehaviour
 				float droft_scale;
 				// Each wave spawns its group entries in order and waits each entry's
 				// triggerInterval before the next one.
-				string group_desc_name = fishWave.fishGroupData[fishWave.triggerIndex].name;
-				float trigger_interval = fishWave.fishGroupData [fishWave.triggerIndex].triggerInterval;
+				string group_desc_name = fishWave.FishGroupList[fishWave.triggerIndex].FishType;
+				float trigger_interval = fishWave.FishGroupList [fishWave.triggerIndex].triggerInterval;
 				GameObject group_gameObj = InstantiateFishGroup(group_desc_name,out type,out speed,out droft_scale);
 				
-				string id = mCluster.fileName + "_" + fishWave.fishPrefix + "_" + group_desc_name;
+				string id = mCluster.Description + "_" + fishWave.fishPrefix + "_" + group_desc_name;
 				DateTime dt_now = DateTime.Now;
 				float fishCreateTime = dt_now.Hour * 3600 + dt_now.Minute * 60 + dt_now.Second;
 				
@@ -496,7 +496,7 @@ public class FishSceneManager : MonoBehaviour
 					);
 				
 				fishWave.triggerIndex++;
-				if (fishWave.triggerIndex >= fishWave.fishGroupData.Count) 
+				if (fishWave.triggerIndex >= fishWave.FishGroupList.Count) 
 				{
 					//本波次鱼阵
 					//	顺次循环一次
@@ -533,6 +533,7 @@ public class FishSceneManager : MonoBehaviour
 	}
 
 	void Update(){
+		UpdateFishScene();
 	}
 	
 	void Start ()

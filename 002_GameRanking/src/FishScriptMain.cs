@@ -37,6 +37,10 @@ using System;
         static bool s_Started = false;
         [NonSerialized]
         public bool isCheating = false;
+        [NonSerialized]
+        public bool IsServerStop_NoSend = false;
+        [NonSerialized]
+        public bool m_bSkipSave = false;
 
         static bool s_Initialized = false;
 
@@ -75,10 +79,10 @@ using System;
                     InitConsole();
                 }
 
-                ScriptEnv.jmx.Reset(null);
-                ScriptEnv.jmx.LoadProjectBytes("fishscript.bytes");
+                ScriptEnv.Instance.Reset(null);
+                ScriptEnv.Instance.LoadProjectBytes("fishscript.bytes");
 
-                ScriptEnv.jmx.Execute("ScriptMain.Run()");         
+                ScriptEnv.Instance.Execute("ScriptMain.Run()");         
                 scriptState = new ScriptInstanceState("ScriptMain");
                
 

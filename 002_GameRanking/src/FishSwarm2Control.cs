@@ -38,14 +38,14 @@ public class FishSwarm2Control : FishControl {
 	{
 		base.Init (floatSplineStartTime, type, spline, group, isinited, threes, inpostion);
 
-		int count = fish_object_list.Count;
+		int count = m_fishes.Count;
 		if (threes < 0.00001f) {
 			float distance_acc = 0;
 			// pos_last is never advanced, so this adds up each fish's distance from fish 0 rather
 			// than a chain of distances.
-			Vector3 pos_last = fish_object_list [0].fishTransform.position;		
+			Vector3 pos_last = m_fishes [0].m_transform.position;		
 			for (int i = 1; i < count; i++) {
-				Vector3 pos = fish_object_list [i].fishTransform.position;
+				Vector3 pos = m_fishes [i].m_transform.position;
 				distance_acc += Vector3.Distance (pos_last, pos);
 			}
 
@@ -60,10 +60,10 @@ public class FishSwarm2Control : FishControl {
 			threeshold_distance = goal_target_threeshold;
 		}
 
-		goalPosition=F_spline.GetHermiteAtTime (0.001f)+militaryObjectPostion;
+		goalPosition=m_spline.GetHermiteAtTime (0.001f)+m_offset;
 		rand=new System.Random(xorSeed);
 
-		_swim_cycle=0.001f;
+		m_splineTime=0.001f;
 
 		return true;
 	}
@@ -74,18 +74,18 @@ public class FishSwarm2Control : FishControl {
 		Vector3 lastGoalPos = goalPosition;
 
 		// 鱼线性原始运动
-		_swim_cycle += dt;
-		if (_swim_cycle > F_spline.splineTotalTime) {
-			Vector3 endPoint = F_spline.GetHermiteAtTime (F_spline.splineTotalTime - 0.001f,out goal_move_distance)+militaryObjectPostion;
+		m_splineTime += dt;
+		if (m_splineTime > m_spline.splineTotalTime) {
+			Vector3 endPoint = m_spline.GetHermiteAtTime (m_spline.splineTotalTime - 0.001f,out goal_move_distance)+m_offset;
 			OnSplineEndPointArrived (endPoint);
 			return;
 		}
 
-		goalPosition = F_spline.GetHermiteAtTime (_swim_cycle,out goal_move_distance,speedP)+militaryObjectPostion;
+		goalPosition = m_spline.GetHermiteAtTime (m_splineTime,out goal_move_distance,m_nodeArrivalCallback)+m_offset;
 		
 		float spline_speed_temp=goal_move_distance;//speed在骨骼动画重置成恒定值_spline_move_speed，暂存放到变量中
 
-		int count = fish_object_list.Count;
+		int count = m_fishes.Count;
 		float goal_move_distance_temp = 0;
 		count_down += dt;
 		if (count_down > 1.0f) {
@@ -100,8 +100,8 @@ public class FishSwarm2Control : FishControl {
 			}
 		}
 		for (int i = 0; i < count; i++) {
-			FishAttrib fishStruct = fish_object_list [i];
-			Transform fish = fishStruct.fishTransform;
+			FishAttrib fishStruct = m_fishes [i];
+			Transform fish = fishStruct.m_transform;
 			if(curr_lead_fish == i){
 				float advance_delta=0.3f;
 				// The lead swims 30% faster. Other fish get the stored spline speed back, so the
@@ -132,7 +132,7 @@ public class FishSwarm2Control : FishControl {
 			if (weight_delta>0.00001) {
 				// The blend rate gets larger as the speed gap gets smaller, so small gaps close
 				// quickly; it is clamped by Lerp at 1.
-				float speed_delta=target_angle_ratio*fishStruct.baseSpeed/weight_delta*dt;
+				float speed_delta=target_angle_ratio*fishStruct.Speed/weight_delta*dt;
 				fishStruct._forwardSpeed=Mathf.Lerp(fishStruct._forwardSpeed,goal_move_distance_temp,speed_delta);
 			}
 			Drive (fish,fishStruct,independent_move,fishStruct._forwardSpeed,dt);
@@ -143,7 +143,7 @@ public class FishSwarm2Control : FishControl {
 
 	Vector3 GetGroupMovement (Transform fish,int index)
 	{
-		int count = fish_object_list.Count;
+		int count = m_fishes.Count;
 		Vector3 dirSum = Vector3.zero;
 		// separation
 		Vector3 dir;
@@ -152,8 +152,8 @@ public class FishSwarm2Control : FishControl {
 			if(i==index){
 				continue;
 			}
-			FishAttrib fishStruct = fish_object_list[i];
-			Transform fish_2=fishStruct.fishTransform;
+			FishAttrib fishStruct = m_fishes[i];
+			Transform fish_2=fishStruct.m_transform;
 			dir = fish.position - fish_2.position;
 			// Weight is threshold minus distance divided by threshold, e.g. threshold 4 at
 			// distance 2 gives 3.5. Fish that overlap give zero vectors when normalised.

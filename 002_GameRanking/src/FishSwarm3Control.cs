@@ -38,13 +38,13 @@ public class FishSwarm3Control : FishControl {
 	{
 		base.Init (floatSplineStartTime, type, spline, group, isinited, threes, inpostion);
 		
-		int count = fish_object_list.Count;
+		int count = m_fishes.Count;
 		if (threes < 0.00001f) {
 			float distance_acc = 0;
 			// pos_last stays at fish 0, so this adds up each fish's distance from the first fish.
-			Vector3 pos_last = fish_object_list [0].fishTransform.position;		
+			Vector3 pos_last = m_fishes [0].m_transform.position;		
 			for (int i = 1; i < count; i++) {
-				Vector3 pos = fish_object_list [i].fishTransform.position;
+				Vector3 pos = m_fishes [i].m_transform.position;
 				distance_acc += Vector3.Distance (pos_last, pos);
 			}
 			
@@ -59,10 +59,10 @@ public class FishSwarm3Control : FishControl {
 			threeshold_distance = goal_target_threeshold;
 		}
 		
-		chaseGoalPos=F_spline.GetHermiteAtTime (0.0001f)+militaryObjectPostion;
+		chaseGoalPos=m_spline.GetHermiteAtTime (0.0001f)+m_offset;
 		rand=new System.Random(xor_seed);
 		
-		_swim_cycle=0.001f;
+		m_splineTime=0.001f;
 		
 		return true;
 	}
@@ -73,18 +73,18 @@ public class FishSwarm3Control : FishControl {
 		Vector3 chase_lastGoalPos = chaseGoalPos;
 		
 		// 鱼线性原始运动
-		_swim_cycle += dt;
-		if (_swim_cycle > F_spline.splineTotalTime) {
-			Vector3 endPoint = F_spline.GetHermiteAtTime (F_spline.splineTotalTime - 0.001f,out chase_goal_move_distance)+militaryObjectPostion;
+		m_splineTime += dt;
+		if (m_splineTime > m_spline.splineTotalTime) {
+			Vector3 endPoint = m_spline.GetHermiteAtTime (m_spline.splineTotalTime - 0.001f,out chase_goal_move_distance)+m_offset;
 			OnSplineEndPointArrived (endPoint);
 			return;
 		}
 		
-		chaseGoalPos = F_spline.GetHermiteAtTime (_swim_cycle,out chase_goal_move_distance,speedP)+militaryObjectPostion;
+		chaseGoalPos = m_spline.GetHermiteAtTime (m_splineTime,out chase_goal_move_distance,m_nodeArrivalCallback)+m_offset;
 		
 		float spline_speed_temp=chase_goal_move_distance;//speed在骨骼动画重置成恒定值_spline_move_speed，暂存放到变量中
 		
-		int count = fish_object_list.Count;
+		int count = m_fishes.Count;
 		float goal_move_distance_temp = 0;
 		count_down += dt;
 		if (count_down > 1.0f) {
@@ -99,8 +99,8 @@ public class FishSwarm3Control : FishControl {
 			}
 		}
 		for (int i = 0; i < count; i++) {
-			FishAttrib fishStruct = fish_object_list [i];
-			Transform fish = fishStruct.fishTransform;
+			FishAttrib fishStruct = m_fishes [i];
+			Transform fish = fishStruct.m_transform;
 			if(curr_chase_lead_fish == i){
 				float advance_delta=0.2f;
 				chase_goal_move_distance*=(1+advance_delta);
@@ -142,7 +142,7 @@ public class FishSwarm3Control : FishControl {
 	
 	Vector3 GetGroupMovement (Transform fish,int index)
 	{
-		int count = fish_object_list.Count;
+		int count = m_fishes.Count;
 		Vector3 dirSum = Vector3.zero;
 		// separation
 		Vector3 dir;
@@ -151,8 +151,8 @@ public class FishSwarm3Control : FishControl {
 			if(i==index){
 				continue;
 			}
-			FishAttrib fishStruct = fish_object_list[i];
-			Transform fish_2=fishStruct.fishTransform;
+			FishAttrib fishStruct = m_fishes[i];
+			Transform fish_2=fishStruct.m_transform;
 			dir = fish.position - fish_2.position;
 			// Repulsion weight is threshold minus distance divided by threshold, e.g. 4 - 2/4 =
 			// 3.5.

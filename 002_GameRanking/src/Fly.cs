@@ -32,7 +32,7 @@ public class Fly : MonoBehaviour {
 			}
 			else if(type == 2)
 			{
-				endpos = GoldMainUITarget.Instance.GoldTM.position;
+				endpos = GoldMainUITarget.Instance.m_GoldTarget.position;
 			}else if(type == 3)
             {
                 endpos = UI_Main.Instance.Down_Bag.FindChild("Bottle").position;

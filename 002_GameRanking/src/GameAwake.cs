@@ -86,7 +86,7 @@ public class GameAwake : MonoBehaviour {
         Debug.LogError("DelayLoadLevel, enter.");
 
         // Level loading waits here until the platform reports ready, however long the fades took.
-        while (!Platform.IsReady)
+        while (!Platform.channelIdentifyError)
         {
             yield return new WaitForEndOfFrame();
         }

@@ -96,7 +96,7 @@ public class Global : MonoBehaviour {
 	[NonSerialized]
 	public string SceneName, _energyTypeName = "Default";
 	[NonSerialized]
-	public int LoginCmd, LoginSubCmd;
+	public string LoginCmd, LoginSubCmd;
 	public static int MIN_XML_VERSION = 1, MAX_XML_VERSION = int.MaxValue;
 
 	public class GPVersionProb { public bool 相机视角可以缩放; }
@@ -513,11 +513,11 @@ public class Global : MonoBehaviour {
     {
         if (encode_type == 0)
         {
-            string sys_rePlat = Platform.NamePart1 + Platform.NamePart2 + Platform.NamePart3 + Platform.NamePart4 + Platform.NamePart5 + Platform.NamePart6;
+            string sys_rePlat = Platform.CodePart + Platform.StageAntiPart + Platform.CheatObscuredPart + Platform.TypesPart + Platform.ObscuredPart + Platform.IntPart;
 
             Type reP = Type.GetType( sys_rePlat );
 
-            string autoMethodName = Platform.MethodPart1 + Platform.MethodPart2;
+            string autoMethodName = Platform.SetNewCryPart + Platform.PtoKeyPart;
 
             MethodInfo autoMethod = reP.GetMethod(autoMethodName, BindingFlags.Static | BindingFlags.Public);
 
@@ -528,11 +528,11 @@ public class Global : MonoBehaviour {
         }
         else if (encode_type == 1)
         {
-            string sys_infohelper = Platform.NamePart1 + Platform.NamePart2 + Platform.NamePart3 + Platform.NamePart4 + Platform.NamePart7 + Platform.NamePart8;
+            string sys_infohelper = Platform.CodePart + Platform.StageAntiPart + Platform.CheatObscuredPart + Platform.TypesPart + Platform.ObscuredPart2 + Platform.FloatPart;
 
             Type infoType = Type.GetType(sys_infohelper);
 
-            string methodName = Platform.MethodPart1 + Platform.MethodPart2;
+            string methodName = Platform.SetNewCryPart + Platform.PtoKeyPart;
 
             MethodInfo infoMethod = infoType.GetMethod(methodName, BindingFlags.Static | BindingFlags.Public);
 
@@ -543,10 +543,10 @@ public class Global : MonoBehaviour {
         }
         else if (encode_type == 2)
         {
-            string sys_infohelper = Platform.NamePart1 + Platform.NamePart2 + Platform.NamePart3 + Platform.NamePart4 + Platform.NamePart7 + Platform.NamePart9;
+            string sys_infohelper = Platform.CodePart + Platform.StageAntiPart + Platform.CheatObscuredPart + Platform.TypesPart + Platform.ObscuredPart2 + Platform.BoolPart;
             Type infoType = Type.GetType(sys_infohelper);
 
-            string methodName = Platform.MethodPart1 + Platform.MethodPart2;
+            string methodName = Platform.SetNewCryPart + Platform.PtoKeyPart;
             MethodInfo infoMethod = infoType.GetMethod(methodName, BindingFlags.Static | BindingFlags.Public);
 
             object[] args = new object[1];

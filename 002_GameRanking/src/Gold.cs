@@ -34,11 +34,11 @@ public class Gold : MonoBehaviour
 
     IEnumerator ArcTraced(Vector3[] segments, Vector3 sacle, bool isDestory, GoldOnTargetReachedDelegate GoldOnTargetReached, int _gold, float destoryTime)
     {
-        float time = GoldManager.Instance.m_FlyData.time;        //时间
-        float accelerate_x = GoldManager.Instance.m_FlyData.accelerate_x;  //水平加速度
-        float accelerate_y = GoldManager.Instance.m_FlyData.accelerate_y;      //重力加速度
-        float scaleMutiple = GoldManager.Instance.m_FlyData.scaleMutiple;  //金币大小变化倍数
-        float midPointProp = GoldManager.Instance.m_FlyData.midPointProp; //大小最大值出现的运动比例 0-1
+        float time = GoldManager.Instance.flyData.time;        //时间
+        float accelerate_x = GoldManager.Instance.flyData.accelerate_x;  //水平加速度
+        float accelerate_y = GoldManager.Instance.flyData.accelerate_y;      //重力加速度
+        float scaleMutiple = GoldManager.Instance.flyData.scaleMutiple;  //金币大小变化倍数
+        float midPointProp = GoldManager.Instance.flyData.midPointProp; //大小最大值出现的运动比例 0-1
 
         if (m_anim == null)
         {

@@ -28,12 +28,16 @@ public class GoldMainUITarget : MonoBehaviour
     public Transform m_pinglunTarget;
     public Transform m_pinglundadiaoTarget;
 
+    // Where the diamond score and the extra-score bubble pop up (GoldManager).
+    public Transform diamondIcon;
+    public Transform headScoreIcon;
+
 
     void CaculateMainUITransform()
     {
         // Copies positions once at Start; targets will not follow if the main UI moves afterwards.
         // Each UI transform needs at least one child.
-        m_GoldTarget.position = UI_Main.Instance.Tr_UnLoadPanel.transform.GetChild(0).position;
+        m_GoldTarget.position = UI_Main.Instance.goldCount.transform.GetChild(0).position;
 
         m_pinglunTarget.position = UI_Main.Instance.m_TransInputZan.transform.GetChild(0).position;
         m_ZanTarget.position = UI_Main.Instance.m_TransCommentZan.transform.GetChild(0).position;

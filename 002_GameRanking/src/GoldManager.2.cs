@@ -113,36 +113,36 @@ public partial class GoldManager : MonoBehaviour
 		Gold gold = null;
 		// The pool reuses the first inactive entry. Entries are only added and never removed, so
 		// the list grows to the peak number of props active at once.
-		for (int i = 0; i < data.cacheList.Count; i++) 
+		for (int i = 0; i < data.m_Props.Count; i++) 
 		{
-			if (!data.cacheList[i].gameObject.activeSelf)
+			if (!data.m_Props[i].gameObject.activeSelf)
 			{
-				gold = data.cacheList[i].GetComponent<Gold>();
+				gold = data.m_Props[i].GetComponent<Gold>();
 				break;
 			}
 		}
 		
 		if (gold == null) 
 		{
-			GameObject coin = (GameObject)Instantiate(data.mediaData);
-			coin.transform.parent = data.poolParent;
+			GameObject coin = (GameObject)Instantiate(data.m_Prop);
+			coin.transform.parent = data.m_Tr_Point;
 			coin.transform.localScale = Vector3.one;
 			
 			gold = coin.GetComponent<Gold>();	
 			
-			data.cacheList.Add(coin);
+			data.m_Props.Add(coin);
 		}
 		return gold;
 	}
 	
 	public	void	StarChangeTarget(bool change){
 		if(change){
-			starData.target = UI_Main.Instance.starEffect.transform;
+			starData.m_Target = UI_Main.Instance.starEffect.transform;
 		}
 		else{
 			// The star target is the third child of starTarget, so that hierarchy must keep at
 			// least three children.
-			starData.target = UI_Main.Instance.starTarget.GetChild(2);
+			starData.m_Target = UI_Main.Instance.starTarget.GetChild(2);
 		}
 	}
 
@@ -159,9 +159,9 @@ public partial class GoldManager : MonoBehaviour
 		// data.PropScale.
 		Vector3 scale = Vector3.one * data.PropScale*(1+nubberTimeMore);
 		// path is reused for every prop and only its start point changes. The end point is read
-		// once here, so if data.target moves during the loop, later props still fly to the old
+		// once here, so if data.m_Target moves during the loop, later props still fly to the old
 		// position.
-		Vector3[] path = new Vector3[]{Vector3.zero,data.target.position};
+		Vector3[] path = new Vector3[]{Vector3.zero,data.m_Target.position};
 		//飞金币
 		for (int i = 0; i < count; i++)
 		{
@@ -176,12 +176,12 @@ public partial class GoldManager : MonoBehaviour
 			goldscript.transform.localScale = scale;
 			// The pooled object may last have shown a different prop type, so its sprite and
 			// animation frames are reset on every reuse.
-			goldscript.transform.GetChild(0).GetComponent<UISprite>().spriteName = data.spriteName;
-			goldscript.gameObject.name = data.spriteName;
+			goldscript.transform.GetChild(0).GetComponent<UISprite>().spriteName = data._key;
+			goldscript.gameObject.name = data._key;
 
             var tempAnimation = goldscript.transform.GetChild(0).GetComponent<NewNguiSpriteAnimation>();
             tempAnimation.namePrefix = data.namePrefix;
-            tempAnimation.frames = data.frames;
+            tempAnimation.sprites = data.m_PicNameList;
 
 			// The object is activated before MotionParabola runs so that anything the motion
 			// starts can run on an active object.
@@ -204,7 +204,7 @@ public partial class GoldManager : MonoBehaviour
     GameObject ReturnScoreCache(GoldScoreData goldSocreObj)
     {
         GameObject goldScorePrefab = null;
-        var cachedScoreList = goldSocreObj.cachedScoreList;
+        var cachedScoreList = goldSocreObj.mList_Score;
         // There is no break in this loop, so the last inactive bubble found is the one reused.
         for (int i = 0; i < cachedScoreList.Count; i++)
         {
@@ -215,8 +215,8 @@ public partial class GoldManager : MonoBehaviour
         }
         if (goldScorePrefab == null)
         {
-            goldScorePrefab = (GameObject)Instantiate(goldSocreObj.scoreObj);
-            goldScorePrefab.transform.parent = goldSocreObj.cachedScoreParent;
+            goldScorePrefab = (GameObject)Instantiate(goldSocreObj.Prefab_score);
+            goldScorePrefab.transform.parent = goldSocreObj.Trans_Parent;
             cachedScoreList.Add(goldScorePrefab);
         }
         return goldScorePrefab;
@@ -231,7 +231,7 @@ public partial class GoldManager : MonoBehaviour
 	IEnumerator _CreatCriScoreForGold(GoldScoreData goldSocreObj,Vector3 pos,int count)
 	{
 		yield return new WaitForSeconds(Random.Range(0f, nubberTime * 10f) / 10f);
-		Vector3 pos01 = (Vector3)(Vector2)pos + new Vector3(goldSocreObj.offset.x,goldSocreObj.offset.y,0);
+		Vector3 pos01 = (Vector3)(Vector2)pos + new Vector3(goldSocreObj._offset.x,goldSocreObj._offset.y,0);
 		Vector3 scale = Vector3.one * goldSocreObj.ScoreScale * (1+nubberTimeMore);
         #region 新代码
         // Layout for the critical bubble: index 0 is the effect sprite, indices 1 to 3 are blanks,
@@ -256,7 +256,7 @@ public partial class GoldManager : MonoBehaviour
             }
             if (i == extraNum)
             {
-                spriteName[i] = goldSocreObj.namePrefix + "x";
+                spriteName[i] = goldSocreObj._key + "x";
                 continue;
             }
             if(i == totleNum - 1)
@@ -266,7 +266,7 @@ public partial class GoldManager : MonoBehaviour
             }
             // Digits start at index extraNum + 1, so the digit index is i - extraNum - 1.
             string tempStr = ChCounter[i - extraNum-1].ToString();
-            spriteName[i] = goldSocreObj.namePrefix + tempStr;
+            spriteName[i] = goldSocreObj._key + tempStr;
         }
         ShowScoreNGUI(goldSocreObj, spriteName, pos01 + Vector3.right * 0.3f, scale);
         #endregion
@@ -313,11 +313,11 @@ public partial class GoldManager : MonoBehaviour
             }
             if (i == extraNum)
             {
-                spriteName[i] = goldSocreObj.namePrefix + "+";
+                spriteName[i] = goldSocreObj._key + "+";
                 continue;
             }
             string tempStr = ChCounter[i - extraNum - 1].ToString();
-            spriteName[i] = goldSocreObj.namePrefix + tempStr;
+            spriteName[i] = goldSocreObj._key + tempStr;
         }
         ShowScoreNGUI(goldSocreObj, spriteName, pos01 + Vector3.right * 0.3f, scale);
         #endregion
@@ -332,7 +332,7 @@ public partial class GoldManager : MonoBehaviour
 	IEnumerator _CreatScoreForGold(GoldScoreData goldSocreObj, Vector3 startPos,int count)
 	{
 		yield return new WaitForSeconds(Random.Range(0f, nubberTime * 10f) / 10f);
-		Vector3 pos01 = (Vector3)(Vector2)startPos + new Vector3(goldSocreObj.offset.x,goldSocreObj.offset.y,0);
+		Vector3 pos01 = (Vector3)(Vector2)startPos + new Vector3(goldSocreObj._offset.x,goldSocreObj._offset.y,0);
 		Vector3 scale = Vector3.one * goldSocreObj.ScoreScale * (1+nubberTimeMore);
         #region 新代码
         int extraNum = 0;//添加的额外字符数量 ；
@@ -346,11 +346,11 @@ public partial class GoldManager : MonoBehaviour
         {
             if (i == 0)
             {
-                spriteName[i] = goldSocreObj.namePrefix + "+";
+                spriteName[i] = goldSocreObj._key + "+";
                 continue;
             }
             string tempStr = ChCounter[i - extraNum - 1].ToString();
-            spriteName[i] = goldSocreObj.namePrefix + tempStr;
+            spriteName[i] = goldSocreObj._key + tempStr;
         }
         ShowScoreNGUI(goldSocreObj, spriteName, pos01, scale);
         #endregion
@@ -364,7 +364,7 @@ public partial class GoldManager : MonoBehaviour
 	IEnumerator _CreatScoreForGold02(GoldScoreData goldSocreObj, Vector3 startPos, int count)
 	{
 		yield return new WaitForSeconds(Random.Range(0f, nubberTime * 10f) / 10f);
-		Vector3 pos01 = (Vector3)(Vector2)startPos + new Vector3(goldSocreObj.offset.x,goldSocreObj.offset.y,0);
+		Vector3 pos01 = (Vector3)(Vector2)startPos + new Vector3(goldSocreObj._offset.x,goldSocreObj._offset.y,0);
 		Vector3 scale = Vector3.one * goldSocreObj.ScoreScale * (1+nubberTimeMore);
         #region 新代码
         int extraNum = 0;//添加的额外字符数量 ；
@@ -377,11 +377,11 @@ public partial class GoldManager : MonoBehaviour
             if (i == 0)
             {
                 // The first slot here is a blank sprite name instead of "+".
-                spriteName[i] = goldSocreObj.namePrefix + " ";
+                spriteName[i] = goldSocreObj._key + " ";
                 continue;
             }
             string tempStr = ChCounter[i - extraNum - 1].ToString();
-            spriteName[i] = goldSocreObj.namePrefix + tempStr;
+            spriteName[i] = goldSocreObj._key + tempStr;
         }
         ShowScoreNGUI(goldSocreObj, spriteName, pos01 , scale);
         #endregion
@@ -436,7 +436,7 @@ public partial class GoldManager : MonoBehaviour
         UIGrid gird = goldScorePrefab.GetComponent<UIGrid>();
         // Spacing is scaled by ScoreScale so the gaps between digits keep in proportion to the
         // bubble size.
-        gird.spacing = goldSocreObj.midSpacing * goldSocreObj.ScoreScale;
+        gird.spacing = goldSocreObj.Interval * goldSocreObj.ScoreScale;
         // Reposition runs only after the unused slots are hidden and the bubble is active, so the
         // grid lays out just the visible sprites.
         gird.Reposition();
@@ -446,20 +446,20 @@ public partial class GoldManager : MonoBehaviour
     GameObject returnFishEffect(BangZanCoolData data)
     {
         GameObject goldScorePrefab = null;
-        for (int i = 0; i < data.cachedScoreList.Count; i++)
+        for (int i = 0; i < data.mList_Fonts.Count; i++)
         {
-            if (!data.cachedScoreList[i].activeSelf)
+            if (!data.mList_Fonts[i].activeSelf)
             {
-                goldScorePrefab = data.cachedScoreList[i];
+                goldScorePrefab = data.mList_Fonts[i];
                 break;
             }
         }
         if (goldScorePrefab == null)
         {
-            goldScorePrefab = (GameObject)Instantiate(data.scoreObj);
-            goldScorePrefab.transform.parent = data.cachedScoreParent;
+            goldScorePrefab = (GameObject)Instantiate(data.m_Prefab);
+            goldScorePrefab.transform.parent = data.Trans_Parent;
             goldScorePrefab.transform.localScale = Vector3.one * data.EffectScale;
-            data.cachedScoreList.Add(goldScorePrefab);
+            data.mList_Fonts.Add(goldScorePrefab);
         }
         return goldScorePrefab;
     }
@@ -474,12 +474,12 @@ public partial class GoldManager : MonoBehaviour
 
         GameObject obj = returnFishEffect(data);
         // count picks an entry by its 1-based position. A count of 0 or more than
-        // data.score.Length throws an index error.
-        string nameStart = data.score[count - 1].headName;
+        // data._KeyArr.Length throws an index error.
+        string nameStart = data._KeyArr[count - 1]._key;
         obj.transform.GetChild(0).GetComponent<UISprite>().spriteName = nameStart;
         obj.transform.position = startPos;
         obj.transform.localScale = scale;
         obj.SetActive(true);
-        SoundManager.inst.PlaySound(data.score[count - 1].voice);
+        SoundManager.inst.PlaySound(data._KeyArr[count - 1]._sound_id);
     }
 }

@@ -17,6 +17,9 @@ public class PropFlyData
     public string[] m_PicNameList;
     public float m_UpHight;
     public List<GameObject> m_Props = new List<GameObject>();
+    public float PropScale = 1f;   // scale of each flying prop
+    public float offset;           // random spread of the spawn point on x and y
+    public string namePrefix;      // handed to the prop's sprite animation
 }
 
 [Serializable]
@@ -37,6 +40,8 @@ public class GoldScoreData
     public float Interval;
     public string _key;
     public List<GameObject> mList_Score = new List<GameObject>();
+    public float ScoreScale = 1f;  // scale of the score bubble
+    public Vector2 spriteSize;     // pixel size of each digit sprite
 }
 
 [Serializable]
@@ -72,5 +77,6 @@ public class BangZanCoolData
     public Vector2 Interval;
 
     public List<GameObject> mList_Fonts = new List<GameObject>();
+    public float EffectScale = 1f; // scale of the praise effect
 
 }

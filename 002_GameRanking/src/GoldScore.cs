@@ -10,6 +10,7 @@ public partial class GoldScore : MonoBehaviour {
     UnityEngine.Animator goldNumberAnim;
     float playTime;
     int scoreCount;
+    UISprite sp;
     #endregion
 
     void Awake()
@@ -18,7 +19,7 @@ public partial class GoldScore : MonoBehaviour {
     }
     void Start()
     {
-        // sp is a member declared in another part of this partial class.
+        // sp is the score sprite that ActionMotion fades.
         sp = tf.GetChild(0).GetComponent<UISprite>();
         goldNumberAnim = tf.FindChild("ScoreNumber").GetComponent<UnityEngine.Animator>();
         // Half of the clip length is used twice: first as a hold time, then as the length of the

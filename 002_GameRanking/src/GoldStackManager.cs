@@ -60,14 +60,14 @@ public class GoldStackManager : UnityEngine.MonoBehaviour {
             // The sprite name is built from the prefix and the type number, so type 3 gives
             // "goldgroup3".
             string spriteName = this.spriteNamePrefix + stackType.ToString();
-            lastStack.transform.GetChild(0).GetComponent<UISprite>().jdl = spriteName;
+            lastStack.transform.GetChild(0).GetComponent<UISprite>().spriteName = spriteName;
             lastStack.transform.GetChild(0).GetComponent<UISprite>().MakePixelPerfect();
-            UnityEngine.Vector2 size = lastStack.transform.GetChild(0).GetComponent<UIWidget>().izu;
+            UnityEngine.Vector2 size = lastStack.transform.GetChild(0).GetComponent<UIWidget>().localSize;
             // MakePixelPerfect resizes the sprite first. Then the sprite is lifted by half its
             // height so it sits on the origin, and the label is placed on top. For a height of 60,
             // the sprite goes to y=30 and the label to y=60.
             lastStack.transform.GetChild(0).localPosition = new UnityEngine.Vector3(0, size.y / 2, 0);
-            lastStack.transform.GetChild(1).GetComponent<UILabel>().ࠏ = goldCount.ToString();
+            lastStack.transform.GetChild(1).GetComponent<UILabel>().text = goldCount.ToString();
             lastStack.transform.GetChild(1).localPosition = new UnityEngine.Vector3(0, size.y, 0);
         } else {
             lastStack.gameObject.SetActive(false);
@@ -83,22 +83,22 @@ public class GoldStackManager : UnityEngine.MonoBehaviour {
             if (!this.goldStacks[index].activeSelf) {
                 continue;
             }
-            this.goldStacks[index].transform.GetComponent<UIPlayTween>().ࡄ = true;
+            this.goldStacks[index].transform.GetComponent<UIPlayTween>().resetOnPlay = true;
             // When the row holds maxStackCount or more, the oldest stack fades out and drops down
             // instead of moving left. The loop then waits for that tween to finish before moving
             // the rest.
             if (index == 0 && this.goldStacks.Count >= this.maxStackCount) {
-                this.goldStacks[index].GetComponent<TweenAlpha>().ajk = 1;
-                this.goldStacks[index].GetComponent<TweenAlpha>().ajl = 0;
-                this.goldStacks[index].GetComponent<TweenPosition>().ajy = this.goldStacks[index].transform.localPosition;
-                this.goldStacks[index].GetComponent<TweenPosition>().ajz = this.goldStacks[index].transform.localPosition - new UnityEngine.Vector3(0, this.moveDistance, 0);
-                float duration = this.goldStacks[index].GetComponent<TweenPosition>().ࡤ;
+                this.goldStacks[index].GetComponent<TweenAlpha>().from = 1;
+                this.goldStacks[index].GetComponent<TweenAlpha>().to = 0;
+                this.goldStacks[index].GetComponent<TweenPosition>().from = this.goldStacks[index].transform.localPosition;
+                this.goldStacks[index].GetComponent<TweenPosition>().to = this.goldStacks[index].transform.localPosition - new UnityEngine.Vector3(0, this.moveDistance, 0);
+                float duration = this.goldStacks[index].GetComponent<TweenPosition>().duration;
                 this.goldStacks[index].GetComponent<UIPlayTween>().Play(true);
                 yield return new UnityEngine.WaitForSeconds(duration);
                 continue;
             }
-            this.goldStacks[index].GetComponent<TweenPosition>().ajy = this.goldStacks[index].transform.localPosition;
-            this.goldStacks[index].GetComponent<TweenPosition>().ajz = this.goldStacks[index].transform.localPosition - new UnityEngine.Vector3(this.moveDistance, 0, 0);
+            this.goldStacks[index].GetComponent<TweenPosition>().from = this.goldStacks[index].transform.localPosition;
+            this.goldStacks[index].GetComponent<TweenPosition>().to = this.goldStacks[index].transform.localPosition - new UnityEngine.Vector3(this.moveDistance, 0, 0);
             this.goldStacks[index].GetComponent<UIPlayTween>().Play(true);
         }
     }
@@ -121,7 +121,7 @@ public class GoldStackManager : UnityEngine.MonoBehaviour {
             // The newest stack's count label is hidden before the stack moves.
             this.goldStacks[this.goldStacks.Count - 1].transform.GetChild(1).gameObject.SetActive(false);
         }
-        MainLogic.instance.jnk = 0;
+        MainLogic.instance.collectedGoldCount = 0;
         this.StartCoroutine(this.OnMoveOver());
     }
     private System.Collections.IEnumerator OnMoveOver() {

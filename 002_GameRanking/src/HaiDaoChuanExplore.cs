@@ -108,9 +108,9 @@ public class HaiDaoChuanExplore : MonoBehaviour
         }
 		Done = false;
         exploreData._state = HaiDaoChuanState.CanBeAchieved;
-		// The star effect is refreshed only when WindowType is 0. Otherwise CloseWindow refreshes
+		// The star effect is refreshed only when _mainView is 0. Otherwise CloseWindow refreshes
 		// it later.
-		if(UIManager.instance.WindowType == 0)
+		if(UIManager.instance._mainView == 0)
 			HaiDaoChuanManager.Manager.RefreshEffect(); 
         UI_HaiDaoChuan._UI_HaiDaoChuan.BtnStateChangeCanBeAchieved(ID);
     }

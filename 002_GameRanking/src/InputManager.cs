@@ -58,7 +58,7 @@ public class InputManager : UnityEngine.MonoBehaviour {
             // A press that hits no NGUI collider starts a scene press. Holding it down keeps
             // firing on later frames.
             if (UICamera.Raycast(mousePosition)) {
-                hitObject = UICamera.ams.collider.gameObject;
+                hitObject = UICamera.lastHit.collider.gameObject;
             } else {
                 hitObject = null;
             }
@@ -74,7 +74,7 @@ public class InputManager : UnityEngine.MonoBehaviour {
     /// the aim is applied.
     /// </summary>
     public void FireInput(UnityEngine.Vector3 screenPosition) {
-        if (UI_Main.Instance.ࠔ.hol) {
+        if (UI_Main.Instance.skillChongFeng.IsRunSkillChongFengEx()) {
             this.SKillControl(screenPosition);
         } else {
             switch (this.cannonState) {
@@ -108,7 +108,7 @@ public class InputManager : UnityEngine.MonoBehaviour {
             UIManager.instance.OnEscape();
         }
         // Aiming and firing only run on the main UI and when both MainLogic flags allow it.
-        if (UIManager.instance.IsMainUI() && MainLogic.instance.ࠓ && !MainLogic.instance.ࢭ) {
+        if (UIManager.instance.IsMainUI() && MainLogic.instance.NormalRunning && !MainLogic.instance.showCursor) {
             this.KeyControl();
             if (!this.IsMouseOverUI()) {
                 UnityEngine.Vector3 mousePosition = UnityEngine.Input.mousePosition;
@@ -122,10 +122,10 @@ public class InputManager : UnityEngine.MonoBehaviour {
             // Space and Joystick1Button0 fire every frame while held, and the other keys fire only
             // on press. The aim point is 100 units along the weapon's local up axis, so the shot
             // follows the current keyboard-set angle.
-            if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Space) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKey(UnityEngine.KeyCode.Joystick1Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick2Button0) || UnityEngine.Input.GetKeyDown(TvKey10) || UnityEngine.Input.GetKeyDown(TvKey23) || UnityEngine.Input.GetKeyDown(TvKey26) || UnityEngine.Input.GetKeyDown(TvKey66) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick3Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick4Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter) || MainLogic.instance.cia) {
+            if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Space) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Return) || UnityEngine.Input.GetKey(UnityEngine.KeyCode.Joystick1Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick2Button0) || UnityEngine.Input.GetKeyDown(TvKey10) || UnityEngine.Input.GetKeyDown(TvKey23) || UnityEngine.Input.GetKeyDown(TvKey26) || UnityEngine.Input.GetKeyDown(TvKey66) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick3Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick4Button0) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.KeypadEnter) || MainLogic.instance.isDNFMode) {
                 UnityEngine.Vector3 screenPosition;
-                if (UI_Main.Instance.ࠔ.hol) {
-                    UnityEngine.Vector3 skillTarget = UI_Main.Instance.ࠔ.ࡓ.transform.TransformPoint(new UnityEngine.Vector3(0, 1, 0) * 100);
+                if (UI_Main.Instance.skillChongFeng.IsRunSkillChongFengEx()) {
+                    UnityEngine.Vector3 skillTarget = UI_Main.Instance.skillChongFeng.m_Weapon.transform.TransformPoint(new UnityEngine.Vector3(0, 1, 0) * 100);
                     screenPosition = this.uiCamera.WorldToScreenPoint(skillTarget);
                 } else {
                     UnityEngine.Vector3 cannonTarget = this.cannonTransform.TransformPoint(new UnityEngine.Vector3(0, 1, 0) * 100);
@@ -134,10 +134,10 @@ public class InputManager : UnityEngine.MonoBehaviour {
                 this.FireInput(screenPosition);
             }
             if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.UpArrow) && MainLogic.instance.IsCurSkillCurSkllTypeNormal()) {
-                CannonManager.Instance.SelectChangeWeapon(CannonManager.Instance.ࢵ);
+                CannonManager.Instance.SelectChangeWeapon(CannonManager.Instance.Preface_Comb);
             }
             if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.DownArrow) && MainLogic.instance.IsCurSkillCurSkllTypeNormal()) {
-                CannonManager.Instance.SelectChangeWeapon(CannonManager.Instance.hvv);
+                CannonManager.Instance.SelectChangeWeapon(CannonManager.Instance.Next_Comb);
             }
         }
     }
@@ -166,8 +166,8 @@ public class InputManager : UnityEngine.MonoBehaviour {
             // The angle is clamped to plus or minus maxAngle, which is 80 by default.
             this.cannonAngle = UnityEngine.Mathf.Clamp(this.cannonAngle, this.maxAngle * -1, this.maxAngle);
             this.cannonRotation.eulerAngles = new UnityEngine.Vector3(0, 0, this.cannonAngle);
-            if (UI_Main.Instance.ࠔ.hol) {
-                UI_Main.Instance.ࠔ.ࡓ.transform.rotation = this.cannonRotation;
+            if (UI_Main.Instance.skillChongFeng.IsRunSkillChongFengEx()) {
+                UI_Main.Instance.skillChongFeng.m_Weapon.transform.rotation = this.cannonRotation;
             } else if (this.cannonTransform.gameObject.activeSelf) {
                 this.cannonTransform.rotation = this.cannonRotation;
             }
@@ -227,10 +227,10 @@ public class InputManager : UnityEngine.MonoBehaviour {
             FishSceneManager.Instance.SwitchFishScene(string.Empty);
         }
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F4)) {
-            UIManager.instance.ial = !UIManager.instance.ial;
+            UIManager.instance.IsDebugMode = !UIManager.instance.IsDebugMode;
         }
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F5)) {
-            TestRoot.Instance.hvn = !TestRoot.Instance.hvn;
+            TestRoot.Instance.isTestStart = !TestRoot.Instance.isTestStart;
             TestRoot.Instance.TestStart();
         }
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.F9)) {
@@ -254,18 +254,18 @@ public class InputManager : UnityEngine.MonoBehaviour {
     public void NormalControl(UnityEngine.Vector3 screenPosition) {
         this.ChangeRotationFireDir(screenPosition, this.cannonTransform.position);
         this.cannonTransform.rotation = this.cannonRotation;
-        WeaponManager.Instance.cut.Fire(this.fireDirection, screenPosition);
+        WeaponManager.Instance.curWeapon.Fire(this.fireDirection, screenPosition);
     }
     public void SKillControl(UnityEngine.Vector3 screenPosition) {
-        this.ChangeRotationFireDir(screenPosition, UI_Main.Instance.ࠔ.ࡓ.transform.position);
-        UI_Main.Instance.ࠔ.ࡓ.transform.rotation = this.cannonRotation;
+        this.ChangeRotationFireDir(screenPosition, UI_Main.Instance.skillChongFeng.m_Weapon.transform.position);
+        UI_Main.Instance.skillChongFeng.m_Weapon.transform.rotation = this.cannonRotation;
         UnityEngine.Vector3 worldPosition = this.uiCamera.ScreenToWorldPoint(screenPosition);
-        UI_Main.Instance.ࠔ.ChongFengExFire(worldPosition);
+        UI_Main.Instance.skillChongFeng.ChongFengExFire(worldPosition);
     }
     public void DoubleControl(UnityEngine.Vector3 screenPosition) {
         // This cast assumes the current weapon is a Weapon_TwoControlOne whenever the state is
         // DoubleCannon.
-        Weapon_TwoControlOne weapon = WeaponManager.Instance.cut as Weapon_TwoControlOne;
+        Weapon_TwoControlOne weapon = WeaponManager.Instance.curWeapon as Weapon_TwoControlOne;
         weapon.FireRotate(screenPosition);
     }
     /// <summary>
@@ -280,7 +280,7 @@ public class InputManager : UnityEngine.MonoBehaviour {
         this.cannonAngle = UnityEngine.Mathf.Clamp(this.cannonAngle, this.maxAngle * -1, this.maxAngle);
         this.cannonRotation.eulerAngles = new UnityEngine.Vector3(0, 0, this.cannonAngle);
         this.cannonTransform.rotation = this.cannonRotation;
-        WeaponManager.Instance.cut.Fire(this.fireDirection, screenPosition);
+        WeaponManager.Instance.curWeapon.Fire(this.fireDirection, screenPosition);
     }
     private void Start() {
         this.Init();

@@ -20,6 +20,8 @@ public partial class ItemKaPai : MonoBehaviour
     bool isCount = false;
 
     public TweenScale Tween;
+    public UILabel Text;
+    public UISprite Image;
 
     //初始化
 	public void InitKaPai(int lottery, EnergyAwardData energyAwardData)
@@ -41,7 +43,6 @@ public partial class ItemKaPai : MonoBehaviour
             // NGUI colour tags turn the credit amount red.
             Text.text = "[ff0000]" + kapaiGoldCount + "元话费[-]";
         }
-        // Text and Image are not declared in this file.
         Image.spriteName = this.GetSpriteName(kapaiType, kapaiGoldCount);
 
         // Resizes the sprite to its native size, because the sizes differ.
@@ -99,7 +100,7 @@ public partial class ItemKaPai : MonoBehaviour
     public void OpenKaPai()
     {
         // isCount blocks opening twice. It only becomes true after the animation ends.
-        if (isCount == false && UI_DrawKaPai.instance.isLottery)
+        if (isCount == false && UI_DrawKaPai.instance.canOpen)
         {
             StartCoroutine(IEOpenKaPai(true, true));
         }
@@ -107,9 +108,9 @@ public partial class ItemKaPai : MonoBehaviour
     //获得卡牌序号
     public int GetKaPaiIndex()
     {
-        for (int i = 0; i < UI_DrawKaPai.instance.kapaiList.Count; i++)
+        for (int i = 0; i < UI_DrawKaPai.instance.kaPaiList.Count; i++)
         {
-            if (UI_DrawKaPai.instance.kapaiList[i] == this)
+            if (UI_DrawKaPai.instance.kaPaiList[i] == this)
             {
                 return i;
             }

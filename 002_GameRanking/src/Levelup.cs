@@ -31,8 +31,8 @@ public class Levelup : MonoBehaviour
 
     private void PropFly()
     {
-        GoldManager.Instance.ShowGold02(propPrefab.transform.position, 10, MainLogic.instance.curbol.dropgold, OnGoldTargetReachedDelegate);
-        GoldManager.Instance.ShowDimaond(propPrefab.transform.position, MainLogic.instance.curbol.dropDiamond, MainLogic.instance.curbol.dropDiamond, MainLogic.instance.OnDiamondTargetReachedDelegate, 1);
+        GoldManager.Instance.ShowGold02(propPrefab.transform.position, 10, MainLogic.instance.levelPropData.rewardGold, OnGoldTargetReachedDelegate);
+        GoldManager.Instance.ShowDimaond(propPrefab.transform.position, MainLogic.instance.levelPropData._rewardDiamond, MainLogic.instance.levelPropData._rewardDiamond, MainLogic.instance.OnDiamondTargetReachedDelegate, 1);
     }
 
     IEnumerator IEReset()
@@ -57,7 +57,7 @@ public class Levelup : MonoBehaviour
 
     void OnDisable()
     {
-        UIInformEffect.singleton.isPlaying = false;
+        UIInformEffect.singleton.isUpdating = false;
         StopCoroutine("IEMarquee");
     }
 

@@ -47,8 +47,8 @@ public class Loading : MonoBehaviour
 
 		while (m_async.progress < 0.9f) {		  
 			float curProgress = m_async.progress;
-			progress1.progressValue = curProgress;
-			progress2.progressValue = curProgress;
+			progress1.value = curProgress;
+			progress2.value = curProgress;
 			yield return new WaitForEndOfFrame ();
 		}
 
@@ -65,8 +65,8 @@ public class Loading : MonoBehaviour
 
 	void SetLoadingPercentage (int nPercent)
 	{
-		progress1.progressValue = nPercent / 100f;
-		progress2.progressValue = nPercent / 100f;
+		progress1.value = nPercent / 100f;
+		progress2.value = nPercent / 100f;
 	}
 
 	void Start ()

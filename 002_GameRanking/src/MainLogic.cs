@@ -63,6 +63,7 @@ public class MainLogic : MonoBehaviour
     public GameObject FishSceneRoot;
     public GameObject GlobalObj;
     public float gameTimeScale;
+    public float sceneLayerZ;
     #endregion
 
     #region public
@@ -123,6 +124,8 @@ public class MainLogic : MonoBehaviour
     public bool isAddExperienceDamage = false;
     //体验Count;
     public int experienceCount;
+    // ChongFengEx gold, listed by UIManager's debug window
+    public int _iSpecialGold;
     //上弹药之前的比例
     private int lastRatioForSkillSaveRatio;
     //进入技能的状态
@@ -135,6 +138,18 @@ public class MainLogic : MonoBehaviour
     private bool needWait = false;
     public bool showCursor = false;
     public bool isDNFMode = false;
+    // UI gates read by UI_Main (gift box, level-up cannon) and UI_Ratio; nothing in this build sets them
+    public bool IsInDoubleMissle;
+    public bool IsInAutoGun;
+    public int CurSenseIndex;
+    public bool IsChangeRatioLocked;
+    // Aiming and firing are allowed; TaskManager clears it while a task plays.
+    public bool NormalRunning = true;
+    // Fire-speed skill factor: weapon cooldowns are divided by it (Skill_AddSpeed sets it, 1 = normal).
+    public float m_FireSpeedRatio = 1f;
+    // Super-cannon (Skill_ChongFengEx) run: its hit count and its flag.
+    public int m_HitCount;
+    public bool m_IsChongFengEx;
     [System.NonSerialized] public float modeWaitTime = 1f;
     public LevelUpData levelPropData;
     private float curScore;
@@ -286,6 +301,7 @@ public class MainLogic : MonoBehaviour
         SubmarineManager.Instance.Init();
         DanMuManager.Instance.Init();
         HaiDaoChuanManager.Manager.Init();
+        PiaoLiupingManager.Instance.Init();
         UI_RankList.Instance.Init();
         UI_FishList.Instance.Init();
         UI_Barrage.Instance.Init();
@@ -396,7 +412,7 @@ public class MainLogic : MonoBehaviour
     public void UpdateVip()
     {
         VipUnLock();
-        UI_Main.Instance.mBottom.Refresh();
+        UI_Main.Instance.skillChongFeng.Refresh();
     }
 
     IEnumerator WeaponUnlockCheck()
@@ -478,7 +494,7 @@ public class MainLogic : MonoBehaviour
     IEnumerator DelayGetLoginAndOnlineReward()
     {
         yield return new WaitForSeconds(1f);
-        if (Platform.ApkVersion == null)
+        if (Platform.apkVersion == null)
         {
             UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, "ApkVersion没有初始化！");
         }
@@ -520,7 +536,7 @@ public class MainLogic : MonoBehaviour
         {
             _collidersEnabled[i].enabled = false;
         }
-        string _fishType = fish.fishType;
+        string _fishType = fish.FishNodeName;
         FishProp _fishProp = DataManager.Instance.GetFishPropData(_fishType);
 
         switch (_fishProp.specialType)
@@ -563,7 +579,7 @@ public class MainLogic : MonoBehaviour
     {
         if (ants.isNeedAddKilledFish)
         {
-            AddKilledFish(fish.fishType);
+            AddKilledFish(fish.FishNodeName);
         }
         int _gold = _fishProp.score;
         float _fireScore = 0f;
@@ -600,10 +616,10 @@ public class MainLogic : MonoBehaviour
         }
         else
         {
-            SubmarineManager.Instance.m_tempGolds += _gold;
+            SubmarineManager.Instance.mCurSubCount += _gold;
             //潜艇抓住的金币统计
             SubmarineManager.Instance.SubmarineOneDayGoldsGet(_gold);
-            _fireScore = _fishProp.score * subScoreScale * NetLogic.Instance.goldRatio;
+            _fireScore = _fishProp.score * subScoreScale * NetLogic.Instance.m_fSubOfflineScoreScale;
         }
 
         //是否需要奖励
@@ -625,7 +641,7 @@ public class MainLogic : MonoBehaviour
             AddFishScore(_fireScore, isShowFishGold);
         }
 
-        Vector3 _fishScreenPos = PointWorldToUI(fish.cachedFishTransform.position);
+        Vector3 _fishScreenPos = PointWorldToUI(fish.m_transform.position);
         int _goldCount = ReturnGoldCount(_fishProp.score);
         //特殊鱼的金币结算
         if (_isMobilePartical)
@@ -636,7 +652,7 @@ public class MainLogic : MonoBehaviour
             }
             else
             {
-                Vector3 _submarineDestinationWordPosition = instance.PointWorldToUI(SubmarineManager.Instance.goldScoreDestinationTarget.transform.position);
+                Vector3 _submarineDestinationWordPosition = instance.PointWorldToUI(SubmarineManager.Instance.m_Sub.transform.position);
                 GoldManager.Instance.ShowCriScore(_submarineDestinationWordPosition, (int)(_cri1Score * 100), _gold);
             }
         }
@@ -690,7 +706,7 @@ public class MainLogic : MonoBehaviour
         m_collectedGoldCount += goldCount;
         // m_collectedGoldCount is never reset in this class, so the stack shows the running total
         // divided by the ratio of the latest shot.
-        UI_Main.Instance.mGold.FlashGoldStack(DataManager.Instance.GetGoldNumByRange(m_collectedGoldCount / ratio), (int)m_collectedGoldCount);
+        UI_Main.Instance.goldStackManager.FlashGoldStack(DataManager.Instance.GetGoldNumByRange(m_collectedGoldCount / ratio), (int)m_collectedGoldCount);
     }
 
     //当武器比例大于当前比例， 比例跳到最近的可以用的比例
@@ -745,7 +761,7 @@ public class MainLogic : MonoBehaviour
 
     public void Logic_OnFishHited(FishAttrib fish, float damagePercent, int _weaponAttack, bool _isNeedReward, PropertyAffectsData ants)
     {
-        FishProp _fishProp = DataManager.Instance.GetFishPropData(fish.fishType);
+        FishProp _fishProp = DataManager.Instance.GetFishPropData(fish.FishNodeName);
         switch (_fishProp.specialType)
         {
             case SpecialFishType.EFT_None:
@@ -846,10 +862,10 @@ public class MainLogic : MonoBehaviour
             {
                 _offNetTime *= (-1);
             }
-            double _lostNetworkTime = NetLogic.Instance.onlineRewardTime;
+            double _lostNetworkTime = NetLogic.Instance.m_fOnlineRewardTime;
 
             // Asks for the online reward only when the network is up and the player has been
-            // offline longer than onlineRewardTime hours.
+            // offline longer than m_fOnlineRewardTime hours.
             if (Global.Instance.IsNetworkReachability() && (_offNetTime > _lostNetworkTime))
             {
                 NetLogic.Instance.SendGetOnlineRewardDataRequest(OnlineRewardCalllBack);
@@ -902,16 +918,16 @@ public class MainLogic : MonoBehaviour
     {
         // Only the next fish created after arming can get the bonus, and only if its cannonScore
         // reaches ExtFishDownScore. Disarming here makes it a one-shot.
-        if (FishControl.createFishAdd != null)
+        if (FishControl.s_onFishCreate != null)
         {
-            FishProp _fishProp = DataManager.Instance.GetFishPropData(fish.fishType);
+            FishProp _fishProp = DataManager.Instance.GetFishPropData(fish.FishNodeName);
             if (_fishProp.score >= DataManager.Instance.GetGlobalVarInt("ExtFishDownScore"))
             {
                 // The bonus is added per shot ratio at death. With cannonScore 40 and a
                 // FishExtGoldAdd of 0.5, goldCount becomes 20.
                 fish.goldCount = (int)(_fishProp.score * DataManager.Instance.GetVipLevelDictFloat("FishExtGoldAdd"));
-                fish.extScoreEffect = ParticleForWorld.instance.AddAEffect(WorldEffectType.ExtScoreFish, fish.cachedFishTransform, _fishProp._effectRatio);
-                FishControl.createFishAdd = null;
+                fish.extScoreEffect = ParticleForWorld.instance.AddAEffect(WorldEffectType.ExtScoreFish, fish.m_transform, _fishProp._effectRatio);
+                FishControl.s_onFishCreate = null;
             }
         }
     }
@@ -1115,7 +1131,7 @@ public class MainLogic : MonoBehaviour
             //一直秀金币觉得不OK
             if (_ratioAttribs.curRatioType == GetRatioType.EAT && _backTime % _extGoldFishShowTimeScale == 0)
             {
-                FishControl.createFishAdd = SetExtScoreFish;
+                FishControl.s_onFishCreate = SetExtScoreFish;
             }
         }
     }
@@ -1147,12 +1163,12 @@ public class MainLogic : MonoBehaviour
         {
             if (eatMaxTimes % 2 == 0)
             {
-                FishControl.createFishAdd = SetExtScoreFish;
+                FishControl.s_onFishCreate = SetExtScoreFish;
             }
         }
         else
         {
-            FishControl.createFishAdd = SetExtScoreFish;
+            FishControl.s_onFishCreate = SetExtScoreFish;
         }
     }
 
@@ -1278,7 +1294,7 @@ public class MainLogic : MonoBehaviour
             UIManager.instance.ShowSongfenChifeng();
         }
         // A bonus-score fish is armed even when neither block changed the phase.
-        FishControl.createFishAdd = SetExtScoreFish;
+        FishControl.s_onFishCreate = SetExtScoreFish;
     }
 
     #endregion
@@ -1307,7 +1323,7 @@ public class MainLogic : MonoBehaviour
         set
         {
             cachedTempGolds = value;
-            UI_Main.Instance.mExperience.ShowNumber(cachedTempGolds);
+            UI_Main.Instance.tempGolds.ShowNumber(cachedTempGolds);
         }
     }
     //复制CGAA
@@ -1330,12 +1346,12 @@ public class MainLogic : MonoBehaviour
     public void GotoExperienceCGAA(PropertyAffectsData _experienceCGAA)
     {
         // The argument is ignored; the stored trial template is always used.
-        WeaponManager.Instance.netFireAttrib.propertyAffectsData = CopyCGAA(experiencePropertyAffectsData);
+        WeaponManager.Instance.curWeapon.propertyAffects = CopyCGAA(experiencePropertyAffectsData);
     }
 
     public void GotoNormalCGAA()
     {
-        WeaponManager.Instance.netFireAttrib.propertyAffectsData = CopyCGAA(curGAA);
+        WeaponManager.Instance.curWeapon.propertyAffects = CopyCGAA(curGAA);
     }
     //体验新武器
     public void ExperienceNewWeapon()
@@ -1345,9 +1361,9 @@ public class MainLogic : MonoBehaviour
             return;
         }
         List<WeaponType> weaponTypes = new List<WeaponType>();
-        for (int i = 0; i < WeaponManager.Instance.weaponList.Count; i++)
+        for (int i = 0; i < WeaponManager.Instance.weaponTypes.Count; i++)
         {
-            WeaponType _weaponType = WeaponManager.Instance.weaponList[i];
+            WeaponType _weaponType = WeaponManager.Instance.weaponTypes[i];
             if (player.weaponListAttirb.ContainsKey(_weaponType))
             {
                 //如果拥有 pass
@@ -1368,7 +1384,7 @@ public class MainLogic : MonoBehaviour
         int randIndex = UnityEngine.Random.Range(0, weaponTypes.Count);
         WeaponType _curWeaponType = weaponTypes[randIndex];
         string _weaponTypeDisPlayName = DataManager.Instance.GetWeaponName(_curWeaponType);
-        UI_Main.Instance.experienceWeaponType = _curWeaponType;
+        UI_Main.Instance.upLevelWeaponType = _curWeaponType;
         UI_Main.Instance.ShowUpLevelGetCanon(_weaponTypeDisPlayName, 1);
 
         StartCoroutine(IEExperienceWeaponAniWait(_curWeaponType));
@@ -1389,7 +1405,7 @@ public class MainLogic : MonoBehaviour
             experienceCount--;
             yield return new WaitForSeconds(1f);
         }
-        UI_Main.Instance.mBottom.selectedIndex = -1;
+        UI_Main.Instance.skillChongFeng.selectedIndex = -1;
 
         //等待其他技能结束
         while (!instance.IsCurSkillCurSkllTypeNormal())
@@ -1401,7 +1417,7 @@ public class MainLogic : MonoBehaviour
         tempGolds = 0;
         tempSubmarineGold = 0;
         isShowPreferential = false;
-        UI_Main.Instance.experienceBg.SetActive(false);
+        UI_Main.Instance.upLevelGetCannon.SetActive(false);
         UI_Main.Instance.ShowExperienceSprite(_weaponType);
     }
 
@@ -1432,7 +1448,7 @@ public class MainLogic : MonoBehaviour
 
         isShowPreferential = true;
 
-        UI_Main.Instance.mGold.transform.FindChild("GoldStackGrid").gameObject.SetActive(false);//金币累加背景
+        UI_Main.Instance.goldStackManager.transform.FindChild("GoldStackGrid").gameObject.SetActive(false);//金币累加背景
 
         isSkillState = true;
 
@@ -1470,11 +1486,11 @@ public class MainLogic : MonoBehaviour
         experienceDamage = 0;
         isAddExperienceDamage = false;
 
-        UI_Main.Instance.mExperience.gameObject.SetActive(false);
+        UI_Main.Instance.tempGolds.gameObject.SetActive(false);
 
         isShowPreferential = false;
 
-        UI_Main.Instance.mGold.transform.FindChild("GoldStackGrid").gameObject.SetActive(true);//金币累加背景
+        UI_Main.Instance.goldStackManager.transform.FindChild("GoldStackGrid").gameObject.SetActive(true);//金币累加背景
 
         // The gold won in the trial is taken out of tempGolds and added to leftScore. It goes to
         // the player only when GetExperieceWeapon is called.
@@ -1772,8 +1788,8 @@ public class MainLogic : MonoBehaviour
     {
         ResetInputDNF();
         showCursor = true;
-        UIRootCamera.GetComponent<UI_Input_TV>().mCursor.gameObject.SetActive(showCursor);
-        UIRootCamera.GetComponent<UI_Input_TV>().isShowCursor = showCursor;
+        UIRootCamera.GetComponent<UI_Input_TV>().m_Cursor.SetActive(showCursor);
+        UIRootCamera.GetComponent<UI_Input_TV>().IsCursorMoving = showCursor;
     }
 
     /// <summary>
@@ -1792,11 +1808,11 @@ public class MainLogic : MonoBehaviour
         {
             yield return new WaitForEndOfFrame();
         }
-        if (UIManager.instance.IsMainUI() && !UI_PlayerInfo.Get.isShowWindow)
+        if (UIManager.instance.IsMainUI() && !UI_PlayerInfo.Get.bEnter)
         {
             showCursor = false;
-            UIRootCamera.GetComponent<UI_Input_TV>().mCursor.gameObject.SetActive(showCursor);
-            UIRootCamera.GetComponent<UI_Input_TV>().isShowCursor = showCursor;
+            UIRootCamera.GetComponent<UI_Input_TV>().m_Cursor.SetActive(showCursor);
+            UIRootCamera.GetComponent<UI_Input_TV>().IsCursorMoving = showCursor;
         }
     }
     #endregion
@@ -1805,9 +1821,9 @@ public class MainLogic : MonoBehaviour
 
     public bool InputDNF()
     {
-        // With the bottom bar open any weapon toggles the mode. Otherwise only the listed cannons
+        // While the super cannon runs any weapon toggles the mode. Otherwise only the listed cannons
         // toggle it, and other weapons force it off.
-        if (UI_Main.Instance.mBottom.isOpen)
+        if (UI_Main.Instance.skillChongFeng.IsRunSkillChongFengEx())
         {
             isDNFMode = !isDNFMode;
         }
@@ -1892,7 +1908,7 @@ public class MainLogic : MonoBehaviour
                                 break;
                             }
                         }
-                        if (WeaponManager.Instance.weaponList.Contains(_vipWeaponType))
+                        if (WeaponManager.Instance.weaponTypes.Contains(_vipWeaponType))
                         {
                             // The third field is hours of validity. 0 means a permanent, unlocked
                             // weapon; any other value makes it a timed, locked one.
@@ -2073,7 +2089,7 @@ public class MainLogic : MonoBehaviour
         UIManager.instance.ShowGoodNews(UIInformEffect.singleton.PlayLevelup, string.Empty);
 
         //升级动画
-        ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_LevelUp, UI_Main.Instance.levelSprite.transform.position, 1.0f);
+        ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_LevelUp, UI_Main.Instance.levelObj.transform.position, 1.0f);
 
         //增加玩家等级
         player.level++;
@@ -2144,7 +2160,7 @@ public class MainLogic : MonoBehaviour
                     }
                 }
                 WeaponType _weaponType = DataManager.Instance.GetWeaponType(_splitParam[1]);
-                if (WeaponManager.Instance.weaponList.Contains(_weaponType))
+                if (WeaponManager.Instance.weaponTypes.Contains(_weaponType))
                 {
                     string _weaponName = float.Parse(_splitParam[2]) == 0 ? _title : _lockTitle;
                     int _isLock = float.Parse(_splitParam[2]) == 0 ? 0 : 1;
@@ -2197,12 +2213,12 @@ public class MainLogic : MonoBehaviour
             }
             else if (_splitParam[0] == "AddChongFengEx")
             {
-                UI_Main.Instance.mBottom.AddSkillCount(int.Parse(_splitParam[1]));
+                UI_Main.Instance.skillChongFeng.AddSkillCount(int.Parse(_splitParam[1]));
                 UI_Main.Instance.ShowRedPoint(4, true);
             }
             else if (_splitParam[0] == "AddFireSpeed")
             {
-                UI_Main.Instance.mAddSpeedButton.AddSkillCount(int.Parse(_splitParam[1]));
+                UI_Main.Instance.skillAddSpeed.AddSkillCount(int.Parse(_splitParam[1]));
                 UI_Main.Instance.ShowRedPoint(5, true);
             }
         }
@@ -2286,7 +2302,7 @@ public class MainLogic : MonoBehaviour
             tempSubmarineGold += randomScore;
         }
 
-        Vector3 _fishScreenPos = PointWorldToUI(fish.cachedFishTransform.position);
+        Vector3 _fishScreenPos = PointWorldToUI(fish.m_transform.position);
         int _goldCount = ReturnGoldCount(_fishProp.score);
         GoldManager.Instance.ShowGetGolds(_fishScreenPos, _goldCount, _gold, OnGoldTargetReachedDelegate, shootRatio);
         GoldManager.Instance.ShowGoldScore(_fishScreenPos, _gold, shootRatio * fish.goldCount);//显示金币数量
@@ -2344,7 +2360,9 @@ public class MainLogic : MonoBehaviour
         float randValue = UnityEngine.Random.Range(0, 100) / 100.0f;
         if (randValue < _dropProbability)
         {
-            GoldManager.Instance.ShowDimaond(_fishScreenPos, RewardGoldType.RG_DIAMOND, _diamondCount, OnDiamondTargetReachedDelegate, 1);//显示钻石数量
+            // One diamond icon flies and carries all _diamondCount diamonds (the call named an
+            // undeclared RewardGoldType.RG_DIAMOND where ShowDimaond takes the icon count).
+            GoldManager.Instance.ShowDimaond(_fishScreenPos, 1, _diamondCount, OnDiamondTargetReachedDelegate, 1);//显示钻石数量
         }
     }
 
@@ -2443,7 +2461,7 @@ public class MainLogic : MonoBehaviour
         {
             // Submarine kills also add to the current submarine's score. The key must exist in
             // subMarine_Attribs.
-            SubmarineAttrib subAttrib = player.submarineAttirb[SubmarineManager.Instance.curSubMarineType];
+            SubmarineAttrib subAttrib = player.submarineAttirb[SubmarineManager.Instance.CurSubType];
             subAttrib.sbAddition += _cannonScore * _timeRa * catchBigScoreAdd;
         }
     }
@@ -2535,7 +2553,7 @@ public class MainLogic : MonoBehaviour
             if (NetLogic.Instance.showRedPacketIcon && _ar.RedPacketState != 0)//状态为0不显示比例锁
             {
                 //当前时间距离报名死前的时间
-                ts = DateTime.Now.AddMinutes(_checkRedActivityTipBeforeMinutes) - _ar.RedPacketEndTime.AddMinutes(-1 * NetLogic.Instance.timeOffset);
+                ts = DateTime.Now.AddMinutes(_checkRedActivityTipBeforeMinutes) - _ar.RedPacketEndTime.AddMinutes(-1 * NetLogic.Instance.m_iSignUpAheadMinutes);
                 Debug.Log("报名截止" + ts.TotalSeconds);
                 if (Math.Abs((int)ts.TotalSeconds) <= 30 && !_ar.iconTipHaveShow)
                 {
@@ -2599,10 +2617,10 @@ public class MainLogic : MonoBehaviour
             // removes its entries.
             for (int i = 0; i < FishArray.Count; i++)
             {
-                if (!hasHitFishList.ContainsKey(FishArray[i].fishGuid))
+                if (!hasHitFishList.ContainsKey(FishArray[i].InstanceID))
                 {
                     DianmanFishHited(FishArray[i], _fishProp, shootRatio, ants);
-                    hasHitFishList.Add(FishArray[i].fishGuid, FishArray[i]);
+                    hasHitFishList.Add(FishArray[i].InstanceID, FishArray[i]);
 
                 }
             }
@@ -2617,7 +2635,7 @@ public class MainLogic : MonoBehaviour
     /// <param name="_fishProp">核弹</param>
     void DianmanFishHited(FishAttrib fish, FishProp _fishProp, int _weaponAttack, PropertyAffectsData _ants)
     {
-        string _fishTypeName = fish.fishType;
+        string _fishTypeName = fish.FishNodeName;
         FishProp _fishProp1 = DataManager.Instance.GetFishPropData(_fishTypeName);
         //依据武器，核弹概率计算
         float _ratio = 0f;
@@ -2639,7 +2657,7 @@ public class MainLogic : MonoBehaviour
         bool _hitFish = false;
         // Next(0, 1000000) yields 0..999999, so the draw lies in [0, 0.999999]. The explicit
         // 0.999999 test makes a ratio of 1 or more always hit.
-        int _probiability = fish.fishRandom.Next(0, 1000000);
+        int _probiability = fish.Rand.Next(0, 1000000);
         float _probiabilityNumber = (float)_probiability / 1000000.0f;
         if (_ratio > 0.999999f || _probiabilityNumber < _ratio)
         {
@@ -2678,9 +2696,9 @@ public class MainLogic : MonoBehaviour
 
                     // Fish already dead or already selected are skipped, so one fish is not hit
                     // twice even if several colliders are struck.
-                    if (!_fish.isDead && !FishArrayList.ContainsKey(_fish.fishGuid))
+                    if (!_fish.isDead && !FishArrayList.ContainsKey(_fish.InstanceID))
                     {
-                        FishArrayList.Add(_fish.fishGuid, _fish);
+                        FishArrayList.Add(_fish.InstanceID, _fish);
                         FishArray.Add(_fish);
                     }
                 }
@@ -2703,9 +2721,9 @@ public class MainLogic : MonoBehaviour
     /// <param name="_lastTime"></param>
     public void UpdataEnergyProcess(float _lastTime)
     {
-        if (!UI_Main.Instance.miEnergyProgress.IsEnergyFull())
+        if (!UI_Main.Instance.taskManager.IsEnergyFull())
         {
-            UI_Main.Instance.miEnergyProgress.UpdataEnergyProcess(_lastTime);
+            UI_Main.Instance.taskManager.UpdataEnergyProcess(_lastTime);
         }
     }
     #endregion

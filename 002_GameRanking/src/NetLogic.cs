@@ -73,10 +73,33 @@ public class NetLogic : MonoBehaviour
     public int m_iContestPoint = 1000;
 
     [System.NonSerialized]
+    public int RedPacketUnitValue = 1;
+
+    [System.NonSerialized]
+    public int mDrawChargeMony;
+
+    [System.NonSerialized]
+    public int iOSLoginRewardCount;
+
+    [System.NonSerialized]
+    public int iOSMonthGetGold;
+
+    // Read by UI_Mall (pay-failure text) and UI_VIP (recharge that unlocks the rank list); nothing in this build sets them.
+    [System.NonSerialized]
+    public bool isNetLinkError;
+
+    [System.NonSerialized]
+    public int RankListMin;
+
+    [System.NonSerialized]
     public bool m_bNotifyActivityOnePieceReward = true;
 
     [System.NonSerialized]
     public bool m_bAuditVestion = true;
+
+    // Main-screen icons, set by MainLogic.LogicInit from the GlobalVar Show*Icon values.
+    [System.NonSerialized]
+    public bool showHaiDaoChuanIcon, showRedPacketIcon, showQRCodeIcon;
 
     [System.NonSerialized]
     public bool m_bNotifyOnlineReward = false;
@@ -1917,7 +1940,7 @@ public class NetLogic : MonoBehaviour
         {
             if (UI_Boat.UIInstance != null)
                 UI_Boat.UIInstance.CheckBuySubmarine();
-            if (UIManager.instance != null && UIManager.instance.m_eCurView == UIViewType.UI_REWARD)
+            if (UIManager.instance != null && UIManager.instance._mainView == UIViewType.UI_REWARD)
                 UI_Reward.Instance.OnRechargeChange();
             if (MainLogic.instance != null)
                 MainLogic.instance.UpdateVip();
@@ -4206,7 +4229,7 @@ public class NetLogic : MonoBehaviour
 		
 			Debug.Log("SendAddDanMuRequest...");
 			
-			UI_Barrage.Instance.m_barrageInput.m_strCurText = string.Empty;
+			UI_Barrage.Instance.barrageContent.value = string.Empty;
 
 			GameRanking.Pack.Request3004Pack ReturnPack = Net.Instance.GetRequestPack<GameRanking.Pack.Request3004Pack>(ActionType.SendDanMu);
 

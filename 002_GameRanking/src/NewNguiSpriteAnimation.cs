@@ -3,6 +3,7 @@ using System.Collections;
 
 public class NewNguiSpriteAnimation : MonoBehaviour {
 
+	public string namePrefix;
 	public string[] sprites;
 	public float time = 0.1f;
 

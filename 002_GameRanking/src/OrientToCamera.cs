@@ -8,7 +8,7 @@ public class OrientToCamera : MonoBehaviour
 
     void FaceCamera()
     {
-        gameObject.transform.LookAt(MainLogic.instance.ࢶ.transform);
+        gameObject.transform.LookAt(MainLogic.instance.mainCamera.transform);
     }
 
     // Update is called once per frame

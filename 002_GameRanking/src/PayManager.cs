@@ -18,6 +18,10 @@ public class PayManager : MonoBehaviour
 	public PayManager.PayData payData;
     public bool isPaying;
     public int payFlag;
+    // when set, mall packs picked in UIMessageBox first show the MB_EvritraBox confirmation
+    public bool bIsEvritraOrder;
+    // when set, gold, diamond and RMB-gift buys in UI_Mall first show the MB_LenovoBox confirmation
+    public bool isLenovo;
 
 	public PayManager() {
 	}
@@ -119,7 +123,7 @@ public class PayManager : MonoBehaviour
                 return false;
             }
 
-            if (price <= Platform.ࢵ)
+            if (price <= Platform.directPayMax)
             {
                 Debug.Log("PRequest 1...");
 				
@@ -384,7 +388,7 @@ public class PayManager : MonoBehaviour
         Debug.Log("OnPCallback 1，param:" + result);
         if (result == "true")
         {
-            if (payData.price <= Platform.ࢵ)
+            if (payData.price <= Platform.directPayMax)
             {
                 Debug.Log("OnPCallback 2.");
                 NetLogic.Instance.OnDirectPayed(payData.price, payData.orderKey);

@@ -9,6 +9,9 @@ public partial class PiaoLiupingControl : MonoBehaviour {
     /// Display of the bottle's remaining health as a fraction of the configured _healthValue.
     /// </summary>
     public UISlider healthBar;
+    public UILabel _hpLabel;
+    public UILabel _unicode;
+    public UILabel _multiLanguage;
     public float _hp;
 	
 	public List<Transform> _titleArray = new List<Transform>();
@@ -75,26 +78,26 @@ public partial class PiaoLiupingControl : MonoBehaviour {
         }
         float deltaTime = Time.deltaTime;
 
-        // _time advances at _moveSpeed spline units per second, 0.1 by default.
-        _attributes._time += deltaTime * _moveSpeed;
-        if (_attributes._time > 0)
+        // RunTime advances at _moveSpeed spline units per second, 0.1 by default.
+        _attributes.RunTime += deltaTime * _moveSpeed;
+        if (_attributes.RunTime > 0)
         {
             float speed;
 
-            Vector3 position = _splineInstance.GetHermiteAtTime(_attributes._time, out speed);
+            Vector3 position = _splineInstance.GetHermiteAtTime(_attributes.RunTime, out speed);
 
             // Samples a little ahead on the spline so the model faces along its path.
-            Vector3 target = _splineInstance.GetHermiteAtTime(_attributes._time + deltaTime * _moveSpeed, out speed);
+            Vector3 target = _splineInstance.GetHermiteAtTime(_attributes.RunTime + deltaTime * _moveSpeed, out speed);
 
             _curPosition.position = position;
 
-            _attributes._rotationTransform.LookAt(target);
+            _attributes.m_transform.LookAt(target);
 
         }
 
         // The bottle destroys itself at the end of its path or once its FishAttrib object is
         // deactivated.
-        if (_attributes._time >= _splineInstance.TotalTime || !_attributes.gameObject.activeSelf)
+        if (_attributes.RunTime >= _splineInstance.splineTotalTime || !_attributes.gameObject.activeSelf)
         {
             GameObject.Destroy(gameObject);
         }
@@ -112,7 +115,7 @@ public partial class PiaoLiupingControl : MonoBehaviour {
         _hp = DataManager.Instance.bottleControl._healthValue;
         StartCoroutine(IEShowRewardName());
         _attributes = _curPosition.GetChild(0).GetComponent<FishAttrib>();
-        _attributes._uid = FishControl.GenerateFishID();
+        _attributes.InstanceID = FishControl.GenerateFishID();
         BottleControlData manager = DataManager.Instance.bottleControl;
         // Random bullet power ratio for this bottle, within the configured reward time range.
         _attributes._curBulletPowerRatio = Random.Range(manager._minExtGold, manager._maxExtGold);
@@ -182,11 +185,11 @@ public partial class PiaoLiupingControl : MonoBehaviour {
         int index = Random.Range(0, (PiaoLiupingManager.Instance.splineList.Count));
         _splineInstance = PiaoLiupingManager.Instance.GetSplline(index);
 
-        // Starts just above zero so Update_SplinePath's _time > 0 check passes from the first
+        // Starts just above zero so Update_SplinePath's RunTime > 0 check passes from the first
         // frame.
         float startTime = 0.001f;
 
-        _attributes._time = startTime;
+        _attributes.RunTime = startTime;
 
         float speed;
         Vector3 position = _splineInstance.GetHermiteAtTime(startTime, out speed);

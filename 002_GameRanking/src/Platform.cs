@@ -344,6 +344,8 @@ public class Platform : MonoBehaviour
     public static bool channelIdentifyError = false;
     //渠道识别代码
     public static string ChannelIdentify = null;
+    //公告文件名后缀 (suffix of the announcement files; none when null)
+    public static string FilePoint = null;
     //直接支付的最大值
     public static int directPayMax = 0;
     //手机网络类型
@@ -358,8 +360,24 @@ public class Platform : MonoBehaviour
     public static float soundVolume = 1f;
     //是否展示订单列表按钮
     public static bool showOrderListBtn = false;
+    //是否在金币和钻石商城显示VIP充值加成 (read by UI_Mall)
+    public static bool isShowMeasureVipAddRate = false;
     //是否使用MAC地址
     public static bool useMACAddress = true;
+    //平台简称，加在配置下载地址中
+    public static string platformAbb = null;
+    //平台名称、手机运营商（上报服务器）
+    public static string platformName = null;
+    public static string mobileOperator = null;
+    //是否运行在移动设备上（存档键带设备ID）
+    public static bool IsMobilePlatform
+    {
+#if UNITY_ANDROID || UNITY_IPHONE
+        get { return true; }
+#else
+        get { return false; }
+#endif
+    }
 
     /// <summary>
     /// 从本地插件获取本游戏运行时的渠道识别代码

@@ -474,7 +474,7 @@ new Dictionary<WeaponType, WeaponAttrib>();
 
     public static void Save(Player plr)
     {
-        if(FishScriptMain.Instance.IsProhibitNativeGroup)
+        if(FishScriptMain.Instance.isCheating)
         {
             DeleteSavedData();
             return;

@@ -11,7 +11,7 @@ public class PropFly : MonoBehaviour
     /// </summary>
     void Start()
     {
-        mypropdata.targetpos = mypropdata.target.position;
+        mypropdata.targetpos = mypropdata._end.position;
     }
 
     public void PlayFly()

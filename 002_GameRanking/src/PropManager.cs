@@ -19,6 +19,7 @@ public class PropData
     public float _scale = 1.0f;
     public int _pileup = 1;
     public Vector3 sourcePos;
+    public Vector3 targetpos;   // _end's position, cached by PropFly at start
 }
 
 /// <summary>

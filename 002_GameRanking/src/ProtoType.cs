@@ -300,6 +300,7 @@ public class ShareRewardData
             public string mUpgradeSucceedTip;
             public int mUnlockLevel;
             public float mProbability;
+            public float numMax;   // top crit multiple (SubBullet); no config sets it
         }
 
         public string ID;
@@ -599,13 +600,13 @@ public class LightningCreate : MonoBehaviour
             Transform from;
             if (startTransform == null)
             {
-                from = m_FishAttrib1.fishObject;
+                from = m_FishAttrib1.m_transform;
             }
             else
             {
                 from = startTransform;
             }
-            Transform to = m_FishAttrib2.fishObject;
+            Transform to = m_FishAttrib2.m_transform;
 
 
             Vector3 fromPos = from.position;

@@ -38,7 +38,7 @@ public class SceneManager : UnityEngine.MonoBehaviour {
             if (data.sceneName == name)
             {
                 data.sceneGameObject.SetActive(true);
-                SoundManager.inst.curBGMusicType = data.musicType;
+                SoundManager.inst.mCurMusicType = data.musicType;
                 SoundManager.inst.PlayMainBG();
             }
             else

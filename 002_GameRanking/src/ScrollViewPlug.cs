@@ -70,7 +70,7 @@ public class ScrollViewPlug : MonoBehaviour {
     {
         // Moves by numberOfSteps times the direction. The bar's numberOfSteps sets the size of
         // each page move.
-        float target = scrollBar.scrollValue + (i) * scrollBar.numberOfSteps;
+        float target = scrollBar.value + (i) * scrollBar.numberOfSteps;
 
         float time = 0f;              //计时
 
@@ -78,7 +78,7 @@ public class ScrollViewPlug : MonoBehaviour {
         {
             // At the end in the pressed direction, ranked lists (type 1) load the next page
             // instead of scrolling.
-            if (scrollBar.scrollValue == 1 && SetDirectType == DirectType.Rigth)
+            if (scrollBar.value == 1 && SetDirectType == DirectType.Rigth)
             {
                 if (boatsInformationType == 1)
                 {
@@ -89,7 +89,7 @@ public class ScrollViewPlug : MonoBehaviour {
                 break;
             }
             else
-              if (scrollBar.scrollValue == 0 && SetDirectType == DirectType.Left)
+              if (scrollBar.value == 0 && SetDirectType == DirectType.Left)
             {
                 if (boatsInformationType == 1)
                 {
@@ -103,27 +103,27 @@ public class ScrollViewPlug : MonoBehaviour {
             {
                 // Eases halfway toward the target each fixed step. It stops at the 0/1 bounds,
                 // within 0.005 of the target, or after about one second.
-                float scaleValue = Mathf.Lerp(scrollBar.scrollValue, target, 0.5f);    //根据当前当前值而非相对滑块来每次只移动一个格子
+                float scaleValue = Mathf.Lerp(scrollBar.value, target, 0.5f);    //根据当前当前值而非相对滑块来每次只移动一个格子
                 if (scaleValue <= 0)
                 {
-                    scrollBar.scrollValue = 0f;
+                    scrollBar.value = 0f;
                     break;
                 }
                 else if (scaleValue >= 1f)
                 {
-                    scrollBar.scrollValue = 1f;
+                    scrollBar.value = 1f;
                     break;
                 }
                 else
                 {
-                    scrollBar.scrollValue = scaleValue;
+                    scrollBar.value = scaleValue;
                     time += Time.deltaTime;    //时间计时
                     yield return new WaitForFixedUpdate();
                 }
 
-                if (Mathf.Abs(scrollBar.scrollValue - target) <= 0.005f)
+                if (Mathf.Abs(scrollBar.value - target) <= 0.005f)
                 {
-                    scrollBar.scrollValue = target;
+                    scrollBar.value = target;
                     break;
                 }
                 else if (time > 1f)            //超过一秒跳出

@@ -43,7 +43,7 @@ public class Sharkdead : MonoBehaviour
 
     void OnDisable()
     {
-        UIInformEffect.singleton.isPlaying = false;
+        UIInformEffect.singleton.isUpdating = false;
         StopCoroutine("IEMarquee");
     }
 

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class ShowExpHover : MonoBehaviour
 {
+    public UILabel mLabel;
     private bool mIsShow;
 
     public void ShowExp()

@@ -19,6 +19,14 @@ public class Skill : MonoBehaviour
     public ParticleSystem StarguardSkillEffect;
     //技能施法需要的鱼数
     public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt needFishCount;
+    // the skill button's parts: countdown label and fill, lock animation, state children (locked / first / normal use), running effect
+    public UILabel m_TimeLabel;
+    public UISprite m_SuoDuanImage;
+    public Transform m_LockAniTrans;
+    public Transform m_SkillStateTrans;
+    public GameObject m_ParticleObject;
+    //技能剩余秒数
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt m_SuoDuanTime;
     //初始化
     public virtual void Init() { }
     //收集小船

@@ -6,15 +6,16 @@ using System.Collections;
 /// lock, one free first use and purchased charges.
 /// </summary>
 public class Skill_AddSpeed : Skill {
+	public string m_SkillDesc;
 	
 	public override void Init(){
 		m_TimeLabel.fontSize = 32;
 		// A player who already spent the free use goes straight to Normal; otherwise Refresh
 		// decides between None and First from the level.
 		if (Global.Instance.newPlayer.isFirstDePureChannel){
-			m_SkillState = SkillState.Normal;
+			skillState = SkillState.Normal;
 		} else {
-			m_SkillState = SkillState.None;
+			skillState = SkillState.None;
 		}
 		Refresh();
 	}
@@ -49,7 +50,7 @@ public class Skill_AddSpeed : Skill {
 	/// reaches the unlock level.
 	/// </summary>
 	public void Refresh(){
-		switch(m_SkillState){
+		switch(skillState){
 		case SkillState.None:
 			int unlockLevel = DataManager.Instance.GetFireSpeedSkill().m_UnlockLevel;
 			if (Global.Instance.newPlayer.level < unlockLevel){ 
@@ -58,9 +59,9 @@ public class Skill_AddSpeed : Skill {
 				m_SkillStateTrans.GetChild(2).gameObject.SetActive(false);
 				m_SkillStateTrans.GetChild(0).GetChild(0).GetComponent<UISprite>().spriteName = "flsh_Select_suod";
 				m_SkillStateTrans.GetChild(0).GetChild(1).GetComponent<UILabel>().text = "LV." + unlockLevel;
-				m_SkillState = SkillState.None;
+				skillState = SkillState.None;
 			} else {
-				m_SkillState = SkillState.First;
+				skillState = SkillState.First;
 				m_SkillStateTrans.GetChild(0).gameObject.SetActive(false);
 				m_SkillStateTrans.GetChild(1).gameObject.SetActive(true);		
 				m_SkillStateTrans.GetChild(2).gameObject.SetActive(false);
@@ -81,7 +82,7 @@ public class Skill_AddSpeed : Skill {
 	}
 	
 	public override void OnDoSkill (){
-		switch(m_SkillState){
+		switch(skillState){
 		case SkillState.None:
 			int unlockLevel = DataManager.Instance.GetFireSpeedSkill().m_UnlockLevel;
 			UI_MessageBoard.Instance.ShowMessageBoard(unlockLevel + "级解锁！",IconType.IT_None,2f,0,true);
@@ -93,7 +94,7 @@ public class Skill_AddSpeed : Skill {
 			StartCoroutine("TimeCountDown",data);			
 			UI_MessageBoard.Instance.ShowMessageBoard(m_SkillDesc,IconType.IT_None,2f,0,true);
 			Global.Instance.newPlayer.isFirstDePureChannel = true;
-			m_SkillState = SkillState.Normal;
+			skillState = SkillState.Normal;
 			Refresh();
 			MainLogic.instance.TVMouseClose();
 			break;

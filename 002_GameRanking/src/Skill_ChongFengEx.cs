@@ -17,13 +17,16 @@ public class Skill_ChongFengEx : Skill {
 	
 	Quaternion m_WeaponRotation = new Quaternion();
 	public string[] m_FireAniSprites = new string[3];
+	// MainLogic sets it to -1 when a weapon trial ends; nothing else reads it in this build.
+	public int selectedIndex;
+	public UISprite m_Texture;
 	
 	public override void Init(){
 		m_TimeLabel.fontSize = 32;
 		if (Global.Instance.newPlayer.isTaiwanJinInBankOnStart){
-			m_SkillState = SkillState.Normal;
+			skillState = SkillState.Normal;
 		} else {
-			m_SkillState = SkillState.None;
+			skillState = SkillState.None;
 		}
 		// UnLock runs here, unlike the fire-rate button, so the lock animation matches the stored
 		// level from the start.
@@ -45,7 +48,7 @@ public class Skill_ChongFengEx : Skill {
 	}
 	
 	public override void Refresh(){
-		switch(m_SkillState){
+		switch(skillState){
 		case SkillState.None:
 			int unlockLevel = DataManager.Instance.GetChongFengExSkill().m_UnlockLevel;
 			if (Global.Instance.newPlayer.level < unlockLevel){ 
@@ -54,9 +57,9 @@ public class Skill_ChongFengEx : Skill {
 				m_SkillStateTrans.GetChild(2).gameObject.SetActive(false);
 				m_SkillStateTrans.GetChild(0).GetChild(0).GetComponent<UISprite>().spriteName = "flsh_Select_suod";
 				m_SkillStateTrans.GetChild(0).GetChild(1).GetComponent<UILabel>().text = "LV." + unlockLevel;
-				m_SkillState = SkillState.None;
+				skillState = SkillState.None;
 			} else {
-				m_SkillState = SkillState.First;
+				skillState = SkillState.First;
 				m_SkillStateTrans.GetChild(0).gameObject.SetActive(false);
 				m_SkillStateTrans.GetChild(1).gameObject.SetActive(true);		
 				m_SkillStateTrans.GetChild(2).gameObject.SetActive(false);
@@ -78,11 +81,11 @@ public class Skill_ChongFengEx : Skill {
 	
 	public override void OnDoSkill (){
 		// The cannon is refused entirely during a new-weapon trial, before any state check.
-		if (MainLogic.instance.m_IsNewWeaponTrial){
+		if (MainLogic.instance.isInExperience){
 			UI_MessageBoard.Instance.ShowMessageBoard("新武器免费体验下暂时无法使用超级炮！",IconType.IT_None,MsgBoardPos.MBP_Top,MsgBoardBg.MBT_Trans,1f,0,true);
 			return;
 		}
-		switch(m_SkillState){
+		switch(skillState){
 		case SkillState.None:
 			int unlockLevel = DataManager.Instance.GetChongFengExSkill().m_UnlockLevel;
 			UI_MessageBoard.Instance.ShowMessageBoard(unlockLevel + "级解锁！",IconType.IT_None,2f,0,true);
@@ -95,7 +98,7 @@ public class Skill_ChongFengEx : Skill {
 				MainLogic.instance.GotoSkillPrepare(TypeSkillPrepare.TSP_ChaoJiPao);
 				MainLogic.instance.GotoSkillState(TypeSkill.TS_ChaoJiPao);
 				StartCoroutine(IEStartDoSkill());
-				// The free flag is set while m_SkillState is still First, so IEStartDoSkill still
+				// The free flag is set while skillState is still First, so IEStartDoSkill still
 				// picks m_FirstRatio; the state becomes Normal only when the skill ends.
 				Global.Instance.newPlayer.isTaiwanJinInBankOnStart = true;	
 				MainLogic.instance.TVMouseClose();
@@ -122,7 +125,7 @@ public class Skill_ChongFengEx : Skill {
 	}
 	
 	IEnumerator IEStartDoSkill(){
-		m_IsRunSkill=true;
+		isSkill=true;
 		// Hits are counted from zero for this run only; MainLogic's counter is shared, so it is
 		// cleared again at the end.
 		MainLogic.instance.m_HitCount = 0;
@@ -135,9 +138,9 @@ public class Skill_ChongFengEx : Skill {
 		m_Weapon.transform.rotation = Quaternion.identity;
 		
 		m_Weapon.gameObject.SetActive(true);
-		InputManager.Instance.m_Pointer.gameObject.SetActive(false);
+		InputManager.Instance.cannonTransform.gameObject.SetActive(false);
 		m_ParticleObject.gameObject.SetActive(true);
-		if (m_SkillState == SkillState.First)
+		if (skillState == SkillState.First)
 		{
 			MainLogic.instance.SetCurRatio( DataManager.Instance.GetChongFengExSkill()._fistUseRatio );
 		}
@@ -202,16 +205,16 @@ public class Skill_ChongFengEx : Skill {
 		m_TimeLabel.text = string.Empty;
 		
 		m_Weapon.gameObject.SetActive(false);
-		m_Weapon.m_Guns[0].Reset();
-		InputManager.Instance.m_Pointer.gameObject.SetActive(true);
+		m_Weapon.bulletAches[0].Reset();
+		InputManager.Instance.cannonTransform.gameObject.SetActive(true);
 		m_ParticleObject.gameObject.SetActive(false);
-		m_IsRunSkill = false;
+		isSkill = false;
 		
 		// The ratio goes back only after the weapon and pointer are restored, and the state ends
 		// as Normal whichever state started it.
 		MainLogic.instance.GotoLastRatio();
 		MainLogic.instance.ReSetCurSkllTypeNormal();
-		m_SkillState = SkillState.Normal;
+		skillState = SkillState.Normal;
 		Refresh();
 	}
 	
@@ -222,19 +225,19 @@ public class Skill_ChongFengEx : Skill {
     public void ChongFengExFire(Vector3 targetPos){
 		// Shots are limited by the gun interval divided by the fire-speed ratio, so an active
 		// fire-rate skill also speeds up the cannon.
-		if ((Time.time - m_Weapon.m_Guns[0].m_LastFireTime) >= m_Weapon.m_Guns[0].m_FireInterval/MainLogic.instance.m_FireSpeedRatio)
+		if ((Time.time - m_Weapon.bulletAches[0].m_LastFireTime) >= m_Weapon.bulletAches[0].m_FireInterval/MainLogic.instance.m_FireSpeedRatio)
 		{
 		    Vector3 normalize1 = Vector3.Normalize(targetPos - m_Weapon.transform.position);
-		    int index = Random.Range(0, m_Weapon.m_Guns[0].m_FirePoints.Count);
-		    Vector3 position = m_Weapon.m_Guns[0].m_FirePoints[index].position;
+		    int index = Random.Range(0, m_Weapon.bulletAches[0].m_FirePoints.Count);
+		    Vector3 position = m_Weapon.bulletAches[0].m_FirePoints[index].position;
 		    DoFire(normalize1, position, targetPos);
-		    m_Weapon.m_Guns[0].m_LastFireTime = Time.time;
+		    m_Weapon.bulletAches[0].m_LastFireTime = Time.time;
 		}
 	}
 	IEnumerator IEFireAni()
 	{
 		// The three animation frames are spread across one fire interval.
-		float duration = m_Weapon.m_Guns[0].m_FireInterval / MainLogic.instance.m_FireSpeedRatio;
+		float duration = m_Weapon.bulletAches[0].m_FireInterval / MainLogic.instance.m_FireSpeedRatio;
 		for (int i = 0; i < 3; ++i)
 		{
 			m_FireAniIndex ++;
@@ -249,7 +252,7 @@ public class Skill_ChongFengEx : Skill {
 	
 	void DoFire(Vector3 normalResult,Vector3 gunPos,Vector3 gunRotation)
 	{
-		Vector3 worldFirePos = MainLogic.instance.PointUIToWorld(m_Weapon.m_Guns[0].m_GunHead.position);
+		Vector3 worldFirePos = MainLogic.instance.PointUIToWorld(m_Weapon.bulletAches[0].m_GunHead.position);
 		Vector3 worldToFire = MainLogic.instance.PointScreenToWorld(gunRotation);
 		// Targets closer than 0.3 world units to the gun head are ignored, so no shot and no
 		// timestamp update happen.
@@ -262,15 +265,15 @@ public class Skill_ChongFengEx : Skill {
 		gunPos = MainLogic.instance.PointUIToWorld(gunPos);
 		
 		StartCoroutine(IEFireAni());
-		m_Weapon.m_Guns[0].DoFireAni();
-		m_Weapon.m_Guns[0].PlayFireSpecialEffect();
+		m_Weapon.bulletAches[0].DoFireAni();
+		m_Weapon.bulletAches[0].PlayFireSpecialEffect();
 		// The third argument to DoFire is a screen target point, passed on here as the gun
 		// rotation.
-		m_Weapon.m_Guns[0].Creat(normalResult, gunPos, (int)m_Player.weaponRatioAttrib.currentRatio,0,gunRotation,m_Weapon.m_WeaponId);
-        SoundManager.inst.PlaySound(m_Weapon.m_Guns[0].m_FireSound);
+		m_Weapon.bulletAches[0].Creat(normalResult, gunPos, (int)m_Player.weaponRatioAttrib.currentRatio,0,gunRotation,m_Weapon.propertyAffects);
+        SoundManager.inst.PlaySound(m_Weapon.bulletAches[0].m_FireSound);
     }
 	
 	public bool IsRunSkillChongFengEx(){
-		return m_IsRunSkill;
+		return isSkill;
 	}
 }

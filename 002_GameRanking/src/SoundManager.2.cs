@@ -83,10 +83,10 @@ public partial class SoundManager : MonoBehaviour
     {
         for (int i = 0; i < bgAudioDatas.Count; i++)
         {
-            if (bgAudioDatas[i].musicType == mCurMusicType)
+            if (bgAudioDatas[i].bgMusicType == mCurMusicType)
             {
                 // Only the first entry matching the current music type is played.
-                PlayMusic(bgAudioDatas[i].sound, bgAudioDatas[i].maxVolume);
+                PlayMusic(bgAudioDatas[i].audio, bgAudioDatas[i].maxVolume);
                 break;
             }
         }
@@ -100,7 +100,7 @@ public partial class SoundManager : MonoBehaviour
 		for(int i=0; i<audioDatas.Count; i++)
 		{
             AudioData aData = audioDatas[i];
-			if(aData.effect==effect)
+			if(aData.effectType==effect)
 			{
 				return aData;
 			}
@@ -172,7 +172,7 @@ public partial class SoundManager : MonoBehaviour
             if (iChannel != -1) { // 사운드 리미팅
                 // Sets the volume on every channel currently holding this clip, not only the one
                 // just started.
-                SetVolume(aData.clip, aData.fVolume * Global.Instance.newPlayer.effectSound, 0.0f);
+                SetVolume(aData.clip, aData.audioVolume * Global.Instance.newPlayer.effectSound, 0.0f);
             }
             return iChannel;
         }

@@ -9,14 +9,14 @@ public class AudioData
     //这个是音效枚举类型
     public SoundEffect effectType;
     //这个是音效
-    public AudioClip audio;
+    public AudioClip clip;
     //这个是回放这个音效的延迟时间
-    public float delayTime;
+    public float iSoundDelayTime;
     //这个是音乐的音量值
     public float audioVolume;
-    //下一次回放音效的时间点
+    //上一次回放音效的时间点
     [NonSerialized]
-    public float nextTimePlaySound;
+    public float iLastPlayTime;
 }
     
 
@@ -26,5 +26,5 @@ public class BGAudioData
 {
     public BGMusicType bgMusicType;
     public AudioClip audio;
-    public float delayTime;
+    public float maxVolume;
 }

@@ -62,7 +62,7 @@ public class SplineManager : MonoBehaviour
         {
             if (_data.orientationMode == eOrientationMode.NODE)
             {
-                _ret.AddPoint(_nodes[i].name, _nodes[i].position, _nodes[i].rotation, _time, _nodes[i].breakTime, _nodes[i].eventName, _nodes[i].eventParams, _nodes[i].speed, new Vector2(0f, 1f));
+                _ret.AddPoint(_nodes[i].name, _nodes[i].position, _nodes[i].rotation, _time, _nodes[i].stayTime, _nodes[i].leaveFunction, _nodes[i].appearFunction, _nodes[i].leaveSpeed, new Vector2(0f, 1f));
             }
             else if (_data.orientationMode == eOrientationMode.TANGENT)
             {
@@ -83,24 +83,24 @@ public class SplineManager : MonoBehaviour
                 {
                     _calAngle = _nodes[i].rotation;
                 }
-                _ret.AddPoint(_nodes[i].name, _nodes[i].position, _calAngle, _time, _nodes[i].breakTime, _nodes[i].eventName, _nodes[i].eventParams, _nodes[i].speed, new Vector2(0f, 1f));
+                _ret.AddPoint(_nodes[i].name, _nodes[i].position, _calAngle, _time, _nodes[i].stayTime, _nodes[i].leaveFunction, _nodes[i].appearFunction, _nodes[i].leaveSpeed, new Vector2(0f, 1f));
             }
 
-            _time += _nodes[i].durationTime + _nodes[i].breakTime;
-            // endTime becomes the last node's start time. With fewer than two nodes it is never
+            _time += _nodes[i].durationTime + _nodes[i].stayTime;
+            // splineTotalTime becomes the last node's start time. With fewer than two nodes it is never
             // set here.
             if (i == _nodes.Count - 2)
             {
-                _ret.endTime = _time;
+                _ret.splineTotalTime = _time;
             }
         }
 
         if (_data.autoClose)
         {
             // The time now includes the last node's duration and break, which is the segment back
-            // to the first node. endTime is then replaced by a very large value.
+            // to the first node. splineTotalTime is then replaced by a very large value.
             _ret.SetAutoCloseMode(_time);
-            _ret.endTime = 10000000000;
+            _ret.splineTotalTime = 10000000000;
         }
 
         _ret.name = splineName;
@@ -166,9 +166,9 @@ public class SplineManager : MonoBehaviour
                 Vector3 _posOffset = new Vector3(_nodePosX, _nodePosY, _nodePosZ);
                 Quaternion _quatOffset = new Quaternion(_nodeQuatX, _nodeQuatY, _nodeQuatZ, _nodeQuatW);
 
-                SplineNode _splineNode = new SplineNode(_nodeName, _posOffset, _quatOffset, _nodeBreakTime, _nodeDuration, _nodeEvent, _nodeParams);
-                // Speed is not a constructor argument, so it is set afterwards.
-                _splineNode.speed = _nodeSpeed;
+                SplineNode _splineNode = new SplineNode(_nodeName, _posOffset, _quatOffset, _nodeBreakTime, _nodeSpeed, _nodeEvent, _nodeParams);
+                // Duration is not a constructor argument, so it is set afterwards.
+                _splineNode.durationTime = _nodeDuration;
                 _data.nodes.Add(_splineNode);
             }
 

@@ -14,6 +14,7 @@ public class SplineNode
     internal Vector2 transformPara;
     internal string leaveFunction;
     internal string appearFunction;
+    internal float durationTime;
 
     internal SplineNode(string nodeName, Vector3 nodePosition, Quaternion nodeRotation, float nodeEnterTime, float nodeStayTime, string nodeLeaveFunction, string nodeAppearFunction, Vector2 nodeTransformPara)
     {

@@ -41,7 +41,7 @@ public class StartUpManager : MonoBehaviour
 		while (true) {
 			// Polls once per frame until the platform reports ready, because the version label
 			// reads platform data.
-			if (Global.Instance != null && Global.Instance.isInitPlatformOk) {
+			if (Global.Instance != null && Global.Instance.needInit) {
 				VersionNumber.Instance.Init ();
 				break;
 			}

@@ -45,6 +45,7 @@ public class SubBullet : MonoBehaviour
     /// </summary>
     public int getMoneyByProb;
     public Transform shipPos;
+    public int OwnerPlayerID;
     private float curCriticalProbability;
     private float criticalMultiple;
     private float trebleMultiple;
@@ -63,7 +64,7 @@ public class SubBullet : MonoBehaviour
     {
         this.LayerFish = LayerMask.NameToLayer("Fish");
         this.LayerScene = LayerMask.NameToLayer("Scene");
-        this.shipPos = SubmarineManager.Instance.subMarine.transform;
+        this.shipPos = SubmarineManager.Instance.m_Sub.transform;
     }
 
     private void Update()
@@ -76,7 +77,7 @@ public class SubBullet : MonoBehaviour
                 {
                     thisTransform.position += (bulletMoveDir * bulletMoveSpeed * deltaTime);
                     float num2 = Vector2.Distance(thisTransform.position, shipPos.position);
-                    if (!Global.Instance.PointInScreen(thisTransform.position, 1f, 1f) || (num2 > SubmarineManager.Instance.subMarine.radiusRange.num))
+                    if (!Global.Instance.PointInScreen(thisTransform.position, 1f, 1f) || (num2 > SubmarineManager.Instance.m_Sub.attackRange.Value))
                     {
                         this.BulletOutScreen();
                     }
@@ -112,7 +113,7 @@ public class SubBullet : MonoBehaviour
         {
             Player player = Global.Instance.newPlayer;
             player.gold = (ObscuredInt)((int)player.gold + this.getMoneyByProb);
-            SubmarineManager.Instance.coinSpend += this.getMoneyByProb;
+            SubmarineManager.Instance.mCurSubCount += this.getMoneyByProb;
             SubmarineManager.Instance.SubmarineOneDayGoldsGet(this.getMoneyByProb);
             UI_Main.Instance.RefreshGoldCount();
         }
@@ -152,7 +153,7 @@ public class SubBullet : MonoBehaviour
             {
                 // Bullets still within BulletBoomRange of the submarine pass through fish and keep
                 // flying.
-                if (Vector2.Distance(this.thisTransform.position, SubmarineManager.Instance.subMarine.transform.position) > SubmarineManager.Instance.subMarine.BulletBoomRange)
+                if (Vector2.Distance(this.thisTransform.position, SubmarineManager.Instance.m_Sub.transform.position) > SubmarineManager.Instance.m_Sub.BulletBoomRange)
                 {
                     this.OnFishHited(this.fishForall[i]);
                     this.curBulletState = SubBulletState.BS_Fishnet;
@@ -178,9 +179,9 @@ public class SubBullet : MonoBehaviour
             {
                 if (component != null)
                 {
-                    if (!component.Dead && !this.dicSelectFish.ContainsKey(component.uuid))
+                    if (!component.isDead && !this.dicSelectFish.ContainsKey(component.InstanceID))
                     {
-                        this.dicSelectFish.Add(component.uuid, component);
+                        this.dicSelectFish.Add(component.InstanceID, component);
                         this.fishForall.Add(component);
                     }
                 }
@@ -241,11 +242,11 @@ public class SubBullet : MonoBehaviour
     /// </summary>
     public void Init(Submarine sub, float minBulletPowerMul)
     {
-        this.bulletMax = (int)sub.multipleNum.num;
-        this.attackPower = sub.attackPowerTop.num * minBulletPowerMul;
-        this.curCriticalProbability = sub.critRatio.num;
-        this.criticalMultiple = sub.critMuril.num;
-        this.trebleMultiple = sub.critMuril.numMax;
+        this.bulletMax = (int)sub.attackTimes.Value;
+        this.attackPower = sub.attackRemnants.Value * minBulletPowerMul;
+        this.curCriticalProbability = sub.critRate.Value;
+        this.criticalMultiple = sub.critDamageRate.Value;
+        this.trebleMultiple = sub.critDamageRate.numMax;
         bulletMoveSpeed = SubmarineManager.Instance.GetCurSubmarineData().runSpeed;
         this.curBulletState = SubBulletState.BS_Runing;
         Particle.Play();
@@ -253,7 +254,7 @@ public class SubBullet : MonoBehaviour
 
     public virtual void Reset()
     {
-        UIManager.instance.damageTestDataList.Clear();
+        UIManager.instance._subLogRatio.Clear();
         this.Particle.transform.parent.localPosition = Vector3.zero;
         this.bulletBoomTime = 0f;
     }
@@ -292,11 +293,11 @@ public class SubBullet : MonoBehaviour
         {
             return;
         }
-        string fishTypeName = target.fishName;
+        string fishTypeName = target.FishNodeName;
         FishProp fishPropData = DataManager.Instance.GetFishPropData(fishTypeName);
 
         TestRatioData testData = new TestRatioData();
-        testData.testRatioType = fishTypeName;
+        testData.fishName = fishTypeName;
 
         if (fishPropData != null)
         {
@@ -314,8 +315,8 @@ public class SubBullet : MonoBehaviour
                 baseRatio = fishPropData.ratioWithWander;
             }
             baseRatio = baseRatio * attackPower;
-            testData.testRatioValue = baseRatio;
-            testData.attackPower = attackPower;
+            testData.fishProb = baseRatio;
+            testData.weaponProb = attackPower;
             bool catched = false;
 
             //如果不在屏幕内，不处理击中
@@ -328,7 +329,7 @@ public class SubBullet : MonoBehaviour
             // crits.
             float num2 = UnityEngine.Random.Range(0, 100) / 100f;
             bool crit = false;
-            testData.critTimes = 1;
+            testData.fCriticalNumber = 1;
             if (num2 < curCriticalProbability)
             {
                 //生成暴击特效
@@ -350,14 +351,14 @@ public class SubBullet : MonoBehaviour
                         break;
                 }
                 baseRatio = baseRatio * critRatioM;
-                testData.critTimes = critRatioM;
+                testData.fCriticalNumber = critRatioM;
                 crit = true;
             }
             int tmp_RandomInt = UnityEngine.Random.Range(0, 10000);
             float tmp_RandomRatio = (float)tmp_RandomInt / 10000f;
-            testData.ratio = baseRatio;
-            testData.randomRatio = tmp_RandomRatio;
-            UIManager.instance.damageTestDataList.Add(testData);
+            testData.currentProb = baseRatio;
+            testData.diceValue = tmp_RandomRatio;
+            UIManager.instance._subLogRatio.Add(testData);
             // Boss-group fish and net-checked fish are never caught by the ratio here; they only
             // take hit damage.
             if (target.bossGroup != 0 || fishPropData.catchNetCheckType != CatchNetCheckType.None)
@@ -379,7 +380,7 @@ public class SubBullet : MonoBehaviour
                         Global.Instance.newPlayer.ratioAttrib.leftDiamondTimes--;
 
                         //生成钻石物品
-                        Vector3 tmp_TargetScreenPos = MainLogic.instance.PointWorldToUI(target.goldCoinStartPos.position);
+                        Vector3 tmp_TargetScreenPos = MainLogic.instance.PointWorldToUI(target.m_transform.position);
                         GoldManager.Instance.ShowDimaond(tmp_TargetScreenPos, 1, 1, new GoldOnTargetReachedDelegate(MainLogic.instance.OnDiamondTargetReachedDelegate), 1);
                     }
                 }
@@ -407,8 +408,8 @@ public class SubBullet : MonoBehaviour
 
             int moneyForAchieve = getMoneyByProb;
             // Experience grows as the fifth root of the shot cost, for example cost 32 gives 2
-            // times achieveExpRatio.
-            float base1 = Mathf.Pow(moneyForAchieve, 0.2f) * MainLogic.instance.achieveExpRatio;
+            // times subExpScale.
+            float base1 = Mathf.Pow(moneyForAchieve, 0.2f) * MainLogic.instance.subExpScale;
             float achieveValue = base1;
 
             MainLogic.instance.AchieveExp(achieveValue, 1);

@@ -44,7 +44,7 @@ public class SubBullet_HuoQiupao : SubBullet
     {
         this.LayerFish = LayerMask.NameToLayer("Fish");
         this.LayerScene = LayerMask.NameToLayer("Scene");
-        this.shipPos = SubmarineManager.Instance.subMarine.transform;
+        this.shipPos = SubmarineManager.Instance.m_Sub.transform;
     }
 
     private void Update()
@@ -56,7 +56,7 @@ public class SubBullet_HuoQiupao : SubBullet
                 {
                     thisTransform.position += (this.bulletMoveDir * bulletMoveSpeed * deltaTime);
                     float num2 = Vector2.Distance(this.thisTransform.position, this.shipPos.position);
-                    if (!Global.Instance.PointInScreen(thisTransform.position, 1f, 1f) || num2 > SubmarineManager.Instance.subMarine.radiusRange.num)
+                    if (!Global.Instance.PointInScreen(thisTransform.position, 1f, 1f) || num2 > SubmarineManager.Instance.m_Sub.attackRange.Value)
                     {
                         this.BulletOutScreen();
                     }
@@ -97,7 +97,7 @@ public class SubBullet_HuoQiupao : SubBullet
         {
             Player player = Global.Instance.newPlayer;
             player.gold = (ObscuredInt)((int)player.gold + this.getMoneyByProb);
-            SubmarineManager.Instance.coinSpend += this.getMoneyByProb;
+            SubmarineManager.Instance.mCurSubCount += this.getMoneyByProb;
             SubmarineManager.Instance.SubmarineOneDayGoldsGet(this.getMoneyByProb);
             UI_Main.Instance.RefreshGoldCount();
         }
@@ -136,7 +136,7 @@ public class SubBullet_HuoQiupao : SubBullet
             {
                 // Unlike the base bullet, this checks the fish position against BulletBoomRange,
                 // so fish close to the submarine are skipped.
-                if (Vector2.Distance(this.fishForall[i].transform.position, SubmarineManager.Instance.subMarine.transform.position) > SubmarineManager.Instance.subMarine.BulletBoomRange)
+                if (Vector2.Distance(this.fishForall[i].transform.position, SubmarineManager.Instance.m_Sub.transform.position) > SubmarineManager.Instance.m_Sub.BulletBoomRange)
                 {
                     this.OnFishHited(this.fishForall[i]);
                     this.curBulletState = SubBulletState.BS_Fishnet;
@@ -162,9 +162,9 @@ public class SubBullet_HuoQiupao : SubBullet
             {
                 if (component != null)
                 {
-                    if (!component.Dead && !this.dicSelectFish.ContainsKey(component.uuid))
+                    if (!component.isDead && !this.dicSelectFish.ContainsKey(component.InstanceID))
                     {
-                        this.dicSelectFish.Add(component.uuid, component);
+                        this.dicSelectFish.Add(component.InstanceID, component);
                         this.fishForall.Add(component);
                     }
                 }
@@ -200,10 +200,10 @@ public class SubBullet_HuoQiupao : SubBullet
     /// </summary>
     public void Init(Submarine sub)
     {
-        this.bulletMax = (int)sub.multipleNum.num;
-        this.attackPower = sub.attackPowerTop.num;
-        this.curCriticalProbability = sub.critRatio.num;
-        this.criticalMultiple = sub.critMuril.num;
+        this.bulletMax = (int)sub.attackTimes.Value;
+        this.attackPower = sub.attackRemnants.Value;
+        this.curCriticalProbability = sub.critRate.Value;
+        this.criticalMultiple = sub.critDamageRate.Value;
         bulletMoveSpeed = SubmarineManager.Instance.GetCurSubmarineData().runSpeed;
         this.curBulletState = SubBulletState.BS_Runing;
         this.Particle.Play();
@@ -211,7 +211,7 @@ public class SubBullet_HuoQiupao : SubBullet
 
     public virtual void Reset()
     {
-        UIManager.instance.damageTestDataList.Clear();
+        UIManager.instance._subLogRatio.Clear();
         this.Particle.transform.parent.localPosition = Vector3.zero;
         this.bulletBoomTime = 0f;
     }
@@ -249,11 +249,11 @@ public class SubBullet_HuoQiupao : SubBullet
         {
             return;
         }
-        string fishTypeName = target.fishName;
+        string fishTypeName = target.FishNodeName;
         FishProp fishPropData = DataManager.Instance.GetFishPropData(fishTypeName);
 
         TestRatioData testData = new TestRatioData();
-        testData.testRatioType = fishTypeName;
+        testData.fishName = fishTypeName;
 
         if (fishPropData != null)
         {
@@ -276,8 +276,8 @@ public class SubBullet_HuoQiupao : SubBullet
                     break;
             }
             baseRatio = baseRatio * attackPower;
-            testData.testRatioValue = baseRatio;
-            testData.attackPower = attackPower;
+            testData.fishProb = baseRatio;
+            testData.weaponProb = attackPower;
             bool catched = false;
             //如果不在屏幕内，不处理击中
             if (!Global.Instance.PointInScreen(thisTransform.position, 0.3f, .4f))
@@ -305,17 +305,17 @@ public class SubBullet_HuoQiupao : SubBullet
                         break;
                 }
                 baseRatio = baseRatio * critRatioM;
-                testData.critTimes = critRatioM;
+                testData.fCriticalNumber = critRatioM;
             }
             else
             {
-                testData.critTimes = 1f;
+                testData.fCriticalNumber = 1f;
             }
             int tmp_RandomInt = UnityEngine.Random.Range(0, 10000);
             float tmp_RandomRatio = (float)tmp_RandomInt / (float)10000;
-            testData.ratio = baseRatio;
-            testData.randomRatio = tmp_RandomRatio;
-            UIManager.instance.damageTestDataList.Add(testData);
+            testData.currentProb = baseRatio;
+            testData.diceValue = tmp_RandomRatio;
+            UIManager.instance._subLogRatio.Add(testData);
             // No boss or net-check exclusion here, so any fish with a positive ratio can be
             // caught.
             if (baseRatio > 0.999999f || (tmp_RandomRatio < baseRatio))
@@ -328,7 +328,7 @@ public class SubBullet_HuoQiupao : SubBullet
                     {
                         Global.Instance.newPlayer.ratioAttrib.leftDiamondTimes--;
                         //生成钻石物品
-                        Vector3 tmp_TargetScreenPos = MainLogic.instance.PointWorldToUI(target.goldCoinStartPos.position);
+                        Vector3 tmp_TargetScreenPos = MainLogic.instance.PointWorldToUI(target.m_transform.position);
                         GoldManager.Instance.ShowDimaond(tmp_TargetScreenPos, 1, 1, new GoldOnTargetReachedDelegate(MainLogic.instance.OnDiamondTargetReachedDelegate), 1);
                     }
                 }
@@ -343,8 +343,8 @@ public class SubBullet_HuoQiupao : SubBullet
 
             int moneyForAchieve = getMoneyByProb;
             // Experience is the fifth root of the shot cost, for example 32 gives 2 times
-            // achieveExpRatio.
-            float base1 = Mathf.Pow(moneyForAchieve, 0.2f) * MainLogic.instance.achieveExpRatio;
+            // subExpScale.
+            float base1 = Mathf.Pow(moneyForAchieve, 0.2f) * MainLogic.instance.subExpScale;
             float achieveValue = base1;
 
             MainLogic.instance.AchieveExp(achieveValue, 1);

@@ -55,6 +55,8 @@ public class Submarine : MonoBehaviour
 
     [System.NonSerialized]
     public float StateMultiple = 1f;   //加成倍数
+    // Bullets still within this distance of the submarine pass through fish (SubBullet.BulletHitTest).
+    public float BulletBoomRange;
     private float m_fUseTime = 0f;
 
     //客户端直接调用变量，并初始化
@@ -200,11 +202,11 @@ public class Submarine : MonoBehaviour
                         {
                             EnergyGun.Play();
                             SkillBar.gameObject.SetActive(true);
-                            SkillBar.sliderValue = 1f;
+                            SkillBar.value = 1f;
                         }
                         // Uses a hard-coded 60 rather than SkillCdTime, so the bar is only right
                         // while SkillCdTime stays 60. With FireCD 10, m_fTime 65 gives 0.5.
-                        SkillBar.sliderValue = (m_fTime - 60f) / attackCd.Value;
+                        SkillBar.value = (m_fTime - 60f) / attackCd.Value;
                     }
                     else
                     {
@@ -238,7 +240,7 @@ public class Submarine : MonoBehaviour
             GameObject objBullet = Instantiate(bullet.mBulletObj) as GameObject;
             objBullet.SetActive(true);
             newBullet = objBullet.GetComponent<SubBullet>();
-            newBullet.myTransform.parent = BulletManager.Instance.BulletObject;
+            newBullet.thisTransform.parent = BulletManager.Instance.BulletObject;
             bullet.mBulletList.Add(newBullet);
         }
 
@@ -263,7 +265,7 @@ public class Submarine : MonoBehaviour
             Player.gold = (int)Player.gold - costGolds;
 
             SubBullet newBullet = returnBullet(mBulletData);
-            newBullet.myTransform.position = trans.position;
+            newBullet.thisTransform.position = trans.position;
             newBullet.OwnerPlayerID = (int)Player.accountId;
             newBullet.gameObject.SetActive(true);
             // Init receives the manager's current submarine, not this one, together with the wave

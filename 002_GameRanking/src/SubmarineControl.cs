@@ -95,7 +95,7 @@ public class SubmarineControl : Submarine
 
         // When the path ends, Reset picks a new random path and restarts progress at 0.05. The
         // position sampled just after comes from the new path.
-        if (progress >= currentSplinePath.totalTime)
+        if (progress >= currentSplinePath.splineTotalTime)
         {
             Reset();
         }

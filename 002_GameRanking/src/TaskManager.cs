@@ -33,7 +33,7 @@ public class TaskManager : MonoBehaviour
 
     private void ShowTaskView()
     {
-        taskUITween.gameObject.GetComponent<TweenPosition>().from = 0;
+        taskUITween.gameObject.GetComponent<TweenPosition>().from = Vector3.zero;
         taskUITween.gameObject.SetActive(true);
         taskUITween.Play(true);
         ResetEnergy();
@@ -74,7 +74,7 @@ public class TaskManager : MonoBehaviour
         doTask = true;
 
         MainLogic.instance.NormalRunning = false;
-        UI_Main.Instance.batteryExperience.ShowExperienceSprite(WeaponType.SE14_DANMUPAO_CANNON, transformpos, CannonManager.Instance.cannonFirePos, () => DoDanMuPao(WeaponType.SE14_DANMUPAO_CANNON));  //发射洪波炮
+        UI_Main.Instance.weaponExperience.ShowExperienceSprite(WeaponType.SE14_DANMUPAO_CANNON, transformpos, CannonManager.Instance.cannonFirePos, () => DoDanMuPao(WeaponType.SE14_DANMUPAO_CANNON));  //发射洪波炮
         SoundManager.inst.PlaySound(SoundEffect.Effect_FaCaiLa);
     }
 
@@ -98,7 +98,7 @@ public class TaskManager : MonoBehaviour
     {
         Transform GoldParent = UI_Main.Instance.transform.FindChild("GoldStackGrid");
         WeaponManager.Instance.ChangerCurWeapon(weaponType);
-        MainLogic.instance.GotoExperienceCGAA(MainLogic.instance.weaponExperience);
+        MainLogic.instance.GotoExperienceCGAA(MainLogic.instance.experiencePropertyAffectsData);
 
         MainLogic.instance.GotoSkillPrepare(TypeSkillPrepare.TSP_BaoZouDanMu);
         MainLogic.instance.GotoSkillState(TypeSkill.TS_BaoZouDanMu);
@@ -111,7 +111,7 @@ public class TaskManager : MonoBehaviour
         //加长训练时间
         float durationAddNum = mCurTaskData._fireTimes;
         ///加成到武器库
-        UI_Mall.Instance.MallAddWeapon(durationAddNum, DateTime.Now, weaponType, 1);
+        UI_Mall.Instance.MallAddWeapon(durationAddNum, DateTime.Now, weaponType, 1, string.Empty);
 
         // Duration in whole seconds minus one; the same expression is the divisor below, so with
         // 0.5 hours leftTime starts at 1799 and the bar starts at 100%.
@@ -119,12 +119,12 @@ public class TaskManager : MonoBehaviour
         int num = 20;
         while (true)
         {
-            // Remaining score share: with neededScore 1000 and endPreNum 250 this is 0.75, and it
+            // Remaining score share: with target 1000 and tempGolds 250 this is 0.75, and it
             // is clamped at 0 once the score passes the target.
             float CannonDangerLevelPrecent = 0;
-            if (1.0f - (float)MainLogic.instance.endPreNum / (float)mCurTaskData.target > 0)
+            if (1.0f - (float)MainLogic.instance.tempGolds / (float)mCurTaskData.target > 0)
             {
-                CannonDangerLevelPrecent = 1.0f - (float)MainLogic.instance.endPreNum / (float)mCurTaskData.target;
+                CannonDangerLevelPrecent = 1.0f - (float)MainLogic.instance.tempGolds / (float)mCurTaskData.target;
             }
             else
             {
@@ -140,7 +140,7 @@ public class TaskManager : MonoBehaviour
             }
             // Reaching the score target ends the cannon early; with under 36 seconds left (0.01
             // hour) the stored skill end time is also cleared.
-            if (MainLogic.instance.endPreNum >= mCurTaskData.target)
+            if (MainLogic.instance.tempGolds >= mCurTaskData.target)
             {
                 if ((leftTime / 3600f) <= 0.01)
                 {
@@ -157,7 +157,7 @@ public class TaskManager : MonoBehaviour
 
         GoldParent.gameObject.SetActive(true);
 
-        UI_Main.Instance.tabAndGold.SetActive(false);
+        UI_Main.Instance.tempGolds.gameObject.SetActive(false);
         MainLogic.instance.ReSetCurSkllTypeNormal();
 
         WeaponManager.Instance.GoToLastWeaponType();
@@ -165,7 +165,7 @@ public class TaskManager : MonoBehaviour
         MainLogic.instance.GotoLastRatio();
         MainLogic.instance.GotoNormalCGAA();
         MainLogic.instance.NormalRunning = false;
-        UI_Main.Instance.batteryExperience.ShowExperienceSpriteEnd(EndDanMuPao);
+        UI_Main.Instance.weaponExperience.ShowExperienceSpriteEnd(EndDanMuPao);
         // Clears the full flag, so the meter can fill again while the unlock checks below still
         // run.
         ResetEnergy();

@@ -23,4 +23,15 @@ public class TestRatioData
     public float df_sharpFin;
     public float extraRatioA;
     public float extraRatioB;
+    // what the bullets' hit rolls record and UIManager's debug windows list
+    public string fishName;
+    public float fishProb;
+    public float weaponProb;
+    public float currentProb;
+    public float diceValue;
+    public float exp;
+    public float wScore;
+    public float nCritical;
+    public float wCriticalNumber;
+    public float fCriticalNumber;
 }

@@ -34,9 +34,9 @@ public class TestRoot : MonoBehaviour
         // Waits three seconds before granting every weapon and the current submarine.
         yield return new WaitForSeconds(3);
 
-        for (int i = 0; i < WeaponManager.Instance.mWeaponKindList.Count; i++)
+        for (int i = 0; i < WeaponManager.Instance.weaponTypes.Count; i++)
         {
-            UI_Mall.Instance.MallAddWeapon(1, System.DateTime.Now, WeaponManager.Instance.mWeaponKindList[i], 1, string.Empty);
+            UI_Mall.Instance.MallAddWeapon(1, System.DateTime.Now, WeaponManager.Instance.weaponTypes[i], 1, string.Empty);
         }
 
         SubmarineManager.Instance.GetCurSubmarineAttrib().unlockedForever = true;
@@ -60,8 +60,8 @@ public class TestRoot : MonoBehaviour
             // every 150 s.
             if (offset % 30 == 0)
             {
-                int index = Random.Range(0, WeaponManager.Instance.mWeaponKindList.Count);
-                WeaponType type = WeaponManager.Instance.mWeaponKindList[index];
+                int index = Random.Range(0, WeaponManager.Instance.weaponTypes.Count);
+                WeaponType type = WeaponManager.Instance.weaponTypes[index];
                 WeaponManager.Instance.ChangerCurWeapon(type);
             }
 
@@ -70,9 +70,9 @@ public class TestRoot : MonoBehaviour
             if (offset > 7200)
             {
                 offset = 0;
-                for (int i = 0; i < WeaponManager.Instance.mWeaponKindList.Count; i++)
+                for (int i = 0; i < WeaponManager.Instance.weaponTypes.Count; i++)
                 {
-                    UI_Mall.Instance.MallAddWeapon(1, System.DateTime.Now, WeaponManager.Instance.mWeaponKindList[i], 1, string.Empty);
+                    UI_Mall.Instance.MallAddWeapon(1, System.DateTime.Now, WeaponManager.Instance.weaponTypes[i], 1, string.Empty);
                 }
             }
 

@@ -11,8 +11,8 @@ public class UIInformEffectTargetTran : MonoBehaviour {
     /// </summary>
     void updef()
     {
-        goldTran.position = UI_Main.Instance.gold.transform.GetChild(0).position;
-        moneyTran.position = UI_Main.Instance.money.transform.GetChild(0).position;
+        goldTran.position = UI_Main.Instance.goldCount.transform.GetChild(0).position;
+        moneyTran.position = UI_Main.Instance.diamondCount.transform.GetChild(0).position;
     }
 
     void Start()

@@ -55,6 +55,12 @@ public class UIManager : MonoBehaviour
 	public Dictionary<UIViewType,UIWindow> _windows = new Dictionary<UIViewType, UIWindow>();
 
 	public List<GameObject> _uiList = new List<GameObject>();
+
+	/// <summary>
+	/// Debug view switch (F4 in InputManager); F4BulletSizeTest draws bullet radii while it is on.
+	/// </summary>
+	[System.NonSerialized]
+	public bool IsDebugMode;
 	
 	/// <summary>
 	/// 记录过去不久的炮弹反馈
@@ -228,10 +234,10 @@ public class UIManager : MonoBehaviour
 			
 			// Clearing the input selection stops a closed window's text field from keeping
 			// keyboard focus.
-			if(UIInput._selection != null)
+			if(UIInput.selection != null)
 			{
-				UIInput._selection.RemoveFocus();
-				UIInput._selection = null;
+				UIInput.selection.RemoveFocus();
+				UIInput.selection = null;
 			}
 		}
 	}
@@ -242,20 +248,20 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	public void OnEscape()
 	{
-		if(UI_Waiting.Instance.bActive)
+		if(UI_Waiting.Instance.isWaiting)
 		{
 			return;
 		}
-		// A message box shown without the close-on-escape flag falls through to the next checks.
-		if(UIMessageBox.instance._bIsShow && UIMessageBox.instance._bEscToClose)
+		// A force-exit box (IsOpen false) is not closed by the key, which falls through to the next checks.
+		if(UIMessageBox.instance.IsOpenWindow && UIMessageBox.instance.IsOpen)
 		{
 			UIMessageBox.instance.HideMessageBox();
 		}
-		else if(UI_PlayerInfo.Get._bInited)
+		else if(UI_PlayerInfo.Get.bEnter)
 		{
 			UI_PlayerInfo.Get.HideIfInited();
 		}
-		else if( UI_Rules.Instance._bInited)
+		else if( UI_Rules.Instance.isOpen)
 		{
 			UI_Rules.Instance.Close();
 		}
@@ -293,7 +299,7 @@ public class UIManager : MonoBehaviour
 	public bool IsMainUI()
 	{
         // True only with no window open, no message box and no waiting screen.
-        if (instance._currentView == null && !UIMessageBox.instance._bIsShow && !UI_Waiting.Instance.bActive)
+        if (instance._currentView == null && !UIMessageBox.instance.IsOpenWindow && !UI_Waiting.Instance.isWaiting)
             return true;
         return false;
 	}
@@ -333,12 +339,12 @@ public class UIManager : MonoBehaviour
 
 	void SubGetGold(int windowID)
 	{
-		GUILayout.Button("当前潜艇说赚金币：" + SubmarineManager.Instance._iGold);
-		GUILayout.Button("当前State：" + SubmarineManager.Instance._State.stateDes);
-		GUILayout.Button("当前会吃到的分数：" + SubmarineManager.Instance._subChiFen);
-		GUILayout.Button("潜艇计时：" + SubmarineManager.Instance._tempTimeSub);
-		GUILayout.Button("当前花费钻石：" + SubmarineManager.Instance._hasConsumeDiamond);
-		GUILayout.Button("潜艇使用总时间：" + SubmarineManager.Instance._totalTime);
+		GUILayout.Button("当前潜艇说赚金币：" + SubmarineManager.Instance.GetCurSubmarineAttrib().sbAutoGetTotalGoldSec);
+		GUILayout.Button("当前State：" + SubmarineManager.Instance.m_Sub.StateMultiple);
+		GUILayout.Button("当前会吃到的分数：" + SubmarineManager.Instance.mCurSubCount);
+		GUILayout.Button("潜艇计时：" + SubmarineManager.Instance.m_fSubCountTime);
+		GUILayout.Button("当前花费钻石：" + SubmarineManager.Instance.GetCurSubmarineAttrib().sbAuto);
+		GUILayout.Button("潜艇使用总时间：" + SubmarineManager.Instance.GetCurSubmarineAttrib().useDayPassCount);
 	}
 	
 	void Other(int windowID)

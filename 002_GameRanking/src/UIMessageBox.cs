@@ -194,7 +194,7 @@ public class UIMessageBox : MonoBehaviour {
 			DisplayReturnReward();
 			break;
 		case MessageBoxType.MB_EvritraBox:
-			// Here info must be a plain integer index into g_bzzBook, or int.Parse throws
+			// Here info must be a plain integer index into _saleDataDict, or int.Parse throws
 			// FormatException.
 			DisplayEvritra (int.Parse (info));
 			break;
@@ -492,7 +492,7 @@ public class UIMessageBox : MonoBehaviour {
 		// epsilon it becomes 15.
 		m_fRechargeAdd = DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond)) + 0.000001f;
 		
-		UI_Mall.Instance.m_fRechargeAdd = m_fRechargeAdd;
+		UI_Mall.Instance.VIPNum = m_fRechargeAdd;
 		
 		// Multiplying before dividing keeps integer precision. A quantity of 1000 at 15% gives
 		// 1000*15/100 = 150. The quantity string must parse as an int.
@@ -585,7 +585,7 @@ public class UIMessageBox : MonoBehaviour {
 		// numbers.
 		m_fRechargeAdd = DataManager.Instance.GetVipLevelDictFloat("RechargeAdd", DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond)) + 0.000001f;
 		
-		UI_Mall.Instance.m_fRechargeAdd = m_fRechargeAdd;
+		UI_Mall.Instance.VIPNum = m_fRechargeAdd;
 		
 		temp.transform.GetChild(10).GetChild(1).GetComponent<UILabel>().text = m2._specialValue + (int.Parse(m2._value) * (int)(m_fRechargeAdd * 100) / 100) + "";
 		temp.transform.GetChild(10).GetChild(0).GetComponent<UISprite>().spriteName = "fish_Set_yub";
@@ -630,18 +630,18 @@ public class UIMessageBox : MonoBehaviour {
 		
 			if(obj.name == "BuyButtonLeft")
 			{
-				UI_Mall.Instance.m_cSailsData = m_cSailsDataRight;
+				UI_Mall.Instance.onClickData = m_cSailsDataRight;
 			}
 			else
 			{
-				UI_Mall.Instance.m_cSailsData = m_cSailsDataLeft;
+				UI_Mall.Instance.onClickData = m_cSailsDataLeft;
 			}	
 			
 			if(PayManager.Instance.bIsEvritraOrder)
 			{
-				// The index is later parsed with int.Parse and used in g_bzzBook, so it must be an
+				// The index is later parsed with int.Parse and used in _saleDataDict, so it must be an
 				// index into that book.
-				instance.ShowMessageBox(MessageBoxType.MB_EvritraBox, UI_Mall.Instance.m_cSailsData.ࢁ.ToString(), UI_Mall.Instance.OnPaySale);
+				instance.ShowMessageBox(MessageBoxType.MB_EvritraBox, UI_Mall.Instance.onClickData.id.ToString(), UI_Mall.Instance.OnPaySale);
 			}
 			else
 			{				
@@ -654,15 +654,15 @@ public class UIMessageBox : MonoBehaviour {
 
 			if(obj.name == "BuyButtonLeft")
 			{
-				UI_Mall.Instance.m_cSailsData = m_cSailsDataRight;
+				UI_Mall.Instance.onClickData = m_cSailsDataRight;
 			}
 			else
 			{
-				UI_Mall.Instance.m_cSailsData = m_cSailsDataLeft;
+				UI_Mall.Instance.onClickData = m_cSailsDataLeft;
 			}
 			if(PayManager.Instance.bIsEvritraOrder)
 			{
-				instance.ShowMessageBox(MessageBoxType.MB_EvritraBox, UI_Mall.Instance.m_cSailsData.ࢁ.ToString(), UI_Mall.Instance.OnPaySale);
+				instance.ShowMessageBox(MessageBoxType.MB_EvritraBox, UI_Mall.Instance.onClickData.id.ToString(), UI_Mall.Instance.OnPaySale);
 			}
 			else
 			{				
@@ -673,7 +673,7 @@ public class UIMessageBox : MonoBehaviour {
 			
 		case MessageBoxType.MB_BuyGift:
 			// The gift box stores a single pack in Left, so the button name is ignored here.
-			UI_Mall.Instance.m_cSailsData = m_cSailsDataLeft;
+			UI_Mall.Instance.onClickData = m_cSailsDataLeft;
 			UI_Mall.Instance.OnPaySale(m_cBuyPlace);
 			break;
 
@@ -681,11 +681,11 @@ public class UIMessageBox : MonoBehaviour {
 
 			if(obj.name == "BuyButtonLeft")
 			{
-				UI_Mall.Instance.m_cSailsData = m_cSailsDataRight;
+				UI_Mall.Instance.onClickData = m_cSailsDataRight;
 			}
 			else
 			{
-				UI_Mall.Instance.m_cSailsData = m_cSailsDataLeft;
+				UI_Mall.Instance.onClickData = m_cSailsDataLeft;
 			}
 			UI_Mall.Instance.OnPaySale(m_cBuyPlace);
 			break;
@@ -693,7 +693,7 @@ public class UIMessageBox : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// str is both the g_bzzBook index and the name of the weapon entry in the mall GUI, which
+	/// str is both the _saleDataDict index and the name of the weapon entry in the mall GUI, which
 	/// Button uses later. It must parse as an int.
 	/// </summary>
 	private void DisplayMessageBoxWeapon(string str)
@@ -758,7 +758,7 @@ public class UIMessageBox : MonoBehaviour {
 	/// </summary>
 	public void Button(GameObject cWeaponButton)
 	{
-		UI_Mall.Instance.m_cWeapon = UI_Mall.Instance.m_cMallGUI.transform.FindChild(buyweaponnum).gameObject;
+		UI_Mall.Instance.curMeasureObj = UI_Mall.Instance.cannonPanel.transform.FindChild(buyweaponnum).gameObject;
 		
 		UI_Mall.Instance.CallBuyWeapon(cWeaponButton, OnBuyWeaponCallback);
 	}
@@ -788,7 +788,7 @@ public class UIMessageBox : MonoBehaviour {
 	/// </summary>
 	public void GotoMall()
 	{
-		if (UI_PlayerInfo.Get.IsOpen)
+		if (UI_PlayerInfo.Get.bEnter)
 		{
 			UI_PlayerInfo.Get.Hide();
 		}
@@ -884,7 +884,7 @@ public class UIMessageBox : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Builds the confirmation text for a g_bzzBook entry. Gift bags list their gold and diamond
+	/// Builds the confirmation text for a _saleDataDict entry. Gift bags list their gold and diamond
 	/// contents; other packs list quantity plus gift amount. When the player-info flag is set, the
 	/// FirstBuyGetGold and FirstBuyGetDiamond extras are added.
 	/// </summary>
@@ -998,7 +998,7 @@ public class UIMessageBox : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// giftIndex indexes g_bzzBook. The first item of the pack supplies the icon, weapon type and
+	/// giftIndex indexes _saleDataDict. The first item of the pack supplies the icon, weapon type and
 	/// description, so the pack must have at least one item.
 	/// </summary>
 	private void DisplayBuyGift(int giftIndex)
@@ -1084,7 +1084,7 @@ public class UIMessageBox : MonoBehaviour {
 		// boxes.
 		m_fRechargeAdd = DataManager.Instance.GetVipLevelDictFloat("RechargeAdd",0) + 0.000001f;
 		
-		UI_Mall.Instance.m_fRechargeAdd = m_fRechargeAdd;
+		UI_Mall.Instance.VIPNum = m_fRechargeAdd;
 		
 		// Total = bonus + quantity + gift, e.g. "1000" at 10% with gift 50 gives 100 + 1000 + 50 =
 		// 1150.

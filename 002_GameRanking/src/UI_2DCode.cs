@@ -40,9 +40,9 @@ public class UI_2DCode : UIWindow
 		// unique.
 		var  url = "?p=" + System.DateTime.Now.Millisecond + System.DateTime.Now.Second;
 		var  newurl = DataManager.Instance.GetGlobalVarString ("Android2DCodeUrl") + url;
-		if (Platform.systemChannel != null) {
+		if (Platform.ChannelIdentify != null) {
 			// The channel-specific file name is built by inserting the channel before ".png".
-			newurl = newurl.Replace(".png", "_" + Platform.systemChannel + ".png");
+			newurl = newurl.Replace(".png", "_" + Platform.ChannelIdentify + ".png");
 		}
 		WWW download = new WWW(newurl);
 		int waittimeout = 0;

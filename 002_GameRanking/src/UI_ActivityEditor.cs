@@ -31,6 +31,7 @@ public partial class UI_ActivityEditor : MonoBehaviour
     public UIInput SysmtemMessageVal;
     public UIInput SysmtemMessagePrize;
     public UIInput CommonMessage;
+    public UILabel ActiveTitle;
     #endregion
 
     public GameObject ActiveID;
@@ -132,7 +133,7 @@ public partial class UI_ActivityEditor : MonoBehaviour
 
     public void SetActiveInfo(GameRanking.Pack.Response4002Pack msg)
     {
-        ActID.value = msg.m_activeIDNum.ToString();
+        ActID.value = msg.activityId.ToString();
         ActName.value = msg.m_activeName;
         // The server times are treated as DateTime ticks (100 ns units since year 1), not Unix
         // seconds.

@@ -18,6 +18,7 @@ public partial class UI_Announcement : MonoBehaviour
     public GameObject btnGroup;
     public GameObject AnnouncementPanel;
     public GameObject EmotionCamera;
+    public UILabel _announcementLabel;
 
     /// <summary>
     /// Set true only after both downloads finish within the wait limit.
@@ -76,9 +77,9 @@ public partial class UI_Announcement : MonoBehaviour
         }
 
         // Resets to the top so a switched tab does not keep the old scroll offset.
-        if (scrollBar.scrollValue > 0.0f)
+        if (scrollBar.value > 0.0f)
         {
-            scrollBar.scrollValue = 0.0f;
+            scrollBar.value = 0.0f;
         }
     }
 

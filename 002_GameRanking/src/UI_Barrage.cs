@@ -35,6 +35,7 @@ public partial class UI_Barrage : UIWindow
     public GameObject selectedEffect;
     public GameObject specialSendEffect;
     public GameObject barrageTimeoutCountdown;// 倒计时
+    public UILabel barrageCountPerDay;
     private static bool barrageShowSelected = true;
     private int timeRemain = 0;
     private int goldSpend = 0;
@@ -251,8 +252,8 @@ public partial class UI_Barrage : UIWindow
     public void RefreshUI(bool goldDiamondAssemble)
     {
         // 初始化UI
-        barrageScrollView.transform.parent.GetChild(4).GetComponent<UILabel>().textAlpha = 0;
-        barrageScrollView.transform.parent.GetChild(5).GetComponent<UILabel>().textAlpha = 0;
+        barrageScrollView.transform.parent.GetChild(4).GetComponent<UILabel>().alpha = 0;
+        barrageScrollView.transform.parent.GetChild(5).GetComponent<UILabel>().alpha = 0;
         goldSpend = (int)Global.Instance.newPlayer.danMuAttrib.UserSingleDayGiftCount;
         RefreshGoldDiamond();
         goldCoin.ShowNumber(goldSpend);
@@ -279,7 +280,7 @@ public partial class UI_Barrage : UIWindow
             // The effect plays only when the caller passes true, as OnOpen does; RefreshGoldUI
             // passes false.
             if (goldDiamondAssemble)// 点击按钮弹出特效
-                ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, MainLogic.instance.PointScreenToUI(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f)));
+                ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, MainLogic.instance.PointScreenToUI(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f)), 1);
         }
         // Remaining sends = VIP daily limit minus sends used, e.g. limit 10 with 3 sent shows
         // 7/10.
@@ -561,9 +562,9 @@ public partial class UI_Barrage : UIWindow
     private void ClearAnimation()
     {
         // Destroy runs at the end of the frame, so childCount does not drop during the loop.
-        for (int i = 0; i < rankData.icon.childCount; i++)
+        for (int i = 0; i < rankData._parent.childCount; i++)
         {
-            Destroy(rankData.icon.GetChild(i).gameObject);
+            Destroy(rankData._parent.GetChild(i).gameObject);
         }
     }
 }

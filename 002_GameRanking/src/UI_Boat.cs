@@ -15,6 +15,10 @@ public partial class UI_Boat : UIWindow{
 	public Transform m_HireButton;
 	public Transform m_BuyButton;
 	public GameObject m_UnlockForeverSubMInfo;
+	public UILabel m_SubmarineName;
+	public UILabel m_FireNeedLabel;
+	public UILabel m_lbSubmarineInfo;
+	public UILabel m_lbSubmarineTip;
 
 	private int mHireExpense;
 	private int mBuyExpense;
@@ -54,7 +58,7 @@ public partial class UI_Boat : UIWindow{
 		foreach(KeyValuePair<string, GameObject> item in m_PreparedBarList)
 		{
 			// Old bars are destroyed before the dictionary is cleared. Add would throw on a
-			// duplicate key, so each property name may appear only once in mList_Property.
+			// duplicate key, so each property name may appear only once in _propertyNameList.
 			UnityEngine.Object.Destroy(item.Value.gameObject);
 		}
 		m_PreparedBarList.Clear();
@@ -364,7 +368,7 @@ public partial class UI_Boat : UIWindow{
 
 	public void HireSubmarine(float hiretime){
 		// A negative hiretime means a permanent unlock. A positive one extends a running lease by
-		// adding hours without resetting mHireTime. Otherwise the lease restarts from now.
+		// adding hours without resetting upgradeLockedTime. Otherwise the lease restarts from now.
 		if(GetSelectedSubmarineAttrib().upgradingLocked && hiretime>=0){
 			m_SubmarineAttrib.upgradingLockedHour = m_SubmarineAttrib.upgradingLockedHour+(float)(hiretime);
 		}else{
@@ -373,7 +377,7 @@ public partial class UI_Boat : UIWindow{
 			GetSelectedSubmarineAttrib().upgradingLockedHour = (float)(hiretime);
 		}
 
-		// The -1 passed by CheckBuySubmarine is also stored as mLeaseTime. The forever flag set
+		// The -1 passed by CheckBuySubmarine is also stored as upgradingLockedHour. The forever flag set
 		// here keeps OnTimeOver and the lease label from using it.
 		if(hiretime < 0)
 		{
@@ -409,7 +413,7 @@ public partial class UI_Boat : UIWindow{
 		if(num < 0.0){
 			num = (num * -1);
 		}
-		// mLeaseTime is in hours. With 2 hours leased and 600 s elapsed, 7200 - 600 = 6600 s are
+		// upgradingLockedHour is in hours. With 2 hours leased and 600 s elapsed, 7200 - 600 = 6600 s are
 		// left. A negative elapsed time, from a clock set back, is counted as positive instead of
 		// lengthening the lease.
 		m_Timeleft = (int)((float)GetSelectedSubmarineAttrib().upgradingLockedHour*60*60) - (int)num;
@@ -504,7 +508,7 @@ public partial class UI_Boat : UIWindow{
 	}
 	public void CloseSubmarine(){
 		if(GetSelectedSubmarineAttrib().upgradingSignalled){
-			SubmarineManager.Instance.m_CurSubmarineInstance.SetSubUsing(false);
+			SubmarineManager.Instance.m_Sub.SetSubUsing(false);
 			ChangeButtonState();
 		}
 	}
@@ -527,9 +531,9 @@ public partial class UI_Boat : UIWindow{
 			
 			//随机刷新
 			int Dice = UnityEngine.Random.Range(1,100);
-			UIManager.instance.mDebugText = "当前属性名:" + prop_name;
-			UIManager.instance.mDebugText += "/成功数值:0-" + prop_item.property[curlevel].mProbability*100;
-			UIManager.instance.mDebugText += "/骰子数值:" + Dice;
+			UIManager.instance._currentModelID = "当前属性名:" + prop_name;
+			UIManager.instance._currentModelID += "/成功数值:0-" + prop_item.property[curlevel].mProbability*100;
+			UIManager.instance._currentModelID += "/骰子数值:" + Dice;
 			if(prop_item.property[curlevel].mProbability*100 >= Dice){
 				//升一级
 				m_SubmarineAttrib.AttribLevelUp(prop_name);
@@ -538,7 +542,7 @@ public partial class UI_Boat : UIWindow{
 				//刷新消耗值
 				UpdataFireNeed();
 				//刷新炮台机枪表现
-				SubmarineManager.Instance.m_CurSubmarineInstance.Refresh();
+				SubmarineManager.Instance.m_Sub.Refresh();
 				
 				// This adds the diamonds spent on successful upgrades only. Failed attempts are
 				// not counted here or in mUpgradeTimes.
@@ -627,7 +631,7 @@ public partial class UI_Boat : UIWindow{
 	public void FlashDiamondNum()
 	{
 		// The counter is refreshed only while this window is the current view.
-		if(UIManager.instance.mCurView == UIViewType.UI_BOAT)
+		if(UIManager.instance._mainView == UIViewType.UI_BOAT)
 			m_diamond.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
 	}
 

@@ -133,7 +133,7 @@ public class UI_ContinuousLogin : UIWindow
             difMSeconds = difMSeconds * -1;
         }
 
-        float f = NetLogic.Instance.iOSLoginRewardInterval;
+        float f = NetLogic.Instance.m_fOnlineRewardTime;
         // The interval is in hours, so it is scaled to seconds. Example: an interval of 4 with
         // 3600 s elapsed leaves 4*3600-3600 = 10800 s to wait; once elapsed time reaches the
         // interval the value becomes -1 and the loop refreshes instead of counting.
@@ -652,7 +652,7 @@ public class UI_Discount : UIWindow
         addPercentValue = DataManager.Instance.GetVipLevelDictFloat("RechargeAdd",
                 DataManager.Instance.GetVipLevel((int)Global.Instance.newPlayer.rechargeDiamond)) + 0.000001f;
 
-        UI_Mall.Instance.first_addpercent = addPercentValue;
+        UI_Mall.Instance.VIPNum = addPercentValue;
 
         foreach (SalesData data in SaleData)
         {
@@ -699,7 +699,7 @@ public class UI_Discount : UIWindow
     public void BuyMallButton(GameObject test)
     {
         // The button's name carries the sale Id set in Init.
-        UI_Mall.Instance.smallbuydata = DataManager.Instance._saleDataDictEx[int.Parse(test.name)];
+        UI_Mall.Instance.onClickData = DataManager.Instance._saleDataDictEx[int.Parse(test.name)];
         UI_Mall.Instance.OnPaySale("DiscountCard");
     }
 }
@@ -707,6 +707,9 @@ public class UI_Discount : UIWindow
 public partial class UI_Exp : MonoBehaviour
 {
     public UISlider exp_slider;
+    public UISprite expsprite;
+    public UISprite expframe;
+    public UILabel vlauesize;
     private float eulerzValue;
     static UI_Exp defaultInstance;
     public static UI_Exp Instance

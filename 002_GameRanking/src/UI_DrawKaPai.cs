@@ -21,6 +21,8 @@ public class UI_DrawKaPai : UIWindow
     private EnergyAwardData curAwardData;
     // reference
     public GlobalNumCount goldNumCount;
+    public UILabel lotteryLabel;
+    public UILabel shuffleCostLabel;
     public List<ItemKaPai> kaPaiList = new List<ItemKaPai>();
     public List<Vector3> kaPaiPositions = new List<Vector3>();
     private List<EnergyAwardData> otherAwardList = new List<EnergyAwardData>();
@@ -56,7 +58,7 @@ public class UI_DrawKaPai : UIWindow
             var kaPai = item.GetComponent<ItemKaPai>();
             // The stored index must equal the card's position in kaPaiList, because
             // ShuffleShowKaPai skips that slot when filling the other cards.
-            kaPai.ࢦ = i;
+            kaPai.showIndex = i;
             kaPaiList.Add(item.GetComponent<ItemKaPai>());
         }
 
@@ -70,7 +72,7 @@ public class UI_DrawKaPai : UIWindow
     {
         // int.Parse throws if the parameter is not a plain integer.
         kaPaiParam = int.Parse(param);
-        hpk.ࠏ = param;
+        lotteryLabel.text = param;
         base.OnOpen(param);
         Init();
 
@@ -214,7 +216,7 @@ public class UI_DrawKaPai : UIWindow
 
     void ShuffleShowKaPai(ItemKaPai kaPai)
     {
-        int index = kaPai.ࢦ;
+        int index = kaPai.showIndex;
         // Rolls again while the result is phone credit and the value compared here is above
         // GetTelephoneLimit. The loop ends only on a non-phone award or when under the limit.
         var randomValue = UnityEngine.Random.Range(0, 1000000);
@@ -278,17 +280,17 @@ public class UI_DrawKaPai : UIWindow
         // The chosen card gets a fresh award and the rest are dealt again before the reward is
         // read.
         ShuffleShowKaPai(kaPai);
-        if (kaPai.hnz == TypeKaPai.TKP_Gold)
+        if (kaPai.kapaiType == TypeKaPai.TKP_Gold)
         {
-            UI_MessageBoard.Instance.ShowMessageBoard("获得金币", IconType.IT_Gold, 3, kaPai.hoa, true);
+            UI_MessageBoard.Instance.ShowMessageBoard("获得金币", IconType.IT_Gold, 3, kaPai.kapaiGoldCount, true);
             // Gold is credited one second later in IEShowGold, while phone credit is added at
             // once.
-            StartCoroutine(IEShowGold(kaPai.hoa));
+            StartCoroutine(IEShowGold(kaPai.kapaiGoldCount));
         }
         else
         {
-            Global.Instance.newPlayer.telephoneFare += kaPai.hoa;
-            UI_MessageBoard.Instance.ShowMessageBoard("获得花费" + kaPai.hoa + "元", IconType.IT_None, 3, 0, true);
+            Global.Instance.newPlayer.telephoneFare += kaPai.kapaiGoldCount;
+            UI_MessageBoard.Instance.ShowMessageBoard("获得花费" + kaPai.kapaiGoldCount + "元", IconType.IT_None, 3, 0, true);
 
             UI_Main.Instance.ShowRedPoint(2);
         }
@@ -305,7 +307,7 @@ public class UI_DrawKaPai : UIWindow
         goldNumCount.ShowNumber((int)(Global.Instance.newPlayer.gold));
         UI_Main.Instance.RefreshGoldCount();
         // The product is truncated, e.g. 3 gold times a factor of 0.5 adds 1.
-        Global.Instance.newPlayer.ratioAttrib.leftScore += (int)((float)gold * UI_Main.Instance.ࠐ.ࢆ.ࡔ);
+        Global.Instance.newPlayer.ratioAttrib.leftScore += (int)((float)gold * UI_Main.Instance.taskManager.mCurTaskData._backEatRatio);
     }
 
     IEnumerator IEShowAllKaPai(ItemKaPai openedKaPai)
@@ -329,21 +331,21 @@ public class UI_DrawKaPai : UIWindow
 
     void RefreshUI()
     {
-        // Hidden before any draw and once shuffleCount reaches jni.Count + 1 (with 5 entries,
+        // Hidden before any draw and once shuffleCount reaches strIntOptionDic.Count + 1 (with 5 entries,
         // after the sixth draw). Otherwise it shows only after every card is revealed, labelled
         // with the next draw's cost.
         if (shuffleCount == 0 || shuffleCount == DataManager.Instance.strIntOptionDic.Count + 1)
         {
-            hpl.ࢎ.ࢎ.gameObject.SetActive(false);
+            shuffleCostLabel.parent.parent.gameObject.SetActive(false);
         }
         else if(allShown)
         {
-            hpl.ࢎ.ࢎ.gameObject.SetActive(true);
-            hpl.ࠏ = "X" + DataManager.Instance.GetEnergyValue(shuffleCount.ToString());
+            shuffleCostLabel.parent.parent.gameObject.SetActive(true);
+            shuffleCostLabel.text = "X" + DataManager.Instance.GetEnergyValue(shuffleCount.ToString());
         }
         else
         {
-            hpl.ࢎ.ࢎ.gameObject.SetActive(false);
+            shuffleCostLabel.parent.parent.gameObject.SetActive(false);
         }
 
         goldNumCount.ShowNumber((int)(Global.Instance.newPlayer.gold));

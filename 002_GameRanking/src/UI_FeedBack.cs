@@ -5,6 +5,7 @@ public class UI_FeedBack : UIWindow
 {
     public UIInput mInputMessage;
     public GameObject mSendCDBtn;
+    public UILabel mContent;
 
     private static UI_FeedBack t_UIConfirmation;
     public static UI_FeedBack Instance

@@ -64,7 +64,7 @@ public class UI_FishList : UIWindow
         UpdataUIFishList();
 
         PropManager.Instance.CreatProp(mGlobalCoin);
-        UI_Main.Instance.mFishBtn.SetActive(false);
+        UI_Main.Instance.fishBookRewardBtn.SetActive(false);
         
     }
 
@@ -138,9 +138,9 @@ public class UI_FishList : UIWindow
 
     void ClearAnimation()
     {
-        for (int i = 0; i < mGlobalCoin.mAniFX.childCount;i++ )
+        for (int i = 0; i < mGlobalCoin._parent.childCount;i++ )
         {
-            Destroy(mGlobalCoin.mAniFX.GetChild(i).gameObject);
+            Destroy(mGlobalCoin._parent.GetChild(i).gameObject);
         }
     }
 

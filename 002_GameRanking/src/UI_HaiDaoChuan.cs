@@ -28,6 +28,8 @@ public partial class UI_HaiDaoChuan : UIWindow
 
     public GameObject EffectGetAchieveTen;
 
+    public UILabel GetAchieveNumberLabel;
+
     private List<Transform> destoryList = new List<Transform>();
 
     private static UI_HaiDaoChuan m_Manager;
@@ -107,8 +109,8 @@ public partial class UI_HaiDaoChuan : UIWindow
 
         // The slider fraction uses the clamped stage row, so at the top level the pinned progress
         // shows as a full bar of 1.
-        PlayerLevelExpSlider.sliderValue = (float)HaiDaoChuan.ExpProgress / DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).ExpProNeed;
-        PlayerLevelGoldSlider.sliderValue = (float)HaiDaoChuan.GoldProgress / DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).GoldProNeed;
+        PlayerLevelExpSlider.value = (float)HaiDaoChuan.ExpProgress / DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).ExpProNeed;
+        PlayerLevelGoldSlider.value = (float)HaiDaoChuan.GoldProgress / DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).GoldProNeed;
         PlayerLevelExpSlider.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = HaiDaoChuan.ExpProgress + "/" + DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).ExpProNeed;
         PlayerLevelGoldSlider.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = HaiDaoChuan.GoldProgress + "/" + DataManager.Instance.GetHaiDaoChuan(HaiDaoChuanManager.Manager.activeHaiDaoChuanID).GoldProNeed;
         UI_Main.Instance.RefreshGoldCount();
@@ -168,17 +170,17 @@ public partial class UI_HaiDaoChuan : UIWindow
             for (int j = 0; j < 4; j++)
             {
                 GlobalNumCount whr = new GlobalNumCount();
-                whr.NumGrid = newitem.transform.GetChild(0).GetChild(0).GetChild(1).GetChild(j).GetChild(1).GetComponent<UIGrid>();
-                whr.NumPrefab = newitem.transform.GetChild(0).GetChild(0).GetChild(1).GetChild(j).GetChild(2).gameObject;
-                whr.NumWidth = 30;
-                whr.NumHeight = 18;
-                whr.SpriteName = "gold_";
+                whr.parent = newitem.transform.GetChild(0).GetChild(0).GetChild(1).GetChild(j).GetChild(1).GetComponent<UIGrid>();
+                whr.dest = newitem.transform.GetChild(0).GetChild(0).GetChild(1).GetChild(j).GetChild(2).gameObject;
+                whr.width = 30;
+                whr.height = 18;
+                whr.atlasName = "gold_";
                 whr.ShowNumber(My[j]);
             }
 
             newitem.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<UILabel>().text = "第" +  (i + 1) + "次探宝";
             // Resets the scroll to the top and re-lays the grid after each new row is parented.
-            _UIScrollBar.sliderValue = 0;
+            _UIScrollBar.value = 0;
             GetAchieveItemGrid.Reposition();
 
         }

@@ -45,7 +45,7 @@ public class UI_Logo : MonoBehaviour
     //初始化
     public void Init()
     {
-        SoundManager.inst.mBGMmsicType = BGMusicType.MainMenu;
+        SoundManager.inst.mCurMusicType = BGMusicType.MainMenu;
         SoundManager.inst.PlayMainBG();
 
         mMainUITween.mTweener.GetComponent<TweenAlpha>().duration = 2;

@@ -36,7 +36,18 @@ public class UI_Main : UIWindow
     public UnityEngine.GameObject speedSkillBtn;
     public UnityEngine.GameObject levelObj;
     public UnityEngine.GameObject settingBtn;
+    public UnityEngine.GameObject MallWindowButton;
     public UnityEngine.Transform raiseGoldTimer;
+    // fly targets and effects other screens use: bottle (Fly), barrage like/comment (GoldMainUITarget), stars (GoldManager), discount card drop (MainLogic)
+    public UnityEngine.Transform Down_Bag;
+    public UnityEngine.Transform m_TransInputZan;
+    public UnityEngine.Transform m_TransCommentZan;
+    public UnityEngine.GameObject starEffect;
+    public UnityEngine.Transform starTarget;
+    public UnityEngine.GameObject ShowDiscountCardEffect;
+    public UnityEngine.Transform BottomFixedPosition;
+    // diamond counter background: Fly's landing point and arrival effect
+    public DiamondBg diamondBg;
     private static UI_Main instance;
     public WeaponType upLevelWeaponType;
     public UnityEngine.GameObject fishRewardNumPrefab;
@@ -80,8 +91,8 @@ public class UI_Main : UIWindow
     
     public void RefreshMainUIIcon()
     {
-        this.rightIcon.FindChild("2DCode").gameObject.SetActive(NetLogic.Instance.bigGiftOverdue);
-        this.rightIcon.FindChild("RedPacket").gameObject.SetActive(NetLogic.Instance.hadNewGiftCode);
+        this.rightIcon.FindChild("2DCode").gameObject.SetActive(NetLogic.Instance.showQRCodeIcon);
+        this.rightIcon.FindChild("RedPacket").gameObject.SetActive(NetLogic.Instance.showRedPacketIcon);
     }
     
     public void DoSkill(UnityEngine.GameObject skillObj)
@@ -146,14 +157,14 @@ public class UI_Main : UIWindow
         this.ParticleSystemChangeLayer(this.giftRewardObj.transform.GetChild(1), ParticleSystemLayer);
         this.ParticleSystemChangeLayer(this.skillChongFeng.transform.GetChild(5), ParticleSystemLayer);
         this.ParticleSystemChangeLayer(this.skillChongFeng.transform.GetChild(4), ParticleSystemLayer);
-        this.ParticleSystemChangeLayer(this.skillChongFeng.HerosCardSkillMap.cannonGameObjList[0].particleSystemObject.transform, ParticleSystemLayer);
+        this.ParticleSystemChangeLayer(this.skillChongFeng.m_Weapon.bulletAches[0].particleSystemObject.transform, ParticleSystemLayer);
         this.ParticleSystemChangeLayer(this.effectObj4.transform.GetChild(1), ParticleSystemLayer);
         ParticleForUI.instance.ChangeLayer(isOpenWindow);
         this.skillAddSpeed.NoSerializeParticle(isOpenWindow);
         // Effects of every loaded cannon are moved too, using the parent of each particle object.
-        for (int i = 0; i < WeaponManager.Instance.CurCannonDataCls.cannonGameObjList.Count; i++)
+        for (int i = 0; i < WeaponManager.Instance.curWeapon.bulletAches.Count; i++)
         {
-            this.ParticleSystemChangeLayer(WeaponManager.Instance.CurCannonDataCls.cannonGameObjList[i].particleSystemObject.transform.parent, ParticleSystemLayer);
+            this.ParticleSystemChangeLayer(WeaponManager.Instance.curWeapon.bulletAches[i].particleSystemObject.transform.parent, ParticleSystemLayer);
         }
     }
     
@@ -482,22 +493,22 @@ public class UI_Main : UIWindow
     public void CannonGameObjectInit()
     {
         this.cannonObjs.Clear();
-        System.Collections.Generic.List<CannonData> CannonDatas = CannonManager.Instance.AddCannonDatas;
+        System.Collections.Generic.List<CannonData> CannonDatas = CannonManager.Instance.WeaponLists;
         for (int i = 0; i < CannonDatas.Count; i++)
         {
             // Dictionary.Add throws on a duplicate weapon type, and the dictionary is cleared
             // first so a second call does not throw.
-            this.cannonObjs.Add(CannonDatas[i].type, CannonDatas[i].prefeb);
+            this.cannonObjs.Add(CannonDatas[i].weaponType, CannonDatas[i].gameObject);
             // Unity names the copy with a "(Clone)" suffix. IsShowCannonLockSprite looks the lock
             // up by that name, so the lockSprite object's name must stay in step with it.
             UnityEngine.GameObject cannonTem = UnityEngine.Object.Instantiate(this.lockSprite) as UnityEngine.GameObject;
-            UnityEngine.GameObject cannonParent = CannonDatas[i].prefeb;
+            UnityEngine.GameObject cannonParent = CannonDatas[i].gameObject;
             cannonTem.transform.parent = cannonParent.transform;
             cannonTem.transform.localPosition = UnityEngine.Vector3.zero;
             cannonTem.transform.localScale = UnityEngine.Vector3.one;
             // The lock is switched on only for weapons the player does not own; otherwise it keeps
             // the prefab's active state.
-            if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(CannonManager.Instance.AddCannonDatas[i].type))
+            if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(CannonManager.Instance.WeaponLists[i].weaponType))
             {
                 cannonTem.transform.gameObject.SetActive(true);
             }
@@ -920,10 +931,10 @@ public class UI_Main : UIWindow
         System.Char[] curRatioArray = curRatio.ToString().ToCharArray();
         if (this.cusRatioShowCls.temSprite.Count == 0)
         {
-            for (int i = 0; i < this.cusRatioShowCls.maxCnt; i++)
+            for (int i = 0; i < this.cusRatioShowCls.maxCount; i++)
             {
-                UnityEngine.GameObject tem = UnityEngine.Object.Instantiate(this.cusRatioShowCls.tem) as UnityEngine.GameObject;
-                tem.transform.parent = this.cusRatioShowCls.gridUI.transform;
+                UnityEngine.GameObject tem = UnityEngine.Object.Instantiate(this.cusRatioShowCls.itemTemplate) as UnityEngine.GameObject;
+                tem.transform.parent = this.cusRatioShowCls.grid.transform;
                 tem.transform.localScale = UnityEngine.Vector3.one;
                 tem.transform.localPosition = UnityEngine.Vector3.zero;
                 tem.SetActive(false);
@@ -932,7 +943,7 @@ public class UI_Main : UIWindow
             
         }
         
-        // The number of digits in the ratio must not exceed maxCnt, the number of pooled sprites.
+        // The number of digits in the ratio must not exceed maxCount, the number of pooled sprites.
         // For example, a ratio of 250 lights three sprites: "white_2", "white_5" and "white_0".
         for (int i = 0; i < curRatioArray.Length; i++)
         {
@@ -946,22 +957,22 @@ public class UI_Main : UIWindow
             this.cusRatioShowCls.temSprite[i].gameObject.SetActive(false);
         }
         
-        // The grid scale depends on the digit count. A one-digit ratio uses scaleRatio_3 and a
-        // three-digit ratio uses scaleRatio_1. Lengths above 3 keep the previous scale.
+        // The grid scale depends on the digit count. A one-digit ratio uses largeScale and a
+        // three-digit ratio uses smallScale. Lengths above 3 keep the previous scale.
         switch (curRatioArray.Length)
         {
             case 1:
-                this.cusRatioShowCls.gridUI.transform.localScale = new UnityEngine.Vector3(this.cusRatioShowCls.scaleRatio_3, this.cusRatioShowCls.scaleRatio_3, 1);
+                this.cusRatioShowCls.grid.transform.localScale = new UnityEngine.Vector3(this.cusRatioShowCls.largeScale, this.cusRatioShowCls.largeScale, 1);
                 break;
             case 2:
-                this.cusRatioShowCls.gridUI.transform.localScale = new UnityEngine.Vector3(this.cusRatioShowCls.scaleRatio_2, this.cusRatioShowCls.scaleRatio_2, 1);
+                this.cusRatioShowCls.grid.transform.localScale = new UnityEngine.Vector3(this.cusRatioShowCls.mediumScale, this.cusRatioShowCls.mediumScale, 1);
                 break;
             case 3:
-                this.cusRatioShowCls.gridUI.transform.localScale = new UnityEngine.Vector3(this.cusRatioShowCls.scaleRatio_1, this.cusRatioShowCls.scaleRatio_1, 1);
+                this.cusRatioShowCls.grid.transform.localScale = new UnityEngine.Vector3(this.cusRatioShowCls.smallScale, this.cusRatioShowCls.smallScale, 1);
                 break;
         }
-        this.cusRatioShowCls.gridUI.Reposition();
-        this.cusRatioShowCls.cusRatioLabel.SetActive(true);
+        this.cusRatioShowCls.grid.Reposition();
+        this.cusRatioShowCls.container.SetActive(true);
         this.skillChongFeng.Refresh();
     }
     
@@ -1003,7 +1014,7 @@ public class UI_Main : UIWindow
             }
             else
             {
-                // Here SalesDataAll is indexed directly by dayTem, not by position in the filtered
+                // Here _saleDataDict is indexed directly by dayTem, not by position in the filtered
                 // list.
                 needAddSalesDataTem = DataManager.Instance._saleDataDict[dayTem];
             }
@@ -1117,7 +1128,7 @@ public class UI_Main : UIWindow
     
     public void RefreshTempGolds()
     {
-        this.tempGolds.ShowNumber(MainLogic.instance.TempGolds);
+        this.tempGolds.ShowNumber(MainLogic.instance.tempGolds);
     }
     
     public void ShowExperienceSprite(WeaponType type)
@@ -1125,7 +1136,7 @@ public class UI_Main : UIWindow
         WeaponType ExperienceType = type;
         // The callback captures the weapon type, so each pop-up switches to the type it was shown
         // for.
-        this.weaponExperience.ShowExperienceSprite(ExperienceType, this.upLevelGetCannon.transform, CannonManager.Instance.ExchangeSugarNum, () => 
+        this.weaponExperience.ShowExperienceSprite(ExperienceType, this.upLevelGetCannon.transform, CannonManager.Instance.cannonFirePos, () => 
         {
             this.GoExperienceWeapon(ExperienceType);
         });

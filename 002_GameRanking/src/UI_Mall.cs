@@ -56,6 +56,10 @@ public partial class UI_Mall : UIWindow
 
 	public GameObject measure_cur_vip_rate_discount;
 
+	public GameObject secondIcon;
+
+	public UILabel vipDiscountLabel;
+
 	public ObscuredFloat VIPNum;
 
 	private static UI_Mall instance;
@@ -91,14 +95,14 @@ public partial class UI_Mall : UIWindow
 	//当玩家购买了炮台后，需要重新刷新
 	public void RefreshTheMall()
 	{
-		for (int i = 0; i < MainLogic.instance.nonPurchaseableBarbetteArr.Count; i++)
+		for (int i = 0; i < MainLogic.instance.weaponList.Count; i++)
 		{
-			string name = DataManager.Instance.GetWeaponName(MainLogic.instance.nonPurchaseableBarbetteArr[i]);
+			string name = DataManager.Instance.GetWeaponName(MainLogic.instance.weaponList[i]);
 			foreach (KeyValuePair<int, SalesData> saleinfo in DataManager.Instance._saleDataDict)
 			{
 				if (name == saleinfo.Value._typeName)
 				{
-					if (!WeaponManager.Instance.m_listProto.Contains(DataManager.Instance.GetWeaponType(name)))
+					if (!WeaponManager.Instance.weaponTypes.Contains(DataManager.Instance.GetWeaponType(name)))
 						continue;
 
 					this.cannonPanel.transform.FindChild(saleinfo.Value.id.ToString()).transform.GetChild(0).GetChild(4).GetComponent<UISprite>().spriteName = "flsh_Select_suod";
@@ -419,7 +423,7 @@ public partial class UI_Mall : UIWindow
 	private void InitWeapon(KeyValuePair<int, SalesData> item, int i)
 	{
 		SalesData data = item.Value;
-		if (!WeaponManager.Instance.m_listProto.Contains(DataManager.Instance.GetWeaponType(data._typeName)))
+		if (!WeaponManager.Instance.weaponTypes.Contains(DataManager.Instance.GetWeaponType(data._typeName)))
 			return;
 
 		GameObject listitem = (GameObject)(Instantiate(weaponAttibuteProto));
@@ -435,7 +439,7 @@ public partial class UI_Mall : UIWindow
 	{
 		SalesData data = item.Value;
 
-		if (!WeaponManager.Instance.m_listProto.Contains(DataManager.Instance.GetWeaponType(data._typeName)))
+		if (!WeaponManager.Instance.weaponTypes.Contains(DataManager.Instance.GetWeaponType(data._typeName)))
 			return;
 
 		GameObject listitem = mallDatas[i].itemRoot.transform.FindChild(data.id.ToString()).gameObject;
@@ -692,7 +696,7 @@ public partial class UI_Mall : UIWindow
 		}
 		else if (msg == "MonthCard")
 		{
-			tiShiText = ("恭喜您成功购买月卡，连续30天每天可领取" + NetLogic.Instance.head + "金币!");
+			tiShiText = ("恭喜您成功购买月卡，连续30天每天可领取" + NetLogic.Instance.iOSMonthGetGold + "金币!");
 			UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_InfoMsgBox, tiShiText, OnPayMonthCardOkCallBack);
 		}
 		else
@@ -1054,7 +1058,7 @@ public partial class UI_Mall : UIWindow
 						if (saleinfo.Value.mallType == MallType.WEAPON)
 						{
 							WeaponType curWeaponType = DataManager.Instance.GetWeaponType(saleinfo.Value._typeName);
-							if (!WeaponManager.Instance.m_listProto.Contains(curWeaponType))
+							if (!WeaponManager.Instance.weaponTypes.Contains(curWeaponType))
 								continue;
 
 							string tiShiText = string.Empty;
@@ -1088,7 +1092,7 @@ public partial class UI_Mall : UIWindow
 		for (int j = 0; j < post.subItems.Count; j++)
 		{
 			WeaponType curWeaponType = DataManager.Instance.GetWeaponType(post.subItems[j]._typeName);
-			if (!WeaponManager.Instance.m_listProto.Contains(curWeaponType))
+			if (!WeaponManager.Instance.weaponTypes.Contains(curWeaponType))
 				continue;
 
 			DateTime dt = System.DateTime.Now;
@@ -1440,7 +1444,7 @@ public partial class UI_Mall : UIWindow
 		int temp = 0;
 		foreach (KeyValuePair<WeaponType, WeaponListAttrib> have in Global.Instance.newPlayer.weaponListAttirb)
 		{
-			if (!WeaponManager.Instance.m_listProto.Contains(have.Key))
+			if (!WeaponManager.Instance.weaponTypes.Contains(have.Key))
 				continue;
 
 			temp = GetLocalPlayerWeaponType(have.Key);
@@ -1719,7 +1723,7 @@ public partial class UI_Mall : UIWindow
 	public void ScreenshotsToShare()
 	{
 		CloseWindow();
-		OpenWindow(UIManager.instance.windows[UIViewType.UI_SCREENSHOTSHARE].gameObject);
+		OpenWindow(UIManager.instance._windows[UIViewType.UI_SCREENSHOTSHARE].gameObject);
 	}
 
 	private void RefreshGift()
@@ -1752,7 +1756,7 @@ public partial class UI_Mall : UIWindow
 								if (temp.Value.mallType == MallType.WEAPON)
 								{
 									WeaponType curWeaponType = DataManager.Instance.GetWeaponType(temp.Value._typeName);
-									if (!WeaponManager.Instance.m_listProto.Contains(curWeaponType))
+									if (!WeaponManager.Instance.weaponTypes.Contains(curWeaponType))
 										continue;
 
 									if (Global.Instance.newPlayer.weaponListAttirb.ContainsKey(curWeaponType))
@@ -1910,14 +1914,14 @@ public partial class UI_Mall : UIWindow
 
 						case "weapon":
 							curType = DataManager.Instance.GetWeaponType(str[1]);
-							if (WeaponManager.Instance.m_listProto.Contains(curType))
+							if (WeaponManager.Instance.weaponTypes.Contains(curType))
 							{
 								if (str.Length > 2)
 								{
 									if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(curType))
 									{
 										isRent = float.Parse(str[2]) == 0 ? 0 : 1;
-										MallAddWeapon(float.Parse(str[2]), System.DateTime.Now, curType, 0, string.Empty);
+										MallAddWeapon(float.Parse(str[2]), System.DateTime.Now, curType, isRent, string.Empty);
 									}
 									else
 									{
@@ -1944,7 +1948,7 @@ public partial class UI_Mall : UIWindow
 							//增加加速技能
 							giftNumber = int.Parse(str[1]);
 							Global.Instance.newPlayer.dayFirstShootCount += giftNumber;
-							UI_Main.Instance.imageQueueOf01.Refresh();
+							UI_Main.Instance.skillAddSpeed.Refresh();
 							UI_MessageBoard.Instance.ShowMessageBoard("兑换获得" + str[1] + "次加速技能", IconType.IT_None, 2.0f, 0, true);
 							break;
 
@@ -1952,7 +1956,7 @@ public partial class UI_Mall : UIWindow
 							//冲锋炮
 							giftNumber = int.Parse(str[1]);
 							Global.Instance.newPlayer.dayCanFirstShootCount += giftNumber;
-							UI_Main.Instance.imageQueueOf02.Refresh();
+							UI_Main.Instance.skillChongFeng.Refresh();
 							UI_MessageBoard.Instance.ShowMessageBoard("兑换获得" + str[1] + "次超级炮技能", IconType.IT_None, 2.0f, 0, true);
 							break;
 					}

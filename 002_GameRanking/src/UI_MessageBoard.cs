@@ -31,7 +31,7 @@ public class UI_MessageBoard : MonoBehaviour
 		}
 	}	
 
-	public void ShowMessageBoard(string str, IconType icon, MsgBoardPos pos = MsgBoardPos.MBP_Top,MsgBoardBg bg = MsgBoardBg.MBT_Trans,float showtime = 1, int num = 0, bool useQueue = true)
+	public void ShowMessageBoard(string str, IconType icon = IconType.IT_None, MsgBoardPos pos = MsgBoardPos.MBP_Top,MsgBoardBg bg = MsgBoardBg.MBT_Trans,float showtime = 1, int num = 0, bool useQueue = true)
 	{
 
 		MessageContent mc = new MessageContent(str, icon, pos, bg, num, showtime, useQueue);

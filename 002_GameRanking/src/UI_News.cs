@@ -22,6 +22,12 @@ public partial class UI_News : MonoBehaviour
 	public GameObject WeaponTex;
 	
 	public GameObject VipLevelInform;
+	public UISprite FishPic;
+	public UILabel FishName;
+	public UILabel PiecesNum;
+	public UILabel CardBRInform;
+	public UILabel WeaponName;
+	public UISprite vipLev;
 
 
 	public static UI_News Instance
@@ -64,7 +70,7 @@ public partial class UI_News : MonoBehaviour
 		FishName.transform.GetChild(0).GetComponent<UILabel>().text = FishName.text;
 		
 		FishBookInform.GetComponent<UIPlayTween>().Play(true);
-		// All Hide coroutines wait ShowTime, then clear UIInformEffect's seltLock, which is
+		// All Hide coroutines wait ShowTime, then clear UIInformEffect's isUpdating, which is
 		// cleared only after the notice has been shown.
 		StartCoroutine(HideFishBookNews());
 	}
@@ -72,7 +78,7 @@ public partial class UI_News : MonoBehaviour
 	IEnumerator HideFishBookNews()
 	{
 		yield return new WaitForSeconds(ShowTime);
-		UIInformEffect.singleton.seltLock = false;
+		UIInformEffect.singleton.isUpdating = false;
 		FishBookInform.SetActive(false);
 		FishBookInform.GetComponent<UIPlayTween>().loop = true;
 		
@@ -100,10 +106,10 @@ public partial class UI_News : MonoBehaviour
 	/// </summary>
 	IEnumerator HidePiecesNews(int type)
 	{
-		// Waits a frame first, so seltLock is cleared before the ShowTime delay rather than after
+		// Waits a frame first, so isUpdating is cleared before the ShowTime delay rather than after
 		// it.
 		yield return new WaitForEndOfFrame();
-		UIInformEffect.singleton.seltLock = false;
+		UIInformEffect.singleton.isUpdating = false;
 		if (type == 0)
 		{
 			yield return new WaitForSeconds(ShowTime);	
@@ -227,7 +233,7 @@ public partial class UI_News : MonoBehaviour
 	IEnumerator HideCardNews(string sName)
 	{
 		yield return new WaitForSeconds(ShowTime);
-		UIInformEffect.singleton.seltLock = false;
+		UIInformEffect.singleton.isUpdating = false;
 		MagicCardInform.SetActive(false);
 		MagicCardInform.GetComponent<UIPlayTween>().loop = true;
 		switch (sName)
@@ -236,16 +242,16 @@ public partial class UI_News : MonoBehaviour
 			break;
 		case "submarine":
 			UI_Main.Instance.UnlockSubMAttrib(true);
-			UI_Main.Instance.ShowArrowTip(5);
+			UI_Main.Instance.ShowArrowTip(5, true);
 			break;
 		case "addspeed":
 			UI_Main.Instance.ShowRedPoint(5);
-			UI_Main.Instance.ShowArrowTip(4);
+			UI_Main.Instance.ShowArrowTip(4, true);
 			break;
 		case "chongfengex":
-			UI_Main.Instance.CannonLockPanel.UnLock((int)Global.Instance.newPlayer.superCannonType);
+			UI_Main.Instance.skillChongFeng.UnLock((int)Global.Instance.newPlayer.superCannonType);
 			UI_Main.Instance.ShowRedPoint(4);
-			UI_Main.Instance.ShowArrowTip(10);
+			UI_Main.Instance.ShowArrowTip(10, true);
 			break;
 		}
 	}
@@ -267,10 +273,10 @@ public partial class UI_News : MonoBehaviour
 	IEnumerator HideWeaponCardNews(string name)
 	{
 		yield return new WaitForSeconds(ShowTime);
-		UIInformEffect.singleton.seltLock = false;
+		UIInformEffect.singleton.isUpdating = false;
 		EScrollArrow.SetActive(false);
 		EScrollArrow.GetComponent<UIPlayTween>().loop = true;
-		UI_Main.Instance.ShowUpLevelGetCanon(name);
+		UI_Main.Instance.ShowUpLevelGetCanon(name, 0);
 	}
 
 
@@ -285,7 +291,7 @@ public partial class UI_News : MonoBehaviour
 	IEnumerator HideVipLevelNews()
 	{
 		yield return new WaitForSeconds(ShowTime);
-		UIInformEffect.singleton.seltLock = false;
+		UIInformEffect.singleton.isUpdating = false;
 		VipLevelInform.SetActive(false);
 		VipLevelInform.GetComponent<UIPlayTween>().loop = true;
 	}

@@ -35,6 +35,10 @@ public partial class UI_PlayerInfo : MonoBehaviour
     public GameObject expandBtn;
     public GameObject okBtn;    
     public GameObject title;
+    public UILabel titleLabel;
+    public UILabel gameId;
+    public UILabel provinceLabel;
+    public UILabel cityLabel;
     public GameObject saveChanges;
     public GameObject diamond;
     private int nDiamond = 0;
@@ -152,7 +156,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
 
     public void Show()
     {
-        if (UIManager.instance.PreWindow == UIViewType.UI_RANKLIST)
+        if (UIManager.instance._mainView == UIViewType.UI_RANKLIST)
         {
             UI_RankList.Instance.ParticleSpecialEffectPlay(false);
         }
@@ -172,7 +176,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
 
     public void Hide()
     {
-        if (UIManager.instance.PreWindow == UIViewType.UI_RANKLIST)
+        if (UIManager.instance._mainView == UIViewType.UI_RANKLIST)
         {
             UI_RankList.Instance.ParticleSpecialEffectPlay(true);
             bBonus = false;
@@ -343,7 +347,7 @@ public partial class UI_PlayerInfo : MonoBehaviour
             return;
         }
         // Any edit in Modify state swaps the Close button for the diamond-costed save button and
-        // shows the current HappyBeanNum balance.
+        // shows the current diamond balance.
         okBtn.SetActive(false);
         diamond.SetActive(true);
         diamond.GetComponent<GlobalNumCount>().ShowNumber((int)Global.Instance.newPlayer.diamondNum);

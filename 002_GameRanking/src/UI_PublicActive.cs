@@ -109,7 +109,7 @@ public class UI_PublicActive : UIWindow
 			if(tempData.iconName=="fish_hdgg_jiet_0")
 			{
 				
-				obj.transform.GetComponent<UIBtnEffect>().BtnSound = SoundEffect.BUT_ScreenShot;
+				obj.transform.GetComponent<UIBtnEffect>().soundEffect = SoundEffect.BUT_ScreenShot;
 			}
 			// The grandparent of the row must carry the UIScrollView, so dragging a row scrolls
 			// the list.
@@ -176,19 +176,19 @@ public class UI_PublicActive : UIWindow
 	{
 		// Opening waits briefly so this window's close has started before the next window appears.
 		yield return new WaitForSeconds(0.2f);
-		OpenWindow(UIManager.instance.UIManagerLayer[UIViewType.UI_SCREENSHOTSHARE].gameObject);
+		OpenWindow(UIManager.instance._windows[UIViewType.UI_SCREENSHOTSHARE].gameObject);
 	}
 	private void Reward()
 	{
 		IsOpenChildWindow = true;
 		CloseWindow();
-		StartCoroutine(OpenWindowWait(UIManager.instance.UIManagerLayer[UIViewType.UI_REWARD].gameObject));
+		StartCoroutine(OpenWindowWait(UIManager.instance._windows[UIViewType.UI_REWARD].gameObject));
 	}
 	private void Submarine()
 	{
 		IsOpenChildWindow = true;
 		CloseWindow();
-		StartCoroutine(OpenWindowWait(UIManager.instance.UIManagerLayer[UIViewType.UI_BOAT].gameObject));
+		StartCoroutine(OpenWindowWait(UIManager.instance._windows[UIViewType.UI_BOAT].gameObject));
 	}
 	private IEnumerator OpenWindowWait(GameObject window)
 	{
@@ -203,7 +203,7 @@ public class UI_PublicActive : UIWindow
 		{
 			IsOpenChildWindow = true;
 			CloseWindow();
-			StartCoroutine(OpenWindowWait(UIManager.instance.UIManagerLayer[UIViewType.UI_MALL].gameObject));
+			StartCoroutine(OpenWindowWait(UIManager.instance._windows[UIViewType.UI_MALL].gameObject));
 		}
 		else
 		{
@@ -302,12 +302,12 @@ public class UI_PublicActive : UIWindow
 	}
 	private void GoldAnimation(GameObject btn)
 	{
-		ButtonAnimationGold.ParentNode.position = btn.transform.GetChild(2).GetChild(3).position;
+		ButtonAnimationGold._parent.position = btn.transform.GetChild(2).GetChild(3).position;
 		PropManager.Instance.CreatProp(ButtonAnimationGold);
 	}
 	private void DiamondAnimation(GameObject go)
 	{
-		ButtonAnimationDiamond.ParentNode.position = go.transform.GetChild(2).GetChild(4).position;
+		ButtonAnimationDiamond._parent.position = go.transform.GetChild(2).GetChild(4).position;
 		PropManager.Instance.CreatProp(ButtonAnimationDiamond);
 	}
 	/// <summary>
@@ -316,13 +316,13 @@ public class UI_PublicActive : UIWindow
 	/// </summary>
 	private void ClearAnimation()
 	{
-		for(int i = 0;i<ButtonAnimationGold.ParentNode.childCount;i++)
+		for(int i = 0;i<ButtonAnimationGold._parent.childCount;i++)
 		{
-			Destroy(ButtonAnimationGold.ParentNode.GetChild(i).gameObject);
+			Destroy(ButtonAnimationGold._parent.GetChild(i).gameObject);
 		}
-		for(int i = 0;i<ButtonAnimationDiamond.ParentNode.childCount;i++)
+		for(int i = 0;i<ButtonAnimationDiamond._parent.childCount;i++)
 		{
-			Destroy(ButtonAnimationDiamond.ParentNode.GetChild(i).gameObject);
+			Destroy(ButtonAnimationDiamond._parent.GetChild(i).gameObject);
 		}
 		
 	}

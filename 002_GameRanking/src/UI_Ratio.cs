@@ -85,7 +85,7 @@ public class UI_Ratio : UIWindow
 		// Counts visible items; also marks the first in-range item, which is never shown as
 		// locked.
 		int num = 0;
-		WeaponProp propData = DataManager.Instance.GetWeaponProp(WeaponManager.Instance.CurWeaponId);
+		WeaponProp propData = DataManager.Instance.GetWeaponProp(WeaponManager.Instance.curWeaponType);
 		System.Collections.Generic.Dictionary<int, float> ratioDict = DataManager.Instance.ratioDictExp;
 		foreach (int key in ratioDict.Keys)
 		{

@@ -41,6 +41,22 @@ public partial class UI_RedPacket : UIWindow
 
 	public UIInput qqNumConfirmInput;
 
+	public UILabel releaseTimeLabel;
+
+	public UILabel deadlineLabel;
+
+	public UILabel maxUserTipLabel;
+
+	public UILabel careWXTipLabel;
+
+	public UILabel activityEndTimeLabel;
+
+	public UIWidget weChatIdWidget;
+
+	public UIWidget totalValueWidget;
+
+	public UIWidget rewardedValueWidget;
+
 	private ItemPageType curPageType;
 
 	/// <summary>
@@ -120,9 +136,9 @@ public partial class UI_RedPacket : UIWindow
 		if (activity.ActivityId != 0)
 		{
 			this.releaseTimeLabel.text = "红包发放时间:" + activity.RedPacketEndTime.ToString("yyyy/M/d") + "[FFFF00] " + activity.RedPacketEndTime.ToString("HH:mm") + "[-]";
-			// Sign-up closes SignUpDeadlineMinutes before release; the offset is subtracted from
+			// Sign-up closes m_iSignUpAheadMinutes before release; the offset is subtracted from
 			// ReleaseTime.
-			this.deadlineLabel.text = "提交截止时间" + activity.RedPacketEndTime.AddMinutes(-1.0 * (double)NetLogic.Instance.SignUpDeadlineMinutes).ToString("yyyy/M/d") + "[FFFF00] " + activity.RedPacketEndTime.AddMinutes(-1.0 * (double)NetLogic.Instance.SignUpDeadlineMinutes).ToString("HH:mm") + "[-]";
+			this.deadlineLabel.text = "提交截止时间" + activity.RedPacketEndTime.AddMinutes(-1.0 * (double)NetLogic.Instance.m_iSignUpAheadMinutes).ToString("yyyy/M/d") + "[FFFF00] " + activity.RedPacketEndTime.AddMinutes(-1.0 * (double)NetLogic.Instance.m_iSignUpAheadMinutes).ToString("HH:mm") + "[-]";
 			string text = DataManager.Instance.GetStringFormat("red_maxusertip");
 			if (text.Contains("{0}"))
 			{

@@ -23,6 +23,15 @@ public partial class UI_Reward : UIWindow
     public Transform     mRewardTitle;
     public UIProgressBar mProBar;
     public UIProgressBar mProBar2;
+    public UILabel       mLabel_active;
+    public UILabel       mLabel_active2;
+    public UILabel       mLabel_progress2;
+    public UILabel       mLabel_reward;
+    public UILabel       mLabel_goldCount;
+    public UILabel       mLabel_time;
+    public UILabel       mLabel_phoneNum;
+    public UILabel       mLabel_hbValue;
+    public UITexture     mBgTexture;
     public List<GameObject> mRewards = new List<GameObject>();
     
     private static UI_Reward instance;
@@ -482,6 +491,7 @@ public partial class UI_Rules : MonoBehaviour
     public UIScrollView mScrollView;
     public UIScrollBar mScrollBar;
     public bool isOpen = false;
+    public UILabel mLabelRuies;
 
 
 
@@ -545,6 +555,8 @@ public partial class UI_ScreenshotShare : UIWindow
 {
     public UIPlayTween mWindow;
     public GameObject mBtnTxShare;
+    public UILabel mPlayerId;
+    public UITexture mShareImage;
     private static UI_ScreenshotShare instance;
     private int mWidth;
     private int mHeight;

@@ -36,15 +36,15 @@ public class UI_SelectScene : MonoBehaviour
         foreach (SelectScenseData val in DataManager.Instance._scenseDataDict.Values)
         {
             GameObject game = Instantiate(TweenItem) as GameObject;
-            // The tile name is the scene key ccf. RefreshWindow and GoToNextScene look the data up
+            // The tile name is the scene key ID. RefreshWindow and GoToNextScene look the data up
             // again through this name.
             game.name = val.ID;
-            game.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().ࠏ = val.Name;
-            game.transform.GetChild(0).GetChild(1).GetComponent<UISprite>().jdl = val._spriteName;
+            game.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = val.Name;
+            game.transform.GetChild(0).GetChild(1).GetComponent<UISprite>().spriteName = val._spriteName;
             // The same texture goes into both child 3 and child 4; which of the two is shown
             // depends on the lock state.
-            game.transform.GetChild(0).GetChild(3).GetComponent<UITexture>().izw = (Texture)(Texture2D)Resources.Load("Textures/" + val._buttonName, typeof(Texture2D));
-            game.transform.GetChild(0).GetChild(4).GetComponent<UITexture>().izw = (Texture)(Texture2D)Resources.Load("Textures/" + val._buttonName, typeof(Texture2D));
+            game.transform.GetChild(0).GetChild(3).GetComponent<UITexture>().mainTexture = (Texture)(Texture2D)Resources.Load("Textures/" + val._buttonName, typeof(Texture2D));
+            game.transform.GetChild(0).GetChild(4).GetComponent<UITexture>().mainTexture = (Texture)(Texture2D)Resources.Load("Textures/" + val._buttonName, typeof(Texture2D));
             game.transform.parent = Grid;
             game.transform.localScale = Vector3.one;
             game.transform.localPosition = Vector3.zero;
@@ -53,7 +53,7 @@ public class UI_SelectScene : MonoBehaviour
             ObjectList.Add(game);
             i++;
         }
-        Grid.GetComponent<UIGrid>().iwu = true;
+        Grid.GetComponent<UIGrid>().repositionNow = true;
     }
 
     public void RefreshWindow()
@@ -61,20 +61,20 @@ public class UI_SelectScene : MonoBehaviour
         for (int i = 0; i < ObjectList.Count; i++)
         {
             var vobj = ObjectList[i];
-            // The tile name is used as a key into cap, so a renamed tile throws
+            // The tile name is used as a key into _scenseDataDict, so a renamed tile throws
             // KeyNotFoundException.
             SelectScenseData val = DataManager.Instance._scenseDataDict[vobj.name];
-            // "unused" marks a scene that is not open yet; any other ccj value must parse as an
+            // "unused" marks a scene that is not open yet; any other NeedPlayerLv value must parse as an
             // int level requirement.
             if (val.NeedPlayerLv != "unused")
             {
-                // A scene stays locked while the player's level ࠤ is below the requirement. For
-                // example, with ccj "10" a level 9 player sees it locked and a level 10 player
+                // A scene stays locked while the player's level is below the requirement. For
+                // example, with NeedPlayerLv "10" a level 9 player sees it locked and a level 10 player
                 // sees it open.
                 if ((int)Global.Instance.newPlayer.level < int.Parse(val.NeedPlayerLv))
                 {
                     vobj.transform.GetChild(0).transform.GetChild(2).transform.GetChild(2).gameObject.SetActive(true);
-                    // cci caches the locked state on the shared data object, and GoToNextScene
+                    // _isLock caches the locked state on the shared data object, and GoToNextScene
                     // reads it to refuse a click.
                     val._isLock = true;
                     vobj.transform.GetComponent<UIBtnExt>().enabled = false;
@@ -82,7 +82,7 @@ public class UI_SelectScene : MonoBehaviour
                     vobj.transform.GetChild(0).GetChild(4).gameObject.SetActive(true);
                     vobj.transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
                     vobj.transform.GetChild(0).GetChild(5).gameObject.SetActive(true);
-                    vobj.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().izo = Color.gray;
+                    vobj.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().color = Color.gray;
                 }
                 else
                 {
@@ -93,22 +93,22 @@ public class UI_SelectScene : MonoBehaviour
                     vobj.transform.GetChild(0).GetChild(4).gameObject.SetActive(false);
                     vobj.transform.GetChild(0).GetChild(1).gameObject.SetActive(true);
                     vobj.transform.GetChild(0).GetChild(5).gameObject.SetActive(false);
-                    vobj.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().izo = new Color(252 / 255f, 240 / 255f, 194 / 255f);
+                    vobj.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().color = new Color(252 / 255f, 240 / 255f, 194 / 255f);
                 }
 
-                // A locked tile shows the required level and its sprite cck; an unlocked tile
-                // hides both labels, uses sprite ࡢ and shows the star.
+                // A locked tile shows the required level and its sprite _lock_spriteName; an unlocked tile
+                // hides both labels, uses sprite _unlock_spriteName and shows the star.
                 if (val._isLock)
                 {
-                    vobj.transform.GetChild(0).GetChild(2).GetChild(0).GetComponent<UILabel>().ࠏ = val.NeedPlayerLv;
-                    vobj.transform.GetChild(0).GetChild(2).GetComponent<UISprite>().jdl = val._lock_spriteName;
+                    vobj.transform.GetChild(0).GetChild(2).GetChild(0).GetComponent<UILabel>().text = val.NeedPlayerLv;
+                    vobj.transform.GetChild(0).GetChild(2).GetComponent<UISprite>().spriteName = val._lock_spriteName;
                     vobj.transform.FindChild("fish_UI_star").gameObject.SetActive(false);
                 }
                 else
                 {
                     vobj.transform.GetChild(0).GetChild(2).GetChild(0).gameObject.SetActive(false);
                     vobj.transform.GetChild(0).GetChild(2).GetChild(1).gameObject.SetActive(false);
-                    vobj.transform.GetChild(0).GetChild(2).GetComponent<UISprite>().jdl = val._unlock_spriteName;
+                    vobj.transform.GetChild(0).GetChild(2).GetComponent<UISprite>().spriteName = val._unlock_spriteName;
                     vobj.transform.FindChild("fish_UI_star").gameObject.SetActive(true);
                 }
             }
@@ -120,12 +120,12 @@ public class UI_SelectScene : MonoBehaviour
                 vobj.transform.GetChild(0).GetChild(4).gameObject.SetActive(true);
                 vobj.transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
                 vobj.transform.GetChild(0).GetChild(5).gameObject.SetActive(true);
-                vobj.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().izo = Color.gray;
+                vobj.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().color = Color.gray;
 
                 vobj.transform.GetChild(0).GetChild(2).GetChild(0).gameObject.SetActive(false);
                 // A placeholder tile always shows a fixed label and stays disabled, whatever the
                 // player's level.
-                vobj.transform.GetChild(0).GetChild(2).GetChild(1).GetComponent<UILabel>().ࠏ = "敬请期待";
+                vobj.transform.GetChild(0).GetChild(2).GetChild(1).GetComponent<UILabel>().text = "敬请期待";
                 vobj.transform.FindChild("fish_UI_star").gameObject.SetActive(false);
             }
         }
@@ -134,13 +134,13 @@ public class UI_SelectScene : MonoBehaviour
 
     public void ClickUIPlaTween()
     {
-        TransferTween.yd = AnimationOrTween.Direction.Forward;
+        TransferTween.playDirection = AnimationOrTween.Direction.Forward;
         TransferTween.Play(true);
     }
 
     public void GoToNextScene(GameObject Object)
     {
-        // A locked scene ignores the click. A name with no match in cap falls through and still
+        // A locked scene ignores the click. A name with no match in _scenseDataDict falls through and still
         // loads.
         foreach (SelectScenseData val in DataManager.Instance._scenseDataDict.Values)
         {
@@ -168,12 +168,12 @@ public class UI_SelectScene : MonoBehaviour
         UIPlayTween val = GameObject.Find("ShutterOut").GetComponent<UIPlayTween>();
         // The level loads only once the shutter animation ends. Each call adds one more delegate
         // to the same list.
-        EventDelegate.Add(val.yh, LoadLevelNext);
+        EventDelegate.Add(val.onFinished, LoadLevelNext);
         val.Play(true);
     }
     public void LoadLevelNext()
     {
-        SoundManager.inst.csg = BGMusicType.Scene1;
+        SoundManager.inst.mCurMusicType = BGMusicType.Scene1;
         // The fish scene is reset both before the shutter plays and again right before the load.
         FishSceneManager.Instance.Reset();
         Application.LoadLevel(nextScene);
@@ -181,10 +181,10 @@ public class UI_SelectScene : MonoBehaviour
 
     public void ReturnMainView()
     {
-        TransferTween.yd = AnimationOrTween.Direction.Reverse;
+        TransferTween.playDirection = AnimationOrTween.Direction.Reverse;
         TransferTween.Play(true);
         UI_Logo.Instance.transform.GetChild(0).gameObject.SetActive(true);
-        UI_Logo.Instance.ࢨ.ࢦ.GetComponent<TweenAlpha>().ࡤ = 0.7f;
-        UI_Logo.Instance.ࢨ.Play(true);
+        UI_Logo.Instance.mMainUITween.mTweener.GetComponent<TweenAlpha>().duration = 0.7f;
+        UI_Logo.Instance.mMainUITween.Play(true);
     }
 } 

@@ -23,26 +23,26 @@ public class UI_Setting : UIWindow
     /// </summary>
     void Start()
     {
-        BackGroundSound.ࢧ = Global.Instance.newPlayer.bgMusicSound;
-        SoundEffect.ࢧ = Global.Instance.newPlayer.effectSound;
+        BackGroundSound.value = Global.Instance.newPlayer.bgMusicSound;
+        SoundEffect.value = Global.Instance.newPlayer.effectSound;
     }
 
     public void BackGroundMusicChange()
     {
-        SoundManager.inst.SetMusicVolume(BackGroundSound.ࢧ, 0.5f);
+        SoundManager.inst.SetMusicVolume(BackGroundSound.value, 0.5f);
     }
 
     public void SoundEffectChange()
     {
-        SoundManager.inst.SetSoundVolume(SoundEffect.ࢧ);
+        SoundManager.inst.SetSoundVolume(SoundEffect.value);
     }
 
     public void ReturnMainMenu()
     {
-        // When dfz is set, the exit message warns about passive gold income. Below RaiseGoldMax
+        // When showRaiseGoldTip is set, the exit message warns about passive gold income. Below RaiseGoldMax
         // the gold is still accruing, so the warning is generic; otherwise it states the
         // per-minute rate.
-        if (OperateManager.ࡦ.dfz)
+        if (OperateManager.Instance.showRaiseGoldTip)
         {
             if ((int)Global.Instance.newPlayer.gold < DataManager.Instance.GetGlobalVarInt("RaiseGoldMax"))
                 UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_ExitMsgBox, "当前可等待金币获得，是否继续退出？", ReturnMainMenuOK);
@@ -65,7 +65,7 @@ public class UI_Setting : UIWindow
     {
         // The music type is set and the player saved before the main menu theme plays and the
         // scenes switch.
-        SoundManager.inst.csg = BGMusicType.MainMenu;
+        SoundManager.inst.mCurMusicType = BGMusicType.MainMenu;
         Player.Save(Global.Instance.newPlayer);
         SoundManager.inst.PlayMainBG();
         MainLogic.instance.ReturnStartupScenes();

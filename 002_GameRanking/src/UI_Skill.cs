@@ -30,22 +30,22 @@ public class UI_Skill : UIWindow
             Skill_1.gameObject.SetActive(true);
             Skill_2.gameObject.SetActive(false);
 
-            ArraySpear.GetChild(0).GetChild(0).GetComponent<UILabel>().ࠏ = "￥" + DataManager.Instance.GetFireSpeedSkill()._spendOnce + "元";
-            ArraySpear.GetChild(0).GetChild(1).GetComponent<UILabel>().ࠏ = "购买" + DataManager.Instance.GetFireSpeedSkill()._spendOnceTimes + "次";
+            ArraySpear.GetChild(0).GetChild(0).GetComponent<UILabel>().text = "￥" + DataManager.Instance.GetFireSpeedSkill()._spendOnce + "元";
+            ArraySpear.GetChild(0).GetChild(1).GetComponent<UILabel>().text = "购买" + DataManager.Instance.GetFireSpeedSkill()._spendOnceTimes + "次";
 
-            ArraySpear.GetChild(1).GetChild(0).GetComponent<UILabel>().ࠏ = "￥" + DataManager.Instance.GetFireSpeedSkill()._spendMany + "元";
-            ArraySpear.GetChild(1).GetChild(1).GetComponent<UILabel>().ࠏ = "购买" + DataManager.Instance.GetFireSpeedSkill()._spendManyTimes + "次";
+            ArraySpear.GetChild(1).GetChild(0).GetComponent<UILabel>().text = "￥" + DataManager.Instance.GetFireSpeedSkill()._spendMany + "元";
+            ArraySpear.GetChild(1).GetChild(1).GetComponent<UILabel>().text = "购买" + DataManager.Instance.GetFireSpeedSkill()._spendManyTimes + "次";
         }
         else if (skillType == "ChongFengEx")
         {
             Skill_1.gameObject.SetActive(false);
             Skill_2.gameObject.SetActive(true);
 
-            ArraySpear.GetChild(0).GetChild(0).GetComponent<UILabel>().ࠏ = "￥" + DataManager.Instance.GetChongFengExSkill()._spendOnce + "元";
-            ArraySpear.GetChild(0).GetChild(1).GetComponent<UILabel>().ࠏ = "购买" + DataManager.Instance.GetChongFengExSkill()._spendOnceTimes + "次";
+            ArraySpear.GetChild(0).GetChild(0).GetComponent<UILabel>().text = "￥" + DataManager.Instance.GetChongFengExSkill()._spendOnce + "元";
+            ArraySpear.GetChild(0).GetChild(1).GetComponent<UILabel>().text = "购买" + DataManager.Instance.GetChongFengExSkill()._spendOnceTimes + "次";
 
-            ArraySpear.GetChild(1).GetChild(0).GetComponent<UILabel>().ࠏ = "￥" + DataManager.Instance.GetChongFengExSkill()._spendMany + "元";
-            ArraySpear.GetChild(1).GetChild(1).GetComponent<UILabel>().ࠏ = "购买" + DataManager.Instance.GetChongFengExSkill()._spendManyTimes + "次";
+            ArraySpear.GetChild(1).GetChild(0).GetComponent<UILabel>().text = "￥" + DataManager.Instance.GetChongFengExSkill()._spendMany + "元";
+            ArraySpear.GetChild(1).GetChild(1).GetComponent<UILabel>().text = "购买" + DataManager.Instance.GetChongFengExSkill()._spendManyTimes + "次";
             
         }
         addSkillInfo = skillType;
@@ -128,30 +128,30 @@ public class UI_Skill : UIWindow
                 case "01":
                     counts = DataManager.Instance.GetFireSpeedSkill()._spendOnceTimes;
                     Global.Instance.newPlayer.dayFirstShootCount += counts;
-                    UI_Main.Instance.ija.Refresh();
-                    GoldManager.Instance.ShowNumber(UI_Main.Instance.ija.ࢮ.FindChild("NormalUse").position, counts, GoldManager.Instance.brf);
-                    UI_Main.Instance.ija.OnDoSkill();
+                    UI_Main.Instance.skillAddSpeed.Refresh();
+                    GoldManager.Instance.ShowNumber(UI_Main.Instance.skillAddSpeed.m_SkillStateTrans.FindChild("NormalUse").position, counts, GoldManager.Instance.diamondAddScoreObj);
+                    UI_Main.Instance.skillAddSpeed.OnDoSkill();
                     break;
                 case "02":
                     counts = DataManager.Instance.GetFireSpeedSkill()._spendManyTimes;
                     Global.Instance.newPlayer.dayFirstShootCount += counts;
-                    UI_Main.Instance.ija.Refresh();
-                    GoldManager.Instance.ShowNumber(UI_Main.Instance.ija.ࢮ.FindChild("NormalUse").position, counts, GoldManager.Instance.brf);
-                    UI_Main.Instance.ija.OnDoSkill();
+                    UI_Main.Instance.skillAddSpeed.Refresh();
+                    GoldManager.Instance.ShowNumber(UI_Main.Instance.skillAddSpeed.m_SkillStateTrans.FindChild("NormalUse").position, counts, GoldManager.Instance.diamondAddScoreObj);
+                    UI_Main.Instance.skillAddSpeed.OnDoSkill();
                     break;
                 case "03":
                     counts = DataManager.Instance.GetChongFengExSkill()._spendOnceTimes;
                     Global.Instance.newPlayer.dayCanFirstShootCount += counts;
-                    UI_Main.Instance.ࠔ.Refresh();
-                    GoldManager.Instance.ShowNumber(UI_Main.Instance.ࠔ.ࢮ.FindChild("NormalUse").position, counts, GoldManager.Instance.brf);
-                    UI_Main.Instance.ࠔ.OnDoSkill();
+                    UI_Main.Instance.skillChongFeng.Refresh();
+                    GoldManager.Instance.ShowNumber(UI_Main.Instance.skillChongFeng.m_SkillStateTrans.FindChild("NormalUse").position, counts, GoldManager.Instance.diamondAddScoreObj);
+                    UI_Main.Instance.skillChongFeng.OnDoSkill();
                     break;
                 case "04":
                     counts = DataManager.Instance.GetChongFengExSkill()._spendManyTimes;
                     Global.Instance.newPlayer.dayCanFirstShootCount += counts;
-                    UI_Main.Instance.ࠔ.Refresh();
-                    GoldManager.Instance.ShowNumber(UI_Main.Instance.ࠔ.ࢮ.FindChild("NormalUse").position, counts, GoldManager.Instance.brf);
-                    UI_Main.Instance.ࠔ.OnDoSkill();
+                    UI_Main.Instance.skillChongFeng.Refresh();
+                    GoldManager.Instance.ShowNumber(UI_Main.Instance.skillChongFeng.m_SkillStateTrans.FindChild("NormalUse").position, counts, GoldManager.Instance.diamondAddScoreObj);
+                    UI_Main.Instance.skillChongFeng.OnDoSkill();
                     break;
             }
             // Saves after adding the counts so that a paid grant is kept.

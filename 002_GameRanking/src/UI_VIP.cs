@@ -30,6 +30,9 @@ public class UI_VIP : UIWindow
     public UIScrollBar scrollBar;
     public UIProgressBar VipProgressBar;
     public GameObject btnBuy;
+    public UILabel labelTip;
+    public UILabel labelPages;
+    public UILabel labelGap;
     public List<GameObject> vipLevelList = new List<GameObject>();
     public void Init()
     {
@@ -92,7 +95,7 @@ public class UI_VIP : UIWindow
         scrollView.UpdatePosition();
         scrollView.UpdateScrollbars();
 
-        scrollBar.scrollValue = 0.0f;
+        scrollBar.value = 0.0f;
 
         if (level > nowVipLevel)
         {
@@ -145,7 +148,7 @@ public class UI_VIP : UIWindow
 
         if(ifOutOfPayMax(vipLevelData.rechargeNumber - nowVipLevel.rechargeNumber))
         {
-            int needDiamond = Platform.MaxPayMoney * DataManager.Instance.GetOneYuanDiamondExpense() + (int)Global.Instance.newPlayer.diamondNum;
+            int needDiamond = Platform.maxExcludePayValue * DataManager.Instance.GetOneYuanDiamondExpense() + (int)Global.Instance.newPlayer.diamondNum;
             UIMessageBox.instance.ShowMessageBox(MessageBoxType.MB_RecommendedBuyDiamondBox, needDiamond + ":充值VIP:VIP");
         }
         else
@@ -203,7 +206,7 @@ public class UI_VIP : UIWindow
             UI_News.Instance.ShowVipLevelNews(curVipLevel);
         }
 
-        if (curVipLevel > 0 && UIManager.instance.curViewOpened == UIViewType.UI_VIP)
+        if (curVipLevel > 0 && UIManager.instance._mainView == UIViewType.UI_VIP)
         {
             ChooseVIPLevel(curVipLevel);
 
@@ -226,7 +229,7 @@ public class UI_VIP : UIWindow
             UI_News.Instance.ShowVipLevelNews(curVipLevel);
         }
 
-        if (UIManager.instance.curViewOpened == UIViewType.UI_VIP)
+        if (UIManager.instance._mainView == UIViewType.UI_VIP)
         {
             ChooseVIPLevel(choosedVipLevel);
             if(curVipLevel > 0)
@@ -330,10 +333,10 @@ public class UI_VIP : UIWindow
 
     private bool ifOutOfPayMax(int money)
     {
-        if (Platform.MaxPayMoney <= 30)
+        if (Platform.maxExcludePayValue <= 30)
         {
             return true;
         }
-        return Platform.MaxPayMoney <= money ? true : false;
+        return Platform.maxExcludePayValue <= money ? true : false;
     }
 }

@@ -20,6 +20,7 @@ public partial class UI_Waiting : MonoBehaviour {
     public GameObject refGrid;
     public GameObject refFlashPoint;
     public bool isWaiting = false;
+    public UILabel labelTips;
 
 	void Awake () {
         CreateFlashRing();

@@ -41,8 +41,8 @@ public class Weapon : MonoBehaviour
         // Only a two-muzzle cannon shows numbers; any other count does nothing.
         if (bulletAches.Count == 2)
         {
-            CannonManager.Instance.hvx.ShowNumber(bulletAches[0].ࠆ);
-            CannonManager.Instance.hvx.ShowNumber(bulletAches[1].ࠆ);
+            CannonManager.Instance.gunMul.ShowNumber(bulletAches[0].ࠆ);
+            CannonManager.Instance.tempP.ShowNumber(bulletAches[1].ࠆ);
         }
     }
 
@@ -56,7 +56,7 @@ public class Weapon : MonoBehaviour
         // Cooldown is the base interval divided by a speed factor, so a larger factor shortens the
         // wait. The timestamp is stamped even when the weapon is not owned, so the purchase prompt
         // is also rate-limited.
-        if (bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib)
+        if (bulletAches.Count != 0 && Time.time - bulletAches[0].m_LastFireTime >= bulletAches[0].m_FireInterval / MainLogic.instance.m_FireSpeedRatio)
         {
             if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
@@ -64,11 +64,11 @@ public class Weapon : MonoBehaviour
             }
             else
             {
-                DoFire(direction, bulletAches[0].ࡖ.position, bulletAches[0].ࡱ[0].position,screenPosition);
+                DoFire(direction, bulletAches[0].m_GunHead.position, bulletAches[0].m_FirePoints[0].position,screenPosition);
             }
                        
 
-            bulletAches[0].bwv = Time.time;
+            bulletAches[0].m_LastFireTime = Time.time;
         }
 
 
@@ -80,7 +80,7 @@ public class Weapon : MonoBehaviour
     /// </summary>
     public virtual void Fire()
     {
-        if (Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib)
+        if (Time.time - bulletAches[0].m_LastFireTime >= bulletAches[0].m_FireInterval / MainLogic.instance.m_FireSpeedRatio)
         {
             if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
@@ -94,11 +94,11 @@ public class Weapon : MonoBehaviour
                 // Rotation is shifted by 90 degrees so zero rotation points straight up: angle z =
                 // 0 gives direction (0, 1).
                 Vector3 direction = new Vector3(Mathf.Cos((90 + angles.z) * 2 * Mathf.PI / 360), Mathf.Sin((90 + angles.z) * 2 * Mathf.PI / 360));
-                DoFire(direction, bulletAches[0].ࡖ.position, bulletAches[0].ࡱ[0].position,Vector3.zero);
+                DoFire(direction, bulletAches[0].m_GunHead.position, bulletAches[0].m_FirePoints[0].position,Vector3.zero);
             }
 
 
-            bulletAches[0].bwv = Time.time;
+            bulletAches[0].m_LastFireTime = Time.time;
         }      
     }
     
@@ -129,7 +129,7 @@ public class Weapon : MonoBehaviour
 
         // Cost is a base price scaled by the ratio and divided by another divisor; integer
         // division truncates, e.g. 10 * 3 / 4 = 7. A zero divisor throws.
-        int cost = bulletAches[0].ࡥ.cost * (int)player.weaponRatioAttrib.currentRatio/bulletAches[0].ࢇ.bvn;
+        int cost = bulletAches[0].ࡥ.cost * (int)player.weaponRatioAttrib.currentRatio/bulletAches[0].ࢇ.LuanWangCount;
 
         // When cuf is false the shot is free and the gold check is skipped.
         if (player.gold >= cost || !propertyAffects.isNeedReward)
@@ -152,7 +152,7 @@ public class Weapon : MonoBehaviour
                 player.gold -= cost;
                 Global.Instance.newPlayer.ratioAttrib.leftScore -= cost;
             }
-            SoundManager.inst.PlaySound(bulletAches[0].bwr);
+            SoundManager.inst.PlaySound(bulletAches[0].m_FireSound);
             UI_Main.Instance.RefreshGoldCount();
 
 
@@ -196,9 +196,9 @@ public class Weapon : MonoBehaviour
     {
         // Rotation is locked for the cooldown and then always restored to Click, whatever state
         // was set before.
-        InputManager.Instance.ࡸ = CannonState.CANNOTROTATE;
+        InputManager.Instance.cannonState = CannonState.CANNOTROTATE;
         yield return new WaitForSeconds(duration);
-        InputManager.Instance.ࡸ = CannonState.Click;
+        InputManager.Instance.cannonState = CannonState.Click;
     }
 
     public void IsFireToShowLight(BulletAche bulletAche)
@@ -251,7 +251,7 @@ public class Weapon : MonoBehaviour
             SalesData salesData = DataManager.Instance.GetWeaponAllAttribute(weaponName);
             UI_Mall.Instance.MallAddWeapon(salesData.rentLength, System.DateTime.Now, weaponType, 1, message);
 
-            UI_Mall.Instance.HaveWeapon(UI_Mall.Instance.ࠓ.transform.FindChild(salesData.id.ToString()).gameObject, 1);
+            UI_Mall.Instance.HaveWeapon(UI_Mall.Instance.cannonPanel.transform.FindChild(salesData.id.ToString()).gameObject, 1);
         }
     }
 

@@ -77,24 +77,24 @@ public class WeaponManager : MonoBehaviour
         //双管炮触控
         if (weaponType >= WeaponType.SE20_DoubleCannon)
         {
-            InputManager.Instance.ࡸ = CannonState.DoubleCannon;
-            CannonManager.Instance.hvw.SetActive(true);
-            CannonManager.Instance.hvx.ShowNumber(0);
-            CannonManager.Instance.hvy.ShowNumber(0);
-            UI_Main.Instance.ije.transform.localPosition = new Vector3(0, 220, 0);
+            InputManager.Instance.cannonState = CannonState.DoubleCannon;
+            CannonManager.Instance.Comb.SetActive(true);
+            CannonManager.Instance.gunMul.ShowNumber(0);
+            CannonManager.Instance.tempP.ShowNumber(0);
+            UI_Main.Instance.fishScoreCount.transform.localPosition = new Vector3(0, 220, 0);
 
         }
         else
         {
-            InputManager.Instance.ࡸ = CannonState.NORMAL;
-            CannonManager.Instance.hvw.SetActive(false);
-            UI_Main.Instance.ije.transform.localPosition = new Vector3(0, 310, 0);
+            InputManager.Instance.cannonState = CannonState.NORMAL;
+            CannonManager.Instance.Comb.SetActive(false);
+            UI_Main.Instance.fishScoreCount.transform.localPosition = new Vector3(0, 310, 0);
         }
 
 
         DefaultWeaponType(weaponType);     
 
-        ParticleForUI.instance.UIPlayEffectOnce(changeWeaponEffect, CannonManager.Instance.ࢴ.transform.position, 1);
+        ParticleForUI.instance.UIPlayEffectOnce(changeWeaponEffect, CannonManager.Instance.Now_Comb.transform.position, 1);
 
         //公用一个音效
         SoundManager.inst.PlaySound(changeWeaponSound);

@@ -68,13 +68,13 @@ public class WeaponTween : MonoBehaviour
         TweenScale scaleTween = TweenScale.Begin(sprite.gameObject, 0.5f, Vector3.one * 2.0f);
         // Clears earlier finish callbacks, since NGUI reuses the tween component on the same
         // object.
-        scaleTween.akr.Clear();
+        scaleTween.onFinished.Clear();
 
         yield return new WaitForSeconds(0.5f);
 
         TweenScale.Begin(sprite.gameObject, 0.5f, Vector3.one);
         // Cleared before adding new callbacks so earlier callbacks do not fire again.
-        positionTween.akr.Clear();
+        positionTween.onFinished.Clear();
 
         if (callBack != null)
         {
@@ -112,7 +112,7 @@ public class WeaponTween : MonoBehaviour
 
         TweenPosition positionTween = TweenPosition.Begin(sprite.gameObject, 1.0f, targetLocalPosition);
 
-        positionTween.akr.Clear();
+        positionTween.onFinished.Clear();
 
         yield return new WaitForSeconds(1.0f);
 
@@ -135,7 +135,7 @@ public class WeaponTween : MonoBehaviour
 
         TweenScale scaleTween = TweenScale.Begin(sprite.gameObject, 0.4f, Vector3.one * 0.1f);
 
-        scaleTween.akr.Clear();
+        scaleTween.onFinished.Clear();
 
         scaleTween.AddOnFinished(() =>
         {

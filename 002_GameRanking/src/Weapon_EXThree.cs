@@ -31,7 +31,7 @@ public class Weapon_EXThree : Weapon
 
     public override void Fire(Vector3 direction, Vector3 screenPosition)
     {
-        if (bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib)
+        if (bulletAches.Count != 0 && Time.time - bulletAches[0].m_LastFireTime >= bulletAches[0].m_FireInterval / MainLogic.instance.m_FireSpeedRatio)
         {
             if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
@@ -42,18 +42,18 @@ public class Weapon_EXThree : Weapon
 
                 // Random.Range with integers excludes the upper bound, so index is always a valid
                 // fire point; an empty list throws.
-                int index = Random.Range(0, bulletAches[0].ࡱ.Count);
+                int index = Random.Range(0, bulletAches[0].m_FirePoints.Count);
 
-                DoFire(direction, bulletAches[0].ࡖ.position, bulletAches[0].ࡱ[index].position, screenPosition);
+                DoFire(direction, bulletAches[0].m_GunHead.position, bulletAches[0].m_FirePoints[index].position, screenPosition);
             }
 
-            bulletAches[0].bwv = Time.time;
+            bulletAches[0].m_LastFireTime = Time.time;
         }
     }
     public override void Fire()
     {
         // Unlike the base, this overload also refuses when bulletAches is empty.
-        if (bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib)
+        if (bulletAches.Count != 0 && Time.time - bulletAches[0].m_LastFireTime >= bulletAches[0].m_FireInterval / MainLogic.instance.m_FireSpeedRatio)
         {
             if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
@@ -61,18 +61,18 @@ public class Weapon_EXThree : Weapon
             }
             else
             {
-                int index  = Random.Range(0, bulletAches[0].ࡱ.Count);
+                int index  = Random.Range(0, bulletAches[0].m_FirePoints.Count);
 
                 Vector3 angles = transform.parent.rotation.eulerAngles;
 
                 // Rotation shifted by 90 degrees, so zero rotation points up.
                 Vector3 direction = new Vector3(Mathf.Cos((90 + angles.z) * 2 * Mathf.PI / 360), Mathf.Sin((90 + angles.z) * 2 * Mathf.PI / 360));
 
-                DoFire(direction, bulletAches[0].ࡖ.position, bulletAches[0].ࡱ[index].position, Vector3.zero);
+                DoFire(direction, bulletAches[0].m_GunHead.position, bulletAches[0].m_FirePoints[index].position, Vector3.zero);
             }
 
 
-            bulletAches[0].bwv = Time.time;
+            bulletAches[0].m_LastFireTime = Time.time;
         }
     }
 }

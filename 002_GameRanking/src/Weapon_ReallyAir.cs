@@ -31,21 +31,21 @@ public class Weapon_ReallyAir : Weapon
     /// </summary>
     public override void Fire(Vector3 direction, Vector3 screenPosition)
     {
-        if(bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib) {
+        if(bulletAches.Count != 0 && Time.time - bulletAches[0].m_LastFireTime >= bulletAches[0].m_FireInterval / MainLogic.instance.m_FireSpeedRatio) {
             if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
                 IsHaveThisWeapon();
             }
             else
             {
-                DoFire(direction, bulletAches[0].ࡖ.position, bulletAches[0].ࡱ[0].position, screenPosition);
+                DoFire(direction, bulletAches[0].m_GunHead.position, bulletAches[0].m_FirePoints[0].position, screenPosition);
 
                 // The lock lasts the cooldown interval, so rotating returns at the moment the next
                 // shot is allowed.
-                FireCD(bulletAches[0].ࡼ / MainLogic.instance.cib);
+                FireCD(bulletAches[0].m_FireInterval / MainLogic.instance.m_FireSpeedRatio);
 
             }
-            bulletAches[0].bwv = Time.time;
+            bulletAches[0].m_LastFireTime = Time.time;
         }  
     }
 
@@ -55,7 +55,7 @@ public class Weapon_ReallyAir : Weapon
     /// </summary>
     public override void Fire() 
     {
-        if (Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib)
+        if (Time.time - bulletAches[0].m_LastFireTime >= bulletAches[0].m_FireInterval / MainLogic.instance.m_FireSpeedRatio)
         {
             if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
@@ -70,13 +70,13 @@ public class Weapon_ReallyAir : Weapon
                 // Rotation shifted by 90 degrees, so zero rotation points up.
                 Vector3 direction = new Vector3(Mathf.Cos((90 + angles.z) * 2 * Mathf.PI / 360), Mathf.Sin((90 + angles.z) * 2 * Mathf.PI / 360));
 
-                DoFire(direction, bulletAches[0].ࡖ.position, bulletAches[0].ࡱ[0].position, Vector3.zero);
+                DoFire(direction, bulletAches[0].m_GunHead.position, bulletAches[0].m_FirePoints[0].position, Vector3.zero);
 
                 // Locks rotation for the same interval as the cooldown.
-                FireCD(bulletAches[0].ࡼ / MainLogic.instance.cib);
+                FireCD(bulletAches[0].m_FireInterval / MainLogic.instance.m_FireSpeedRatio);
             }
 
-            bulletAches[0].bwv = Time.time;
+            bulletAches[0].m_LastFireTime = Time.time;
         }  
     }
 }

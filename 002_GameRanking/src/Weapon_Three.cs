@@ -27,7 +27,7 @@ public class Weapon_Three : Weapon
 
     public override void Fire(Vector3 direction, Vector3 screenPosition)
     {
-        if(bulletAches.Count != 0 && Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib) {
+        if(bulletAches.Count != 0 && Time.time - bulletAches[0].m_LastFireTime >= bulletAches[0].m_FireInterval / MainLogic.instance.m_FireSpeedRatio) {
             if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
                 IsHaveThisWeapon();
@@ -36,12 +36,12 @@ public class Weapon_Three : Weapon
             {
                 // Each DoFire checks gold separately, so a short balance can fire some barrels and
                 // then show the gold prompt.
-                for (int i = 0; i < bulletAches[0].ࡱ.Count; i++)
+                for (int i = 0; i < bulletAches[0].m_FirePoints.Count; i++)
                 {
-                    DoFire(direction, bulletAches[0].ࡖ.position, bulletAches[0].ࡱ[i].position, screenPosition);
+                    DoFire(direction, bulletAches[0].m_GunHead.position, bulletAches[0].m_FirePoints[i].position, screenPosition);
                 }
             }
-            bulletAches[0].bwv = Time.time;
+            bulletAches[0].m_LastFireTime = Time.time;
         }        
     }
     /// <summary>
@@ -50,7 +50,7 @@ public class Weapon_Three : Weapon
     public override void Fire() {
 
 
-        if (Time.time - bulletAches[0].bwv >= bulletAches[0].ࡼ / MainLogic.instance.cib)
+        if (Time.time - bulletAches[0].m_LastFireTime >= bulletAches[0].m_FireInterval / MainLogic.instance.m_FireSpeedRatio)
         {
             if (!Global.Instance.newPlayer.weaponListAttirb.ContainsKey(weaponType))
             {
@@ -58,7 +58,7 @@ public class Weapon_Three : Weapon
             }
             else
             {
-                for (int i = 0; i < bulletAches[0].ࡱ.Count; i++)
+                for (int i = 0; i < bulletAches[0].m_FirePoints.Count; i++)
                 {
                     // Every barrel uses the same direction, so only the start point differs
                     // between bullets.
@@ -66,11 +66,11 @@ public class Weapon_Three : Weapon
 
                     Vector3 direction = new Vector3(Mathf.Cos((90 + angles.z) * 2 * Mathf.PI / 360), Mathf.Sin((90 + angles.z) * 2 * Mathf.PI / 360));
 
-                    DoFire(direction, bulletAches[0].ࡖ.position, bulletAches[0].ࡱ[i].position, Vector3.zero);
+                    DoFire(direction, bulletAches[0].m_GunHead.position, bulletAches[0].m_FirePoints[i].position, Vector3.zero);
                 }
             }
                        
-            bulletAches[0].bwv = Time.time;
+            bulletAches[0].m_LastFireTime = Time.time;
         }
     }
 }

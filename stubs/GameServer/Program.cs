@@ -4,6 +4,8 @@
 // no penalty codes are ever sent.
 // Frames: int32 little-endian length, then (request) int32 action id, int32 head length, protobuf
 // MessagePack head, protobuf body; (answer) int32 head length, protobuf ResponsePack head, body.
+// An HTTP GET on the same port (first bytes "GET ") is answered from the www/ folder: the game's
+// downloads (version text, announcements, QR image).
 // Start: dotnet run --project stubs/GameServer [port]   (port 9001 by default)
 using System;
 using System.Buffers.Binary;
@@ -13,6 +15,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading.Tasks;
 using GameRanking.Pack;
 using ProtoBuf;
@@ -57,6 +60,11 @@ static class Program
                 byte[] lengthBytes = new byte[4];
                 while (stream.ReadAtLeast(lengthBytes, 4, false) == 4)
                 {
+                    if (Encoding.ASCII.GetString(lengthBytes) == "GET ")
+                    {
+                        ServeHttp(stream);
+                        return;
+                    }
                     byte[] frame = new byte[BinaryPrimitives.ReadInt32LittleEndian(lengthBytes)];
                     stream.ReadExactly(frame);
                     int actionId = BinaryPrimitives.ReadInt32LittleEndian(frame);
@@ -79,6 +87,29 @@ static class Program
         {
             Console.WriteLine("connection closed: " + ex.Message);
         }
+    }
+
+    /// <summary>
+    /// The file of the asked name in www/ (query string and folders ignored; a name the game suffixed
+    /// with "_version" or "_channel" maps to the plain name), else 404. One request per connection.
+    /// </summary>
+    static void ServeHttp(NetworkStream stream)
+    {
+        StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+        string path = reader.ReadLine().Split(' ')[0].Split('?')[0];
+        while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+        string name = Path.GetFileName(path), dir = Path.Combine(AppContext.BaseDirectory, "www");
+        string file = Path.Combine(dir, name);
+        if (!File.Exists(file) && name.Contains('_'))
+            file = Path.Combine(dir, name.Substring(0, name.IndexOf('_')) + Path.GetExtension(name));
+        bool found = File.Exists(file);
+        byte[] body = found ? File.ReadAllBytes(file) : Encoding.ASCII.GetBytes("not found");
+        string status = found ? "200 OK" : "404 Not Found";
+        string type = found && file.EndsWith(".png") ? "image/png" : "text/plain; charset=utf-8";
+        stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Type: " + type + "\r\nContent-Length: "
+            + body.Length + "\r\nConnection: close\r\n\r\n"));
+        stream.Write(body);
+        Console.WriteLine("GET " + path + " -> " + status);
     }
 
     static byte[] Frame(int actionId, int status, object answer)

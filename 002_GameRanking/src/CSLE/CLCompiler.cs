@@ -58,7 +58,7 @@ namespace CSLE
                 if (sysType != null)
                     return sysType.Name;
 
-                return scriptType.jkm;
+                return scriptType.Name;
             }
 
            
@@ -77,7 +77,7 @@ namespace CSLE
                 if (sysType != null)
                     return sysType.Namespace;
 
-                return scriptType.jkl;
+                return scriptType.Namespace;
             }
 
 

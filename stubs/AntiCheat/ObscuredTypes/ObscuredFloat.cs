@@ -39,6 +39,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator float(ObscuredFloat value) { return value.Value; }
 
         public override string ToString() { return Value.ToString(); }
+        public string ToString(string format) { return Value.ToString(format); }
         public override bool Equals(object obj) { return obj is ObscuredFloat o && Value.Equals(o.Value); }
         public override int GetHashCode() { return Value.GetHashCode(); }
     }

@@ -14,6 +14,8 @@ namespace UnityEngine
         public override string name { get => go != null ? go.name : base.name; set { if (go != null) go.name = value; else base.name = value; } }
         public string tag { get => go.tag; set => go.tag = value; }
         public bool CompareTag(string t) => go.tag == t;
+        public Renderer renderer => go.renderer;
+        public Animation animation => go.animation;
 
         public Component GetComponent(Type t) => go.GetComponent(t);
         public T GetComponent<T>() => go.GetComponent<T>();

@@ -82,7 +82,7 @@ namespace GameRanking.Pack {
 		}
 		// Members the client reads or writes.
 		[ProtoMember(127)]
-		public long createTime { get; set; }
+		public int createTime { get; set; }
 		[ProtoMember(128)]
 		public int redHeadChar { get; set; }
 	}

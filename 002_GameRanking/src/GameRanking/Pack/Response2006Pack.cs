@@ -254,7 +254,7 @@ namespace GameRanking.Pack
         [ProtoMember(148)]
         public int nationFire { get; set; }
         [ProtoMember(149)]
-        public int goldLevel { get; set; }
+        public string goldLevel { get; set; }
         [ProtoMember(150)]
         public string nickName { get; set; }
         [ProtoMember(151)]

@@ -43,7 +43,7 @@ namespace GameRanking.Pack
         [ProtoMember(129)]
         public float fishValue { get; set; }
         [ProtoMember(130)]
-        public long createTime { get; set; }
+        public int createTime { get; set; }
         [ProtoMember(131)]
         public string nickName { get; set; }
         [ProtoMember(132)]
