@@ -1,14 +1,18 @@
 // The host's commands: wait <seconds> | key <KeyCode> | click <object path> |
 // send <object path> <method> [<argument object path>] | show [<object path>] | quit
+// (a path with spaces in double quotes)
 using System;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Commands
 {
     public static string Run(string line)
     {
-        string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        var m = Regex.Matches(line, "\"([^\"]*)\"|(\\S+)");
+        string[] w = new string[m.Count];
+        for (int i = 0; i < w.Length; i++) w[i] = m[i].Groups[1].Success ? m[i].Groups[1].Value : m[i].Groups[2].Value;
         if (w.Length == 0) return "";
         switch (w[0])
         {
@@ -65,6 +69,7 @@ public static class Commands
         if (label != null && !string.IsNullOrEmpty(label.text)) sb.Append(" \"").Append(label.text).Append('"');
         var sprite = (UISprite)t.gameObject.FindComponent(typeof(UISprite));
         if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(" [").Append(sprite.spriteName).Append(']');
+        if (t.gameObject.FindComponent(typeof(Collider)) != null) sb.Append(FormattableString.Invariant($" at ({t.position.x:0.00}, {t.position.y:0.00})"));
         sb.Append('\n');
         for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), depth + 1, sb);
     }

@@ -1,11 +1,173 @@
 // The scene builders: what each scene of the game holds that the code looks up by name or by
 // FindObjectOfType, and the few scene values the code needs. The engine stand-in fills the rest of
 // each component's scene references with blank placeholders.
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
     public static void Register()
     {
+        Engine.RegisterScene("Logo", Logo);
+        Engine.RegisterScene("Startup", Startup);
+        Engine.RegisterScene("Loading", LoadingScene);
+        Engine.RegisterScene("test_wh1", Game);
+    }
+
+    // ---- helpers ----
+    // A scene object standing for art this project lacks (missing children and components are made on demand).
+    static GameObject Blank(string name, GameObject parent = null) => Engine.CreateBlank(name, parent?.transform);
+    // An object the code looks up by name and walks itself: it has only what the builder gives it.
+    static GameObject Obj(string name, GameObject parent = null)
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        return go;
+    }
+    // Adds a component, sets the scene values the code needs, then fills the rest with placeholders.
+    static T Add<T>(GameObject go, Action<T> set = null) where T : Component
+    {
+        var c = go.AddComponent<T>();
+        set?.Invoke(c);
+        Engine.Fill(c);
+        return c;
+    }
+    // An orthographic camera at the origin that sees the configs' splines (x -10..10, y -5.6..5.6 at 1280x720).
+    static Camera Cam(string name, GameObject parent = null, string tag = "Untagged")
+    {
+        var go = Obj(name, parent);
+        go.tag = tag;
+        return Add<Camera>(go, c => { c.orthographic = true; c.orthographicSize = 5.625f; });
+    }
+    // NGUI's root with its camera ("UI Root/Camera"), on layer NGUI.
+    static GameObject UIRoot()
+    {
+        var root = Obj("UI Root");
+        var cam = Cam("Camera", root);
+        cam.gameObject.layer = root.layer = LayerMask.NameToLayer("NGUI");
+        cam.cullingMask = 1 << cam.gameObject.layer;
+        Add<UICamera>(cam.gameObject);
+        return root;
+    }
+
+    // A UIPlayTween with a tween to play on its own object.
+    static UIPlayTween Tween(GameObject go)
+    {
+        Add<TweenAlpha>(go);
+        return Add<UIPlayTween>(go);
+    }
+
+    // The message box keeps its eight panels (info, recommended buy, rent, online reward, pay, gift, luck, trial)
+    // under its first child.
+    static void MessageBox(GameObject ui)
+    {
+        var box = Blank("UIMessageBox", ui);
+        Blank("Panels", box);
+        Add<UIMessageBox>(box);
+    }
+
+    // ---- first scene: the splash and the objects that live for the whole run ----
+    static void Logo()
+    {
+        Cam("Camera", tag: "MainCamera");
+        var global = Obj("GlobalObj");
+        Add<FishScriptMain>(global);
+        Add<Platform>(global);
+        Add<DataManager>(global);
+        Add<PayManager>(global);
+        Add<NetLogic>(global);
+        Add<Global>(global);
+        Sound();
+        Add<GameAwake>(Blank("GameAwake"));
+        MessageBox(UIRoot());
+    }
+
+    // SoundManager keeps one entry per effect and per music type (it looks them up by type).
+    static void Sound()
+    {
+        Add<SoundManager>(Obj("SoundManager"), s =>
+        {
+            foreach (SoundEffect e in Enum.GetValues(typeof(SoundEffect)))
+                s.audioDatas.Add(new AudioData { effectType = e, clip = new AudioClip { name = e.ToString() }, audioVolume = 1f });
+            foreach (BGMusicType m in Enum.GetValues(typeof(BGMusicType)))
+                s.bgAudioDatas.Add(new BGAudioData { bgMusicType = m, audio = new AudioClip { name = m.ToString() }, maxVolume = 1f });
+        });
+    }
+
+    // ---- "Startup": the title screen with fish swimming behind it ----
+    static void Startup()
+    {
+        Cam("Camera", tag: "MainCamera");
+        var managers = Obj("Managers");
+        Add<StartUpManager>(managers);
+        Add<SplineManager>(managers);
+        Add<FishClusterManager>(managers);
+        Add<FishControlManager>(managers);
+        if (UnityEngine.Object.FindObjectOfType<FishSceneManager>() == null) Add<FishSceneManager>(Obj("FishSceneManager"));
+        FishClusters("ClusterNormal");
+        FishGroups();
+        var ui = UIRoot();
+        Add<UI_Logo>(Blank("UI_Logo", ui));
+        Add<UI_SelectScene>(Blank("UI_SelectScene", ui));
+        var notice = Blank("UI_Announcement", ui);
+        Add<UI_Announcement>(notice, a => a.animTween = Tween(Blank("animTween", notice)));
+        Add<VersionNumber>(Blank("VersionNumber", ui));
+        MessageBox(ui);
+        Add<UIPlayTween>(Blank("ShutterOut", ui));
+    }
+
+    // "FishClusterRoot": a cluster of two waves, ten minutes apart, each sending group1 along path01 every 6 s.
+    static void FishClusters(string cluster)
+    {
+        var c = Obj(cluster, Obj("FishClusterRoot"));
+        Add<FishClusterDesc>(c, d => d.MaxFishCount = 10);
+        for (int i = 0; i < 2; i++)
+            Add<FishWaveDesc>(Obj("wave" + (i + 1), c), w =>
+            {
+                w.waveData.FishGroupList = new List<FishWaveGroupData> { new FishWaveGroupData { FishType = "group1" } };
+                w.waveData.Times = 100;
+                w.waveData.triggerCooldownTimeLoop = 6f;
+                w.waveData.startTime = i * 600f;
+                w.waveData.fishPrefix = "path01";
+            });
+    }
+
+    // "FishGroupRoot": a group set (set1) and its group of placeholder fish (group1), kept inactive as a template.
+    static void FishGroups()
+    {
+        var root = Obj("FishGroupRoot");
+        var set = Obj("set1", root);
+        Add<FishGroupSetDesc>(set, s =>
+        {
+            s.max_instance = 2; s.total_count = 4; s.interval_min = 2f; s.interval_max = 4f;
+            s.fish_prefix_list.Add("path01"); s.fish_prefix_list.Add("path02");
+        });
+        var group = Obj("group1", set);
+        group.SetActive(false);
+        Add<FishGroupDesc>(group, g => { g.m_type = FishControlType.eFCT_Group; g.m_speed = 3f; g.init_chance = 1f; });
+        for (int i = 0; i < 3; i++) Fish("fish01", group, new Vector3(i * 0.8f, (i % 2) * 0.6f, 0f));
+        // A cluster looks its groups up directly under FishGroupRoot.
+        var direct = UnityEngine.Object.Instantiate(group);
+        direct.name = "group1";
+        direct.transform.parent = root.transform;
+    }
+
+    static void Fish(string kind, GameObject group, Vector3 offset)
+    {
+        var fish = Obj(kind, group);
+        fish.layer = LayerMask.NameToLayer("Fish");
+        fish.transform.localPosition = offset;
+        var anim = Add<Animation>(fish);
+        foreach (var clip in new[] { "move", "gethit", "dead" }) anim.AddClip(new AnimationClip { name = clip, length = 1f, wrapMode = clip == "move" ? WrapMode.Loop : WrapMode.Once }, clip);
+        Add<SphereCollider>(fish, c => c.radius = 0.5f);
+        Add<FishAttrib>(fish, f => f.FishNodeName = kind);
+    }
+
+    // ---- "Loading": waits for the configs, then loads the game scene ----
+    static void LoadingScene()
+    {
+        Cam("Camera", tag: "MainCamera");
+        Add<Loading>(Blank("Loading", UIRoot()), l => l.sLoadScene = "test_wh1");
     }
 }

@@ -63,7 +63,9 @@ namespace UnityEngine
 
         // Blank placeholders for the serialized fields of c that a scene builder left null (missing scene art):
         // GameObject/Transform/Component fields get a blank object named after the field under c's object,
-        // [Serializable] class fields a new instance, array/list fields an empty one, strings "".
+        // AnimationClip fields a blank clip, [Serializable] class fields a new instance, array/list fields an
+        // empty one, strings "", the empty slots of a sized array the same; a component field holding a
+        // component made with "new" (no object) counts as empty.
         public static void Fill(Component c)
         {
             using (SuspendAwake()) FillFields(c, c.transform, 0);
@@ -484,30 +486,78 @@ namespace UnityEngine
                && !typeof(Object).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly && t != typeof(string);
         static bool IsList(Type t) => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
 
+        // Object references are made three levels deep; strings, arrays and lists at every level. An instance
+        // the code already made gets its fields filled too, as the loader sets them from the scene data.
         static void FillFields(object target, Transform under, int depth)
         {
             foreach (var f in SerializedFields(target.GetType(), false))
             {
                 var ft = f.FieldType;
-                if (f.GetValue(target) != null) continue;
+                var old = f.GetValue(target);
+                if (old != null && !(old is Component oc && oc.go == null))   // a "new Weapon()" initializer is no scene object
+                {
+                    if (depth < 4 && !(old is Object) && PlainSerializable(old.GetType())) FillFields(old, under, depth + 1);
+                    else if (old is IList items && depth <= 2) FillItems(items, f.Name, under, depth);
+                    continue;
+                }
                 object v = null;
-                if (ft == typeof(GameObject)) v = MakePlaceholder(f.Name, under);
+                if (ft == typeof(string)) v = "";
+                else if (ft.IsArray && ft.GetArrayRank() == 1) v = Array.CreateInstance(ft.GetElementType(), 0);
+                else if (IsList(ft)) v = Activator.CreateInstance(ft);
+                else if (ft == typeof(AnimationClip)) v = new AnimationClip { name = f.Name };   // a blank clip asset
+                else if (depth > 2) { }
+                else if (ft == typeof(GameObject)) v = MakePlaceholder(f.Name, under);
                 else if (ft == typeof(Transform)) v = MakePlaceholder(f.Name, under).transform;
                 else if (GameObject.Addable(ft))
                 {
                     var c = MakePlaceholder(f.Name, under).AddComponent(ft);
-                    if (c != null && depth < 2) FillFields(c, c.transform, depth + 1);
+                    if (c != null) FillFields(c, c.transform, depth + 1);
                     v = c;
                 }
-                else if (ft == typeof(string)) v = "";
-                else if (ft.IsArray && ft.GetArrayRank() == 1) v = Array.CreateInstance(ft.GetElementType(), 0);
-                else if (IsList(ft)) v = Activator.CreateInstance(ft);
-                else if (PlainSerializable(ft) && depth < 4)
+                else if (PlainSerializable(ft))
                 {
                     try { v = Activator.CreateInstance(ft, true); } catch (MissingMethodException) { }
                     if (v != null) FillFields(v, under, depth + 1);
                 }
                 if (v != null) f.SetValue(target, v);
+            }
+        }
+
+        // The slots of a sized array or list ("new Transform[3]"): an empty one gets a blank object named after the
+        // field (or "", or a new [Serializable] instance), and the loader fills each [Serializable] item's fields.
+        static void FillItems(IList items, string name, Transform under, int depth)
+        {
+            var et = items.GetType().IsArray ? items.GetType().GetElementType() : items.GetType().GetGenericArguments()[0];
+            for (int i = 0; i < items.Count; i++)
+            {
+                object item = items[i];
+                if (item == null)
+                {
+                    if (et == typeof(string)) item = "";
+                    else if (et == typeof(GameObject)) item = MakePlaceholder(name + i, under);
+                    else if (et == typeof(Transform)) item = MakePlaceholder(name + i, under).transform;
+                    else if (GameObject.Addable(et))
+                    {
+                        var c = MakePlaceholder(name + i, under).AddComponent(et);
+                        if (c != null) FillFields(c, c.transform, 2);
+                        item = c;
+                    }
+                    else if (PlainSerializable(et))
+                        try { item = Activator.CreateInstance(et, true); } catch (MissingMethodException) { }
+                    if (item != null) items[i] = item;
+                }
+                if (item != null && !(item is Object) && PlainSerializable(item.GetType())) FillFields(item, under, depth + 1);
+            }
+        }
+
+        // A component a placeholder makes on demand, filled like a scene's before it wakes.
+        internal static Component AddFilled(GameObject go, Type t)
+        {
+            using (SuspendAwake())
+            {
+                var c = go.AddComponent(t);
+                if (c != null) FillFields(c, c.transform, 1);
+                return c;
             }
         }
 

@@ -103,7 +103,7 @@ namespace UnityEngine
         {
             if (t == null) return null;
             var c = FindComponent(t);
-            if (c == null && placeholder && Addable(t)) c = AddComponent(t);
+            if (c == null && placeholder && Addable(t)) c = Engine.AddFilled(this, t);
             return c;
         }
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
@@ -112,7 +112,7 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type t)
         {
             var c = FindInChildren(t);
-            if (c == null && placeholder && Addable(t)) c = AddComponent(t);
+            if (c == null && placeholder && Addable(t)) c = Engine.AddFilled(this, t);
             return c;
         }
         Component FindInChildren(Type t)
