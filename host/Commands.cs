@@ -37,7 +37,11 @@ public static class Commands
             case "show":
                 var sb = new StringBuilder();
                 if (w.Length > 1) Show(Find(w[1]).transform, 0, sb);
-                else foreach (GameObject go in Engine.RootObjects()) if (go.activeSelf) Show(go.transform, 0, sb);
+                else
+                {
+                    foreach (GameObject go in Engine.RootObjects()) if (go.activeSelf) Show(go.transform, 0, sb);
+                    foreach (string label in Engine.GuiLabels()) sb.Append("GUI \"").Append(label).Append("\"\n");   // OnGUI's labels
+                }
                 return sb.ToString();
             case "quit":
                 Application.Quit();

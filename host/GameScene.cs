@@ -26,7 +26,12 @@ public static partial class Scenes
             foreach (var name in new[] { "scene1", "scene2" })
                 s.sceneList.Add(new SceneData { sceneName = name, sceneGameObject = Obj(name, sceneRoot), musicType = BGMusicType.Scene1 });
         });
-        Add<DanMuManager>(managers, d => d.SplineNames = new[] { "path01", "path02", "path03", "path04", "path01", "path02" });
+        var danMu = Obj("DanMuManager");
+        Add<DanMuManager>(danMu, d =>
+        {
+            d.SplineNames = new[] { "path01", "path02", "path03", "path04", "path01", "path02" };
+            d.DanMuDataNormal = d.DanMuDataStyled = DanMuChain(danMu);
+        });
         Add<HaiDaoChuanManager>(managers);
         var bottles = Blank("PiaoLiupingManager");
         Add<PiaoLiupingManager>(bottles, p =>
@@ -44,6 +49,7 @@ public static partial class Scenes
         Add<GoldManager>(Blank("GoldManager"));
         Add<PropManager>(Blank("PropManager"));
         Add<TestRoot>(managers);
+        Add<TestEnterKeyCode>(managers);                  // the key overlay: the last key pressed and the FPS
         var worldFx = Obj("ParticleForWorld");
         Add<ParticleForWorld>(worldFx, p =>
         {
@@ -57,7 +63,11 @@ public static partial class Scenes
         var task = Add<TaskManager>(Blank("TaskManager", main));
         var skill = Blank("skillChongFeng", main);
         Add<Skill_ChongFengEx>(skill, k => k.m_Weapon = Cannon(Obj("SkillCannon", ui), "SkillCannon", WeaponType.SE01_BLAST_CANNON, BulletType.BU30_Skill_ChongFengEx));
-        Add<UI_Main>(main, m => { m.taskManager = task; m.skillChongFeng = skill.GetComponent<Skill_ChongFengEx>(); });
+        Add<UI_Main>(main, m =>
+        {
+            m.taskManager = task; m.skillChongFeng = skill.GetComponent<Skill_ChongFengEx>();
+            m.lockSprite = Blank("LockSprite", main);    // each cannon's lock is found by its copy's name, "LockSprite(Clone)"
+        });
         Add<GoldMainUITarget>(Blank("GoldMainUITarget", ui));
         Add<UIManager>(Blank("UIManager", ui));
         var uiFx = Obj("ParticleForUI", ui);
@@ -75,35 +85,119 @@ public static partial class Scenes
         {
             a.ActiveTitle = Label(editor, "ActiveTitle", "**");
             a.RewardList = Add<UITextList>(Blank("RewardList", editor), l => l.textLabel = Label(l.gameObject, "textLabel", "***"));
+            a.GiftType = Add<UIPopupList>(Blank("GiftType", editor), g => g.items.AddRange(new[] { "0", "1" }));
+            // The operator's panels are closed until F9 opens the editor.
+            GameObject Closed(string name) { var go = Blank(name, editor); go.SetActive(false); return go; }
+            a.EditorRoot = Closed("EditorRoot"); a.SysMsgEditor = Closed("SysMsgEditor");
+            a.RewardUserList = Closed("RewardUserList"); a.RedPacketEditor = Closed("RedPacketEditor");
         });
-        Add<UI_News>(Blank("UI_News", ui));
+        var news = Blank("UI_News", ui);
+        Add<UI_News>(news, n =>
+        {
+            // Each notice shows for three seconds; they are hidden until one comes.
+            n.ShowTime = 3f;
+            GameObject Hidden(string name) { var go = Blank(name, news); go.SetActive(false); return go; }
+            n.FishBookInform = Hidden("FishBookInform"); n.PiecesInform = Hidden("PiecesInform"); n.MagicCardInform = Hidden("MagicCardInform");
+            n.EScrollArrow = Hidden("EScrollArrow"); n.VipLevelInform = Hidden("VipLevelInform");
+        });
         Add<UI_PublicActive>(Blank("UI_PublicActive", ui));
         Add<UI_Rules>(Blank("UI_Rules", ui));
         Add<UI_FeedBack>(Blank("UI_FeedBack", ui), w => w.type = UIViewType.UI_FEEDBACK);
-        Add<UI_Mall>(Blank("UI_Mall", ui), w => w.type = UIViewType.UI_MALL);
-        Add<UI_RankList>(Blank("UI_RankList", ui), r =>
+        var mall = Blank("UI_Mall", ui);
+        Add<UI_Mall>(mall, m =>
         {
-            for (int i = 0; i < r.rankGrids.Length; i++) r.rankGrids[i] = new RankListGridData { Type = (RankListType)(i + 1) };
+            m.type = UIViewType.UI_MALL;
+            // A tab per kind of goods, in the order the code counts them (0 cannons, 3 gift packs): its button,
+            // its page (hidden until its tab is picked), and the page's grid of goods in a scroll view. The
+            // cannon page has the rent (green) and buy (yellow) buttons.
+            var panel = Blank("Panel", mall);
+            foreach (var kind in new[] { MallType.WEAPON, MallType.GOLD, MallType.JEWEL, MallType.GiftBag })
+            {
+                var page = Blank(kind.ToString(), panel);
+                page.SetActive(false);
+                if (kind == MallType.WEAPON) { Blank("ButtonGreen", page); Blank("ButtonYellow", page); }
+                var view = Add<UIScrollView>(Blank("scrollView", page));
+                m.mallDatas.Add(new MallData
+                {
+                    mallType = kind, tabButton = Blank("tabButton", page), content = page,
+                    itemRoot = Add<UIGrid>(Blank("itemRoot", view.gameObject)).transform, scrollBar = Add<UIScrollBar>(Blank("scrollBar", page)),
+                });
+            }
+            m.cannonPanel = m.mallDatas[0].itemRoot.gameObject;
         });
-        Add<UI_Setting>(Blank("UI_Setting", ui));
-        Add<UI_ScreenshotShare>(Blank("UI_ScreenshotShare", ui));
-        Add<UI_FishList>(Blank("UI_FishList", ui));
-        Add<UI_Boat>(Blank("UI_Boat", ui));
+        var rankWindow = Blank("UI_RankList", ui);
+        var ranks = Add<UI_RankList>(rankWindow, r =>
+        {
+            r.type = UIViewType.UI_RANKLIST;
+            // One tab per list; only the chosen tab shows its tips and reward button.
+            for (int i = 0; i < r.rankGrids.Length; i++)
+            {
+                var tab = Blank("Tab" + (i + 1), rankWindow);
+                r.rankGrids[i] = new RankListGridData { Type = (RankListType)(i + 1), Tips = Blank("Tips", tab), ButtonOfReward = Blank("ButtonOfReward", tab) };
+                r.rankGrids[i].Tips.SetActive(false);
+                r.rankGrids[i].ButtonOfReward.SetActive(false);
+            }
+        });
+        // The rows scroll with the window's scroll bar; the arrows beside them scroll a page, and at the end turn it.
+        ranks.scrollView.verticalScrollBar = ranks.scrollBar;
+        ranks.scrollBar.numberOfSteps = 1;
+        foreach (var side in new[] { ScrollViewPlug.DirectType.Left, ScrollViewPlug.DirectType.Rigth })
+        {
+            var arrow = Blank(side == ScrollViewPlug.DirectType.Left ? "LeftArrow" : "RightArrow", rankWindow);
+            Add<ScrollViewPlug>(arrow, a => { a.SetDirectType = side; a.TargetScrollView = ranks.scrollView; a.BrithAnimationButton = Add<UIButton>(arrow); a.boatsInformationType = 1; });
+        }
+        var setting = Blank("UI_Setting", ui);
+        var settingPanel = Obj("Panel", setting);
+        Add<UI_Setting>(setting, w =>
+        {
+            // Shown while the window is open: the two volume sliders, and under them the button back to the title.
+            w.type = UIViewType.UI_SETTING;
+            w.showtween = Add<UIPlayTween>(settingPanel, t => t.mTweener = settingPanel);
+            w.BackGroundSound = Control<UISlider>(settingPanel, "BackGroundSound", new Vector3(0f, 2f, 0f), new Vector2(6f, 0.5f));
+            w.SoundEffect = Control<UISlider>(settingPanel, "SoundEffect", new Vector3(0f, 0.5f, 0f), new Vector2(6f, 0.5f));
+            w.btn_ExitGame = Control<UIBtnExt>(settingPanel, "btn_ExitGame", new Vector3(-1.5f, -1.5f, 0f), new Vector2(3.2f, 1f));
+            EventDelegate.Add(w.btn_ExitGame.onClick, w.ReturnMainMenu);
+        });
+        settingPanel.SetActive(false);
+        Add<UI_ScreenshotShare>(Blank("UI_ScreenshotShare", ui), w => w.type = UIViewType.UI_SCREENSHOTSHARE);
+        Add<UI_FishList>(Blank("UI_FishList", ui), w => w.type = UIViewType.UI_FISHLIST);
+        Add<UI_Boat>(Blank("UI_Boat", ui), b => b.type = UIViewType.UI_BOAT);
         var reward = Blank("UI_Reward", ui);
-        Add<UI_Reward>(reward, r => { r.mLabel_active = Label(reward, "mLabel_active", "***"); r.mLabel_progress2 = Label(reward, "mLabel_progress2", "**"); });
-        Add<UI_SelectCannon>(Blank("UI_SelectCannon", ui));
-        Add<UI_PicShareReward>(Blank("UI_PicShareReward", ui));
-        Add<UI_Barrage>(Blank("UI_Barrage", ui));
+        Add<UI_Reward>(reward, r =>
+        {
+            r.type = UIViewType.UI_REWARD;
+            r.mLabel_active = Label(reward, "mLabel_active", "***"); r.mLabel_progress2 = Label(reward, "mLabel_progress2", "**");
+            // The prize claim form (the phone number typed twice) is hidden until the player applies.
+            r.mInputWindow = Blank("mInputWindow", reward);
+            r.mInputWindow.SetActive(false);
+            r.mInputPhoneNum = Add<UIInput>(Blank("mInputPhoneNum", r.mInputWindow));
+            r.mInputPhoneNumAgain = Add<UIInput>(Blank("mInputPhoneNumAgain", r.mInputWindow));
+        });
+        Add<UI_SelectCannon>(Blank("UI_SelectCannon", ui), w => w.type = UIViewType.UI_SELSCTCANNON);
+        var share = Blank("UI_PicShareReward", ui);
+        Add<UI_PicShareReward>(share, w => { w.type = UIViewType.UI_PICSHAREREWARD; w.item = Blank("item", share); w.item.SetActive(false); });
+        Add<UI_Barrage>(Blank("UI_Barrage", ui), w => w.type = UIViewType.UI_BARRAGE);
         var login = Blank("UI_ContinuousLogin", ui);
         Add<UI_ContinuousLogin>(login, l =>
         {
             l.tfParentLoginReward = Blank("days", login).transform;
             for (int day = 1; day <= 7; day++) Blank(day.ToString(), l.tfParentLoginReward.gameObject);
         });
-        Add<UI_HaiDaoChuan>(Blank("UI_HaiDaoChuan", ui));
+        var treasure = Blank("UI_HaiDaoChuan", ui);
+        Add<UI_HaiDaoChuan>(treasure, h =>
+        {
+            h.type = UIViewType.UI_Treasure;
+            var views = Blank("Views", treasure);                      // child 0: the main view, then the reward view
+            var slots = Blank("Main", views);
+            Blank("Result", views);
+            h.LevelOnePanel = Blank("LevelOnePanel", slots).transform;  // each slot's button first, by the name GetAchieve forwards
+            Blank("Once", h.LevelOnePanel.gameObject);
+            h.LevelTwoPanel = Blank("LevelTwoPanel", slots).transform;
+            Blank("Ten", h.LevelTwoPanel.gameObject);
+        });
         var vip = Blank("UI_VIP", ui);
-        Add<UI_VIP>(vip, v => { v.type = UIViewType.UI_VIP; v.labelTip = Label(vip, "labelTip", "*"); });
-        Add<UI_Ratio>(Blank("UI_Ratio", ui));
+        Add<UI_VIP>(vip, v => { v.type = UIViewType.UI_VIP; v.labelTip = Label(vip, "labelTip", "再充值*元即可成为VIP"); });
+        Add<UI_Ratio>(Blank("UI_Ratio", ui), w => w.type = UIViewType.UI_Ratio);
         Add<UI_Discount>(Blank("UI_Discount", ui));
         var skills = Blank("UI_Skill", ui);
         Add<UI_Skill>(skills, s =>
@@ -113,7 +207,7 @@ public static partial class Scenes
             Blank("BtnMany", s.ArraySpear.gameObject);
         });
         Add<UI_RedPacket>(Blank("UI_RedPacket", ui), w => w.type = UIViewType.UI_RedPacket);
-        Add<UI_2DCode>(Blank("UI_2DCode", ui));
+        Add<UI_2DCode>(Blank("UI_2DCode", ui), w => w.type = UIViewType.UI_2DCode);
         var draw = Blank("UI_DrawKaPai", ui);
         Add<UI_DrawKaPai>(draw, d =>
         {
@@ -122,9 +216,28 @@ public static partial class Scenes
         });
         Add<UI_DataWinow>(Blank("UI_DataWinow", ui));
         Add<UI_Exp>(Blank("UI_Exp", ui));
-        Add<UI_SystemMessage>(Blank("UI_SystemMessage", ui));
-        Add<UI_PlayerInfo>(Blank("UI_PlayerInfo", ui));
-        Add<UI_MessageBoard>(Blank("UI_MessageBoard", ui));
+        var marquee = Blank("UI_SystemMessage", ui);
+        Add<UI_SystemMessage>(marquee, m => { m.panSystemMsg = Blank("panSystemMsg", marquee); m.panSystemMsg.SetActive(false); m.labelMsg = Blank("labelMsg", m.panSystemMsg); });
+        var info = Blank("UI_PlayerInfo", ui);
+        Add<UI_PlayerInfo>(info, p =>
+        {
+            p.provinceBtn = Blank("ProvinceBtn", info); p.cityBtn = Blank("CityBtn", info);   // OnExpandBtnDown tells them by name
+            p.okBtn = Blank("okBtn", info); p.saveChanges = Blank("saveChanges", info);
+            EventDelegate.Add(Add<UIButton>(p.okBtn).onClick, p.OnOk);
+            EventDelegate.Add(Add<UIButton>(p.saveChanges).onClick, p.OnSaveChangeBtnDown);
+        });
+        var board = Blank("UI_MessageBoard", ui);
+        Add<UI_MessageBoard>(board, b =>
+        {
+            // The toast (a text, or a text with an icon and a number, on a background) fades out over its show time;
+            // the end of the fade takes it down and shows the next one.
+            b.MsgBoard = Blank("MsgBoard", board);
+            b.MsgBoard.SetActive(false);
+            b.WordMessage = Blank("WordMessage", b.MsgBoard); b.ImageMessage = Blank("ImageMessage", b.MsgBoard); b.BackGround = Blank("BackGround", b.MsgBoard);
+            b.MsgTween = Tween(b.MsgBoard);
+            b.MsgTween.resetOnPlay = true;
+            EventDelegate.Add(b.MsgTween.onFinished, b.HideMessageBoard);
+        });
         Add<UI_Waiting>(Blank("UI_Waiting", ui));
         MessageBox(ui);
         Add<Mask>(Blank("Mask", ui));
@@ -154,7 +267,7 @@ public static partial class Scenes
         {
             b.BulletObject = Obj("Bullets").transform;
             b.m_FishNetParent = Obj("FishNets").transform;
-            foreach (var type in new[] { BulletType.BU01_BLAST_CANNON, BulletType.BU02_TWO_CANNON, BulletType.BU30_Skill_ChongFengEx })
+            foreach (var type in new[] { BulletType.BU01_BLAST_CANNON, BulletType.BU02_TWO_CANNON, BulletType.BU14_DanMuPao, BulletType.BU30_Skill_ChongFengEx })
             {
                 var prefab = Obj(type.ToString(), bullets);
                 prefab.SetActive(false);
@@ -166,6 +279,7 @@ public static partial class Scenes
                     x.fishNet = Add<ParticleSystem>(Obj("fishNet", prefab));
                     x.PropAffectData = Affects();
                 });
+                prefab.AddComponent<F4BulletSizeTest>();      // the F4 view of the bullet's radii (its lines on body and effect)
                 b._bulletList.Add(new BulletData { _type = type, _bulletObj = prefab });
             }
         });
@@ -175,6 +289,9 @@ public static partial class Scenes
         var list = new List<CannonData>();
         foreach (var (weapon, bullet) in cannons)
             list.Add(new CannonData { weaponType = weapon, gameObject = Cannon(mount, weapon.ToString(), weapon, bullet).gameObject, iconname = "cannon" + (int)weapon });
+        // The energy task's barrage cannon stands on the mount too, but is no cannon the player picks.
+        var barrage = WeaponType.SE14_DANMUPAO_CANNON;
+        list.Add(new CannonData { weaponType = barrage, gameObject = Cannon(mount, barrage.ToString(), barrage, BulletType.BU14_DanMuPao).gameObject, iconname = "cannon14" });
         Add<CannonManager>(Blank("CannonManager", ui), c => { c.WeaponLists = list; c.CombList = mount.transform; });
         Add<WeaponManager>(Blank("WeaponManager"), w => { foreach (var (weapon, _) in cannons) w.weaponTypes.Add(weapon); });
         Add<InputManager>(Blank("InputManager"), i => i.cannonTransform = mount.transform);
@@ -184,6 +301,7 @@ public static partial class Scenes
     static Weapon Cannon(GameObject parent, string name, WeaponType weapon, BulletType bullet)
     {
         var go = Obj(name, parent);
+        go.transform.localPosition = Vector3.zero;   // on its mount (a new child keeps its world place)
         go.SetActive(false);
         return Add<Weapon_Blast>(go, w =>
         {
@@ -206,8 +324,22 @@ public static partial class Scenes
     // What a shot of a plain cannon does: it costs gold, pays for the fish it catches and counts them.
     static PropertyAffectsData Affects() => new PropertyAffectsData
     {
-        isNeedReward = true, isNeedAddFishScore = true, isNeedAddKilledFish = true, isNeedPlayHittedAni = true, addGold = true, m_AddExp = true,
+        isNeedReward = true, isNeedAddFishScore = true, isNeedAddKilledFish = true, isNeedPlayHittedAni = true, m_AddExp = true,
     };
+
+    // A barrage chain (templates kept inactive): the head fish (child 0), then the holder of the characters; and a
+    // character fish. The first child of each fish (its FishAttrib's headObj) shows the sender's name or the letter.
+    static DanMuData DanMuChain(GameObject parent)
+    {
+        var templates = Obj("DanMuTemplates", parent);
+        templates.SetActive(false);
+        var chain = Obj("DanMu", templates);
+        Fish("danmuhead", chain, Vector3.zero);
+        Obj("chars", chain);
+        Add<DanMuControl>(chain);
+        Fish("danmufish", templates, Vector3.zero);
+        return new DanMuData { DanMuPrefab = chain, FishPrefab = templates.transform.GetChild(1).gameObject };
+    }
 
     // An effect prefab (kept inactive): a particle system, and what else the code expects on it.
     static GameObject Effect(GameObject parent, string name, params Type[] more)

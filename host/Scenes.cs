@@ -47,24 +47,49 @@ public static partial class Scenes
         var cam = Cam("Camera", root);
         cam.gameObject.layer = root.layer = LayerMask.NameToLayer("NGUI");
         cam.cullingMask = 1 << cam.gameObject.layer;
+        cam.nearClipPlane = -10f;            // NGUI's camera sees the widgets at z 0 in front of it
+        cam.farClipPlane = 10f;
         Add<UICamera>(cam.gameObject);
         return root;
+    }
+
+    // A control the cursor and the UI camera's ray can land on: a collider of that size (in world units, 64 pixels
+    // each) on the NGUI layer, at that place under its parent.
+    static T Control<T>(GameObject parent, string name, Vector3 position, Vector2 size) where T : Component
+    {
+        var go = Obj(name, parent);
+        go.layer = LayerMask.NameToLayer("NGUI");
+        go.transform.localPosition = position;
+        Add<BoxCollider>(go, b => b.size = new Vector3(size.x, size.y, 1f));
+        return Add<T>(go);
     }
 
     // A UIPlayTween with a tween to play on its own object.
     static UIPlayTween Tween(GameObject go)
     {
         Add<TweenAlpha>(go);
-        return Add<UIPlayTween>(go);
+        return Add<UIPlayTween>(go, t => t.mTweener = go);
     }
 
     // The message box keeps its eight panels (info, recommended buy, rent, online reward, pay, gift, luck, trial)
-    // under its first child.
+    // under its first child, shown while a box is up (the box's tween hides them after it closes); the first
+    // panel has the OK (left) and cancel (right) buttons below the middle of the screen.
     static void MessageBox(GameObject ui)
     {
         var box = Blank("UIMessageBox", ui);
-        Blank("Panels", box);
-        Add<UIMessageBox>(box);
+        var panels = Blank("Panels", box);
+        for (int i = 0; i < 8; i++) Blank(i.ToString(), panels);
+        var buttons = panels.transform.GetChild(0).gameObject;
+        buttons.transform.localPosition = new Vector3(0f, -3.5f, 0f);
+        Add<UIMessageBox>(box, b =>
+        {
+            b.m_PlayTween = Add<UIPlayTween>(panels, t => { t.mTweener = panels; t.disableCondition = AnimationOrTween.DisableCondition.DisableAfterReverse; });
+            b.GoldButtonLeft = Control<UIButton>(buttons, "GoldButtonLeft", new Vector3(-1.5f, 0f, 0f), new Vector2(2.8f, 1f)).gameObject;
+            b.GoldButtonRight = Control<UIButton>(buttons, "GoldButtonRight", new Vector3(1.5f, 0f, 0f), new Vector2(2.8f, 1f)).gameObject;
+            EventDelegate.Add(b.GoldButtonLeft.GetComponent<UIButton>().onClick, b.OnOk);
+            EventDelegate.Add(b.GoldButtonRight.GetComponent<UIButton>().onClick, b.OnCancel);
+        });
+        panels.SetActive(false);
     }
 
     // ---- first scene: the splash and the objects that live for the whole run ----
@@ -111,7 +136,13 @@ public static partial class Scenes
         Add<UI_Logo>(Blank("UI_Logo", ui));
         Add<UI_SelectScene>(Blank("UI_SelectScene", ui));
         var notice = Blank("UI_Announcement", ui);
-        Add<UI_Announcement>(notice, a => a.animTween = Tween(Blank("animTween", notice)));
+        Add<UI_Announcement>(notice, a =>
+        {
+            a.animTween = Tween(Blank("animTween", notice));
+            // The two tab buttons, the announcement tab's highlight (child 1) between them.
+            a.btnGroup = Blank("btnGroup", notice);
+            foreach (var name in new[] { "activeButton", "highlight", "updateButton" }) Blank(name, a.btnGroup);
+        });
         Add<VersionNumber>(Blank("VersionNumber", ui));
         MessageBox(ui);
         Add<UIPlayTween>(Blank("ShutterOut", ui));

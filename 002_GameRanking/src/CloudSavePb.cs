@@ -47,7 +47,7 @@ public class DanMuStateAttrib : ISerializable
     public int _dmpMogED { get; set; }
     public string strMessage { get; set; }
     // Shown by the barrage lists and sent by NetLogic; not saved.
-    public string region, roleName;
+    public string region;
     public int msgRedHeadChar, team, nComboCount, kost, IsVip;
     public long EndTiem;
     public void GetObjectData(SerializationInfo info, StreamingContext context)

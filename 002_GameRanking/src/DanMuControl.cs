@@ -88,6 +88,9 @@ public class DanMuControl : MonoBehaviour
     /// </summary>
     void HeadDead()
     {
+        // Callbacks are removed first: a paid letter's death would call back, shorten the list being walked
+        // (skipping every other letter) and, at the last one, run HeadDead again.
+        RemoveFishDeadCallback();
         if (Global.Instance != null)
         {
             int multi = (int)Global.Instance.newPlayer.weaponRatioAttrib.currentRatio;
@@ -104,8 +107,6 @@ public class DanMuControl : MonoBehaviour
                 }
             }
         }
-        // Callbacks must be removed before Clear, because after Clear nothing is left to unhook.
-        RemoveFishDeadCallback();
         IndentList.Clear();
         if (NetLogic.Instance != null)
         {

@@ -287,5 +287,6 @@ public class InputManager : UnityEngine.MonoBehaviour {
     }
     private void Update() {
         this.HandleInput();
+        this.DebugEditor();
     }
 }

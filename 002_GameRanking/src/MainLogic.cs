@@ -312,6 +312,7 @@ public class MainLogic : MonoBehaviour
         UI_ScreenshotShare.Instance.Init();
         UI_Reward.Instance.Init();
         UI_PicShareReward.Instance.Init();
+        UI_PublicActive.Instance.Init();
         UI_SystemMessage.Instance.Init();
         UI_VIP.Instance.Init();
         UI_Ratio.Instance.Init();
@@ -1339,6 +1340,9 @@ public class MainLogic : MonoBehaviour
         _copy.isExperience = _toCopy.isExperience;
         _copy.isNeedAddKilledFish = _toCopy.isNeedAddKilledFish;
         _copy.isNeedPlayHittedAni = _toCopy.isNeedPlayHittedAni;
+        _copy.addGold = _toCopy.addGold;
+        _copy.m_AddExp = _toCopy.m_AddExp;
+        _copy.m_ReferenceFishIntegral = _toCopy.m_ReferenceFishIntegral;
 
         return _copy;
     }

@@ -938,7 +938,7 @@ public class NetLogic : MonoBehaviour
                     retPack.msgList.Clear();
                 }
 
-                player.rankAttirb.NationFishRed = retPack.nationFishRed;
+                player.rankAttirb.REWGONU = retPack.nationFishRed;
                 player.danMuAttrib.UserSingleDayGiftCount = retPack.danMuGiftCount;
 
                 m_bNotifyActivityOnePieceReward = retPack.notifyActivityOnePiece;
@@ -1266,7 +1266,7 @@ public class NetLogic : MonoBehaviour
 						player.rankAttirb.BigFishRanking = retPack.bigFishRanking;
 						player.rankAttirb.SkillRanking = retPack.skillRanking;
 
-						player.rankAttirb.NationFishRed = retPack.nationFishRed;
+						player.rankAttirb.REWGONU = retPack.nationFishRed;
 						player.rankAttirb.NationFire = retPack.nationFire;
 
 						player.rankAttirb.GoldLevel = retPack.goldLevel;
@@ -1777,7 +1777,7 @@ public class NetLogic : MonoBehaviour
 
         RankAttrib rank = player.rankAttirb;
         // Returns early only when there is no red reward, no fire reward and no gold level.
-        if ((int)rank.NationFishRed == 0 && (int)rank.NationFire == 0)
+        if ((int)rank.REWGONU == 0 && (int)rank.NationFire == 0)
         {
             //没有可领取的奖励
             if (rank.GoldLevel == null || rank.GoldLevel.Length < 1)
@@ -1815,7 +1815,7 @@ public class NetLogic : MonoBehaviour
                 player.diamondNum = (ObscuredInt)((int)player.diamondNum + retPack.diamondNum);
 
 
-                player.rankAttirb.NationFishRed = 0;
+                player.rankAttirb.REWGONU = 0;
                 player.rankAttirb.NationFire = 0;
 
 
@@ -1903,7 +1903,7 @@ public class NetLogic : MonoBehaviour
     {
         try
         {
-            if (Global.Instance.newPlayer.rankAttirb.NationFishRed > 0)
+            if (Global.Instance.newPlayer.rankAttirb.REWGONU > 0)
             {
                 UI_Main.Instance.ShowRedPoint(1, true);
             }
@@ -2985,7 +2985,7 @@ public class NetLogic : MonoBehaviour
                 GameRanking.Pack.Response5003Pack retPack = actionResult.GetValue<GameRanking.Pack.Response5003Pack>();
                 int code = retPack.code;
 
-                player.rankAttirb.NationFishRed = (ObscuredInt)retPack.nationFishRed;
+                player.rankAttirb.REWGONU = (ObscuredInt)retPack.nationFishRed;
                 player.danMuAttrib.UserSingleDayGiftCount = (ObscuredInt)retPack.danMuGiftCount;
 
                 OnRefreshRankingAndDanMuReward();
@@ -3124,7 +3124,7 @@ public class NetLogic : MonoBehaviour
             {
                 GameRanking.Pack.Response5004Pack retPack = actionResult.GetValue<GameRanking.Pack.Response5004Pack>();
 
-                player.rankAttirb.NationFishRed = (ObscuredInt)retPack.nationFishRed;
+                player.rankAttirb.REWGONU = (ObscuredInt)retPack.nationFishRed;
 
                 player.danMuAttrib.UserSingleDayGiftCount = (ObscuredInt)retPack.danMuGiftCount;
 

@@ -92,7 +92,7 @@ public class RankAttrib : ISerializable
 
     // Server ranking state NetLogic keeps between requests; not saved.
     public ObscuredInt CatchRanking, OneShotRanking, BigFishRanking, SkillRanking, FishGoldRanking, FireGoldRanking, FishRedRankValue,
-        NationFishRed, NationFire, SkillCountRanking, SkillLastRanking, SkillNumkillRanking, SkillRewardRanking;
+        NationFire, SkillCountRanking, SkillLastRanking, SkillNumkillRanking, SkillRewardRanking;
     public string GoldLevel, RankList;
     public List<RankUser> FishRedRanking = new List<RankUser>(), FishGoldRankingList = new List<RankUser>(), FishSkillRanking = new List<RankUser>(),
         FireRedRanking = new List<RankUser>(), FireGoldRankingList = new List<RankUser>(), FireSkillRanking = new List<RankUser>();

@@ -339,16 +339,16 @@ public partial class UI_Barrage : UIWindow
                     barrageCellGrid.transform.GetChild(index).GetChild(0).GetComponent<UILabel>().text = item.beginTime.ToString();
                     barrageCellGrid.transform.GetChild(index).GetChild(2).gameObject.SetActive(false);
                 }
-                char[] test = item.roleName.ToCharArray();
+                char[] test = item.region.ToCharArray();
                 string txt;
                 // Names of 14 or more characters are cut to 13 plus "...".
                 if (test.Length < 14)
                 {
-                    txt = item.roleName;
+                    txt = item.region;
                 }
                 else
                 {
-                    txt = item.roleName.Substring(0, 13) + "...";
+                    txt = item.region.Substring(0, 13) + "...";
                 }
                 barrageCellGrid.transform.GetChild(index).GetChild(1).GetComponent<UILabel>().text = txt;
                 // barrageType 0 gets the normal background; any other value gets the special one.

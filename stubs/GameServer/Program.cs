@@ -28,8 +28,23 @@ static class Program
     class User
     {
         public int Id, Score, FishScore, FireScore, Recharge, OrderCount, DanMuSeen;
-        public string Uid, NickName, Region, HeadChar, Gender;
+        public string Uid, NickName, Region, HeadChar;
+        public bool RewardTaken;                           // the rank reward of this (the only) rank period is handed out
+        public string QQ;                                  // set when the user signs up for the red packet
+        public int SignUpSecond;
+        public HashSet<string> GiftCodesUsed = new HashSet<string>();
     }
+
+    // One red packet event, from the server's start until it is handed out a day later; sign-up closes
+    // SignAheadMinutes before. Nobody is paid: the list holds the signed-up users with nothing received.
+    static readonly DateTime redPacketBegin = DateTime.Now, redPacketRelease = redPacketBegin.AddDays(1);
+    const int SignAheadMinutes = 120, AlreadySignedUp = 393, SignUpClosed = 395;
+    // Gift codes the operator handed out, and what each gives (the text the client parses).
+    static readonly Dictionary<string, string> giftCodes = new Dictionary<string, string> { ["LOCALGIFT"] = "Gold:1000 Diamond:10" };
+
+    // The system notices (one series) the game's marquee scrolls; it fetches those after the index it has.
+    const int NoticeSeries = 1;
+    static readonly List<string> notices = new List<string> { "本地测试服务器：系统公告。" };
 
     static readonly object sync = new object();
     static readonly Dictionary<int, User> users = new Dictionary<int, User>();
@@ -159,6 +174,14 @@ static class Program
         return user;
     }
 
+    /// <summary>
+    /// Gold the user may still claim for this rank period (one claim): 1000 in the top 3 of the fish list, else 100.
+    /// </summary>
+    static int RankReward(User user)
+    {
+        return user.RewardTaken ? 0 : Place(user, u => u.FishScore) <= 3 ? 1000 : 100;
+    }
+
     /// <summary>1-based place of the user in the list ordered by the score, highest first.</summary>
     static int Place(User user, Func<User, int> score)
     {
@@ -172,6 +195,12 @@ static class Program
         foreach (User user in users.Values.OrderByDescending(score).ThenBy(u => u.Id))
             list.fishList.Add(new RankItem { rankingValue = place++, frozeValue = score(user), nickName = user.NickName });
         return list;
+    }
+
+    static int Refuse(int actionId, string password)
+    {
+        Console.WriteLine("operator action " + actionId + " with password \"" + password + "\": wrong password");
+        return WrongPassword;
     }
 
     static int Answer(int actionId, byte[] body, out object answer)
@@ -199,6 +228,12 @@ static class Program
             }
             case 2001:
             {
+                if (NextAnswer.UpdateState != 0)
+                {
+                    int status = NextAnswer.UpdateState;
+                    NextAnswer.UpdateState = 0;
+                    return status;
+                }
                 Request2001Pack q = Read<Request2001Pack>(body);
                 User user = Get(q.userId, q.uid);
                 user.Score = q.score;
@@ -213,27 +248,37 @@ static class Program
                 DanMuItemList news = new DanMuItemList();
                 news.items.AddRange(gameBarrages.Skip(user.DanMuSeen));
                 user.DanMuSeen = gameBarrages.Count;
+                // posTime 0: the client polls at its own pace (every 10 s of play) and not by the wall clock
                 answer = new Response2001Pack
                 {
                     rankId = RankId, localScore = q.score, vipLevel = user.Recharge,
-                    posTime = 0.5f, userDataInterval = 20, initDanMuCount = q.initDanMuCount, danMuCostGolds = 5,
+                    posTime = 0f, userDataInterval = 20, initDanMuCount = q.initDanMuCount, danMuCostGolds = 5,
                     danMuData = news.items.Count > 0 ? Packed(news) : null,
                     localFishScoreRanking = Place(user, u => u.FishScore), fishScoreRanking = Place(user, u => u.FishScore),
                     localOneShotScoreRanking = Place(user, u => u.FireScore), fireScoreRanking = Place(user, u => u.FireScore),
                     localScoreRanking = Place(user, u => u.Score),
+                    sysMsgOrderBegin = NoticeSeries, sysMsgIndex = notices.Count, nationFishRed = RankReward(user),
                 };
                 return 0;
             }
             case 2003:
-                answer = new Response2003Pack { rankId = RankId };
+            {
+                Request2003Pack q = Read<Request2003Pack>(body);
+                User user = Get(q.userId, q.uid);
+                int gold = RankReward(user);
+                if (gold == 0)
+                    return Failed;
+                user.RewardTaken = true;
+                answer = new Response2003Pack { rankId = RankId, goldNum = gold };
                 return 0;
+            }
             case 2005:
             {
                 Request2005Pack q = Read<Request2005Pack>(body);
                 User user = Get(q.userId, q.uid);
                 user.NickName = q.nickName;
-                user.HeadChar = q.headChar;
-                user.Gender = q.gender;
+                user.Region = q.headChar;      // the client's region and head char travel as headChar and gender here
+                user.HeadChar = q.gender;
                 answer = new Response2005Pack { nickname = q.nickName, headChar = q.headChar, gender = q.gender };
                 return 0;
             }
@@ -246,7 +291,7 @@ static class Program
                     rankId = RankId, nickName = user.NickName, region = user.Region, headChar = user.HeadChar, stateInterval = 0.5f,
                     fishScoreRanking = Place(user, u => u.FishScore), catchRanking = Place(user, u => u.FishScore),
                     fireScoreRanking = Place(user, u => u.FireScore), oneShotRanking = Place(user, u => u.FireScore),
-                    bigFishRanking = Place(user, u => u.Score),
+                    bigFishRanking = Place(user, u => u.Score), nationFishRed = RankReward(user),
                     fishRankList = Packed(RankList(u => u.FishScore)), fireRankList = Packed(RankList(u => u.FireScore)),
                 };
                 return 0;
@@ -273,12 +318,17 @@ static class Program
             case 3005:
                 answer = new Response3005Pack();
                 return 0;
+            // Operator actions: the password each request carries is logged, and refused.
             case 4001:
+                return Refuse(actionId, Read<Request4001Pack>(body).passWord);
             case 4002:
+                return Refuse(actionId, Read<Request4002Pack>(body).passWord);
             case 4003:
+                return Refuse(actionId, Read<Request4003Pack>(body).passWord);
             case 5007:
+                return Refuse(actionId, Read<Request5007Pack>(body).color);   // the client sends the password as the color
             case 5013:
-                return WrongPassword;
+                return Refuse(actionId, Read<Request5013Pack>(body).passWord);
             case 4004:
             case 4005:
             case 4006:
@@ -287,19 +337,36 @@ static class Program
             {
                 Request5001Pack q = Read<Request5001Pack>(body);
                 User user = Get(q.userId, q.uid);
-                answer = new Response5001Pack { thirdOrderKey = "order" + user.Id + "-" + ++user.OrderCount };
+                answer = new Response5001Pack { thirdOrderKey = "S-" + user.Id + "n" + ++user.OrderCount + "-" + q.param };   // prefix-order-goods, as the client reads it
                 return 0;
             }
             case 5002:
                 return OrderPending;
             case 5003:
-                answer = new Response5003Pack { code = -1, redPacketCost = 7000 };
+            {
+                Request5003Pack q = Read<Request5003Pack>(body);
+                answer = new Response5003Pack { code = -1, redPacketCost = 7000, nationFishRed = RankReward(Get(q.userId, q.uid)) };
                 return 0;
+            }
             case 5004:
-                answer = new Response5004Pack { onlineGold = -1, onlineReward = 1000, onlineRewardTime = 4, lastServerTime = DateTime.Now };
+            {
+                Request5004Pack q = Read<Request5004Pack>(body);
+                answer = new Response5004Pack
+                {
+                    onlineGold = -1, onlineReward = 1000, onlineRewardTime = 4, lastServerTime = DateTime.Now, nationFishRed = RankReward(Get(q.userId, q.uid)),
+                };
                 return 0;
+            }
             case 5005:
-                return Failed;
+            {
+                Request5005Pack q = Read<Request5005Pack>(body);
+                User user = Get(q.userId, q.uid);
+                string gift;
+                if (q.code == null || !giftCodes.TryGetValue(q.code, out gift) || !user.GiftCodesUsed.Add(q.code))
+                    return Failed;
+                answer = new Response5005Pack { retMsg = gift };
+                return 0;
+            }
             case 5006:
             {
                 Request5006Pack q = Read<Request5006Pack>(body);
@@ -307,26 +374,61 @@ static class Program
                 return 0;
             }
             case 5008:
-                answer = new Response5008Pack();
+            {
+                Request5008Pack q = Read<Request5008Pack>(body);
+                Response5008Pack a = new Response5008Pack { orderBegin = NoticeSeries, nMsgIndex = notices.Count };
+                a.msgValue.AddRange(notices.Skip(q.orderId == NoticeSeries ? q.msgIndex : 0));
+                answer = a;
                 return 0;
+            }
             case 5009:
                 return 0;
             case 5010:
                 return NoLostOrder;
             case 5011:
-                answer = new Response5011Pack();
+                answer = new Response5011Pack { tokenCode = 1000 + Read<Request5011Pack>(body).userId };
                 return 0;
             case 5012:
                 answer = new Response5012Pack();
                 return 0;
             case 5014:
-                answer = new Response5014Pack { signAheadMinutes = 120, buyCount = 1, maxBuyCount = 1 };
+            {
+                Request5014Pack q = Read<Request5014Pack>(body);
+                User user = Get(q.userId, q.uid);
+                Response5014Pack a = new Response5014Pack
+                {
+                    beginTime = redPacketBegin, endTime = redPacketRelease, serTime = DateTime.Now, state = 1,
+                    signAheadMinutes = SignAheadMinutes, buyCount = 1, maxBuyCount = 1, isSignUp = user.QQ != null,
+                };
+                foreach (User u in users.Values.Where(u => u.QQ != null))
+                    a.list.Add(new RedPacketUser { UserId = u.Id, nickName = u.NickName, region = u.Region, createTime = u.SignUpSecond });
+                answer = a;
                 return 0;
+            }
             case 5015:
+            {
+                Request5015Pack q = Read<Request5015Pack>(body);
+                User user = Get(q.userId, q.uid);
+                if (user.QQ != null)
+                    return AlreadySignedUp;
+                if (DateTime.Now > redPacketRelease.AddMinutes(-SignAheadMinutes))
+                    return SignUpClosed;
+                user.QQ = q.qqNum;
+                user.SignUpSecond = (int)(DateTime.Now - redPacketBegin).TotalSeconds;
                 answer = new Response5015Pack();
                 return 0;
+            }
             default:
                 return Failed;
         }
     }
+}
+
+/// <summary>
+/// An error path a test may ask for: the status the next 2001 answer carries instead of 0, once
+/// (e.g. 10100, the client's TCode is not valid: it then fetches a new token with 5011).
+/// </summary>
+public static class NextAnswer
+{
+    public static int UpdateState;
 }

@@ -41,6 +41,8 @@ namespace UnityEngine
             RunInvokes();
             ResumeCoroutines(Phase.Update);
             Broadcast("LateUpdate");
+            GUI.drawn.Clear();
+            Broadcast("OnGUI");
             ResumeCoroutines(Phase.EndOfFrame);
             RunDestroys();
             RunSceneLoads();
@@ -54,6 +56,7 @@ namespace UnityEngine
             while (Time.realtimeSinceStartup < end && !QuitRequested) Step();
         }
 
+        public static string[] GuiLabels() => GUI.drawn.ToArray();   // what the last frame's OnGUI drew
         public static void SetDataPath(string folder) => Application.persistentDataPath = folder;
         public static void PressKey(KeyCode key) => Input.Queue(key, true);
         public static void ReleaseKey(KeyCode key) => Input.Queue(key, false);
@@ -79,7 +82,7 @@ namespace UnityEngine
             pending.Clear(); scenes.Clear(); sceneNames.Clear(); asyncOps.Clear();
             suspend = 0; fixedCount = 0; pendingLoad = null; quitSent = false;
             QuitRequested = false; ExceptionCount = 0; FrameTime = 1f / 30f; LogHandler = null;
-            Time.Reset(); Input.Reset(); Application.Reset(); Random.Reset();
+            Time.Reset(); Input.Reset(); Application.Reset(); Random.Reset(); GUI.drawn.Clear();
             OnReset?.Invoke();
         }
 
@@ -237,7 +240,7 @@ namespace UnityEngine
         // A method of t (or a base) by name: with one parameter that fits value if wanted, else without parameters.
         internal static MethodInfo FindMethod(Type t, string name, object value, bool wantArg = true)
         {
-            MethodInfo none = null, one = null;
+            MethodInfo none = null, one = null, widened = null;
             for (var x = t; x != null && x != typeof(MonoBehaviour); x = x.BaseType)
                 foreach (var m in x.GetMethods(Inst))
                 {
@@ -245,7 +248,10 @@ namespace UnityEngine
                     var ps = m.GetParameters();
                     if (ps.Length == 0) none ??= m;
                     else if (ps.Length == 1 && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value))) one ??= m;
+                    else if (ps.Length == 1 && (value is int || value is short || value is byte)
+                        && (ps[0].ParameterType == typeof(long) || ps[0].ParameterType == typeof(float) || ps[0].ParameterType == typeof(double))) widened ??= m;
                 }
+            one ??= widened;   // a whole number widens as Invoke converts it (an int for a float)
             return wantArg && (value != null || none == null) ? one ?? none : none ?? one;
         }
         internal static bool CallMessage(MonoBehaviour mb, string name, object value)

@@ -1,12 +1,14 @@
-// Stand-in for the Unity engine (UnityEngine): immediate-mode GUI (inert), the Android Java bridge
+// Stand-in for the Unity engine (UnityEngine): immediate-mode GUI (keeps the labels drawn), the Android Java bridge
 // (throws, as it does off a device) and the attributes the game uses. Written from the game's callers.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class GUI
     {
-        public static void Label(Rect position, string text) { }
+        internal static readonly List<string> drawn = new List<string>();   // the labels of the last OnGUI pass
+        public static void Label(Rect position, string text) { if (!string.IsNullOrEmpty(text)) drawn.Add(text); }
     }
 
     public static class GUILayout

@@ -1,0 +1,110 @@
+using System;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+// Signing up and editing the player info (2007, 2004, 2005), and the state sync (2001) with the system notices
+// (5008) and a new token (5011): from the first scene, through the sign-up window's and the rank list's handlers.
+[Collection("Engine")]
+public class AccountTests
+{
+    const string Info = "\"UI Root/UI_PlayerInfo\"";
+
+    // From the first scene into the game scene, where the sign-up window is up; the game's log is collected.
+    internal static StringBuilder ToGame()
+    {
+        Game.Boot();
+        var log = new StringBuilder();
+        Engine.LogHandler = (type, text) => log.AppendLine(text);
+        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5");
+        return log;
+    }
+
+    // The player picks a province and a city (the list's buttons are named by their index) and types a name.
+    internal static void FillIn(string name, int province, int city)
+    {
+        Game.Run($"send {Info} OnExpandBtnDown \"UI Root/UI_PlayerInfo/ProvinceBtn\"", $"send {Info} OnClickSelectAreaButton \"UI Root/UI_PlayerInfo/grid/{province}\"",
+                 $"send {Info} OnExpandBtnDown \"UI Root/UI_PlayerInfo/CityBtn\"", $"send {Info} OnClickSelectAreaButton \"UI Root/UI_PlayerInfo/grid/{city}\"");
+        Type(name);
+    }
+
+    // Typing into the name field: the input keeps the text and tells the window.
+    static void Type(string name)
+    {
+        UI_PlayerInfo.Get.nickName.value = name;
+        Game.Run($"send {Info} OnInputValueChange");
+    }
+
+    internal static bool WaitFor(Func<bool> done, float seconds)
+    {
+        for (float t = 0; t < seconds && !done(); t += 0.5f) Game.Run("wait 0.5");
+        return done();
+    }
+
+    [Fact]
+    public void SignsUpThenEditsTheNameFromTheRankList()
+    {
+        ToGame();
+        var player = Global.Instance.newPlayer;
+        FillIn("ab", 1, 0);                                                           // 广东, 广州
+        Game.Run("click \"UI Root/UI_PlayerInfo/okBtn\"");
+        Assert.Null(player.name);                                                     // too short: nothing sent
+        Assert.Equal(0, (int)player.accountId);
+        Assert.True(WaitFor(() => Game.Run("show \"UI Root/UI_MessageBoard\"").Contains("昵称名不能少于2个汉字或者4个字母/数字！"), 15));
+
+        Type("FishKing");
+        Game.Run("click \"UI Root/UI_PlayerInfo/okBtn\"", "wait 1");                 // 2007 names the region server, 2004 the ids
+        Assert.Equal("FishKing", player.name);
+        Assert.NotEqual(0, (int)player.accountId);
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, player.uid);
+        Assert.Equal("Local", player.curRegionName);
+        Assert.Equal("广东/广州", player.userName + "/" + player.guild);
+
+        // The rank list's "change name" opens the window again; saving a new name costs diamonds (2005).
+        Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_RankList\"", "wait 1", "send \"UI Root/UI_RankList\" OnChangeName");
+        Assert.Contains("gameId \"ID: " + (int)player.accountId + "\"", Game.Run($"show {Info}"));
+        int diamonds = player.diamondNum;
+        Type("FishQueen");
+        Game.Run("click \"UI Root/UI_PlayerInfo/saveChanges\"", "wait 1");
+        Assert.Equal("FishQueen", player.name);                                       // the server's answer
+        Assert.Equal("广东/广州", player.curRegionName + "/" + player.curRegionHardwareId);
+        Assert.Equal(diamonds - DataManager.Instance.GetGlobalVarInt("DiamondsNumForModifyUserInfo"), (int)player.diamondNum);
+        Assert.Equal("修改成功.", UIString._s_cMessage);
+        Game.Run("send \"UI Root/UIMessageBox\" OnOk", "wait 1");
+        Assert.False(UI_PlayerInfo.Get.bEnter);
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+
+    [Fact]
+    public void SyncsTheStateThenGetsTheNoticesAndANewToken()
+    {
+        var log = ToGame();
+        var player = Global.Instance.newPlayer;
+        FillIn("Syncer", 0, 0);
+        Game.Run("click \"UI Root/UI_PlayerInfo/okBtn\"", "wait 1");                 // NetLogic.SendRegisterRequest: 2007, 2004
+        Assert.Contains("get region succeed, server url:127.0.0.1:9001", log.ToString());
+        Assert.NotEqual(0, (int)player.accountId);
+
+        Game.Run("wait 10");                                                          // the state loop: SendUpdateStateRequest, 2001
+        Assert.Contains("OnUpdateStateCallback,rankID:1", log.ToString());
+        Assert.Equal(1, (int)player.rankAttirb.RankID);                              // the server's rank period is taken
+
+        // The answer names a notice the client lacks: it fetches it (5008) within a minute, and the marquee scrolls it.
+        Assert.True(WaitFor(() => player.sysMsgAttrib.sysMsgShowList.Count > 0, 60));
+        Assert.Equal(1, (int)player.sysMsgAttrib.lastSysMsgId);
+        string notice = player.sysMsgAttrib.sysMsgShowList[0];
+        Assert.True(WaitFor(() => Game.Run("show \"UI Root/UI_SystemMessage\"").Contains(notice), 75));
+
+        // The server finds the TCode invalid (10100): the client drops it and fetches a new token (5011).
+        NextAnswer.UpdateState = 10100;
+        player.LastUpdateStatePackTime = DateTime.Now.AddMinutes(-1);                // the client spaces 2001 by the wall clock
+        Game.Run("wait 10");
+        Assert.Equal(0, NextAnswer.UpdateState);
+        Assert.Contains("Invalid TCode:", log.ToString());
+        Assert.Contains("SendGetTokenCodeRequest...", log.ToString());
+        Assert.DoesNotContain("SendGetTokenCodeRequest, errorCode", log.ToString());
+        Assert.DoesNotContain("actionId:5011", log.ToString());
+        Assert.Null(Global.Instance.appTcode);
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+}

@@ -1,0 +1,175 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The small screens: settings, the exit box, message box and board, news, the system-message marquee,
+// announcements and version label, QR code, screenshot share, public activity and share reward.
+[Collection("Engine")]
+public class ScreenTests
+{
+    // From the start into the game scene: the first sea, signed up, the start-up message box and the daily login
+    // window (opened after the sign-up) closed.
+    internal static void Play()
+    {
+        Game.Boot();
+        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5",
+            "send \"UI Root/UI_PlayerInfo\" OnOk", "wait 5", "send \"UI Root/UIMessageBox\" OnOk", "key Escape", "wait 1");
+        Assert.NotEqual(0, (int)Global.Instance.newPlayer.accountId);
+        Assert.True(UIManager.instance.IsMainUI());
+    }
+
+    // Runs the commands until the condition holds, at most that many times.
+    internal static bool Until(Func<bool> done, int times, params string[] lines)
+    {
+        for (int i = 0; i < times && !done(); i++) Game.Run(lines);
+        return done();
+    }
+
+    [Fact]
+    public void SettingsSetTheVolumesAndGoBackToTheTitle()
+    {
+        Play();
+        Game.Run("key Escape");
+        Assert.Equal(UIViewType.UI_SETTING, UIManager.instance._mainView);
+        var setting = UI_Setting.instance;
+        setting.BackGroundSound.value = 0.3f;
+        setting.SoundEffect.value = 0.6f;
+        Game.Run("send \"UI Root/UI_Setting\" BackGroundMusicChange", "send \"UI Root/UI_Setting\" SoundEffectChange");
+        Assert.Equal(0.3f, (float)Global.Instance.newPlayer.bgMusicSound);
+        Assert.Equal(0.6f, (float)Global.Instance.newPlayer.effectSound);
+
+        Game.Run("click \"UI Root/UI_Setting/Panel/btn_ExitGame\"");
+        Assert.True(UIMessageBox.instance.IsOpenWindow);
+        Game.Run("click \"UI Root/UIMessageBox/Panels/0/GoldButtonLeft\"", "wait 3");
+        Assert.Equal("Startup", Application.loadedLevelName);
+        Assert.Equal(BGMusicType.MainMenu, SoundManager.inst.mCurMusicType);
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+
+    [Fact]
+    public void TheExitBoxQuitsOnlyWhenConfirmed()
+    {
+        Game.Boot();
+        Game.Run("wait 8", "key Escape");
+        Assert.True(UIMessageBox.instance.IsOpenWindow);
+        Assert.Equal("是否退出游戏？", UIString._s_cMessage);
+        Game.Run("click \"UI Root/UIMessageBox/Panels/0/GoldButtonRight\"", "wait 1");
+        Assert.False(UIMessageBox.instance.IsOpenWindow);
+        Assert.False(Engine.QuitRequested);
+
+        Game.Run("key Escape", "click \"UI Root/UIMessageBox/Panels/0/GoldButtonLeft\"");
+        Assert.True(Engine.QuitRequested);
+    }
+
+    [Fact]
+    public void TheMessageBoxClosesFirstAndTheBoardGoesAfterItsTime()
+    {
+        Game.Boot();
+        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5");
+        Assert.True(UIMessageBox.instance.IsOpenWindow);                       // no APK version off a device
+        Assert.Equal("ApkVersion没有初始化！", UIString._s_cMessage);
+        Assert.Contains("GoldButtonLeft", Game.Run("show \"UI Root/UIMessageBox\""));
+        Game.Run("key Escape", "wait 1");
+        Assert.False(UIMessageBox.instance.IsOpenWindow);
+        Assert.DoesNotContain("GoldButtonLeft", Game.Run("show \"UI Root/UIMessageBox\""));
+
+        // The hint how to call the cursor: shown at the start, queued once more, then every 30 s.
+        var board = UI_MessageBoard.Instance.MsgBoard;
+        Assert.Contains("\"菜单键或1键呼出手指！\"", Game.Run("show \"UI Root/UI_MessageBoard\""));
+        Assert.True(Until(() => !board.activeSelf, 30, "wait 0.5"));
+        Assert.True(Until(() => board.activeSelf, 70, "wait 0.5"));
+        Assert.Contains("\"菜单键或1键呼出手指！\"", Game.Run("show \"UI Root/UI_MessageBoard\""));
+    }
+
+    [Fact]
+    public void TheFishBookNewsShowsAfterTheTenthCatch()
+    {
+        Play();
+        var news = UI_News.Instance;
+        Assert.True(Until(() => news.FishBookInform.activeSelf, 2000, "key Space", "wait 0.2"));
+        Assert.Contains("\"小黄鱼\"", Game.Run("show \"UI Root/UI_News\""));
+        Assert.True(news.FishBook.transform.GetChild(0).gameObject.activeSelf);    // the first star
+        Game.Run("wait 3.5");
+        Assert.False(news.FishBookInform.activeSelf);
+        Assert.False(UIInformEffect.singleton.isUpdating);                          // the next notice may come
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+
+    [Fact]
+    public void TheMarqueeScrollsTheServersNotice()
+    {
+        Play();
+        var marquee = UI_SystemMessage.Instance;
+        Assert.True(Until(() => marquee.panSystemMsg.activeSelf, 40, "wait 5"));
+        Assert.Contains("\"本地测试服务器：系统公告。\"", Game.Run("show \"UI Root/UI_SystemMessage\""));
+        Game.Run("wait 11");
+        Assert.False(marquee.panSystemMsg.activeSelf);
+    }
+
+    [Fact]
+    public void TheTitleShowsTheDownloadedAnnouncementsAndTheVersion()
+    {
+        Game.Boot();
+        Game.Run("wait 8", "send \"UI Root/UI_Announcement\" OnClickBUtton \"UI Root/UI_Announcement/btnGroup/activeButton\"");
+        Assert.Contains("\"本地测试服务器：暂无活动公告。", Game.Run("show \"UI Root/UI_Announcement\""));
+        Game.Run("send \"UI Root/UI_Announcement\" OnClickBUtton \"UI Root/UI_Announcement/btnGroup/updateButton\"");
+        string shown = Game.Run("show \"UI Root/UI_Announcement\"");
+        Assert.Contains("\"本地测试服务器：暂无更新信息。", shown);
+        Assert.DoesNotContain("highlight", shown);
+        Assert.StartsWith("VersionNumber \"版本号:V1.00.", Game.Run("show \"UI Root/VersionNumber\""));
+    }
+
+    [Fact]
+    public void TheQrCodeWindowShowsTheDownloadedImage()
+    {
+        Play();
+        Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_2DCode\"", "wait 1");
+        Assert.Equal(UIViewType.UI_2DCode, UIManager.instance._mainView);
+        Texture qr = UI_2DCode.instance.myUITexture.mainTexture;
+        Assert.Equal(1, qr.width);                                                   // the server's 1x1 qrcode.png
+        Assert.False(UI_2DCode.instance.waitGameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheScreenshotIsSavedAndHandedToThePlatformToShare()
+    {
+        Play();
+        string log = "";
+        Engine.LogHandler = (type, text) => log += text + "\n";
+        Game.Run("send \"UI Root/UI_Main\" ShowScreenshotUI", "wait 1");
+        Assert.Equal(UIViewType.UI_SCREENSHOTSHARE, UIManager.instance._mainView);
+        Assert.Equal(Screen.width, UI_ScreenshotShare.Instance.mShareImage.mainTexture.width);
+
+        Game.Run("send \"UI Root/UI_ScreenshotShare\" Reset", "send \"UI Root/UI_ScreenshotShare\" OpenTecentWX");
+        byte[] png = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Screenshot", "Screenshot.png"));
+        Assert.Equal(0x89, png[0]);
+        Assert.Contains("CallWXShare, Exception:System.Exception: No Java VM", log);  // the share call reached the platform
+    }
+
+    [Fact]
+    public void ThePublicActivityListsTheActivitiesAndLeadsToTheirWindows()
+    {
+        Play();
+        Game.Run("send \"UI Root/UI_PublicActive\" OnOpen");
+        string rows = Game.Run("show \"UI Root/UI_PublicActive/Grid\"");
+        Assert.Contains("\"充值有礼\"", rows);
+        Assert.Contains("\"截图分享\"", rows);
+        Game.Run("send \"UI Root/UI_PublicActive\" ButtonOnClick \"UI Root/UI_PublicActive/Grid/4\"", "wait 1");
+        Assert.Equal(UIViewType.UI_BOAT, UIManager.instance._mainView);
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+
+    [Fact]
+    public void TheShareRewardWindowListsTheRewardsAndMarksOneReceived()
+    {
+        Play();
+        Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_PicShareReward\"");
+        Assert.Equal(UIViewType.UI_PICSHAREREWARD, UIManager.instance._mainView);
+        Assert.Contains("\"x500\"", Game.Run("show \"UI Root/UI_PicShareReward/Grid/item0\""));
+        Game.Run("send \"UI Root/UI_PicShareReward\" OnReceiveBtnDown \"UI Root/UI_PicShareReward/Grid/item0\"");
+        var item = UI_PicShareReward.Instance.Grid.transform.GetChild(0);
+        Assert.False(item.GetChild(2).gameObject.activeSelf);
+        Assert.True(item.GetChild(3).gameObject.activeSelf && item.GetChild(4).gameObject.activeSelf);
+    }
+}

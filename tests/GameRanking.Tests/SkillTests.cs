@@ -1,0 +1,55 @@
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class SkillTests
+{
+    const string Main = "send \"UI Root/UI_Main\" DoSkill \"UI Root/UI_Main/";
+
+    [Fact]
+    public void SkillsRunFromTheMainScreenWhileCountsLastAndAnUnpaidBuyGrantsNothing()
+    {
+        Game.Boot();
+        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5",
+            "send \"UI Root/UI_PlayerInfo\" OnOk", "wait 5", "key Escape", "key Escape", "wait 1");   // the notice, the login gift
+        string log = "";
+        Engine.LogHandler = (type, line) => log += line + "\n";
+        Player p = Global.Instance.newPlayer;
+        Assert.Equal(3, (int)p.dayFirstShootCount);
+
+        // Fire speed: the first use is free, each later one takes a count; with none left the buy window opens.
+        Game.Run(Main + "skillAddSpeed\"", Main + "skillAddSpeed\"", Main + "skillAddSpeed\"", Main + "skillAddSpeed\"");
+        Assert.Equal(2f, MainLogic.instance.m_FireSpeedRatio);
+        Assert.Equal(0, (int)p.dayFirstShootCount);
+        Assert.Contains("Child0 \"0\"", Game.Run("show \"UI Root/UI_Main/skillAddSpeed/m_SkillStateTrans\""));
+        Game.Run(Main + "skillAddSpeed\"");
+        Assert.Equal(UIViewType.UI_Skill, UIManager.instance._mainView);
+        Assert.Contains("\"￥5元\"", Game.Run("show \"UI Root/UI_Skill/ArraySpear/BtnMany\""));   // the bigger offer shows first
+
+        // Buying goes to PayManager, the server's order, then the platform, which does not pay.
+        Game.Run("send \"UI Root/UI_Skill\" BuyCounts \"UI Root/UI_Skill/ArraySpear/BtnMany\"", "wait 1");
+        Assert.Equal(0, (int)p.dayFirstShootCount);
+        Assert.Null(PayManager.Instance.payData);
+        Assert.Matches(@"orderKey:S-\d+n\d+-a02", log);                     // the server gave the order
+        Assert.Contains("CallPayMoney", log);
+        Assert.StartsWith("购买失败", UIString._s_cMessage);
+        Game.Run("key Escape", "wait 30");
+        Assert.Equal(1f, MainLogic.instance.m_FireSpeedRatio);
+
+        // Super cannon (first use free): its own gun fires at no cost for 30 s, then pays out on the hit target.
+        int gold = p.gold;
+        Game.Run(Main + "skillChongFeng\"", "wait 1", "key Space", "key Space");
+        Assert.Equal(10, (int)p.weaponRatioAttrib.currentRatio);
+        Assert.Contains("BU30_Skill_ChongFengEx(Clone)", Game.Run("show Bullets"));
+        Assert.True(p.gold >= gold);
+        Game.Run("wait 30");
+        Assert.False(UI_Main.Instance.skillChongFeng.IsRunSkillChongFengEx());
+        Assert.True(p.gold >= gold + 4500);                                   // half of (1000 - 100) hits x ratio 10, at least
+        Assert.Equal(1, (int)p.weaponRatioAttrib.currentRatio);
+        Assert.Equal(3, (int)p.dayCanFirstShootCount);
+        Game.Run(Main + "skillChongFeng\"", "wait 1");                       // the next use takes a count
+        Assert.True(UI_Main.Instance.skillChongFeng.IsRunSkillChongFengEx());
+        Assert.Equal(2, (int)p.dayCanFirstShootCount);
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+}

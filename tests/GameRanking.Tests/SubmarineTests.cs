@@ -1,0 +1,45 @@
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class SubmarineTests
+{
+    [Fact]
+    public void HiredWithDiamondsTheSubmarineSwimsAndFiresAndUpgradesUntilTheDiamondsRunOut()
+    {
+        Game.Boot();
+        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5",
+            "send \"UI Root/UI_PlayerInfo\" OnOk", "wait 5", "key Escape", "key Escape", "wait 1");   // the notice, the login gift
+        Player p = Global.Instance.newPlayer;
+        SubmarineAttrib sub = p.submarineAttirb["sub1"];
+        Assert.Equal(10, (int)p.diamondNum);
+
+        Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_Boat\"", "wait 1");
+        Assert.Equal(UIViewType.UI_BOAT, UIManager.instance._mainView);
+        Assert.Contains("\"租1小时\"", Game.Run("show \"UI Root/UI_Boat/m_HireButton\""));
+
+        // Hiring takes the 10 diamonds and puts the submarine to use for an hour.
+        Game.Run("send \"UI Root/UI_Boat\" OnHireSubmarine", "wait 1");
+        Assert.Equal(0, (int)p.diamondNum);
+        Assert.True(sub.upgradingLocked && sub.upgradingSignalled && SubmarineControl.Instance.IsUsing);
+        Assert.Contains("\"00:59:", Game.Run("show \"UI Root/UI_Boat/m_LeaseTimeInfo\""));
+
+        // The first upgrade of a property costs nothing (and succeeds for sure); the next costs 10 diamonds.
+        const string upgrade = "send \"UI Root/UI_Boat\" PropertyLevelUp \"UI Root/UI_Boat/m_UIGridTransform/BulletCount\"";
+        Game.Run(upgrade, "wait 1");
+        Assert.Equal(1, sub.GetCurLevel("BulletCount"));
+        Assert.Equal(2f, SubmarineControl.Instance.attackTimes.Value);
+        Game.Run(upgrade, "wait 1");
+        Assert.Equal(1, sub.GetCurLevel("BulletCount"));
+        string box = Game.Run("show \"UI Root/UIMessageBox/Panels\"");   // the recommended diamond buy
+        Assert.Contains("\"钻石不足，请购买\"", box);
+        Assert.Contains("\"￥10元\"", box);
+
+        // Back on the main screen the submarine fires its volleys along its path.
+        Game.Run("key Escape", "key Escape", "wait 10");
+        Assert.Contains("mBulletObj(Clone)", Game.Run("show Bullets"));
+        Assert.True(sub.useDayPassCount >= 10);
+        Assert.Equal(0, (int)p.diamondNum);
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+}
