@@ -131,7 +131,7 @@ public class Weapon : MonoBehaviour
         // division truncates, e.g. 10 * 3 / 4 = 7. A zero divisor throws.
         int cost = bulletAches[0].ࡥ.cost * (int)player.weaponRatioAttrib.currentRatio/bulletAches[0].ࢇ.LuanWangCount;
 
-        // When cuf is false the shot is free and the gold check is skipped.
+        // When isNeedReward is false the shot is free and the gold check is skipped.
         if (player.gold >= cost || !propertyAffects.isNeedReward)
         {         
 
@@ -146,7 +146,7 @@ public class Weapon : MonoBehaviour
 
 
             // Gold is taken only after bullets are created, and from both the player total and
-            // cqu.cps so the two stay in step.
+            // ratioAttrib.leftScore so the two stay in step.
             if (propertyAffects.isNeedReward)
             {
                 player.gold -= cost;
