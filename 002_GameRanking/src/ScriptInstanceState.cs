@@ -23,6 +23,7 @@ public class ScriptInstanceState
 
     public void CallUpdateTkCode(int code)
     {
+        Global.Instance.SetAppTCode(code.ToString());
     }
 
     /// <summary>The script that would encode is absent: the text is returned unchanged.</summary>

@@ -104,7 +104,7 @@ public class AccountTests
         Assert.Contains("SendGetTokenCodeRequest...", log.ToString());
         Assert.DoesNotContain("SendGetTokenCodeRequest, errorCode", log.ToString());
         Assert.DoesNotContain("actionId:5011", log.ToString());
-        Assert.Null(Global.Instance.appTcode);
+        Assert.False(string.IsNullOrEmpty(Global.Instance.appTcode));                 // the new token is kept
         Assert.Equal(0, Engine.ExceptionCount);
     }
 }
