@@ -1,12 +1,13 @@
 // Stand-in for the game's ranking server: a plain TCP server on 127.0.0.1 that answers every action
 // the client sends, with the state kept in memory per user (ids it hands out, scores, recharge
-// totals, orders, barrages). Orders are never reported as paid, operator actions are refused and
-// no penalty codes are ever sent.
+// totals, orders, barrages, stars, rewards). Orders are never reported as paid, operator actions
+// need the password in the environment variable OPERATOR_PASSWORD (none set: all refused) and no
+// penalty codes are ever sent.
 // Frames: int32 little-endian length, then (request) int32 action id, int32 head length, protobuf
 // MessagePack head, protobuf body; (answer) int32 head length, protobuf ResponsePack head, body.
 // An HTTP GET on the same port (first bytes "GET ") is answered from the www/ folder: the game's
 // downloads (version text, announcements, QR image).
-// Start: dotnet run --project stubs/GameServer [port]   (port 9001 by default)
+// Start: [OPERATOR_PASSWORD=...] dotnet run --project stubs/GameServer [port]   (port 9001 by default)
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -24,6 +25,7 @@ static class Program
 {
     const int RankId = 1;
     const int NoActivity = 213, WrongPassword = 200, OrderPending = 301, NoLostOrder = 330, Failed = 1;
+    const int NoSuchActivity = 202, NoStars = 211, InvalidToken = 10100;
 
     class User
     {
@@ -33,11 +35,38 @@ static class Program
         public string QQ;                                  // set when the user signs up for the red packet
         public int SignUpSecond;
         public HashSet<string> GiftCodesUsed = new HashSet<string>();
+        public int TokenCode;                              // handed out by 5011; until then each 2001 answers 10100
+        public int[] Stars = new int[16];                  // the star pieces of the activity, by cell
+        public int Pieces;
+        public string Phone;                               // the phone number of the last prize claim (4006)
+        public DateTime LoginRewardDay;                    // the day the login reward was last given, LoginDays in a row
+        public int LoginDays;
+        public DateTime OnlineRewardDue = DateTime.Now.AddHours(OnlineRewardHours);
+        public int DanMuGifts;                             // gold of the gifts on the user's barrages, not yet claimed (3005)
     }
+
+    // The operator's password, from the environment where the server starts; without it every operator action is refused.
+    static string operatorPassword;
+
+    // The one activity (star lottery), as the operator's editor sends it (4001); one runs for a week from the start.
+    // Its state as 4002 names it: 0 paused, 1 running; 4003 starts, stops or deletes it.
+    static Request4001Pack activity = new Request4001Pack
+    {
+        name = "本地测试活动", beginTime = DateTime.Now.Ticks, endTime = DateTime.Now.AddDays(7).Ticks,
+        imageName0 = "", imageName1 = "", ImagePanelName = "", GoldValue = 10, DrawValue = 1,
+    };
+    static int activityId = 1, activityState = 1;
+
+    // The day's login gold by the day in a row (as LoginReward.xml shows it), and the online reward every few hours.
+    static readonly int[] loginGold = { 100, 200, 300, 400, 500, 600, 700 };
+    const int OnlineReward = 1000, OnlineRewardHours = 4;
+    // The gold a sender's gift grows by each time a player shoots down one of the sender's barrages (3003).
+    const int DanMuGiftGold = 10;
 
     // One red packet event, from the server's start until it is handed out a day later; sign-up closes
     // SignAheadMinutes before. Nobody is paid: the list holds the signed-up users with nothing received.
-    static readonly DateTime redPacketBegin = DateTime.Now, redPacketRelease = redPacketBegin.AddDays(1);
+    // The operator may create it anew or move its hand-out (5013).
+    static DateTime redPacketBegin = DateTime.Now, redPacketRelease = redPacketBegin.AddDays(1);
     const int SignAheadMinutes = 120, AlreadySignedUp = 393, SignUpClosed = 395;
     // Gift codes the operator handed out, and what each gives (the text the client parses).
     static readonly Dictionary<string, string> giftCodes = new Dictionary<string, string> { ["LOCALGIFT"] = "Gold:1000 Diamond:10" };
@@ -55,6 +84,7 @@ static class Program
     static void Main(string[] args)
     {
         port = args.Length > 0 ? int.Parse(args[0]) : 9001;
+        operatorPassword = Environment.GetEnvironmentVariable("OPERATOR_PASSWORD");
         TcpListener listener = new TcpListener(IPAddress.Loopback, port);
         listener.Start();
         Console.WriteLine("GameServer listening on 127.0.0.1:" + port);
@@ -197,10 +227,18 @@ static class Program
         return list;
     }
 
-    static int Refuse(int actionId, string password)
+    /// <summary>Whether the password is the operator's; a refusal is logged with the password it carried.</summary>
+    static bool Operator(int actionId, string password)
     {
+        if (!string.IsNullOrEmpty(operatorPassword) && password == operatorPassword)
+            return true;
         Console.WriteLine("operator action " + actionId + " with password \"" + password + "\": wrong password");
-        return WrongPassword;
+        return false;
+    }
+
+    static bool ActivityRuns()
+    {
+        return activity != null && activityState == 1;
     }
 
     static int Answer(int actionId, byte[] body, out object answer)
@@ -214,12 +252,9 @@ static class Program
             case 2004:
             {
                 Request2004Pack q = Read<Request2004Pack>(body);
-                User user = users.Values.FirstOrDefault(u => !string.IsNullOrEmpty(q.uid) && u.Uid == q.uid);
-                if (user == null)
-                {
-                    int id = users.Count == 0 ? 1 : users.Keys.Max() + 1;
-                    user = Get(id, string.IsNullOrEmpty(q.uid) ? "user" + id : q.uid);
-                }
+                // Each sign-up opens an account: a new install on the same box starts afresh.
+                int id = users.Count == 0 ? 1 : users.Keys.Max() + 1;
+                User user = Get(id, string.IsNullOrEmpty(q.uid) ? "user" + id : q.uid);
                 user.NickName = q.nickname;
                 user.Region = q.region;
                 user.HeadChar = q.headChar;
@@ -228,14 +263,10 @@ static class Program
             }
             case 2001:
             {
-                if (NextAnswer.UpdateState != 0)
-                {
-                    int status = NextAnswer.UpdateState;
-                    NextAnswer.UpdateState = 0;
-                    return status;
-                }
                 Request2001Pack q = Read<Request2001Pack>(body);
                 User user = Get(q.userId, q.uid);
+                if (user.TokenCode == 0)
+                    return InvalidToken;
                 user.Score = q.score;
                 user.FishScore = q.expPercent;
                 user.FireScore = q.expValue;
@@ -248,7 +279,7 @@ static class Program
                 DanMuItemList news = new DanMuItemList();
                 news.items.AddRange(gameBarrages.Skip(user.DanMuSeen));
                 user.DanMuSeen = gameBarrages.Count;
-                // posTime 0: the client polls at its own pace (every 10 s of play) and not by the wall clock
+                // posTime 0: the client sends 2001 on each tick of its 10 s loop (it spaces them by posTime minutes of the wall clock)
                 answer = new Response2001Pack
                 {
                     rankId = RankId, localScore = q.score, vipLevel = user.Recharge,
@@ -257,7 +288,7 @@ static class Program
                     localFishScoreRanking = Place(user, u => u.FishScore), fishScoreRanking = Place(user, u => u.FishScore),
                     localOneShotScoreRanking = Place(user, u => u.FireScore), fireScoreRanking = Place(user, u => u.FireScore),
                     localScoreRanking = Place(user, u => u.Score),
-                    sysMsgOrderBegin = NoticeSeries, sysMsgIndex = notices.Count, nationFishRed = RankReward(user),
+                    sysMsgOrderBegin = NoticeSeries, sysMsgIndex = notices.Count, nationFishRed = RankReward(user), danMuGiftCount = user.DanMuGifts,
                 };
                 return 0;
             }
@@ -298,13 +329,20 @@ static class Program
             }
             case 3002:
             {
-                Response3002Pack a = new Response3002Pack { stateInterval = 0.1f };
+                Request3002Pack q = Read<Request3002Pack>(body);
+                Response3002Pack a = new Response3002Pack { stateInterval = 0.1f, danMuGiftCount = Get(q.userId, q.uid).DanMuGifts };
                 a.list.AddRange(barrages);
                 answer = a;
                 return 0;
             }
             case 3003:
+            {
+                // A barrage shot down: its sender's gift grows (barrages and gameBarrages are kept in step, uiDMID = place + 1).
+                Request3003Pack q = Read<Request3003Pack>(body);
+                if (q.msgNo >= 1 && q.msgNo <= barrages.Count)
+                    users[barrages[q.msgNo - 1].uid].DanMuGifts += DanMuGiftGold;
                 return 0;
+            }
             case 3004:
             {
                 Request3004Pack q = Read<Request3004Pack>(body);
@@ -316,23 +354,136 @@ static class Program
                 return 0;
             }
             case 3005:
-                answer = new Response3005Pack();
+            {
+                Request3005Pack q = Read<Request3005Pack>(body);
+                User user = Get(q.userId, q.uid);
+                answer = new Response3005Pack { goldAmount = user.DanMuGifts };
+                user.DanMuGifts = 0;
                 return 0;
-            // Operator actions: the password each request carries is logged, and refused.
+            }
+            // Operator actions: each needs the operator's password (refusals are logged with the password carried).
             case 4001:
-                return Refuse(actionId, Read<Request4001Pack>(body).passWord);
+            {
+                // The editor sends its activity id as the mode: 0 creates an activity (running), another modifies that one.
+                Request4001Pack q = Read<Request4001Pack>(body);
+                if (!Operator(actionId, q.passWord))
+                    return WrongPassword;
+                if (q.mode == 0)
+                {
+                    activityId++;
+                    activityState = 1;
+                    foreach (User u in users.Values)
+                        Array.Clear(u.Stars);
+                }
+                else if (activity == null || q.mode != activityId)
+                    return NoSuchActivity;
+                activity = q;
+                answer = new Response4001Pack { activityId = activityId };
+                return 0;
+            }
             case 4002:
-                return Refuse(actionId, Read<Request4002Pack>(body).passWord);
+            {
+                // The editor reads back, by its own fields, what it sent in 4001.
+                Request4002Pack q = Read<Request4002Pack>(body);
+                if (!Operator(actionId, q.passWord))
+                    return WrongPassword;
+                if (activity == null)
+                    return NoActivity;
+                answer = new Response4002Pack
+                {
+                    activityId = activityId, m_activeName = activity.name, m_nStartTime = activity.beginTime, m_nEndTime = activity.endTime,
+                    m_activeDesc = activity.imageName0, m_prize = activity.ImagePanelName, m_giftCode = activity.imageName1,
+                    m_nGiftNum = activity.OpenType, m_nGiftType = activity.GoldValue, m_nOpenLevel = activity.AwardConditions,
+                    m_nOpenVip = activity.DrawValue, m_fCostMoneyVal = activity.radPackSum, m_nCostMoneyType = activity.RankNum,
+                    m_activeStatus = activityState,
+                };
+                return 0;
+            }
             case 4003:
-                return Refuse(actionId, Read<Request4003Pack>(body).passWord);
+            {
+                Request4003Pack q = Read<Request4003Pack>(body);
+                if (!Operator(actionId, q.passWord))
+                    return WrongPassword;
+                if (activity == null)
+                    return NoActivity;
+                if (q.state == 2)          // ActiveStatus: 0 start, 1 stop, 2 delete
+                    activity = null;
+                else
+                    activityState = q.state == 0 ? 1 : 0;
+                answer = new Response4003Pack();
+                return 0;
+            }
             case 5007:
-                return Refuse(actionId, Read<Request5007Pack>(body).color);   // the client sends the password as the color
+            {
+                Request5007Pack q = Read<Request5007Pack>(body);
+                if (!Operator(actionId, q.color))   // the client sends the password as the color
+                    return WrongPassword;
+                notices.Add(q.content);
+                answer = new Response5007Pack();
+                return 0;
+            }
             case 5013:
-                return Refuse(actionId, Read<Request5013Pack>(body).passWord);
+            {
+                // The editor sends its event id as the mode: 0 creates the event anew, another moves its hand-out.
+                Request5013Pack q = Read<Request5013Pack>(body);
+                if (!Operator(actionId, q.passWord))
+                    return WrongPassword;
+                if (q.mode == 0)
+                    redPacketBegin = DateTime.Now;
+                redPacketRelease = q.endTime;
+                answer = new Response5013Pack { appRedGold = q.mode == 0 ? 0 : 1 };   // the client's message: 0 created, else modified
+                return 0;
+            }
             case 4004:
+            {
+                Request4004Pack q = Read<Request4004Pack>(body);
+                User user = Get(q.userId, q.uid);
+                if (!ActivityRuns())
+                    return NoActivity;
+                Response4004Pack a = new Response4004Pack
+                {
+                    activityId = activityId, name = activity.name, beginTime = activity.beginTime, endTime = activity.endTime,
+                    imageName0 = activity.imageName0, ImagePanelName = activity.ImagePanelName, imageName1 = activity.imageName1,
+                    OpenType = activity.OpenType, GoldValue = activity.GoldValue, DrawValue = activity.DrawValue,
+                    activityInterval = 1, userDataInterval = 20,
+                };
+                for (int i = 0; i < user.Stars.Length; i++)
+                    if (user.Stars[i] > 0)
+                        a.dicStar[i + 1] = user.Stars[i];
+                answer = a;
+                return 0;
+            }
             case 4005:
+            {
+                // A star piece, in the user's next cell.
+                Request4005Pack q = Read<Request4005Pack>(body);
+                User user = Get(q.userId, q.uid);
+                if (!ActivityRuns())
+                    return NoActivity;
+                int index = user.Pieces++ % user.Stars.Length + 1;
+                user.Stars[index - 1]++;
+                answer = new Response4005Pack
+                {
+                    index = index, nowActivityId = activityId, goldValue = activity.GoldValue, openType = activity.OpenType,
+                    imageName0 = activity.imageName0, ImagePanelName = activity.ImagePanelName, imageName1 = activity.imageName1,
+                };
+                return 0;
+            }
             case 4006:
-                return NoActivity;
+            {
+                // The prize claim: the phone number is kept and the user's stars are spent.
+                Request4006Pack q = Read<Request4006Pack>(body);
+                User user = Get(q.userId, q.uid);
+                if (!ActivityRuns())
+                    return NoActivity;
+                if (user.Stars.Sum() == 0)
+                    return NoStars;
+                Console.WriteLine("prize claim from user " + user.Id + " for " + user.Stars.Sum() + " stars, phone " + q.openId);
+                user.Phone = q.openId;
+                Array.Clear(user.Stars);
+                answer = new Response4006Pack { userActivity = activityId };
+                return 0;
+            }
             case 5001:
             {
                 Request5001Pack q = Read<Request5001Pack>(body);
@@ -344,16 +495,35 @@ static class Program
                 return OrderPending;
             case 5003:
             {
+                // The day's login reward, once a day: code is the days in a row before today (-1: given already today).
                 Request5003Pack q = Read<Request5003Pack>(body);
-                answer = new Response5003Pack { code = -1, redPacketCost = 7000, nationFishRed = RankReward(Get(q.userId, q.uid)) };
+                User user = Get(q.userId, q.uid);
+                Response5003Pack a = new Response5003Pack { code = -1, redPacketCost = 7000, nationFishRed = RankReward(user), danMuGiftCount = user.DanMuGifts };
+                if (user.LoginRewardDay != DateTime.Today)
+                {
+                    user.LoginDays = user.LoginRewardDay == DateTime.Today.AddDays(-1) ? user.LoginDays % loginGold.Length + 1 : 1;
+                    user.LoginRewardDay = DateTime.Today;
+                    a.code = user.LoginDays - 1;
+                    a.loginGoldReward = loginGold[user.LoginDays - 1];
+                }
+                answer = a;
                 return 0;
             }
             case 5004:
             {
+                // The online reward once the user's time has come (every OnlineRewardHours from the sign-up); -1: not yet.
                 Request5004Pack q = Read<Request5004Pack>(body);
+                User user = Get(q.userId, q.uid);
+                int gold = -1;
+                if (DateTime.Now >= user.OnlineRewardDue)
+                {
+                    gold = OnlineReward;
+                    user.OnlineRewardDue = DateTime.Now.AddHours(OnlineRewardHours);
+                }
                 answer = new Response5004Pack
                 {
-                    onlineGold = -1, onlineReward = 1000, onlineRewardTime = 4, lastServerTime = DateTime.Now, nationFishRed = RankReward(Get(q.userId, q.uid)),
+                    onlineGold = gold, onlineReward = OnlineReward, onlineRewardTime = OnlineRewardHours, lastServerTime = DateTime.Now,
+                    nationFishRed = RankReward(user), danMuGiftCount = user.DanMuGifts,
                 };
                 return 0;
             }
@@ -386,8 +556,13 @@ static class Program
             case 5010:
                 return NoLostOrder;
             case 5011:
-                answer = new Response5011Pack { tokenCode = 1000 + Read<Request5011Pack>(body).userId };
+            {
+                Request5011Pack q = Read<Request5011Pack>(body);
+                User user = Get(q.userId, q.uid);
+                user.TokenCode = Random.Shared.Next(1, int.MaxValue);
+                answer = new Response5011Pack { tokenCode = user.TokenCode };
                 return 0;
+            }
             case 5012:
                 answer = new Response5012Pack();
                 return 0;
@@ -422,13 +597,4 @@ static class Program
                 return Failed;
         }
     }
-}
-
-/// <summary>
-/// An error path a test may ask for: the status the next 2001 answer carries instead of 0, once
-/// (e.g. 10100, the client's TCode is not valid: it then fetches a new token with 5011).
-/// </summary>
-public static class NextAnswer
-{
-    public static int UpdateState;
 }

@@ -85,26 +85,22 @@ public class AccountTests
         Assert.Contains("get region succeed, server url:127.0.0.1:9001", log.ToString());
         Assert.NotEqual(0, (int)player.accountId);
 
-        Game.Run("wait 10");                                                          // the state loop: SendUpdateStateRequest, 2001
+        // The state loop (SendUpdateStateRequest, 2001): the server holds no token for the new user (10100); the
+        // client drops its TCode and fetches a token (5011), which it keeps; the next 2001 is answered.
+        string server = BarrageTests.ServerLog("wait 10");
+        Assert.True(server.IndexOf("action 2001 -> 10100") >= 0 && server.IndexOf("action 5011 -> 0") > server.IndexOf("action 2001 -> 10100"));
+        Assert.Contains("Invalid TCode:", log.ToString());
+        Assert.False(string.IsNullOrEmpty(Global.Instance.appTcode));
+        player.LastUpdateStatePackTime = DateTime.Now.AddMinutes(-1);                // the client spaces 2001 by the wall clock
+        Assert.Contains("action 2001 -> 0", BarrageTests.ServerLog("wait 10"));
         Assert.Contains("OnUpdateStateCallback,rankID:1", log.ToString());
         Assert.Equal(1, (int)player.rankAttirb.RankID);                              // the server's rank period is taken
 
         // The answer names a notice the client lacks: it fetches it (5008) within a minute, and the marquee scrolls it.
         Assert.True(WaitFor(() => player.sysMsgAttrib.sysMsgShowList.Count > 0, 60));
-        Assert.Equal(1, (int)player.sysMsgAttrib.lastSysMsgId);
+        Assert.True((int)player.sysMsgAttrib.lastSysMsgId >= 1);
         string notice = player.sysMsgAttrib.sysMsgShowList[0];
         Assert.True(WaitFor(() => Game.Run("show \"UI Root/UI_SystemMessage\"").Contains(notice), 75));
-
-        // The server finds the TCode invalid (10100): the client drops it and fetches a new token (5011).
-        NextAnswer.UpdateState = 10100;
-        player.LastUpdateStatePackTime = DateTime.Now.AddMinutes(-1);                // the client spaces 2001 by the wall clock
-        Game.Run("wait 10");
-        Assert.Equal(0, NextAnswer.UpdateState);
-        Assert.Contains("Invalid TCode:", log.ToString());
-        Assert.Contains("SendGetTokenCodeRequest...", log.ToString());
-        Assert.DoesNotContain("SendGetTokenCodeRequest, errorCode", log.ToString());
-        Assert.DoesNotContain("actionId:5011", log.ToString());
-        Assert.False(string.IsNullOrEmpty(Global.Instance.appTcode));                 // the new token is kept
         Assert.Equal(0, Engine.ExceptionCount);
     }
 }

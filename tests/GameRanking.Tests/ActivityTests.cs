@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 // The star lottery: the window asks for the running activity (4004), a star piece is asked for on each catch and
-// from the operator's editor (4005), the prize claim takes a phone number typed twice (4006). The stand-in runs no
-// activity (213).
+// from the operator's editor (4005), the prize claim takes a phone number typed twice (4006) and spends the stars.
+// The stand-in server runs one activity.
 [Collection("Engine")]
 public class ActivityTests
 {
@@ -17,25 +17,37 @@ public class ActivityTests
     }
 
     [Fact]
-    public void WithNoActivityTheWindowSaysSoAStarIsNotGivenAndAClaimGrantsNothing()
+    public void TheWindowShowsTheRunningActivityTwoPiecesLightAndAClaimSpendsTheStars()
     {
-        Assert.Contains("action 4004 -> 213", BarrageTests.ServerLog(ScreenTests.Play));   // asked right after the sign-up
+        Assert.Contains("action 4004 -> 0", BarrageTests.ServerLog(ScreenTests.Play));    // asked right after the sign-up
         Player p = Global.Instance.newPlayer;
-        Assert.Equal("无活动", p.bottleAttrib.ActivityName);
-        Game.Run("send \"UI Root/UI_Main\" OpenWindow " + Window, "wait 1");
-        Assert.Contains("mLabel_active2 \"[FF0000]无[-]\"", Game.Run("show " + Window));
-        Game.Run("send " + Window + " CloseWindow", "wait 1");
+        Assert.NotEqual("无活动", p.bottleAttrib.ActivityName);
+        Assert.False(string.IsNullOrEmpty(p.bottleAttrib.ActivityName));
+        Assert.True(p.bottleAttrib.EndTime > System.DateTime.Now);
 
-        Assert.Contains("action 4005 -> 213", BarrageTests.ServerLog("key F9", "send \"UI Root/UI_ActivityEditor\" AddPieces", "key F9"));
-        Assert.Equal(0, p.bottleAttrib.GetStarCount());
-
+        // Two star pieces (the editor's button asks as a catch does) light two cells of the window.
+        string log = BarrageTests.ServerLog("key F9", "send \"UI Root/UI_ActivityEditor\" AddPieces", "send \"UI Root/UI_ActivityEditor\" AddPieces", "key F9");
+        Assert.Equal(2, log.Split("action 4005 -> 0").Length - 1);
+        Assert.Equal(2, p.bottleAttrib.GetStarCount());
         Game.Run("send \"UI Root/UI_Main\" OpenWindow " + Window, "wait 1");
+        Assert.Equal("2", UI_Reward.Instance.mLabel_goldCount.text);
+        for (int i = 0; i < 3; i++)
+            Assert.Equal(i < 2, UI_Reward.Instance.mRewards[i].transform.GetChild(1).gameObject.activeSelf);   // lit with one star
+
+        // The phone number typed twice, the second time the same: the claim goes out and spends the stars.
+        Apply("13800138000", "13800138001");
+        Assert.DoesNotContain("4006", BarrageTests.ServerLog("send " + Window + " OnInputNumberOk"));
         Apply("13800138000", "13800138000");
-        Assert.True(UI_Reward.Instance.mInputWindow.activeSelf);
-        int gold = p.gold;
-        Assert.Contains("action 4006 -> 213", BarrageTests.ServerLog("send " + Window + " OnInputNumberOk", "wait 1"));
-        Assert.Equal(gold, (int)p.gold);
-        Assert.False(UIMessageBox.instance.IsOpenWindow);                         // "no activity" is shown by no box
+        Assert.Contains("action 4006 -> 0", BarrageTests.ServerLog("send " + Window + " OnInputNumberOk", "wait 1"));
+        Assert.Equal("已申请领奖，请等候奖品发放结果。", UIString._s_cMessage);
+        Assert.Equal(0, p.bottleAttrib.GetStarCount());
+        Assert.Equal("0", UI_Reward.Instance.mLabel_goldCount.text);
+        Game.Run("send \"UI Root/UIMessageBox\" OnOk");
+
+        // With no stars left a claim is refused.
+        Apply("13800138000", "13800138000");
+        Assert.Contains("action 4006 -> 211", BarrageTests.ServerLog("send " + Window + " OnInputNumberOk", "wait 1"));
+        Assert.Equal("请求失败，你的星星还未收集齐，请多努力哦！", UIString._s_cMessage);
         Assert.Equal(0, Engine.ExceptionCount);
     }
 

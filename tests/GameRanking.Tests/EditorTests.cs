@@ -3,8 +3,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The operator editor (F9): every action carries the password the operator typed; the stand-in server
-// refuses them all ("wrong password"), and the game shows the refusal.
+// The operator editor (F9): every action carries the password the operator typed; the stand-in server takes
+// them with its operator's password (OPERATOR_PASSWORD, op-pass in the tests) and refuses any other.
 [Collection("Engine")]
 public class EditorTests
 {
@@ -28,47 +28,68 @@ public class EditorTests
         ScreenTests.Until(() => Game.Run("show \"UI Root/UI_MessageBoard\"").Contains("\"" + text + "\""), 30, "wait 0.5");
 
     [Fact]
-    public void EachOperatorActionGoesOutWithThePasswordAndTheRefusalIsShown()
+    public void TheOperatorReadsCreatesStopsTheActivitySendsANoticeAndCreatesARedPacketEvent()
     {
         ScreenTests.Play();
         var editor = UI_ActivityEditor.Instance;
         Game.Run("key F9");
         Assert.True(editor.EditorRoot.activeSelf);
-        Type(editor.ActPassword, "op-pass");
 
-        Assert.Contains("operator action 4002 with password \"op-pass\": wrong password", ServerLog("send " + Editor + " GetCurActiveInfo"));
-        Assert.True(UIMessageBox.instance.IsOpenWindow);
+        // A wrong password is refused, and the game shows the refusal.
+        Type(editor.ActPassword, "nope"); Type(editor.ActID, "0");
+        Assert.Contains("operator action 4002 with password \"nope\": wrong password", ServerLog("send " + Editor + " GetCurActiveInfo"));
         Assert.Equal("请求失败，密码错误！", UIString._s_cMessage);
         Game.Run("send \"UI Root/UIMessageBox\" OnOk");
 
-        Assert.Contains("operator action 4003 with password \"op-pass\"", ServerLog("send " + Editor + " StopThisActive"));
-        Assert.True(UIMessageBox.instance.IsOpenWindow);
-        Game.Run("send \"UI Root/UIMessageBox\" OnOk");
+        // The running activity is read into the editor (4002).
+        Type(editor.ActPassword, "op-pass");
+        Assert.Contains("action 4002 -> 0", ServerLog("send " + Editor + " GetCurActiveInfo"));
+        Assert.False(string.IsNullOrEmpty(editor.ActName.value));
 
-        Type(editor.ActID, "1"); Type(editor.ActName, "Spring"); Type(editor.Desc, "d"); Type(editor.Prize, "p"); Type(editor.GiftCode, "g");
+        // A new one is created (4001, id 0 creates), read back, stopped (4003) and started again.
+        Type(editor.ActID, "0"); Type(editor.ActName, "Spring"); Type(editor.Desc, "d"); Type(editor.Prize, "p"); Type(editor.GiftCode, "g");
         Type(editor.GiftNum, "1"); Type(editor.OpenLevel, "1"); Type(editor.OpenVip, "0"); Type(editor.CostMoneyType, "0"); Type(editor.CostMoneyVal, "1");
         Type(editor.StartTime, DateTime.Now.ToString("yyyy/MM/dd HH:mm")); Type(editor.EndTime, DateTime.Now.AddDays(7).ToString("yyyy/MM/dd HH:mm"));
         editor.GiftType.value = editor.GiftType.items[0];
-        Assert.Contains("operator action 4001 with password \"op-pass\"", ServerLog("send " + Editor + " CommitChange"));
-        Assert.True(UIMessageBox.instance.IsOpenWindow);
+        Assert.Contains("action 4001 -> 0", ServerLog("send " + Editor + " CommitChange"));
+        Assert.StartsWith("创建活动成功,ActivityId:", UIString._s_cMessage);
+        string id = UIString._s_cMessage.Substring(UIString._s_cMessage.IndexOf(':') + 1);
         Game.Run("send \"UI Root/UIMessageBox\" OnOk");
+        Type(editor.ActName, ""); Type(editor.Prize, "");
+        Game.Run("send " + Editor + " GetCurActiveInfo");
+        Assert.Equal(id, editor.ActID.value);
+        Assert.Equal("Spring", editor.ActName.value);
+        Assert.Equal("p", editor.Prize.value);
+        Assert.Contains("action 4003 -> 0", ServerLog("send " + Editor + " StopThisActive"));
+        Game.Run("send " + Editor + " GetCurActiveInfo");
+        Assert.Contains("暂停", editor.ActiveTitle.text);
+        Assert.Contains("action 4003 -> 0", ServerLog("send " + Editor + " StartThisActive"));
+        Game.Run("send " + Editor + " GetCurActiveInfo");
+        Assert.Contains("开始", editor.ActiveTitle.text);
 
+        // A red packet event is created (5013, id 0 creates).
         Game.Run("send " + Editor + " ShowRedPacketEditor");
-        Type(editor.PackActID, "2"); Type(editor.PackageEndTime, DateTime.Now.AddDays(1).ToString()); Type(editor.PackageMax, "10");
+        Type(editor.PackActID, "0"); Type(editor.PackageEndTime, DateTime.Now.AddDays(1).ToString()); Type(editor.PackageMax, "10");
         Type(editor.PackageCount, "3"); Type(editor.PackageDesc, "0"); Type(editor.PackageMoneyType, "0"); Type(editor.PackageMoneyNum, "5");
         Type(editor.PackageTotalCountInput, "1"); Type(editor.PackageActRequestMoney, "vip:1");
-        Assert.Contains("operator action 5013 with password \"op-pass\"", ServerLog("send " + Editor + " RedPacketCommit"));
-        Assert.True(UIMessageBox.instance.IsOpenWindow);
+        Assert.Contains("action 5013 -> 0", ServerLog("send " + Editor + " RedPacketCommit"));
+        Assert.Equal("创建红包活动成功！", UIString._s_cMessage);
         Game.Run("send \"UI Root/UIMessageBox\" OnOk", "send " + Editor + " ShowRedPacketEditor");
 
-        // A notice carries the password in its colour field, as the code builds it; the refusal is on the board.
+        // A notice (the password travels in its colour field, as the code builds it) that the marquee then scrolls.
         Game.Run("send " + Editor + " ShowSysMessageEditor");
-        Type(editor.CommonMessage, "hello");
-        Assert.Contains("operator action 5007 with password \"op-pass\"", ServerLog("send " + Editor + " SendSysMsg"));
-        Assert.True(OnTheBoard("无法发送消息，请检察网络是否开启!"));
-
-        Game.Run("key F9");
+        string notice = "hello " + id;
+        Type(editor.CommonMessage, notice);
+        Assert.Contains("action 5007 -> 0", ServerLog("send " + Editor + " SendSysMsg"));
+        Assert.True(OnTheBoard("发送成功!"));
+        Game.Run("send " + Editor + " ShowSysMessageEditor", "key F9");
         Assert.False(editor.EditorRoot.activeSelf);
+        Player p = Global.Instance.newPlayer;
+        Assert.True(ScreenTests.Until(() =>
+        {
+            p.LastUpdateStatePackTime = DateTime.Now.AddMinutes(-1);                 // the client spaces 2001 by the wall clock
+            return Game.Run("show \"UI Root/UI_SystemMessage\"").Contains("\"" + notice + "\"");
+        }, 100, "wait 5"));
         Assert.Equal(0, Engine.ExceptionCount);
     }
 

@@ -48,10 +48,11 @@ public class EventFishTests
         Player p = Global.Instance.newPlayer;
         HaiDaoChuanExploreData once = HaiDaoChuanManager.Manager.OnceExplore.exploreData;
         const string button = "send \"UI Root/UI_HaiDaoChuan\" GetAchieve \"UI Root/UI_HaiDaoChuan/Views/Main/LevelOnePanel/Once\"";
+        int gold = p.gold;                                       // 1000 to start and the day's login reward
         Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_HaiDaoChuan\"", "wait 1", button, "wait 1");
         Assert.StartsWith("是否投资100进行1次探险？", UIString._s_cMessage);
         Game.Run("send \"UI Root/UIMessageBox\" OnOk", "wait 2");
-        Assert.Equal(900, (int)p.gold);
+        Assert.Equal(gold - 100, (int)p.gold);
         Assert.Equal(HaiDaoChuanState.RunToFind, once._state);
         Assert.Contains("\"00:00:58\"", Game.Run("show \"UI Root/UI_HaiDaoChuan/Views/Main/LevelOnePanel\""));
 
@@ -61,7 +62,7 @@ public class EventFishTests
         HaiDaoChuanAchieveGet rolled = once.HaiDaoChuanAchieve.Single();
         Assert.True(rolled.Gold + rolled.DropDiamond + rolled.ExpPlus + rolled.GoldPlus > 0);
         Game.Run(button, "wait 1");
-        Assert.Equal(900 + rolled.Gold, (int)p.gold);
+        Assert.Equal(gold - 100 + rolled.Gold, (int)p.gold);
         Assert.Equal(10 + rolled.DropDiamond, (int)p.diamondNum);
         Assert.Equal(HaiDaoChuanState.Normal, once._state);
         Assert.Contains("\"第1次探宝\"", Game.Run("show \"UI Root/UI_HaiDaoChuan/GetAchieveItemGrid\""));
@@ -98,6 +99,7 @@ public class EventFishTests
         DanMuControl chain = null;
         for (int i = 0; i < 30 && chain == null; i++)
         {
+            Global.Instance.newPlayer.LastUpdateStatePackTime = System.DateTime.Now.AddMinutes(-1);   // after the token (10100, 5011): the wall clock
             Game.Run("wait 1");
             chain = Object.FindObjectOfType<DanMuControl>();
         }

@@ -62,6 +62,7 @@ public class FireTests
         fish.transform.position = muzzle + new Vector3(0f, 0.8f, 0f);
         Assert.DoesNotContain("[goldgroup", Game.Run("show \"UI Root/UI_Main/goldStackManager\""));
         int misses = 0;
+        Random.seed = 3;                                          // the rolls from here on do not hang on what ran before
         for (int shot = 0; !fish.isDead; shot++)
         {
             Assert.True(shot < 30);

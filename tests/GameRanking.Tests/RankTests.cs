@@ -9,7 +9,7 @@ public class RankTests
 {
     const string Ranks = "\"UI Root/UI_RankList\"";
 
-    // Thirty other players' clients sign up (2004) and report their scores (2001) through the network library.
+    // Thirty other players' clients sign up (2004), get a token (5011) and report their scores (2001) through the network library.
     static void Rivals()
     {
         for (int i = 1; i <= 30; i++)
@@ -19,6 +19,9 @@ public class RankTests
             signUp.nickname = "Rival" + i;
             int id = 0;
             Net.Instance.Send(ActionType.RegisterUser, (code, r) => id = r.GetValue<Response2004Pack>().userId, false, Net.eEncodeType.ET_Com1);
+            var token = Net.Instance.GetRequestPack<Request5011Pack>(ActionType.GetTokenCode);   // the server answers 2001 only with a token
+            token.userId = id;
+            Net.Instance.Send(ActionType.GetTokenCode, null, false, Net.eEncodeType.ET_Com1);
             var state = Net.Instance.GetRequestPack<Request2001Pack>(ActionType.UpdateState);
             state.userId = id;
             state.uid = signUp.uid;

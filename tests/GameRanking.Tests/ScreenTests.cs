@@ -101,7 +101,11 @@ public class ScreenTests
     {
         Play();
         var marquee = UI_SystemMessage.Instance;
-        Assert.True(Until(() => marquee.panSystemMsg.activeSelf, 40, "wait 5"));
+        Assert.True(Until(() =>
+        {
+            Global.Instance.newPlayer.LastUpdateStatePackTime = DateTime.Now.AddMinutes(-1);   // after the token (10100, 5011): the wall clock
+            return marquee.panSystemMsg.activeSelf;
+        }, 40, "wait 5"));
         Assert.Contains("\"本地测试服务器：系统公告。\"", Game.Run("show \"UI Root/UI_SystemMessage\""));
         Game.Run("wait 11");
         Assert.False(marquee.panSystemMsg.activeSelf);

@@ -17,6 +17,7 @@ static class Game
     {
         if (!Listening())
         {
+            Environment.SetEnvironmentVariable("OPERATOR_PASSWORD", "op-pass");   // as the server's README starts it for the editor
             var main = Assembly.Load("GameServer").EntryPoint;
             new Thread(() => main.Invoke(null, new object[] { new[] { "9001" } })) { IsBackground = true }.Start();
             for (int i = 0; i < 100 && !Listening(); i++) Thread.Sleep(50);
