@@ -1,5 +1,6 @@
 // The host's commands: wait <seconds> | key <KeyCode> | click <object path> |
-// send <object path> <method> [<argument object path>] | show [<object path>] | quit
+// send <object path> <method> [<argument object path>] | show [<object path>] | type <object path> <text> |
+// mouse <x> <y> | quit
 // (a path with spaces in double quotes)
 using System;
 using System.Text;
@@ -33,6 +34,13 @@ public static class Commands
             case "send":
                 Find(w[1]).SendMessage(w[2], w.Length > 3 ? Find(w[3]) : null, SendMessageOptions.RequireReceiver);
                 Engine.Step();
+                return "";
+            case "type":
+                Find(w[1]).GetComponent<UIInput>().value = w.Length > 2 ? w[2] : "";
+                Engine.Step();
+                return "";
+            case "mouse":
+                Engine.SetMousePosition(new Vector3(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture), 0f));
                 return "";
             case "show":
                 var sb = new StringBuilder();

@@ -40,7 +40,11 @@ public static partial class Scenes
             p._PiaoLiuping = Obj("PiaoLiuping", bottles);
             p._PiaoLiuping.SetActive(false);
             Fish("piaoliuping", p._PiaoLiuping, Vector3.zero);
-            Add<PiaoLiupingControl>(p._PiaoLiuping);
+            Add<PiaoLiupingControl>(p._PiaoLiuping, c =>
+            {
+                c.healthBar = Add<UISlider>(Blank("healthBar", p._PiaoLiuping));     // its label shows the health left
+                EventDelegate.Add(c.healthBar.onChange, c.ShowPiaoLiupingHP);
+            });
         });
         Add<SubmarineManager>(Blank("SubmarineManager"));
         Add<SubmarineControl>(Blank("SubmarineControl"), s => s.mSplineNames.Add("path03"));
@@ -67,6 +71,12 @@ public static partial class Scenes
         {
             m.taskManager = task; m.skillChongFeng = skill.GetComponent<Skill_ChongFengEx>();
             m.lockSprite = Blank("LockSprite", main);    // each cannon's lock is found by its copy's name, "LockSprite(Clone)"
+            m.lockSprite.SetActive(false);               // a template: the copies on cannons not owned are shown
+            m.goldStackManager = Add<GoldStackManager>(Blank("goldStackManager", main), g =>
+            {
+                g.goldStackPrefab = Blank("goldStackPrefab", g.gameObject);
+                g.goldStackPrefab.SetActive(false);      // a template: each stack shows once it holds gold
+            });
         });
         Add<GoldMainUITarget>(Blank("GoldMainUITarget", ui));
         Add<UIManager>(Blank("UIManager", ui));
@@ -157,6 +167,8 @@ public static partial class Scenes
             w.SoundEffect = Control<UISlider>(settingPanel, "SoundEffect", new Vector3(0f, 0.5f, 0f), new Vector2(6f, 0.5f));
             w.btn_ExitGame = Control<UIBtnExt>(settingPanel, "btn_ExitGame", new Vector3(-1.5f, -1.5f, 0f), new Vector2(3.2f, 1f));
             EventDelegate.Add(w.btn_ExitGame.onClick, w.ReturnMainMenu);
+            EventDelegate.Add(w.BackGroundSound.onChange, w.BackGroundMusicChange);
+            EventDelegate.Add(w.SoundEffect.onChange, w.SoundEffectChange);
         });
         settingPanel.SetActive(false);
         Add<UI_ScreenshotShare>(Blank("UI_ScreenshotShare", ui), w => w.type = UIViewType.UI_SCREENSHOTSHARE);
@@ -173,13 +185,20 @@ public static partial class Scenes
             r.mInputPhoneNum = Add<UIInput>(Blank("mInputPhoneNum", r.mInputWindow));
             r.mInputPhoneNumAgain = Add<UIInput>(Blank("mInputPhoneNumAgain", r.mInputWindow));
         });
-        Add<UI_SelectCannon>(Blank("UI_SelectCannon", ui), w => w.type = UIViewType.UI_SELSCTCANNON);
+        Add<UI_SelectCannon>(Blank("UI_SelectCanon", ui), w => w.type = UIViewType.UI_SELSCTCANNON);   // the name UI_Main.OpenWindow knows
         var share = Blank("UI_PicShareReward", ui);
         Add<UI_PicShareReward>(share, w => { w.type = UIViewType.UI_PICSHAREREWARD; w.item = Blank("item", share); w.item.SetActive(false); });
-        Add<UI_Barrage>(Blank("UI_Barrage", ui), w => w.type = UIViewType.UI_BARRAGE);
+        var barrage = Blank("UI_Barrage", ui);
+        Add<UI_Barrage>(barrage, w =>
+        {
+            w.type = UIViewType.UI_BARRAGE;
+            w.barrageContent = Add<UIInput>(Blank("barrageContent", barrage));   // the price follows the text
+            EventDelegate.Add(w.barrageContent.onChange, w.BarragePriceChange);
+        });
         var login = Blank("UI_ContinuousLogin", ui);
         Add<UI_ContinuousLogin>(login, l =>
         {
+            l.type = UIViewType.UI_CONTINUOSLOGIN;
             l.tfParentLoginReward = Blank("days", login).transform;
             for (int day = 1; day <= 7; day++) Blank(day.ToString(), l.tfParentLoginReward.gameObject);
         });
@@ -222,7 +241,14 @@ public static partial class Scenes
         Add<UI_PlayerInfo>(info, p =>
         {
             p.provinceBtn = Blank("ProvinceBtn", info); p.cityBtn = Blank("CityBtn", info);   // OnExpandBtnDown tells them by name
-            p.okBtn = Blank("okBtn", info); p.saveChanges = Blank("saveChanges", info);
+            // The name, OK and save sit on the panel the window's tween shows, and hides after the window closes.
+            var panel = Blank("Panel", info);
+            panel.SetActive(false);
+            p.mTween = Tween(panel);
+            p.mTween.disableCondition = AnimationOrTween.DisableCondition.DisableAfterReverse;
+            p.nickName = Add<UIInput>(Blank("nickName", panel), i => i.characterLimit = 12);   // 12 letters or 6 Chinese characters
+            EventDelegate.Add(p.nickName.onChange, p.OnInputValueChange);
+            p.okBtn = Blank("okBtn", panel); p.saveChanges = Blank("saveChanges", panel);
             EventDelegate.Add(Add<UIButton>(p.okBtn).onClick, p.OnOk);
             EventDelegate.Add(Add<UIButton>(p.saveChanges).onClick, p.OnSaveChangeBtnDown);
         });
@@ -255,8 +281,13 @@ public static partial class Scenes
 
     // The cannons and their bullets: one bullet prefab per bullet type the cannons fire, one cannon per weapon
     // type, on a mount (the transform the input turns) at the bottom of the screen; the charge skill has its own.
-    static readonly (WeaponType weapon, BulletType bullet)[] cannons =
-        { (WeaponType.SE01_BLAST_CANNON, BulletType.BU01_BLAST_CANNON), (WeaponType.SE02_TWO_CANNON, BulletType.BU02_TWO_CANNON) };
+    // Every cannon Weapon.xml holds but the barrage cannon, each firing the bullet of its number (every bullet
+    // BulletAttrib.xml holds has its prefab).
+    static readonly WeaponType[] cannons =
+    {
+        WeaponType.SE01_BLAST_CANNON, WeaponType.SE02_TWO_CANNON, WeaponType.SE03_THREE_CANNON, WeaponType.SE04_POUND_CANNON,
+        WeaponType.SE06_SUBMACHINE_CANNON, WeaponType.SE09_LIGHTNING_CANNON,
+    };
 
     static readonly Dictionary<BulletType, Bullet> bulletPrefabs = new Dictionary<BulletType, Bullet>();
 
@@ -267,8 +298,9 @@ public static partial class Scenes
         {
             b.BulletObject = Obj("Bullets").transform;
             b.m_FishNetParent = Obj("FishNets").transform;
-            foreach (var type in new[] { BulletType.BU01_BLAST_CANNON, BulletType.BU02_TWO_CANNON, BulletType.BU14_DanMuPao, BulletType.BU30_Skill_ChongFengEx })
+            foreach (BulletType type in Enum.GetValues(typeof(BulletType)))
             {
+                if (type == BulletType.None) continue;
                 var prefab = Obj(type.ToString(), bullets);
                 prefab.SetActive(false);
                 Obj("body", prefab);
@@ -287,13 +319,13 @@ public static partial class Scenes
         var mount = Obj("Cannon", ui);
         mount.transform.localPosition = new Vector3(0f, -5f, 0f);
         var list = new List<CannonData>();
-        foreach (var (weapon, bullet) in cannons)
-            list.Add(new CannonData { weaponType = weapon, gameObject = Cannon(mount, weapon.ToString(), weapon, bullet).gameObject, iconname = "cannon" + (int)weapon });
+        foreach (var weapon in cannons)
+            list.Add(new CannonData { weaponType = weapon, gameObject = Cannon(mount, weapon.ToString(), weapon, (BulletType)(int)weapon).gameObject, iconname = "cannon" + (int)weapon });
         // The energy task's barrage cannon stands on the mount too, but is no cannon the player picks.
         var barrage = WeaponType.SE14_DANMUPAO_CANNON;
         list.Add(new CannonData { weaponType = barrage, gameObject = Cannon(mount, barrage.ToString(), barrage, BulletType.BU14_DanMuPao).gameObject, iconname = "cannon14" });
         Add<CannonManager>(Blank("CannonManager", ui), c => { c.WeaponLists = list; c.CombList = mount.transform; });
-        Add<WeaponManager>(Blank("WeaponManager"), w => { foreach (var (weapon, _) in cannons) w.weaponTypes.Add(weapon); });
+        Add<WeaponManager>(Blank("WeaponManager"), w => { w.weaponTypes.AddRange(cannons); });
         Add<InputManager>(Blank("InputManager"), i => i.cannonTransform = mount.transform);
     }
 

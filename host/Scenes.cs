@@ -73,7 +73,7 @@ public static partial class Scenes
 
     // The message box keeps its eight panels (info, recommended buy, rent, online reward, pay, gift, luck, trial)
     // under its first child, shown while a box is up (the box's tween hides them after it closes); the first
-    // panel has the OK (left) and cancel (right) buttons below the middle of the screen.
+    // panel has the box's text (UIString shows it) and the OK (left) and cancel (right) buttons below the middle of the screen.
     static void MessageBox(GameObject ui)
     {
         var box = Blank("UIMessageBox", ui);
@@ -88,6 +88,7 @@ public static partial class Scenes
             b.GoldButtonRight = Control<UIButton>(buttons, "GoldButtonRight", new Vector3(1.5f, 0f, 0f), new Vector2(2.8f, 1f)).gameObject;
             EventDelegate.Add(b.GoldButtonLeft.GetComponent<UIButton>().onClick, b.OnOk);
             EventDelegate.Add(b.GoldButtonRight.GetComponent<UIButton>().onClick, b.OnCancel);
+            Add<UIString>(Add<UILabel>(Blank("text", panels.transform.GetChild(0).gameObject)).gameObject);
         });
         panels.SetActive(false);
     }

@@ -3,16 +3,26 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+// A copy (Instantiate) keeps the target component, the copy's own where it lies in the copied hierarchy, and the
+// method's name, as Unity's serialized delegate does.
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
-	readonly Callback mCallback;
+	Callback mCallback;
+	MonoBehaviour mTarget;
+	string mMethodName;
 
-	public EventDelegate(Callback call) { mCallback = call; }
+	public EventDelegate(Callback call)
+	{
+		mCallback = call;
+		if (call != null) { mTarget = call.Target as MonoBehaviour; mMethodName = call.Method.Name; }
+	}
 
 	public void Execute()
 	{
+		if (mCallback == null && mTarget != null) mCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, mMethodName);
 		if (mCallback != null) mCallback();
 	}
 
@@ -101,8 +111,21 @@ public class UIInput : MonoBehaviour
 {
 	public static UIInput selection;
 
-	public string value = "";
+	public List<EventDelegate> onChange = new List<EventDelegate>();
 	public int characterLimit;
+	string mValue = "";
+
+	/// <summary>Setting a new text (typing) runs onChange.</summary>
+	public string value
+	{
+		get { return mValue; }
+		set
+		{
+			if (mValue == value) return;
+			mValue = value;
+			EventDelegate.Execute(onChange);
+		}
+	}
 
 	public void RemoveFocus()
 	{
@@ -120,11 +143,34 @@ public class UIProgressBar : MonoBehaviour
 {
 	float mValue = 1f;
 	public int numberOfSteps;
+	public List<EventDelegate> onChange = new List<EventDelegate>();
 
-	public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+	/// <summary>Kept within 0..1; a new value runs onChange.</summary>
+	public float value
+	{
+		get { return mValue; }
+		set
+		{
+			float v = Mathf.Clamp01(value);
+			if (mValue == v) return;
+			mValue = v;
+			EventDelegate.Execute(onChange);
+		}
+	}
 }
 
-public class UISlider : UIProgressBar { }
+public class UISlider : UIProgressBar
+{
+	/// <summary>The press message: the value is where the touch lies along the collider's width, 0 at its left edge.</summary>
+	void OnPress(bool isPressed)
+	{
+		BoxCollider box = GetComponent<BoxCollider>();
+		UICamera uc = UICamera.FindCameraForLayer(gameObject.layer);
+		if (!isPressed || box == null || uc == null) return;
+		Vector3 at = transform.InverseTransformPoint(uc.GetComponent<Camera>().ScreenToWorldPoint(UICamera.lastTouchPosition));
+		value = (at.x - box.center.x) / box.size.x + 0.5f;
+	}
+}
 
 public class UIScrollBar : UISlider { }
 
@@ -195,6 +241,17 @@ public class UICamera : MonoBehaviour
 				return true;
 		}
 		return false;
+	}
+
+	/// <summary>The enabled UI camera that draws the layer.</summary>
+	public static UICamera FindCameraForLayer(int layer)
+	{
+		foreach (UICamera uc in list)
+		{
+			Camera cam = uc.GetComponent<Camera>();
+			if (cam != null && (cam.cullingMask & (1 << layer)) != 0) return uc;
+		}
+		return null;
 	}
 
 	/// <summary>Sends the message to the object as a real event would, e.g. "OnClick" reaches the UIButton there.</summary>
