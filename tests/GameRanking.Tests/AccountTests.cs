@@ -29,11 +29,7 @@ public class AccountTests
     }
 
     // Typing into the name field: the input keeps the text and tells the window.
-    static void Type(string name)
-    {
-        UI_PlayerInfo.Get.nickName.value = name;
-        Game.Run($"send {Info} OnInputValueChange");
-    }
+    static void Type(string name) => Game.Run($"type \"UI Root/UI_PlayerInfo/Panel/nickName\" {name}");
 
     internal static bool WaitFor(Func<bool> done, float seconds)
     {
@@ -47,29 +43,32 @@ public class AccountTests
         ToGame();
         var player = Global.Instance.newPlayer;
         FillIn("ab", 1, 0);                                                           // 广东, 广州
-        Game.Run("click \"UI Root/UI_PlayerInfo/okBtn\"");
+        Game.Run("click \"UI Root/UI_PlayerInfo/Panel/okBtn\"");
         Assert.Null(player.name);                                                     // too short: nothing sent
         Assert.Equal(0, (int)player.accountId);
         Assert.True(WaitFor(() => Game.Run("show \"UI Root/UI_MessageBoard\"").Contains("昵称名不能少于2个汉字或者4个字母/数字！"), 15));
 
         Type("FishKing");
-        Game.Run("click \"UI Root/UI_PlayerInfo/okBtn\"", "wait 1");                 // 2007 names the region server, 2004 the ids
+        Game.Run("click \"UI Root/UI_PlayerInfo/Panel/okBtn\"", "wait 1");                 // 2007 names the region server, 2004 the ids
         Assert.Equal("FishKing", player.name);
         Assert.NotEqual(0, (int)player.accountId);
         Assert.Equal(SystemInfo.deviceUniqueIdentifier, player.uid);
         Assert.Equal("Local", player.curRegionName);
         Assert.Equal("广东/广州", player.userName + "/" + player.guild);
+        int signedUp = player.diamondNum;
+        Game.Run("wait 1", "click \"UI Root/UI_PlayerInfo/Panel/okBtn\"", "wait 1");  // the window has closed: no second OK (2005)
+        Assert.Equal(signedUp, (int)player.diamondNum);
 
         // The rank list's "change name" opens the window again; saving a new name costs diamonds (2005).
         Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_RankList\"", "wait 1", "send \"UI Root/UI_RankList\" OnChangeName");
         Assert.Contains("gameId \"ID: " + (int)player.accountId + "\"", Game.Run($"show {Info}"));
         int diamonds = player.diamondNum;
         Type("FishQueen");
-        Game.Run("click \"UI Root/UI_PlayerInfo/saveChanges\"", "wait 1");
+        Game.Run("click \"UI Root/UI_PlayerInfo/Panel/saveChanges\"", "wait 1");
         Assert.Equal("FishQueen", player.name);                                       // the server's answer
         Assert.Equal("广东/广州", player.curRegionName + "/" + player.curRegionHardwareId);
         Assert.Equal(diamonds - DataManager.Instance.GetGlobalVarInt("DiamondsNumForModifyUserInfo"), (int)player.diamondNum);
-        Assert.Equal("修改成功.", UIString._s_cMessage);
+        Assert.Contains("text \"修改成功.\"", Game.Run("show \"UI Root/UIMessageBox\""));
         Game.Run("send \"UI Root/UIMessageBox\" OnOk", "wait 1");
         Assert.False(UI_PlayerInfo.Get.bEnter);
         Assert.Equal(0, Engine.ExceptionCount);
@@ -81,7 +80,7 @@ public class AccountTests
         var log = ToGame();
         var player = Global.Instance.newPlayer;
         FillIn("Syncer", 0, 0);
-        Game.Run("click \"UI Root/UI_PlayerInfo/okBtn\"", "wait 1");                 // NetLogic.SendRegisterRequest: 2007, 2004
+        Game.Run("click \"UI Root/UI_PlayerInfo/Panel/okBtn\"", "wait 1");                 // NetLogic.SendRegisterRequest: 2007, 2004
         Assert.Contains("get region succeed, server url:127.0.0.1:9001", log.ToString());
         Assert.NotEqual(0, (int)player.accountId);
 

@@ -29,15 +29,15 @@ public class BarrageTests
         ScreenTests.Play();
         Player p = Global.Instance.newPlayer;
         UIInput input = UI_Barrage.Instance.barrageContent;
+        string type = "type \"UI Root/UI_Barrage/barrageContent\" ";
         Assert.Contains("action 3002 -> 0", ServerLog("send \"UI Root/UI_Main\" OpenWindow " + Window, "wait 1"));
         Assert.Contains("barrageCountPerDay \"[00ABFF]今日剩余次数:[F2EF4B]3/3[-]\"", Game.Run("show " + Window));
         Assert.Equal("欢迎光临", input.value);                                   // a sentence the game suggests
 
         // The first plain barrage is free; a golden one costs 5 diamonds (up to 10 characters) and a send of the day.
-        Assert.Contains("action 3004 -> 0", ServerLog("send " + Window + " BarragePriceChange", "send " + Window + " CreateOrdinaryBarrageButton", "wait 1"));
+        Assert.Contains("action 3004 -> 0", ServerLog("send " + Window + " CreateOrdinaryBarrageButton", "wait 1"));
         Assert.Equal(10, (int)p.diamondNum);
-        input.value = "大家好，一起来捕鱼";
-        Assert.Contains("action 3004 -> 0", ServerLog("send " + Window + " BarragePriceChange", "send " + Window + " CreateGoldBarrageButton", "wait 1"));
+        Assert.Contains("action 3004 -> 0", ServerLog(type + "大家好，一起来捕鱼", "send " + Window + " CreateGoldBarrageButton", "wait 1"));
         Assert.Equal(5, (int)p.diamondNum);
         string shown = Game.Run("show " + Window);
         Assert.Contains("1 [fish_dm_hj_1]\n      Child0 \"0\"\n      Child1 \"Local\"\n      Child3 \"大家好，一起来捕鱼\"", shown);
@@ -45,8 +45,7 @@ public class BarrageTests
         Assert.Contains("goldDiamond\n    parent\n      dest(Clone) [white_5]", shown);
         Assert.Contains("今日剩余次数:[F2EF4B]2/3[-]", shown);
 
-        input.value = "有人说badword";
-        Assert.DoesNotContain("3004", ServerLog("send " + Window + " BarragePriceChange", "send " + Window + " CreateGoldBarrageButton"));
+        Assert.DoesNotContain("3004", ServerLog(type + "有人说badword", "send " + Window + " CreateGoldBarrageButton"));
         Assert.Contains("\"含有敏感字符！\"", ServiceTests.Toasts());
         Assert.Equal(5, (int)p.diamondNum);
 

@@ -79,7 +79,10 @@ public class EventFishTests
             bottle = Object.FindObjectOfType<PiaoLiupingControl>();
         }
         Assert.NotNull(bottle);
-        int gain = ShootDown(bottle.transform.GetChild(0).GetComponent<FishAttrib>(), 30);
+        var health = new System.Collections.Generic.List<string>();                 // its health label, frame by frame
+        int gain = ShootDown(bottle.transform.GetChild(0).GetComponent<FishAttrib>(), 30, () => health.Add(bottle._hpLabel.text));
+        var percents = health.Where(t => t != "").Select(t => int.Parse(t.TrimEnd('%'))).Distinct().ToList();
+        Assert.True(percents.Count > 1 && percents.SequenceEqual(percents.OrderByDescending(x => x)), string.Join(" ", percents));
         Assert.True(gain >= 20 - 1, "gained " + gain);   // its score at ratio 1, less the shot fired in that frame
         Game.Run("wait 1");
         Assert.True(bottle == null);

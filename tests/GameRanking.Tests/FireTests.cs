@@ -44,7 +44,9 @@ public class FireTests
         Assert.False(MainLogic.instance.isDNFMode);
         Assert.Equal((gold - 1).ToString(), Digits("UI Root/UI_Main/goldCount"));
 
-        Assert.Equal(-1, Shot());                                // the mouse fires too
+        Game.Run("mouse 1100 500");                              // the pointer up and to the right of the cannon
+        Assert.Equal(-1, Shot());                                // the mouse fires too, towards it
+        Assert.True(Commands.Find("UI Root/Cannon").transform.up.x > 0.5f);
         gold = player.gold;
         Game.Run("key Mouse0");                                  // and not again inside the cool-down
         Assert.Equal(gold, (int)player.gold);
@@ -105,19 +107,19 @@ public class FireTests
         Assert.Equal(1, (int)player.weaponRatioAttrib.currentRatio);
 
         // The player owns only the first cannon (tile 41). Picking the second (42) offers it for sale and keeps the first.
-        Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_SelectCannon\"", "send \"UI Root/UI_SelectCannon\" SelectCannon \"UI Root/UI_SelectCannon/grid/42\"");
+        Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_SelectCanon\"", "send \"UI Root/UI_SelectCanon\" SelectCannon \"UI Root/UI_SelectCanon/grid/42\"");
         Assert.True(UIMessageBox.instance.IsOpenWindow);
         Assert.Equal(WeaponType.SE01_BLAST_CANNON, WeaponManager.Instance.curWeaponType);
-        Game.Run("send \"UI Root/UIMessageBox\" OnCancel", "send \"UI Root/UI_SelectCannon\" CloseWindow");
-        // The up key switches to it all the same, but its shot is refused with the offer and costs nothing.
-        Game.Run("wait 0.5", "key UpArrow");                    // (the cursor the windows showed goes first)
+        Game.Run("send \"UI Root/UIMessageBox\" OnCancel", "send \"UI Root/UI_SelectCanon\" CloseWindow");
+        // The down key switches to it all the same, but its shot is refused with the offer and costs nothing.
+        Game.Run("wait 0.5", "key DownArrow");                  // (the cursor the windows showed goes first)
         Assert.Equal(WeaponType.SE02_TWO_CANNON, WeaponManager.Instance.curWeaponType);
         Assert.Equal(0, Shot());
         Assert.True(UIMessageBox.instance.IsOpenWindow);
         Assert.False(player.weaponListAttirb.ContainsKey(WeaponType.SE02_TWO_CANNON));
         // Back to the owned cannon through the window: the next shot is its own again.
-        Game.Run("send \"UI Root/UIMessageBox\" OnCancel", "send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_SelectCannon\"",
-            "send \"UI Root/UI_SelectCannon\" SelectCannon \"UI Root/UI_SelectCannon/grid/41\"");
+        Game.Run("send \"UI Root/UIMessageBox\" OnCancel", "send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_SelectCanon\"",
+            "send \"UI Root/UI_SelectCanon\" SelectCannon \"UI Root/UI_SelectCanon/grid/41\"");
         Assert.Equal(WeaponType.SE01_BLAST_CANNON, WeaponManager.Instance.curWeaponType);
         Assert.Equal(-1, Shot());
         Assert.Equal(0, Engine.ExceptionCount);

@@ -52,25 +52,27 @@ public class ProgressTests
     {
         ScreenTests.Play();
         Player p = Global.Instance.newPlayer;
-        p.level = 2; p.exp = 199;                                // one hit short of level 3: "ExperienceNewWeapon"
+        p.exp = 99;                                              // level 2 gives the second cannon for good
+        ShootUntil(() => (int)p.level == 2, 60);
+        p.exp = 199;                                             // one hit short of level 3: "ExperienceNewWeapon"
         ShootUntil(() => (int)p.level == 3, 60);
         Game.Run("wait 13");                                     // the ten-second countdown, then the cannon flies in
-        Assert.Equal(WeaponType.SE02_TWO_CANNON, WeaponManager.Instance.curWeaponType);   // the one cannon not owned
+        WeaponType lent = WeaponManager.Instance.curWeaponType;  // one of the cannons not owned
+        Assert.True(lent > WeaponType.SE02_TWO_CANNON && lent < WeaponType.SE14_DANMUPAO_CANNON, lent.ToString());
         Assert.Equal(5, (int)p.weaponRatioAttrib.currentRatio);
         Assert.Equal(TypeSkill.TS_BaoZouTiYan, MainLogic.instance.curSkillState);
 
         for (int i = 0; i < 25 && !UIMessageBox.instance.IsOpenWindow; i++) Game.Run("wait 10");   // TimeLimit 0.05 h
         Assert.Equal(1, (int)p.weaponRatioAttrib.currentRatio);
         Assert.True(UIMessageBox.instance.IsOpenWindow);
-        Assert.EndsWith(":TWO_CANNON:ExperieceWeapon", UIString._s_cMessage);   // the offer to keep it
+        Assert.EndsWith(":" + lent.ToString().Substring(5) + ":ExperieceWeapon", UIString._s_cMessage);   // the offer to keep it
         string offer = Game.Run("show " + Box);
-        Assert.Contains("\"双管炮\"", offer);
         Assert.Contains("NowPrice \"￥10元\"", offer);
 
         int gold = p.gold;
         Game.Run("send " + Box + " PreferentialButton " + Box, "wait 1");
         Assert.StartsWith("支付失败", UIString._s_cMessage);
-        Assert.Equal(1, (int)p.weaponListAttirb[WeaponType.SE02_TWO_CANNON].UnlockMode);   // still only lent
+        Assert.Equal(1, (int)p.weaponListAttirb[lent].UnlockMode);                // still only lent
         Assert.Equal(gold, (int)p.gold);                            // the trial's winnings are not paid out
         Assert.Equal(0, Engine.ExceptionCount);
     }

@@ -35,7 +35,7 @@ public class RankTests
     {
         AccountTests.ToGame();
         AccountTests.FillIn("Ranker", 1, 0);
-        Game.Run("click \"UI Root/UI_PlayerInfo/okBtn\"", "wait 1");
+        Game.Run("click \"UI Root/UI_PlayerInfo/Panel/okBtn\"", "wait 1");
         Rivals();
         var rank = Global.Instance.newPlayer.rankAttirb;
 

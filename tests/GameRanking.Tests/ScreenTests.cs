@@ -33,14 +33,15 @@ public class ScreenTests
         Game.Run("key Escape");
         Assert.Equal(UIViewType.UI_SETTING, UIManager.instance._mainView);
         var setting = UI_Setting.instance;
-        setting.BackGroundSound.value = 0.3f;
+        setting.BackGroundSound.value = 0.3f;                                  // the sliders dragged: their onChange runs
         setting.SoundEffect.value = 0.6f;
-        Game.Run("send \"UI Root/UI_Setting\" BackGroundMusicChange", "send \"UI Root/UI_Setting\" SoundEffectChange");
         Assert.Equal(0.3f, (float)Global.Instance.newPlayer.bgMusicSound);
         Assert.Equal(0.6f, (float)Global.Instance.newPlayer.effectSound);
+        Game.Run("key UpArrow", "wait 1", "key Return");                       // the cursor onto the effect slider's middle
+        Assert.Equal(0.5f, (float)Global.Instance.newPlayer.effectSound);
 
         Game.Run("click \"UI Root/UI_Setting/Panel/btn_ExitGame\"");
-        Assert.True(UIMessageBox.instance.IsOpenWindow);
+        Assert.Contains("text \"是否返回主界面？\"", Game.Run("show \"UI Root/UIMessageBox\""));   // the box's text shows
         Game.Run("click \"UI Root/UIMessageBox/Panels/0/GoldButtonLeft\"", "wait 3");
         Assert.Equal("Startup", Application.loadedLevelName);
         Assert.Equal(BGMusicType.MainMenu, SoundManager.inst.mCurMusicType);

@@ -42,16 +42,14 @@ public class ServiceTests
         var p = Global.Instance.newPlayer;
         int gold = p.gold, diamonds = p.diamondNum;
         Game.Run("send \"UI Root/UI_Main\" OpenWindow " + Mall, "wait 1", "send " + Mall + " ServiceButton");
-        UI_Mall.Instance.uiInput.value = "LOCALGIFT";
-        Game.Run("send " + Mall + " GetReward");
+        Game.Run("type \"UI Root/UI_Mall/uiInput\" LOCALGIFT", "send " + Mall + " GetReward");
         Assert.Equal(gold + 1000, (int)p.gold);
         Assert.Equal(diamonds + 10, (int)p.diamondNum);
         Assert.Contains("\"兑换获得\"", Toasts());
         Assert.False(UI_Mall.Instance.ConversionCodePanel.activeSelf);
 
         Game.Run("send " + Mall + " ServiceButton");
-        UI_Mall.Instance.uiInput.value = "LOCALGIFT";
-        Game.Run("send " + Mall + " GetReward");                                // used already
+        Game.Run("type \"UI Root/UI_Mall/uiInput\" LOCALGIFT", "send " + Mall + " GetReward");   // used already
         Assert.Equal("请求失败，请稍候再试！", UIString._s_cMessage);
         Assert.Equal(gold + 1000, (int)p.gold);
         Assert.Equal(diamonds + 10, (int)p.diamondNum);
