@@ -10,6 +10,7 @@ public static class Program
         for (int i = 0; i + 1 < args.Length; i++)
             if (args[i] == "--data") Engine.SetDataPath(args[i + 1]);
         Scenes.Register();
+        Application.isEditor = Array.IndexOf(args, "--editor") >= 0;   // plays Unity's editor: its debug keys run
         Engine.LoadFirstScene();
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)

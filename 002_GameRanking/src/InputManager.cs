@@ -287,6 +287,6 @@ public class InputManager : UnityEngine.MonoBehaviour {
     }
     private void Update() {
         this.HandleInput();
-        this.DebugEditor();
+        if (UnityEngine.Application.isEditor) this.DebugEditor();
     }
 }

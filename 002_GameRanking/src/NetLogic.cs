@@ -2188,6 +2188,7 @@ public class NetLogic : MonoBehaviour
                     
                     player.bottleAttrib.ActivityId = (ObscuredInt)retPack.activityId;
                     player.bottleAttrib.ActivityName = retPack.name;
+                    player.bottleAttrib.mActivityStatus = 1;
                     player.bottleAttrib.BeginTime = new System.DateTime(retPack.beginTime);
                     player.bottleAttrib.EndTime = new System.DateTime(retPack.endTime);
                     player.bottleAttrib.Banner = retPack.imageName0;
@@ -2254,6 +2255,7 @@ public class NetLogic : MonoBehaviour
                 if (nResult == 213)
                 {
                     player.bottleAttrib.ActivityName = "无活动";
+                    player.bottleAttrib.mActivityStatus = 0;
                     player.bottleAttrib.Banner = string.Empty;
                     player.bottleAttrib.PanelImageName = string.Empty;
                     player.bottleAttrib.PicName = string.Empty;

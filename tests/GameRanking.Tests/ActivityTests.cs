@@ -26,6 +26,7 @@ public class ActivityTests
         Assert.Contains("mLabel_active2 \"[FF0000]无[-]\"", Game.Run("show " + Window));
         Game.Run("send " + Window + " CloseWindow", "wait 1");
 
+        Application.isEditor = true;
         Assert.Contains("action 4005 -> 213", BarrageTests.ServerLog("key F9", "send \"UI Root/UI_ActivityEditor\" AddPieces", "key F9"));
         Assert.Equal(0, p.bottleAttrib.GetStarCount());
 

@@ -31,6 +31,7 @@ public class EditorTests
     public void EachOperatorActionGoesOutWithThePasswordAndTheRefusalIsShown()
     {
         ScreenTests.Play();
+        Application.isEditor = true;
         var editor = UI_ActivityEditor.Instance;
         Game.Run("key F9");
         Assert.True(editor.EditorRoot.activeSelf);
@@ -76,6 +77,7 @@ public class EditorTests
     public void WithoutAPasswordNothingIsSent()
     {
         ScreenTests.Play();
+        Application.isEditor = true;
         Game.Run("key F9");
         string log = ServerLog("send " + Editor + " GetCurActiveInfo", "send " + Editor + " SendSysMsg");
         Assert.DoesNotContain("operator action", log);

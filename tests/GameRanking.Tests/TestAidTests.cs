@@ -11,6 +11,10 @@ public class TestAidTests
     {
         ScreenTests.Play();
         Player p = Global.Instance.newPlayer;
+        Game.Run("key F5", "key F9", "wait 1");                  // a player build: the editor's keys do nothing
+        Assert.False(TestRoot.Instance.isTestStart);
+        Assert.False(UI_ActivityEditor.Instance.EditorRoot.activeSelf);
+        Application.isEditor = true;
         Game.Run("key F5", "wait 5");
         Assert.All(WeaponManager.Instance.weaponTypes, w => Assert.True(p.weaponListAttirb.ContainsKey(w)));
         Assert.True(SubmarineManager.Instance.GetCurSubmarineAttrib().unlockedForever);
@@ -38,6 +42,7 @@ public class TestAidTests
     public void F4DrawsTheBulletsCatchRadiusUntilF4Again()
     {
         ScreenTests.Play();
+        Application.isEditor = true;
         Game.Run("key F4", "key Return", "wait 0.1");
         Assert.True(UIManager.instance.IsDebugMode);
         Bullet bullet = GameObject.Find("Bullets").transform.GetChild(0).GetComponent<Bullet>();

@@ -47,7 +47,7 @@ namespace UnityEngine
 
         public static string loadedLevelName { get; internal set; } = "";
         public static int loadedLevel { get; internal set; } = -1;
-        public static bool isEditor => false;
+        public static bool isEditor { get; internal set; }   // true only when the host plays the editor (--editor)
         public static bool isPlaying => true;
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
@@ -74,7 +74,7 @@ namespace UnityEngine
         public static void Quit() { Debug.Log("Application.Quit"); Engine.QuitRequested = true; }
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL " + url);
 
-        internal static void Reset() { loadedLevelName = ""; loadedLevel = -1; targetFrameRate = -1; runInBackground = false; dataDir = null; }
+        internal static void Reset() { loadedLevelName = ""; loadedLevel = -1; targetFrameRate = -1; runInBackground = false; dataDir = null; isEditor = false; }
     }
 
     public class AsyncOperation : YieldInstruction
