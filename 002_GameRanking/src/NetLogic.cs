@@ -697,8 +697,8 @@ public class NetLogic : MonoBehaviour
 						GameRanking.Pack.Response2005Pack retPack = actionResult.GetValue<GameRanking.Pack.Response2005Pack>();
 
 						Global.Instance.newPlayer.name = retPack.nickname;
-						Global.Instance.newPlayer.curRegionName = retPack.headChar;
-						Global.Instance.newPlayer.curRegionHardwareId = retPack.gender;
+						Global.Instance.newPlayer.userName = retPack.headChar;
+						Global.Instance.newPlayer.guild = retPack.gender;
 
 						Debug.Log("玩家信息" + retPack.nickname + retPack.headChar + retPack.gender);
 

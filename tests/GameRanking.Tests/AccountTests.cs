@@ -64,14 +64,16 @@ public class AccountTests
         Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_RankList\"", "wait 1", "send \"UI Root/UI_RankList\" OnChangeName");
         Assert.Contains("gameId \"ID: " + (int)player.accountId + "\"", Game.Run($"show {Info}"));
         int diamonds = player.diamondNum;
-        Type("FishQueen");
+        FillIn("FishQueen", 0, 0);
         Game.Run("click \"UI Root/UI_PlayerInfo/saveChanges\"", "wait 1");
         Assert.Equal("FishQueen", player.name);                                       // the server's answer
-        Assert.Equal("广东/广州", player.curRegionName + "/" + player.curRegionHardwareId);
+        Assert.Equal("Local", player.curRegionName);                                  // the region server stays
         Assert.Equal(diamonds - DataManager.Instance.GetGlobalVarInt("DiamondsNumForModifyUserInfo"), (int)player.diamondNum);
         Assert.Equal("修改成功.", UIString._s_cMessage);
         Game.Run("send \"UI Root/UIMessageBox\" OnOk", "wait 1");
         Assert.False(UI_PlayerInfo.Get.bEnter);
+        Game.Run("send \"UI Root/UI_RankList\" OnChangeName");                     // reopened: the new province and city
+        Assert.Contains("provinceLabel \"北京\"", Game.Run($"show {Info}"));
         Assert.Equal(0, Engine.ExceptionCount);
     }
 
@@ -105,6 +107,9 @@ public class AccountTests
         Assert.DoesNotContain("SendGetTokenCodeRequest, errorCode", log.ToString());
         Assert.DoesNotContain("actionId:5011", log.ToString());
         Assert.False(string.IsNullOrEmpty(Global.Instance.appTcode));                 // the new token is kept
+        int polls = log.ToString().Split("SendUpdateStateRequest...").Length;
+        Game.Run("wait 10");                                                          // with the token, no wall-clock spacing
+        Assert.True(log.ToString().Split("SendUpdateStateRequest...").Length > polls);
         Assert.Equal(0, Engine.ExceptionCount);
     }
 }
