@@ -46,7 +46,7 @@ public static partial class Scenes
         Add<SubmarineControl>(Blank("SubmarineControl"), s => s.mSplineNames.Add("path03"));
         Add<SubLieShaHao>(Blank("SubLieShaHao"));
         Weapons(ui);
-        Add<GoldManager>(Blank("GoldManager"));
+        Add<GoldManager>(Blank("GoldManager"), g => g.bangZanCoolData = new BangZanCoolData { _KeyArr = new[] { new FontData() } });   // the praise: one level (Fish.xml rewardgold="1")
         Add<PropManager>(Blank("PropManager"));
         Add<TestRoot>(managers);
         Add<TestEnterKeyCode>(managers);                  // the key overlay: the last key pressed and the FPS

@@ -485,6 +485,8 @@ public class Bullet : MonoBehaviour
     /// <param name="transfoim">位置 </param>
     public void OnFishHited(FishAttrib fa, Vector3 transfoim)
     {
+        if (UI_Main.Instance.skillChongFeng.IsRunSkillChongFengEx())
+            MainLogic.instance.m_HitCount++;
         string fname = fa.FishNodeName;
         FishProp fishProb = DataManager.Instance.GetFishPropData(fname);
         // Without m_ReferenceFishIntegral, fish with non-zero FishLevel cannot be killed, as the

@@ -912,6 +912,8 @@ public class DataManager : MonoBehaviour
             fishProp.getRatioC = float.Parse(element.GetAttribute("sendtime"));
             fishProp.getRatioB = float.Parse(element.GetAttribute("eattime"));
             fishProp.ratioWithDiamond = float.Parse(element.GetAttribute("leavediamond"));
+            fishProp.ZanBangPercent = float.Parse(element.GetAttribute("zanbang"));
+            fishProp.rewardGold = int.Parse(element.GetAttribute("rewardgold"));
             fishProp.score = int.Parse(element.GetAttribute("goal"));
             fishProp._unlockLevel = int.Parse(element.GetAttribute("unlocklevel"));
             fishProp._size = int.Parse(element.GetAttribute("size"));

@@ -41,9 +41,6 @@ public class FishProp
 	public int FishLevel;
 	public float ZanBangPercent;
 	public CatchNetCheckType catchNetCheckType;
-	public float ratioWithMoney;
-	public float ratioWithWander;
-	public float ratioWithGenerous;
 	public int FishHP;
 	public int isBoss;
 }

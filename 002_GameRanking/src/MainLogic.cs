@@ -138,7 +138,7 @@ public class MainLogic : MonoBehaviour
     private bool needWait = false;
     public bool showCursor = false;
     public bool isDNFMode = false;
-    // UI gates read by UI_Main (gift box, level-up cannon) and UI_Ratio; nothing in this build sets them
+    // UI gates read by UI_Main (gift box, level-up cannon) and UI_Ratio.
     public bool IsInDoubleMissle;
     public bool IsInAutoGun;
     public int CurSenseIndex;
@@ -2364,8 +2364,7 @@ public class MainLogic : MonoBehaviour
         float randValue = UnityEngine.Random.Range(0, 100) / 100.0f;
         if (randValue < _dropProbability)
         {
-            // One diamond icon flies and carries all _diamondCount diamonds (the call named an
-            // undeclared RewardGoldType.RG_DIAMOND where ShowDimaond takes the icon count).
+            // One diamond icon flies and carries all _diamondCount diamonds.
             GoldManager.Instance.ShowDimaond(_fishScreenPos, 1, _diamondCount, OnDiamondTargetReachedDelegate, 1);//显示钻石数量
         }
     }

@@ -84,7 +84,7 @@ public class NetLogic : MonoBehaviour
     [System.NonSerialized]
     public int iOSMonthGetGold;
 
-    // Read by UI_Mall (pay-failure text) and UI_VIP (recharge that unlocks the rank list); nothing in this build sets them.
+    // Read by UI_Mall (pay-failure text) and UI_VIP (recharge that unlocks the rank list).
     [System.NonSerialized]
     public bool isNetLinkError;
 
@@ -159,6 +159,7 @@ public class NetLogic : MonoBehaviour
     public void Init()
     {
         InitServerUrl();
+        iOSMonthGetGold = DataManager.Instance.GetGlobalVarInt("MonthCardGetGold");
 
         if (!m_bInited)
         {

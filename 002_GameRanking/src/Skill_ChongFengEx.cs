@@ -17,7 +17,7 @@ public class Skill_ChongFengEx : Skill {
 	
 	Quaternion m_WeaponRotation = new Quaternion();
 	public string[] m_FireAniSprites = new string[3];
-	// MainLogic sets it to -1 when a weapon trial ends; nothing else reads it in this build.
+	// MainLogic sets it to -1 when a weapon trial ends.
 	public int selectedIndex;
 	public UISprite m_Texture;
 	

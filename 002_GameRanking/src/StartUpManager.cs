@@ -31,6 +31,7 @@ public class StartUpManager : MonoBehaviour
 		//UI初始化
 		UI_Logo.Instance.Init ();
 		UI_SelectScene.Instance.Init();
+		UI_SelectScene.Instance.RefreshWindow();
 		StartCoroutine (IEVersionInit());
 		StartCoroutine (DelayCallPlatform ());
 		UI_Announcement.Instance.Init ();

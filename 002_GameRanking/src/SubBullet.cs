@@ -304,15 +304,15 @@ public class SubBullet : MonoBehaviour
             float baseRatio = 0f;
             GetRatioType ratioType = Global.Instance.newPlayer.ratioAttrib.curRatioType;
 
-            // Each hit picks the money-based or the wander-based catch ratio with equal chance.
+            // Each hit picks the send-phase or the eat-phase catch ratio with equal chance.
             int ratioIndex = UnityEngine.Random.Range(0, 2);
             if (ratioIndex == 0)
             {
-                baseRatio = fishPropData.ratioWithMoney;
+                baseRatio = fishPropData.getRatioC;
             }
             else
             {
-                baseRatio = fishPropData.ratioWithWander;
+                baseRatio = fishPropData.getRatioB;
             }
             baseRatio = baseRatio * attackPower;
             testData.fishProb = baseRatio;

@@ -264,13 +264,13 @@ public class SubBullet_HuoQiupao : SubBullet
             switch (ratioType)
             {
                 case GetRatioType.NENER:
-                    baseRatio = fishPropData.ratioWithGenerous;
+                    baseRatio = fishPropData.getRatioA;
                     break;
                 case GetRatioType.EAT:
-                    baseRatio = fishPropData.ratioWithWander;
+                    baseRatio = fishPropData.getRatioB;
                     break;
                 case GetRatioType.SEND:
-                    baseRatio = fishPropData.ratioWithMoney;
+                    baseRatio = fishPropData.getRatioC;
                     break;
                 default:
                     break;

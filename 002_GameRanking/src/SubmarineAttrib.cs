@@ -151,5 +151,5 @@ public class SubmarineAttrib : ISerializable
     public ObscuredBool Open, Unlock;
     public bool isSelected, m_ShopUnlock;
     public ObscuredFloat Refresh_Use_Time, SubmarineValue;
-    public ObscuredInt Last_Count, CurSubmarineUpLevel, UpLevel, OnlineSeconds, SpRateBonusLevel, SubRateBonusLevel, mDistance, mUpgradeTimes, _boatLevel;
+    public ObscuredInt Last_Count, CurSubmarineUpLevel, UpLevel, OnlineSeconds, SpRateBonusLevel, SubRateBonusLevel, mUpgradeTimes, _boatLevel;
 }

@@ -181,7 +181,7 @@ public partial class UI_Boat : UIWindow{
 
 		// These figures come from the submarine currently in use, not from the one selected on
 		// this screen.
-		int _tmpTemp = (int)SubmarineManager.Instance.GetCurSubmarineAttrib().mDistance;
+		int _tmpTemp = (int)SubmarineManager.Instance.GetCurSubmarineAttrib().Last_Count;
 		m_lbSubmarineInfo.text = "潜艇今日总得分:[FF0000]" + _tmpTemp + "[-]";
 		m_ChargeCue.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text  = SubmarineManager.Instance.GetCurSubmarineAttrib().upgradingLockedHour.ToString();
 		m_ChargeCue.transform.GetChild(1).GetChild(0).GetComponent<UILabel>().text  = SubmarineManager.Instance.GetCurSubmarineAttrib().sbAutoGetTotalGoldSec.ToString();
