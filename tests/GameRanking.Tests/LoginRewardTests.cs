@@ -23,6 +23,7 @@ public class LoginRewardTests
         Assert.Contains("7\n      Child0 \"700\"", shown);
         Assert.Contains("Child1 \"还有03:59:5", shown);
         Assert.DoesNotContain("ChildGetRewardButton", shown);
+        Assert.Contains("天每天可领取[ff0000]3000[-]金币", shown);                     // the month card's daily gold
 
         Player p = Global.Instance.newPlayer;
         Game.Run("send \"UI Root/UIMessageBox\" OnOk", "key Escape", "wait 1");

@@ -42,7 +42,9 @@ public class SkillTests
         Assert.Equal(10, (int)p.weaponRatioAttrib.currentRatio);
         Assert.Contains("BU30_Skill_ChongFengEx(Clone)", Game.Run("show Bullets"));
         Assert.True(p.gold >= gold);
-        Game.Run("wait 30");
+        for (int i = 0; i < 60; i++) Game.Run("key Space", "wait 0.1");
+        Assert.True(MainLogic.instance.m_HitCount > 0);                       // the hits its progress counts
+        Game.Run("wait 24");
         Assert.False(UI_Main.Instance.skillChongFeng.IsRunSkillChongFengEx());
         Assert.True(p.gold >= gold + 4500);                                   // half of (1000 - 100) hits x ratio 10, at least
         Assert.Equal(1, (int)p.weaponRatioAttrib.currentRatio);

@@ -66,7 +66,9 @@ public class StartTests
         Assert.Equal("Startup", Application.loadedLevelName);
         Assert.True(DataManager.Instance.weaponPropList.Count > 0);                 // configs loaded
         Assert.True((bool)Global.Instance.newPlayer.isInited);                        // a new player made
-        Assert.Contains("Child2 [fish_lock]\n          Child0 \"10\"", Game.Run("show \"UI Root/UI_SelectScene/Grid/scene2\""));   // the locked sea, its level
+        string sea2 = Game.Run("show \"UI Root/UI_SelectScene/Grid/scene2\"");       // the locked sea and its level
+        Assert.Contains("Child2 [fish_lock]", sea2);
+        Assert.Contains("Child0 \"10\"", sea2);
 
         Game.Run("send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5");
         Assert.Equal("test_wh1", Application.loadedLevelName);

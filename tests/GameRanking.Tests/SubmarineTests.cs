@@ -39,6 +39,10 @@ public class SubmarineTests
         Game.Run("key Escape", "key Escape", "wait 10");
         Assert.Contains("mBulletObj(Clone)", Game.Run("show Bullets"));
         Assert.True(sub.useDayPassCount >= 10);
+        Assert.True(AccountTests.WaitFor(() => sub.Last_Count != 0, 120));            // the day's catches less its shots
+        string info = Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_Boat\"", "show \"UI Root/UI_Boat/m_lbSubmarineInfo\"");
+        Assert.Contains("\"潜艇今日总得分:[FF0000]", info);
+        Assert.DoesNotContain("[FF0000]0[-]", info);                                   // the window shows that day score
         Assert.Equal(0, (int)p.diamondNum);
         Assert.Equal(0, Engine.ExceptionCount);
     }
