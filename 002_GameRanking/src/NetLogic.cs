@@ -84,7 +84,7 @@ public class NetLogic : MonoBehaviour
     [System.NonSerialized]
     public int iOSMonthGetGold;
 
-    // Read by UI_Mall (pay-failure text) and UI_VIP (recharge that unlocks the rank list); nothing in this build sets them.
+    // Read by UI_Mall (pay-failure text) and UI_VIP (recharge that unlocks the rank list).
     [System.NonSerialized]
     public bool isNetLinkError;
 
@@ -159,6 +159,7 @@ public class NetLogic : MonoBehaviour
     public void Init()
     {
         InitServerUrl();
+        iOSMonthGetGold = DataManager.Instance.GetGlobalVarInt("MonthCardGetGold");
 
         if (!m_bInited)
         {
@@ -697,8 +698,8 @@ public class NetLogic : MonoBehaviour
 						GameRanking.Pack.Response2005Pack retPack = actionResult.GetValue<GameRanking.Pack.Response2005Pack>();
 
 						Global.Instance.newPlayer.name = retPack.nickname;
-						Global.Instance.newPlayer.curRegionName = retPack.headChar;
-						Global.Instance.newPlayer.curRegionHardwareId = retPack.gender;
+						Global.Instance.newPlayer.userName = retPack.headChar;
+						Global.Instance.newPlayer.guild = retPack.gender;
 
 						Debug.Log("玩家信息" + retPack.nickname + retPack.headChar + retPack.gender);
 
@@ -2188,6 +2189,7 @@ public class NetLogic : MonoBehaviour
                     
                     player.bottleAttrib.ActivityId = (ObscuredInt)retPack.activityId;
                     player.bottleAttrib.ActivityName = retPack.name;
+                    player.bottleAttrib.mActivityStatus = 1;
                     player.bottleAttrib.BeginTime = new System.DateTime(retPack.beginTime);
                     player.bottleAttrib.EndTime = new System.DateTime(retPack.endTime);
                     player.bottleAttrib.Banner = retPack.imageName0;
@@ -2254,6 +2256,7 @@ public class NetLogic : MonoBehaviour
                 if (nResult == 213)
                 {
                     player.bottleAttrib.ActivityName = "无活动";
+                    player.bottleAttrib.mActivityStatus = 0;
                     player.bottleAttrib.Banner = string.Empty;
                     player.bottleAttrib.PanelImageName = string.Empty;
                     player.bottleAttrib.PicName = string.Empty;

@@ -70,9 +70,15 @@ public class UI_PicShareReward : UIWindow {
         UpdataUIShareReward();
     }
 
+    // A claim is enabled where the share count meets the item's condition.
     private void UpdataUIShareReward()
     {
-
+        List<ShareRewardData> lst = DataManager.Instance._shareRewardDataList;
+        for (int i = 0; i < lst.Count && i < Grid.transform.childCount; ++i)
+        {
+            int need = (lst[i].condtype == 0) ? lst[i]._needNormalFriend : lst[i]._needGoodFriend;
+            Grid.transform.GetChild(i).GetChild(2).GetComponent<UIButton>().isEnabled = Global.Instance.newPlayer.sharecount >= need;
+        }
     }
 
     /// <summary>

@@ -63,14 +63,16 @@ public class AccountTests
         Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_RankList\"", "wait 1", "send \"UI Root/UI_RankList\" OnChangeName");
         Assert.Contains("gameId \"ID: " + (int)player.accountId + "\"", Game.Run($"show {Info}"));
         int diamonds = player.diamondNum;
-        Type("FishQueen");
+        FillIn("FishQueen", 0, 0);
         Game.Run("click \"UI Root/UI_PlayerInfo/Panel/saveChanges\"", "wait 1");
         Assert.Equal("FishQueen", player.name);                                       // the server's answer
-        Assert.Equal("广东/广州", player.curRegionName + "/" + player.curRegionHardwareId);
+        Assert.Equal("Local", player.curRegionName);                                  // the region server stays
         Assert.Equal(diamonds - DataManager.Instance.GetGlobalVarInt("DiamondsNumForModifyUserInfo"), (int)player.diamondNum);
         Assert.Contains("text \"修改成功.\"", Game.Run("show \"UI Root/UIMessageBox\""));
         Game.Run("send \"UI Root/UIMessageBox\" OnOk", "wait 1");
         Assert.False(UI_PlayerInfo.Get.bEnter);
+        Game.Run("send \"UI Root/UI_RankList\" OnChangeName");                     // reopened: the new province and city
+        Assert.Contains("provinceLabel \"北京\"", Game.Run($"show {Info}"));
         Assert.Equal(0, Engine.ExceptionCount);
     }
 

@@ -24,6 +24,7 @@ public class ActivityTests
         Assert.NotEqual("无活动", p.bottleAttrib.ActivityName);
         Assert.False(string.IsNullOrEmpty(p.bottleAttrib.ActivityName));
         Assert.True(p.bottleAttrib.EndTime > System.DateTime.Now);
+        Application.isEditor = true;
 
         // Two star pieces (the editor's button asks as a catch does) light two cells of the window.
         string log = BarrageTests.ServerLog("key F9", "send \"UI Root/UI_ActivityEditor\" AddPieces", "send \"UI Root/UI_ActivityEditor\" AddPieces", "key F9");
@@ -31,6 +32,7 @@ public class ActivityTests
         Assert.Equal(2, p.bottleAttrib.GetStarCount());
         Game.Run("send \"UI Root/UI_Main\" OpenWindow " + Window, "wait 1");
         Assert.Equal("2", UI_Reward.Instance.mLabel_goldCount.text);
+        Assert.DoesNotContain("无", UI_Reward.Instance.mLabel_active2.text);             // the activity runs
         for (int i = 0; i < 3; i++)
             Assert.Equal(i < 2, UI_Reward.Instance.mRewards[i].transform.GetChild(1).gameObject.activeSelf);   // lit with one star
 
