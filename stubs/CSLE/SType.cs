@@ -4,12 +4,6 @@ namespace CSLE
 {
     public class SType
     {
-        public SType(string name, string ns)
-        {
-            Name = name;
-            Namespace = ns;
-        }
-
         public string Name { get; private set; }
         public string Namespace { get; private set; }
 

@@ -28,11 +28,6 @@ namespace ZyGames.Framework.Common.Serialization
 {
     public static class ProtoBufUtils
     {
-        public static byte[] Serialize(object value, bool flag)
-        {
-            return SelmeTro.Framework.Common.Serialization.ProtoBufUtils.Serialize(value, flag);
-        }
-
         public static T Deserialize<T>(byte[] data)
         {
             return SelmeTro.Framework.Common.Serialization.ProtoBufUtils.Deserialize<T>(data);

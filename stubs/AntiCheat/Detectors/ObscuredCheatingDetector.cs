@@ -11,8 +11,6 @@ namespace CodeStage.AntiCheat.Detectors
 
         public static void StartDetection(Action callback) { detected = callback; }
 
-        public static void StopDetection() { detected = null; }
-
         internal static void OnMismatch()
         {
             Action callback = detected;

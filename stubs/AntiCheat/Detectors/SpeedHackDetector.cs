@@ -29,16 +29,6 @@ namespace CodeStage.AntiCheat.Detectors
             instance.Restart();
         }
 
-        public static void StopDetection()
-        {
-            if (instance != null)
-            {
-                instance.detected = null;
-                Destroy(instance.gameObject);
-            }
-            instance = null;
-        }
-
         void Restart()
         {
             watch = Stopwatch.StartNew();

@@ -33,7 +33,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         }
 
         public static implicit operator ObscuredByte(byte value) { return new ObscuredByte(value); }
-        public static implicit operator byte(ObscuredByte value) { return value.Value; }
 
         public override string ToString() { return Value.ToString(); }
         public override bool Equals(object obj) { return obj is ObscuredByte o && Value == o.Value; }

@@ -22,9 +22,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             fakeValue = value;
         }
 
-        /// <summary>Key for values stored from now on; values already stored keep their own key.</summary>
-        public static void SetNewCryptoKey(int newKey) { cryptoKey = newKey; }
-
         int Value
         {
             get

@@ -33,7 +33,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         }
 
         public static implicit operator ObscuredShort(short value) { return new ObscuredShort(value); }
-        public static implicit operator short(ObscuredShort value) { return value.Value; }
 
         public override string ToString() { return Value.ToString(); }
         public override bool Equals(object obj) { return obj is ObscuredShort o && Value == o.Value; }

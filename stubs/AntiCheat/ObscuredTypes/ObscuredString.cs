@@ -40,7 +40,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         }
 
         public static implicit operator ObscuredString(string value) { return value == null ? null : new ObscuredString(value); }
-        public static implicit operator string(ObscuredString value) { return value == null ? null : value.Value; }
 
         public override string ToString() { return Value; }
         public override bool Equals(object obj) { return obj is ObscuredString o && Value == o.Value; }

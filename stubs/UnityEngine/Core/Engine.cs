@@ -126,20 +126,6 @@ namespace UnityEngine
             return list;
         }
 
-        static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
-        internal static Type FindType(string name)
-        {
-            if (typeCache.TryGetValue(name, out var t)) return t;
-            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type[] types;
-                try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
-                foreach (var x in types)
-                    if (x != null && (x.Name == name || x.FullName == name) && typeof(Component).IsAssignableFrom(x)) t = x;
-            }
-            return typeCache[name] = t;
-        }
-
         // ---------------- lifecycle ----------------
         static int suspend;
         static readonly List<Behaviour> pending = new List<Behaviour>();
@@ -350,8 +336,6 @@ namespace UnityEngine
         {
             foreach (var p in invokes) if (p.owner == (object)mb && (name == null || p.name == name)) p.dead = true;
         }
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-            => invokes.Exists(p => !p.dead && p.owner == (object)mb && (name == null || p.name == name));
         static void RunInvokes()
         {
             foreach (var p in invokes.ToArray())
@@ -422,8 +406,6 @@ namespace UnityEngine
         static readonly List<AsyncOperation> asyncOps = new List<AsyncOperation>();
         static string pendingLoad;
         static bool quitSent;
-
-        internal static string SceneName(int index) => index >= 0 && index < sceneNames.Count ? sceneNames[index] : null;
 
         // Application.LoadLevel: the switch happens at the end of the current (or next) frame
         internal static void RequestLoad(string name) => pendingLoad = name;

@@ -23,10 +23,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool active)
         {
             this.name = name;
@@ -58,13 +54,10 @@ namespace UnityEngine
             if (activeInHierarchy != was) Engine.Propagate(this, !was);
         }
 
-        public bool CompareTag(string t) => tag == t;
-
         // Unity 4 shortcuts
         public Camera camera => GetComponent<Camera>();
         public Renderer renderer => GetComponent<Renderer>();
         public Animation animation => GetComponent<Animation>();
-        public Collider collider => GetComponent<Collider>();
 
         // ---- components ----
         internal Component AddComponentRaw(Type t)
@@ -91,7 +84,6 @@ namespace UnityEngine
             return c;
         }
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        public Component AddComponent(string className) => AddComponent(Engine.FindType(className));
 
         internal Component FindComponent(Type t)
         {
@@ -107,39 +99,8 @@ namespace UnityEngine
             return c;
         }
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(string type) => GetComponent(Engine.FindType(type));
 
-        public Component GetComponentInChildren(Type t)
-        {
-            var c = FindInChildren(t);
-            if (c == null && placeholder && Addable(t)) c = Engine.AddFilled(this, t);
-            return c;
-        }
-        Component FindInChildren(Type t)
-        {
-            if (!activeInHierarchy && !placeholder) return null;
-            var c = FindComponent(t);
-            if (c != null) return c;
-            for (int i = 0; i < tr.childCount; i++)
-                if ((c = tr.GetChild(i).gameObject.FindInChildren(t)) != null) return c;
-            return null;
-        }
-        public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T));
-
-        public Component GetComponentInParent(Type t)
-        {
-            for (var p = tr; p != null; p = p.parent)
-            {
-                var c = p.gameObject.FindComponent(t);
-                if (c != null && p.gameObject.activeInHierarchy) return c;
-            }
-            return null;
-        }
-        public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
-
-        public Component[] GetComponents(Type t) => Collect(t, false, true).ToArray();
         public T[] GetComponents<T>() => Collect(typeof(T), false, true).ConvertAll(c => (T)(object)c).ToArray();
-        public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => Collect(t, true, includeInactive).ToArray();
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => Collect(typeof(T), true, includeInactive).ConvertAll(c => (T)(object)c).ToArray();
 
@@ -154,32 +115,11 @@ namespace UnityEngine
         }
 
         // ---- messages (to every MonoBehaviour on the object, private methods too; not to inactive objects) ----
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool any = false;
-            for (var p = tr; p != null; p = p.parent) any |= p.gameObject.Deliver(methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            if (!Broadcast(methodName, value) && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-        bool Broadcast(string m, object v)
-        {
-            bool any = Deliver(m, v);
-            for (int i = 0; i < tr.childCount; i++) any |= tr.GetChild(i).gameObject.Broadcast(m, v);
-            return any;
         }
         internal bool Deliver(string methodName, object value)
         {
@@ -213,7 +153,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (var go in Engine.AllObjects()) if (go.activeInHierarchy && go.tag == tag) return go;

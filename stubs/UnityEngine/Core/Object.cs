@@ -18,7 +18,6 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get => objName; set => objName = value ?? ""; }
-        public int GetInstanceID() => id;
         public override string ToString() => name + " (" + GetType().FullName + ")";
         public override bool Equals(object o) => ReferenceEquals(this, o) || (o == null && destroyed);
         public override int GetHashCode() => id;
@@ -36,8 +35,6 @@ namespace UnityEngine
         // Copy for Instantiate of a non-GameObject asset (materials, textures, ...).
         internal virtual Object CloneAsset() { var c = (Object)MemberwiseClone(); c.id = ++nextId; return c; }
 
-        public static Object Instantiate(Object original) => Cloner.Clone(original, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation);
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null);
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
@@ -47,7 +44,6 @@ namespace UnityEngine
             Engine.ScheduleDestroy(obj, t);
         }
         public static void DestroyObject(Object obj) => Destroy(obj, 0f);
-        public static void DestroyObject(Object obj, float t) => Destroy(obj, t);
         public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
         {
@@ -66,7 +62,6 @@ namespace UnityEngine
             return null;
         }
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object[] FindObjectsOfType(Type type) => Engine.FindActive(type, false).ToArray();
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindActive(typeof(T), false).ConvertAll(o => (T)o).ToArray();
     }
 

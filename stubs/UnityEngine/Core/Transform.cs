@@ -19,7 +19,6 @@ namespace UnityEngine
 
         // ---- hierarchy ----
         public Transform parent { get => par; set => SetParent(value, true); }
-        public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == par) return;
@@ -67,17 +66,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.par) if (t == p) return true; return false; }
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null, true); }
-        public int GetSiblingIndex() => par == null ? 0 : par.children.IndexOf(this);
-        public void SetSiblingIndex(int i)
-        {
-            if (par == null) return;
-            par.children.Remove(this);
-            par.children.Insert(Mathf.Clamp(i, 0, par.children.Count), this);
-        }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         // ---- world space ----
@@ -92,60 +80,26 @@ namespace UnityEngine
             set => localRotation = par == null ? value : Quaternion.Inverse(par.rotation) * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => par == null ? localScale : Vector3.Scale(par.lossyScale, localScale);
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-        public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
 
         public Vector3 TransformPoint(Vector3 p)
         {
             var v = localPosition + localRotation * Vector3.Scale(localScale, p);
             return par == null ? v : par.TransformPoint(v);
         }
-        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             if (par != null) p = par.InverseTransformPoint(p);
             var v = Quaternion.Inverse(localRotation) * (p - localPosition);
             return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
         }
-        public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-        public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
-        public Vector3 InverseTransformVector(Vector3 v) => InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero);
 
         public void Translate(Vector3 v) => Translate(v, Space.Self);
         public void Translate(Vector3 v, Space space) => position += space == Space.World ? v : TransformDirection(v);
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-        public void Translate(float x, float y, float z, Space space) => Translate(new Vector3(x, y, z), space);
-        public void Translate(Vector3 v, Transform relativeTo) => position += relativeTo != null ? relativeTo.TransformDirection(v) : v;
 
-        public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
-        public void Rotate(Vector3 eulers, Space space)
-        {
-            var q = Quaternion.Euler(eulers);
-            if (space == Space.Self) localRotation = localRotation * q;
-            else rotation = q * rotation;
-        }
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-        public void Rotate(float x, float y, float z, Space space) => Rotate(new Vector3(x, y, z), space);
-        public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
-        public void Rotate(Vector3 axis, float angle, Space space)
-        {
-            var q = Quaternion.AngleAxis(angle, axis);
-            if (space == Space.Self) localRotation = localRotation * q;
-            else rotation = q * rotation;
-        }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            var q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-        public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
         public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
         {

@@ -54,13 +54,6 @@ namespace UnityEngine
             float h = angle * Mathf.Deg2Rad * 0.5f, s = Mathf.Sin(h);
             return axis.sqrMagnitude < 1e-12f ? identity : new Quaternion(axis.x * s, axis.y * s, axis.z * s, Mathf.Cos(h));
         }
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            var q = Norm(this);
-            angle = 2f * Mathf.Acos(Mathf.Clamp(q.w, -1f, 1f)) * Mathf.Rad2Deg;
-            float s = Mathf.Sqrt(1f - q.w * q.w);
-            axis = s < 1e-6f ? Vector3.right : new Vector3(q.x / s, q.y / s, q.z / s);
-        }
 
         public static Quaternion Euler(float x, float y, float z)
             => AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
@@ -96,7 +89,6 @@ namespace UnityEngine
             var c = Vector3.Cross(from, to);
             return Norm(new Quaternion(c.x, c.y, c.z, 1f + d));
         }
-        public void SetFromToRotation(Vector3 from, Vector3 to) { this = FromToRotation(from, to); }
 
         public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
         public static Quaternion LookRotation(Vector3 forward, Vector3 up)
@@ -110,7 +102,6 @@ namespace UnityEngine
             return FromBasis(r, u, f);
         }
         public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
-        public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
 
         // rotation whose matrix has the columns r, u, f
         static Quaternion FromBasis(Vector3 r, Vector3 u, Vector3 f)
@@ -125,7 +116,6 @@ namespace UnityEngine
             return Norm(q);
         }
 
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
         public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
         {
             if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
@@ -140,11 +130,6 @@ namespace UnityEngine
             float th = Mathf.Acos(d), s = Mathf.Sin(th);
             float wa = Mathf.Sin((1f - t) * th) / s, wb = Mathf.Sin(t * th) / s;
             return Norm(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
-        }
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegrees)
-        {
-            float angle = Angle(from, to);
-            return angle == 0f ? to : SlerpUnclamped(from, to, Mathf.Min(1f, maxDegrees / angle));
         }
     }
 }

@@ -8,12 +8,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
     public class AnimationClip : Object
     {
         public float length { get; set; }
-        public float frameRate = 30f;
         public WrapMode wrapMode;
         public AnimationClip() { name = ""; }
     }
@@ -27,7 +26,6 @@ namespace UnityEngine
         public string name { get; internal set; }
         public bool enabled;
         public float weight;
-        public int layer;
         public WrapMode wrapMode;
         public float length => clip != null ? clip.length : 0f;
         public float speed { get => m_Speed; set { Fold(); m_Speed = value; } }
@@ -36,7 +34,6 @@ namespace UnityEngine
             get => m_Playing ? m_Time + (Time.time - m_Since) * m_Speed : m_Time;
             set { m_Time = value; m_Since = Time.time; }
         }
-        public float normalizedTime { get => length > 0f ? time / length : 0f; set => time = value * length; }
         void Fold() { m_Time = time; m_Since = Time.time; }
         internal void Start() { m_Time = 0f; m_Since = Time.time; m_Playing = enabled = true; weight = 1f; }
         internal void Halt() { Fold(); m_Playing = enabled = false; }
@@ -56,13 +53,9 @@ namespace UnityEngine
     {
         List<AnimationState> states = new List<AnimationState>();
         public AnimationClip clip;
-        public bool playAutomatically = true;
-        public WrapMode wrapMode;
 
         public AnimationState this[string name] => states.Find(s => s.name == name);
         public IEnumerator GetEnumerator() => states.GetEnumerator();
-        public int GetClipCount() => states.Count;
-        public AnimationClip GetClip(string name) => this[name]?.clip;
 
         public void AddClip(AnimationClip clip, string newName)
         {
@@ -72,10 +65,8 @@ namespace UnityEngine
         }
         public void RemoveClip(string clipName) => states.RemoveAll(s => s.name == clipName);
 
-        public bool isPlaying => states.Exists(s => s.Running);
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.Running; }
 
-        public bool Play() => clip != null && Play(this[clip.name] != null ? clip.name : states.Find(s => s.clip == clip)?.name);
         public bool Play(string animation)
         {
             AnimationState s = animation != null ? this[animation] : null;
@@ -85,33 +76,13 @@ namespace UnityEngine
             return true;
         }
         public void CrossFade(string animation) => Play(animation);
-        public void CrossFade(string animation, float fadeLength) => Play(animation);
-        public AnimationState PlayQueued(string animation) { AnimationState s = this[animation]; if (s != null && !isPlaying) Play(animation); return s; }
-        public void Stop() { foreach (AnimationState s in states) s.Halt(); }
-        public void Stop(string name) => this[name]?.Halt();
-        public void Rewind() { foreach (AnimationState s in states) s.time = 0f; }
-        public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0f; }
-        public void Sample() { }
     }
 
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public float speed = 1f;
-        public string playing;
 
-        T Get<T>(string n) => values.TryGetValue(n, out object v) && v is T t ? t : default;
         public void SetTrigger(string name) => values[name] = true;
-        public void ResetTrigger(string name) => values.Remove(name);
-        public void SetBool(string name, bool value) => values[name] = value;
-        public bool GetBool(string name) => Get<bool>(name);
-        public void SetInteger(string name, int value) => values[name] = value;
-        public int GetInteger(string name) => Get<int>(name);
-        public void SetFloat(string name, float value) => values[name] = value;
-        public float GetFloat(string name) => Get<float>(name);
-        public void Play(string stateName) => playing = stateName;
-        public void Play(string stateName, int layer) => playing = stateName;
-        public void Play(string stateName, int layer, float normalizedTime) => playing = stateName;
     }
 
     public class ParticleSystem : Component
@@ -119,18 +90,13 @@ namespace UnityEngine
         bool m_Playing, m_Paused;
         float m_Since;
         public float startSize = 1f;
-        public float startSpeed = 5f;
         public float startLifetime = 1f;
-        public Color startColor = Color.white;
         public float duration = 1f;
         public bool loop;
         public float playbackSpeed = 1f;
-        public float emissionRate = 10f;
-        public bool playOnAwake = true;
 
         public float time => m_Playing ? (Time.time - m_Since) * playbackSpeed : 0f;
         public bool isPlaying => m_Playing && !m_Paused && (loop || time < duration + startLifetime);
-        public bool isPaused => m_Paused;
         public bool isStopped => !m_Paused && !isPlaying;
 
         ParticleSystem[] All(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this };
@@ -145,12 +111,5 @@ namespace UnityEngine
         }
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) { foreach (ParticleSystem p in All(withChildren)) p.m_Playing = p.m_Paused = false; }
-        public void Pause() => Pause(true);
-        public void Pause(bool withChildren) { foreach (ParticleSystem p in All(withChildren)) if (p.m_Playing) p.m_Paused = true; }
-        public void Clear() { }
-        public void Clear(bool withChildren) { }
-        public void Simulate(float t) { }
-        public void Simulate(float t, bool withChildren) { }
-        public void Simulate(float t, bool withChildren, bool restart) { }
     }
 }

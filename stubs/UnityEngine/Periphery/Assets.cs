@@ -57,8 +57,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static Object Load(string path) => Load(path, typeof(Object));
-        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
         public static Object Load(string path, Type systemTypeInstance)
         {
             Type type = systemTypeInstance ?? typeof(Object);
@@ -98,10 +96,7 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         public static AssetBundle CreateFromMemoryImmediate(byte[] binary) => new AssetBundle();
-        public Object Load(string name) => null;
         public Object Load(string name, Type type) => null;
-        public Object LoadAsset(string name) => null;
-        public Object LoadAsset(string name, Type type) => null;
         public void Unload(bool unloadAllLoadedObjects) { }
     }
 
@@ -126,15 +121,8 @@ namespace UnityEngine
         static void Set(string key, string value) { Prefs[key] = value; Save(); }
         static string Get(string key, char type) => Prefs.TryGetValue(key, out string v) && v.Length > 1 && v[0] == type ? v.Substring(2) : null;
 
-        public static void SetInt(string key, int value) => Set(key, "i:" + value.ToString(System.Globalization.CultureInfo.InvariantCulture));
-        public static void SetFloat(string key, float value) => Set(key, "f:" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, "s:" + value);
-        public static int GetInt(string key, int defaultValue = 0) { string v = Get(key, 'i'); return v != null ? int.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { string v = Get(key, 'f'); return v != null ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : defaultValue; }
         public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
-        public static bool HasKey(string key) => Prefs.ContainsKey(key);
-        public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
-        public static void DeleteAll() { Prefs.Clear(); Save(); }
         public static void Save() { if (prefs != null) File.WriteAllText(file, JsonSerializer.Serialize(prefs)); }
     }
 
@@ -147,7 +135,6 @@ namespace UnityEngine
         public string url { get; }
         public string error { get; }
         public bool isDone => true;
-        public float progress => 1f;
 
         public WWW(string url)
         {
@@ -174,7 +161,6 @@ namespace UnityEngine
         {
             get { var t = new Texture2D(2, 2); t.LoadImage(m_Bytes); return t; }
         }
-        public AudioClip GetAudioClip(bool threeD) => GetAudioClip(threeD, false);
         public AudioClip GetAudioClip(bool threeD, bool stream) => new AudioClip { name = Path.GetFileNameWithoutExtension(url) };
         public void Dispose() { }
     }
@@ -184,8 +170,5 @@ namespace UnityEngine
         // A stable id for this machine: the hash of its name.
         public static string deviceUniqueIdentifier
             => Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(Environment.MachineName))).ToLowerInvariant();
-        public static string deviceModel => "PC";
-        public static string deviceName => Environment.MachineName;
-        public static string operatingSystem => Environment.OSVersion.ToString();
     }
 }

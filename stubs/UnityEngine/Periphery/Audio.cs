@@ -12,7 +12,6 @@ namespace UnityEngine
     public class AudioListener : Behaviour
     {
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public class AudioSource : Behaviour
@@ -23,8 +22,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake = true;
 
         public float time
         {
@@ -34,10 +31,6 @@ namespace UnityEngine
         public bool isPlaying => m_Playing && !m_Paused && clip != null && (loop || time < clip.length);
 
         public void Play() { m_Time = 0f; m_Since = Time.time; m_Playing = true; m_Paused = false; }
-        public void Play(ulong delay) => Play();
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
         public void Stop() { m_Playing = m_Paused = false; m_Time = 0f; }
-        public void Pause() { if (m_Playing && !m_Paused) { m_Time = time; m_Paused = true; } }
     }
 }

@@ -9,8 +9,6 @@ namespace UnityEngine
     {
         public static int width => 1280;
         public static int height => 720;
-        public static float dpi => 96f;
-        public static bool fullScreen { get; set; } = true;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 
@@ -20,8 +18,6 @@ namespace UnityEngine
         public const int SystemSetting = -2;
     }
 
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public class Camera : Behaviour
     {
         public bool orthographic;
@@ -29,15 +25,11 @@ namespace UnityEngine
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
         public float farClipPlane = 1000f;
-        public float depth;
         public int cullingMask = -1;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
         float m_Aspect = -1f;
 
         public float aspect { get => m_Aspect > 0f ? m_Aspect : (float)pixelWidth / pixelHeight; set => m_Aspect = value; }
-        public void ResetAspect() => m_Aspect = -1f;
         public Rect pixelRect
         {
             get => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
@@ -64,12 +56,6 @@ namespace UnityEngine
                 return list.Count > 0 ? list[0] : null;
             }
         }
-        public static Camera current => null;
-        public static Camera[] allCameras
-        {
-            get { List<Camera> list = Enabled(); list.Sort((a, b) => a.depth.CompareTo(b.depth)); return list.ToArray(); }
-        }
-        public static int allCamerasCount => Enabled().Count;
 
         float HalfHeight(float z) => orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 

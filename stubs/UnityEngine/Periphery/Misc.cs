@@ -18,7 +18,6 @@ namespace UnityEngine
 
     public class AndroidJavaException : Exception
     {
-        public AndroidJavaException(string message) : base(message) { }
     }
 
     // There is no Java VM here: every constructor and call throws, so the game's catch paths run.
@@ -26,15 +25,10 @@ namespace UnityEngine
     {
         internal static Exception OffDevice() => new Exception("No Java VM: AndroidJava* works only on an Android device.");
         internal AndroidJavaObject() { }
-        public AndroidJavaObject(string className, params object[] args) => throw OffDevice();
         public void Call(string methodName, params object[] args) => throw OffDevice();
         public T Call<T>(string methodName, params object[] args) => throw OffDevice();
-        public void CallStatic(string methodName, params object[] args) => throw OffDevice();
-        public T CallStatic<T>(string methodName, params object[] args) => throw OffDevice();
         public T Get<T>(string fieldName) => throw OffDevice();
-        public void Set<T>(string fieldName, T val) => throw OffDevice();
         public T GetStatic<T>(string fieldName) => throw OffDevice();
-        public void SetStatic<T>(string fieldName, T val) => throw OffDevice();
         public void Dispose() { }
     }
 
@@ -49,10 +43,6 @@ namespace UnityEngine
 
 namespace UnityEngine.Serialization
 {
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class FormerlySerializedAsAttribute : Attribute
-    {
-        public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
-        public string oldName { get; }
-    }
+    // Namespace marker: the game's files import this namespace but take nothing from it.
+    internal static class NamespaceMarker { }
 }

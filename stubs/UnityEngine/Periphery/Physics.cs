@@ -9,7 +9,6 @@ namespace UnityEngine
     public struct LayerMask
     {
         int m_Mask;
-        public int value { get => m_Mask; set => m_Mask = value; }
         public static implicit operator int(LayerMask m) => m.m_Mask;
         public static implicit operator LayerMask(int v) => new LayerMask { m_Mask = v };
 
@@ -22,13 +21,6 @@ namespace UnityEngine
             names[8] = "Fish"; names[9] = "Scene"; names[10] = "NGUI"; names[11] = "None";
         }
         public static int NameToLayer(string name) => Array.IndexOf(names, name);
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? names[layer] ?? "" : "";
-        public static int GetMask(params string[] layers)
-        {
-            int m = 0;
-            foreach (string n in layers) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
-            return m;
-        }
     }
 
     public struct RaycastHit
@@ -38,7 +30,6 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Collider collider => m_Collider;
-        public Transform transform => m_Collider != null ? m_Collider.transform : null;
     }
 
     public struct Ray
@@ -47,54 +38,17 @@ namespace UnityEngine
         public Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
         public Vector3 origin { get => m_Origin; set => m_Origin = value; }
         public Vector3 direction { get => m_Direction; set => m_Direction = value.normalized; }
-        public Vector3 GetPoint(float distance) => m_Origin + m_Direction * distance;
         public override string ToString() => $"Origin: {m_Origin}, Dir: {m_Direction}";
-    }
-
-    public struct Plane
-    {
-        Vector3 m_Normal; float m_Distance;
-        public Plane(Vector3 inNormal, Vector3 inPoint) { m_Normal = inNormal.normalized; m_Distance = -Vector3.Dot(m_Normal, inPoint); }
-        public Plane(Vector3 inNormal, float d) { m_Normal = inNormal.normalized; m_Distance = d; }
-        public Vector3 normal { get => m_Normal; set => m_Normal = value; }
-        public float distance { get => m_Distance; set => m_Distance = value; }
-        public float GetDistanceToPoint(Vector3 p) => Vector3.Dot(m_Normal, p) + m_Distance;
-        public bool GetSide(Vector3 p) => GetDistanceToPoint(p) > 0f;
-        public bool Raycast(Ray ray, out float enter)
-        {
-            float vd = Vector3.Dot(ray.direction, m_Normal);
-            float vn = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;
-            if (Mathf.Abs(vd) < 1e-6f) { enter = 0f; return false; }
-            enter = vn / vd;
-            return enter > 0f;
-        }
     }
 
     public struct Bounds
     {
         Vector3 m_Center, m_Extents;
         public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
-        public Vector3 center { get => m_Center; set => m_Center = value; }
-        public Vector3 size { get => m_Extents * 2f; set => m_Extents = value * 0.5f; }
-        public Vector3 extents { get => m_Extents; set => m_Extents = value; }
         public Vector3 min { get => m_Center - m_Extents; set => SetMinMax(value, max); }
         public Vector3 max { get => m_Center + m_Extents; set => SetMinMax(min, value); }
         public void SetMinMax(Vector3 min, Vector3 max) { m_Extents = (max - min) * 0.5f; m_Center = min + m_Extents; }
         public void Encapsulate(Vector3 p) => SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p));
-        public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
-        public void Expand(float amount) => m_Extents += new Vector3(amount, amount, amount) * 0.5f;
-        public void Expand(Vector3 amount) => m_Extents += amount * 0.5f;
-        public bool Contains(Vector3 p)
-        {
-            Vector3 a = min, b = max;
-            return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z;
-        }
-        public bool Intersects(Bounds o)
-        {
-            Vector3 a = min, b = max, c = o.min, d = o.max;
-            return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z;
-        }
-        public Vector3 ClosestPoint(Vector3 p) => Vector3.Max(min, Vector3.Min(max, p));
         public override string ToString() => $"Center: {m_Center}, Extents: {m_Extents}";
     }
 
@@ -102,7 +56,6 @@ namespace UnityEngine
     {
         bool m_Enabled = true;
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
-        public bool isTrigger;
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
         internal static float MaxScale(Transform t)
@@ -135,38 +88,6 @@ namespace UnityEngine
         }
     }
 
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f;
-        public float height = 2f;
-        public int direction = 1;
-        void Axis(out Vector3 a, out Vector3 b, out float r)
-        {
-            r = radius * MaxScale(transform);
-            Vector3 half = Vector3.zero;
-            half[direction] = Mathf.Max(0f, height * 0.5f - radius);
-            a = transform.TransformPoint(center - half);
-            b = transform.TransformPoint(center + half);
-        }
-        public override Bounds bounds
-        {
-            get
-            {
-                Axis(out Vector3 a, out Vector3 b, out float r);
-                Vector3 e = new Vector3(r, r, r);
-                Bounds bb = new Bounds(a, Vector3.zero);
-                bb.SetMinMax(Vector3.Min(a, b) - e, Vector3.Max(a, b) + e);
-                return bb;
-            }
-        }
-        internal override bool Sweep(Vector3 o, Vector3 d, float r, out float t, out Vector3 point, out Vector3 normal)
-        {
-            Axis(out Vector3 a, out Vector3 b, out float cr);
-            return Physics.SweepSegment(o, d, r, a, b, cr, out t, out point, out normal);
-        }
-    }
-
     public class BoxCollider : Collider
     {
         public Vector3 center;
@@ -189,7 +110,6 @@ namespace UnityEngine
     public static class Physics
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
-        public const int AllLayers = ~0;
         const float Inf = float.PositiveInfinity;
 
         static readonly List<RaycastHit> found = new List<RaycastHit>();
@@ -276,29 +196,12 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(origin, direction, out _, Inf, DefaultRaycastLayers);
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => Raycast(origin, direction, out _, maxDistance, DefaultRaycastLayers);
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) => Raycast(origin, direction, out _, maxDistance, layerMask);
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) => Raycast(origin, direction, out hitInfo, Inf, DefaultRaycastLayers);
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) => Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
             => Nearest(Sweep(origin, direction, 0f, maxDistance, layerMask), out hitInfo);
-        public static bool Raycast(Ray ray) => Raycast(ray.origin, ray.direction, out _, Inf, DefaultRaycastLayers);
-        public static bool Raycast(Ray ray, float maxDistance) => Raycast(ray.origin, ray.direction, out _, maxDistance, DefaultRaycastLayers);
-        public static bool Raycast(Ray ray, float maxDistance, int layerMask) => Raycast(ray.origin, ray.direction, out _, maxDistance, layerMask);
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray.origin, ray.direction, out hitInfo, Inf, DefaultRaycastLayers);
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers);
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
-
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Inf, int layerMask = DefaultRaycastLayers)
-            => Sweep(origin, direction, 0f, maxDistance, layerMask).ToArray();
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Inf, int layerMask = DefaultRaycastLayers)
-            => RaycastAll(ray.origin, ray.direction, maxDistance, layerMask);
 
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance = Inf, int layerMask = DefaultRaycastLayers)
             => Sweep(origin, direction, Mathf.Max(radius, 1e-6f), maxDistance, layerMask).ToArray();
-        public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = Inf, int layerMask = DefaultRaycastLayers)
-            => SphereCastAll(ray.origin, radius, ray.direction, maxDistance, layerMask);
 
         // A capsule sweep is a row of sphere sweeps along its axis, at most half a radius apart.
         public static RaycastHit[] CapsuleCastAll(Vector3 point1, Vector3 point2, float radius, Vector3 direction, float maxDistance = Inf, int layerMask = DefaultRaycastLayers)

@@ -15,10 +15,6 @@ namespace UnityEngine
         bool m_OwnMaterial;
 
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
-        public int sortingOrder;
-        public string sortingLayerName = "Default";
-        public bool isVisible => m_Enabled && gameObject.activeInHierarchy;
-        public Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
         public Material sharedMaterial { get => m_Shared; set { m_Shared = value; m_OwnMaterial = false; } }
         // The first read of material gives this renderer its own copy of the shared material.
@@ -31,8 +27,6 @@ namespace UnityEngine
             }
             set => sharedMaterial = value;
         }
-        public Material[] sharedMaterials { get => m_Shared != null ? new[] { m_Shared } : new Material[0]; set => sharedMaterial = value.Length > 0 ? value[0] : null; }
-        public Material[] materials { get => m_Shared != null ? new[] { material } : new Material[0]; set => sharedMaterials = value; }
     }
 
     public class LineRenderer : Renderer
@@ -75,32 +69,19 @@ namespace UnityEngine
         internal override Object CloneAsset() => new Material(this);
 
         T Get<T>(string n, T def) => props.TryGetValue(n, out object v) && v is T t ? t : def;
-        public bool HasProperty(string n) => props.ContainsKey(n) || n == "_Color" || n == "_MainTex";
         public void SetFloat(string n, float v) => props[n] = v;
-        public void SetInt(string n, int v) => props[n] = (float)v;
         public void SetColor(string n, Color v) => props[n] = v;
         public void SetVector(string n, Vector4 v) => props[n] = v;
-        public void SetTexture(string n, Texture v) => props[n] = v;
-        public float GetFloat(string n) => Get(n, 0f);
-        public int GetInt(string n) => (int)Get(n, 0f);
         public Color GetColor(string n) => Get(n, Color.white);
-        public Vector4 GetVector(string n) => Get(n, Vector4.zero);
-        public Texture GetTexture(string n) => Get<Texture>(n, null);
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
     }
 
-    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, ETC_RGB4 = 34 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
 
     public class Texture : Object
     {
         internal int m_Width, m_Height;
         public virtual int width { get => m_Width; set => m_Width = value; }
-        public virtual int height { get => m_Height; set => m_Height = value; }
-        public FilterMode filterMode = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode;
     }
 
     public class Texture2D : Texture
@@ -116,7 +97,6 @@ namespace UnityEngine
         // There is no frame buffer to read, so the pixels stay blank.
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
 
         // Takes the size from a PNG header; other data leaves the texture as it is.
         public bool LoadImage(byte[] data)
