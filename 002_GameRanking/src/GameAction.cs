@@ -5,11 +5,8 @@ public abstract class GameAction
 {
     protected GameAction(int actionId)
     {
-        ActionId = actionId;
         Head = new PackageHead();
     }
-
-    public int ActionId { get; private set; }
 
     public PackageHead Head { get; private set; }
 

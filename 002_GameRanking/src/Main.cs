@@ -16,8 +16,6 @@ public class Main : MonoBehaviour
     public StateGameOverWinner stateGameOverWinner = new StateGameOverWinner();
     public StateGameOverLoser stateGameOverLoser = new StateGameOverLoser();
 
-    public bool playerEnabled;
-
     FSMState<Main, States> _current;
 
     void Awake()
@@ -40,7 +38,6 @@ public class Main : MonoBehaviour
 
     public void EnablePlayer(bool enable)
     {
-        playerEnabled = enable;
     }
 
     public void ChangeState(States state)
@@ -49,7 +46,6 @@ public class Main : MonoBehaviour
             _current.Exit();
         _current = GetState(state);
         // GamePlay has no state object: play itself runs elsewhere.
-        EnablePlayer(state == States.GamePlay);
         if (_current != null)
             _current.Enter();
     }
