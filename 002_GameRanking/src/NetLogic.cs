@@ -99,7 +99,9 @@ public class NetLogic : MonoBehaviour
 
     // Main-screen icons, set by MainLogic.LogicInit from the GlobalVar Show*Icon values.
     [System.NonSerialized]
-    public bool showHaiDaoChuanIcon, showRedPacketIcon, showQRCodeIcon;
+    public bool showHaiDaoChuanIcon;
+    public bool showRedPacketIcon;
+    public bool showQRCodeIcon;
 
     [System.NonSerialized]
     public bool m_bNotifyOnlineReward = false;
@@ -938,7 +940,7 @@ public class NetLogic : MonoBehaviour
                     retPack.msgList.Clear();
                 }
 
-                player.rankAttirb.REWGONU = retPack.nationFishRed;
+                player.rankAttirb.NationFishRed = retPack.nationFishRed;
                 player.danMuAttrib.UserSingleDayGiftCount = retPack.danMuGiftCount;
 
                 m_bNotifyActivityOnePieceReward = retPack.notifyActivityOnePiece;
@@ -1266,7 +1268,7 @@ public class NetLogic : MonoBehaviour
 						player.rankAttirb.BigFishRanking = retPack.bigFishRanking;
 						player.rankAttirb.SkillRanking = retPack.skillRanking;
 
-						player.rankAttirb.REWGONU = retPack.nationFishRed;
+						player.rankAttirb.NationFishRed = retPack.nationFishRed;
 						player.rankAttirb.NationFire = retPack.nationFire;
 
 						player.rankAttirb.GoldLevel = retPack.goldLevel;
@@ -1777,7 +1779,7 @@ public class NetLogic : MonoBehaviour
 
         RankAttrib rank = player.rankAttirb;
         // Returns early only when there is no red reward, no fire reward and no gold level.
-        if ((int)rank.REWGONU == 0 && (int)rank.NationFire == 0)
+        if ((int)rank.NationFishRed == 0 && (int)rank.NationFire == 0)
         {
             //没有可领取的奖励
             if (rank.GoldLevel == null || rank.GoldLevel.Length < 1)
@@ -1815,7 +1817,7 @@ public class NetLogic : MonoBehaviour
                 player.diamondNum = (ObscuredInt)((int)player.diamondNum + retPack.diamondNum);
 
 
-                player.rankAttirb.REWGONU = 0;
+                player.rankAttirb.NationFishRed = 0;
                 player.rankAttirb.NationFire = 0;
 
 
@@ -1903,7 +1905,7 @@ public class NetLogic : MonoBehaviour
     {
         try
         {
-            if (Global.Instance.newPlayer.rankAttirb.REWGONU > 0)
+            if (Global.Instance.newPlayer.rankAttirb.NationFishRed > 0)
             {
                 UI_Main.Instance.ShowRedPoint(1, true);
             }
@@ -2985,7 +2987,7 @@ public class NetLogic : MonoBehaviour
                 GameRanking.Pack.Response5003Pack retPack = actionResult.GetValue<GameRanking.Pack.Response5003Pack>();
                 int code = retPack.code;
 
-                player.rankAttirb.REWGONU = (ObscuredInt)retPack.nationFishRed;
+                player.rankAttirb.NationFishRed = (ObscuredInt)retPack.nationFishRed;
                 player.danMuAttrib.UserSingleDayGiftCount = (ObscuredInt)retPack.danMuGiftCount;
 
                 OnRefreshRankingAndDanMuReward();
@@ -3124,7 +3126,7 @@ public class NetLogic : MonoBehaviour
             {
                 GameRanking.Pack.Response5004Pack retPack = actionResult.GetValue<GameRanking.Pack.Response5004Pack>();
 
-                player.rankAttirb.REWGONU = (ObscuredInt)retPack.nationFishRed;
+                player.rankAttirb.NationFishRed = (ObscuredInt)retPack.nationFishRed;
 
                 player.danMuAttrib.UserSingleDayGiftCount = (ObscuredInt)retPack.danMuGiftCount;
 

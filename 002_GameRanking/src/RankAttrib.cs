@@ -42,8 +42,8 @@ public class RankAttrib : ISerializable
     public ObscuredInt gSharkKilledRanking;
     //当前用户排名-在线时长
     public ObscuredInt gOnlineTimeRanking;
-    public ObscuredInt REWGONU;
-    public ObscuredInt REWDINU;
+    public ObscuredInt NationFishRed;
+    public ObscuredInt NationFire;
     //REWNMM-上个发奖日期记录
     public string REWNMM;
 
@@ -91,11 +91,25 @@ public class RankAttrib : ISerializable
     public ObscuredShort DummyFlag = (ObscuredShort)(short)0;
 
     // Server ranking state NetLogic keeps between requests; not saved.
-    public ObscuredInt CatchRanking, OneShotRanking, BigFishRanking, SkillRanking, FishGoldRanking, FireGoldRanking, FishRedRankValue,
-        NationFire, SkillCountRanking, SkillLastRanking, SkillNumkillRanking, SkillRewardRanking;
-    public string GoldLevel, RankList;
-    public List<RankUser> FishRedRanking = new List<RankUser>(), FishGoldRankingList = new List<RankUser>(), FishSkillRanking = new List<RankUser>(),
-        FireRedRanking = new List<RankUser>(), FireGoldRankingList = new List<RankUser>(), FireSkillRanking = new List<RankUser>();
+    public ObscuredInt CatchRanking;
+    public ObscuredInt OneShotRanking;
+    public ObscuredInt BigFishRanking;
+    public ObscuredInt SkillRanking;
+    public ObscuredInt FishGoldRanking;
+    public ObscuredInt FireGoldRanking;
+    public ObscuredInt FishRedRankValue;
+    public ObscuredInt SkillCountRanking;
+    public ObscuredInt SkillLastRanking;
+    public ObscuredInt SkillNumkillRanking;
+    public ObscuredInt SkillRewardRanking;
+    public string GoldLevel;
+    public string RankList;
+    public List<RankUser> FishRedRanking = new List<RankUser>();
+    public List<RankUser> FishGoldRankingList = new List<RankUser>();
+    public List<RankUser> FishSkillRanking = new List<RankUser>();
+    public List<RankUser> FireRedRanking = new List<RankUser>();
+    public List<RankUser> FireGoldRankingList = new List<RankUser>();
+    public List<RankUser> FireSkillRanking = new List<RankUser>();
 
     /// <summary>
     /// 默认构造函数，用来做init
@@ -132,8 +146,8 @@ public class RankAttrib : ISerializable
                 gFireScoreRanking = (ObscuredInt)info.GetInt32("gFireScoreRanking");
                 gSharkKilledRanking = (ObscuredInt)info.GetInt32("gSharkKilledRanking");
                 gOnlineTimeRanking = (ObscuredInt)info.GetInt32("gOnlineTimeRanking");
-                REWGONU = (ObscuredInt)info.GetInt32("REWGONU");
-                REWDINU = (ObscuredInt)info.GetInt32("REWDINU");
+                NationFishRed = (ObscuredInt)info.GetInt32("REWGONU");
+                NationFire = (ObscuredInt)info.GetInt32("REWDINU");
                 REWNMM = info.GetString("REWNMM");
             }
             // GetType() is called on the initialized empty lists, so these initializers must stay
@@ -196,8 +210,8 @@ public class RankAttrib : ISerializable
         info.AddValue("gFireScoreRanking", gFireScoreRanking);
         info.AddValue("gSharkKilledRanking", gSharkKilledRanking);
         info.AddValue("gOnlineTimeRanking", gOnlineTimeRanking);
-        info.AddValue("REWGONU", REWGONU);
-        info.AddValue("REWDINU", REWDINU);
+        info.AddValue("REWGONU", NationFishRed);
+        info.AddValue("REWDINU", NationFire);
         info.AddValue("REWNMM", REWNMM);
         info.AddValue("FishScoreRankList", FishScoreRankList);
         info.AddValue("FireScoreList", FireScoreList);

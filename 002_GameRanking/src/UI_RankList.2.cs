@@ -241,7 +241,7 @@ public partial class UI_RankList : UIWindow
 		ClearAnimation();
 		UI_Main.Instance.ShowRedPoint(1, false);
 		UI_Main.Instance.ShowArrowTip(1, false);
-		if (Global.Instance.newPlayer.rankAttirb.REWGONU != 0)
+		if (Global.Instance.newPlayer.rankAttirb.NationFishRed != 0)
 		{
 			ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, MainLogic.instance.PointScreenToUI(new Vector2((float)Screen.width * 0.5f, (float)Screen.height * 0.5f)), 1f);
 		}
@@ -281,12 +281,12 @@ public partial class UI_RankList : UIWindow
 	public void FreshenGoldsValue()
 	{
 		playerGoldCount.ShowNumber((int)Global.Instance.newPlayer.gold);
-		rewardGoldCount.ShowNumber((int)Global.Instance.newPlayer.rankAttirb.REWGONU);
+		rewardGoldCount.ShowNumber((int)Global.Instance.newPlayer.rankAttirb.NationFishRed);
 		UI_Main.Instance.RefreshDiamondCount();
 		UI_Main.Instance.RefreshGoldCount();
 		// A reward of zero greys out the claim button and turns off both the UIButton and its
 		// collider, so it cannot be clicked.
-		if (Global.Instance.newPlayer.rankAttirb.REWGONU == 0)
+		if (Global.Instance.newPlayer.rankAttirb.NationFishRed == 0)
 		{
 			getRewardButton.transform.GetComponent<UIButton>().enabled = false;
 			getRewardButton.transform.GetComponent<BoxCollider>().enabled = false;
@@ -421,7 +421,7 @@ public partial class UI_RankList : UIWindow
 	{
 		// When there is no reward to claim, no request is sent, which matches the disabled button
 		// set in FreshenGoldsValue.
-		if (Global.Instance.newPlayer.rankAttirb.REWGONU == 0)
+		if (Global.Instance.newPlayer.rankAttirb.NationFishRed == 0)
 		{
 			return;
 		}

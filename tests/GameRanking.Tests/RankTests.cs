@@ -64,12 +64,12 @@ public class RankTests
         Assert.Contains("[fish_phb_hl]", Game.Run($"show {Ranks}/rankTitleObject"));
 
         // The reward the server holds for the player shows on the button; claiming it (2003) adds it to the gold.
-        int reward = rank.REWGONU, gold = Global.Instance.newPlayer.gold;
+        int reward = rank.NationFishRed, gold = Global.Instance.newPlayer.gold;
         Assert.True(reward > 0);
         Assert.Contains("[fish_Set_anniu_h]", Game.Run($"show {Ranks}/getRewardButton"));
         Game.Run($"send {Ranks} GetTheRewards", "wait 1");
         Assert.Equal(gold + reward, (int)Global.Instance.newPlayer.gold);
-        Assert.Equal(0, (int)rank.REWGONU);
+        Assert.Equal(0, (int)rank.NationFishRed);
         Assert.Contains("[fish_Set_anniu_h2]", Game.Run($"show {Ranks}/getRewardButton"));
         Assert.Equal(0, Engine.ExceptionCount);
     }
