@@ -113,15 +113,43 @@ public class ActivityAttrib : ISerializable
     public ObscuredInt AAGPLPGDONTDY;
 
     // Login, month card, red packet and play state kept for the current run; not saved.
-    public ObscuredInt ContinueDay, ClearingTimes, CurSubmarine, SubmarineDestroyCount, LotteryDifficulty, IsStartReq, SignEndTime,
-        RedPacketDistTime, RedPacketState, TotalValue, UserCount, RewardedValue, StartRechargedValue,
-        curTimes, curObtain, remainTimes, curHongLianTimes, curPlacard;
+    public ObscuredInt ContinueDay;
+    public ObscuredInt ClearingTimes;
+    public ObscuredInt CurSubmarine;
+    public ObscuredInt SubmarineDestroyCount;
+    public ObscuredInt LotteryDifficulty;
+    public ObscuredInt IsStartReq;
+    public ObscuredInt SignEndTime;
+    public ObscuredInt RedPacketDistTime;
+    public ObscuredInt RedPacketState;
+    public ObscuredInt TotalValue;
+    public ObscuredInt UserCount;
+    public ObscuredInt RewardedValue;
+    public ObscuredInt StartRechargedValue;
+    public ObscuredInt curTimes;
+    public ObscuredInt curObtain;
+    public ObscuredInt remainTimes;
+    public ObscuredInt curHongLianTimes;
+    public ObscuredInt curPlacard;
     public ObscuredFloat PlayMinutes;
-    public DateTime LastMoneyChangTime, MonthlyCardEndTime, RedPacketEndTime, ServerTime, NetEndTime, LastServerTime,
-        netDisconnectTime, valetTimes;
-    public bool IsSignedUp, iconTipHaveShow;
-    public string Conditions, m_redPacketActivityRequestMoney, m_redPacketMoneyNum;
-    public int m_redPacketWinnerCount, m_redPacketTypeCombine, m_redPacketMoneyType, m_redPacketWinnerMessage, RedPacketRecord;
+    public DateTime LastMoneyChangTime;
+    public DateTime MonthlyCardEndTime;
+    public DateTime RedPacketEndTime;
+    public DateTime ServerTime;
+    public DateTime NetEndTime;
+    public DateTime LastServerTime;
+    public DateTime netDisconnectTime;
+    public DateTime valetTimes;
+    public bool IsSignedUp;
+    public bool iconTipHaveShow;
+    public string Conditions;
+    public string m_redPacketActivityRequestMoney;
+    public string m_redPacketMoneyNum;
+    public int m_redPacketWinnerCount;
+    public int m_redPacketTypeCombine;
+    public int m_redPacketMoneyType;
+    public int m_redPacketWinnerMessage;
+    public int RedPacketRecord;
 
     /// <summary>
     /// RedPacketBeginTime starts 100 days in the past. It keeps that value when a save older than version 10
@@ -303,8 +331,16 @@ public class RedPacketUserItem : ISerializable
     public string prize_value;
 
     // Shown by the red packet and reward lists; not saved.
-    public string OpenId, UserName, tel;
-    public int RedHeadChar, RechargeValue, CompletedNum, TotalNum, act_rev, exchange, VipNum;
+    public string OpenId;
+    public string UserName;
+    public string tel;
+    public int RedHeadChar;
+    public int RechargeValue;
+    public int CompletedNum;
+    public int TotalNum;
+    public int act_rev;
+    public int exchange;
+    public int VipNum;
 
     public RedPacketUserItem() { }
 

@@ -90,11 +90,17 @@ public class BottleAttrib : ISerializable
     public ObscuredFloat mOnceRecharge;
 
     // Activity state from the server and the reward window; not saved.
-    public ObscuredFloat GoldValue, Spend, SpendGolds;
+    public ObscuredFloat GoldValue;
+    public ObscuredFloat Spend;
+    public ObscuredFloat SpendGolds;
     public ObscuredInt OpenType;
-    public string Banner, PanelImageName, PicName, openId;
+    public string Banner;
+    public string PanelImageName;
+    public string PicName;
+    public string openId;
     public bool mIsExchange;
-    public int mIsRecharge, mActivityStatus;
+    public int mIsRecharge;
+    public int mActivityStatus;
 
     public BottleAttrib()
     {

@@ -48,7 +48,11 @@ public class DanMuStateAttrib : ISerializable
     public string strMessage { get; set; }
     // Shown by the barrage lists and sent by NetLogic; not saved.
     public string region;
-    public int msgRedHeadChar, team, nComboCount, kost, IsVip;
+    public int msgRedHeadChar;
+    public int team;
+    public int nComboCount;
+    public int kost;
+    public int IsVip;
     public long EndTiem;
     public void GetObjectData(SerializationInfo info, StreamingContext context)
     {

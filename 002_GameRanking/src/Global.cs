@@ -94,10 +94,13 @@ public class Global : MonoBehaviour {
 	[NonSerialized]
 	public bool IsCheckVersion;
 	[NonSerialized]
-	public string SceneName, _energyTypeName = "Default";
+	public string SceneName;
+	public string _energyTypeName = "Default";
 	[NonSerialized]
-	public string LoginCmd, LoginSubCmd;
-	public static int MIN_XML_VERSION = 1, MAX_XML_VERSION = int.MaxValue;
+	public string LoginCmd;
+	public string LoginSubCmd;
+	public static int MIN_XML_VERSION = 1;
+	public static int MAX_XML_VERSION = int.MaxValue;
 
 	public class GPVersionProb { public bool 相机视角可以缩放; }
 	public static GPVersionProb s_GPVersionProb = new GPVersionProb();

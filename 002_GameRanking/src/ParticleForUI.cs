@@ -90,12 +90,7 @@ public class ParticleForUI : MonoBehaviour
 	/// 从缓存中取出特效并在指定位置播放
 	/// </summary>
 	/// <param name="effecttype">Effecttype.</param>
-	public void UIPLayEffectDouble(UIEffectType effecttype, Vector3 pos)
-	{
-		UIPLayEffectDouble(effecttype, pos, 1);
-	}
-
-	public void UIPLayEffectDouble(UIEffectType effecttype, Vector3 pos, float scaleX)
+	public void UIPLayEffectDouble(UIEffectType effecttype, Vector3 pos, float scaleX = 1f)
 	{
 
 		if (UIEffectType.None == effecttype) {

@@ -141,10 +141,22 @@ public class Player : ISerializable
     public DateTime lastSavedDailyTaskTime = DateTime.Now.AddMinutes(-60);
 
     // State of the current run that other classes keep on the player; not saved.
-    public float goldRate, expRate;
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt ConsumeGolds, vipTakeGolds, vipPoint, superCannonType, sharecount, telephoneFare, goldScore;
-    public List<string> OrderList = new List<string>(), PayRecordList = new List<string>(), _fileCheak = new List<string>(), _zeroBytes = new List<string>();
-    public DateTime LastRequestRankListTime, LastSendStatePackTime, LastUpdateStatePackTime;
+    public float goldRate;
+    public float expRate;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt ConsumeGolds;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt vipTakeGolds;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt vipPoint;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt superCannonType;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt sharecount;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt telephoneFare;
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt goldScore;
+    public List<string> OrderList = new List<string>();
+    public List<string> PayRecordList = new List<string>();
+    public List<string> _fileCheak = new List<string>();
+    public List<string> _zeroBytes = new List<string>();
+    public DateTime LastRequestRankListTime;
+    public DateTime LastSendStatePackTime;
+    public DateTime LastUpdateStatePackTime;
     public Dictionary<WeaponType, float> skillEndTime = new Dictionary<WeaponType, float>();
     public bool IsUpdata;
     public Dictionary<string, string> CalcSubmarineInformation = new Dictionary<string, string>();

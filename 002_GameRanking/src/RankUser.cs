@@ -93,6 +93,12 @@ public class RankUser : ISerializable
     public ObscuredInt reservedValue2 = 0;
 
     // Filled from the server rank lists by NetLogic; not saved.
-    public ObscuredFloat RedValue, Lottery;
-    public ObscuredInt IsReward, FishRednum, FireCount, FishSkillCount, RangFire, FireFishCount;
+    public ObscuredFloat RedValue;
+    public ObscuredFloat Lottery;
+    public ObscuredInt IsReward;
+    public ObscuredInt FishRednum;
+    public ObscuredInt FireCount;
+    public ObscuredInt FishSkillCount;
+    public ObscuredInt RangFire;
+    public ObscuredInt FireFishCount;
 }

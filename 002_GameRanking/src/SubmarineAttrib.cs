@@ -148,8 +148,19 @@ public class SubmarineAttrib : ISerializable
     public ObscuredInt sbAutoGetTotalGoldSec;
 
     // Use, upgrade and report state of the current run; not saved.
-    public ObscuredBool Open, Unlock;
-    public bool isSelected, m_ShopUnlock;
-    public ObscuredFloat Refresh_Use_Time, SubmarineValue;
-    public ObscuredInt Last_Count, CurSubmarineUpLevel, UpLevel, OnlineSeconds, SpRateBonusLevel, SubRateBonusLevel, mDistance, mUpgradeTimes, _boatLevel;
+    public ObscuredBool Open;
+    public ObscuredBool Unlock;
+    public bool isSelected;
+    public bool m_ShopUnlock;
+    public ObscuredFloat Refresh_Use_Time;
+    public ObscuredFloat SubmarineValue;
+    public ObscuredInt Last_Count;
+    public ObscuredInt CurSubmarineUpLevel;
+    public ObscuredInt UpLevel;
+    public ObscuredInt OnlineSeconds;
+    public ObscuredInt SpRateBonusLevel;
+    public ObscuredInt SubRateBonusLevel;
+    public ObscuredInt mDistance;
+    public ObscuredInt mUpgradeTimes;
+    public ObscuredInt _boatLevel;
 }

@@ -280,7 +280,7 @@ public partial class UI_Barrage : UIWindow
             // The effect plays only when the caller passes true, as OnOpen does; RefreshGoldUI
             // passes false.
             if (goldDiamondAssemble)// 点击按钮弹出特效
-                ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, MainLogic.instance.PointScreenToUI(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f)), 1);
+                ParticleForUI.instance.UIPlayEffectOnce(UIEffectType.UI_GoldDown, MainLogic.instance.PointScreenToUI(new Vector2(Screen.width * 0.5f, Screen.height * 0.5f)));
         }
         // Remaining sends = VIP daily limit minus sends used, e.g. limit 10 with 3 sent shows
         // 7/10.

@@ -334,7 +334,7 @@ public class UI_Main : UIWindow
         this.fishBookRewardNum += num;
     }
     
-    public void ShowUpLevelGetCanon(string caliber, int bulletNum)
+    public void ShowUpLevelGetCanon(string caliber, int bulletNum = 0)
     {
         // Only 0 and 1 change child 3; any other value leaves it as it was.
         if (bulletNum == 1)
@@ -741,7 +741,7 @@ public class UI_Main : UIWindow
     {
     }
     
-    public void ShowArrowTip(int index, bool isShow)
+    public void ShowArrowTip(int index, bool isShow = true)
     {
         switch (index)
         {

@@ -242,16 +242,16 @@ public partial class UI_News : MonoBehaviour
 			break;
 		case "submarine":
 			UI_Main.Instance.UnlockSubMAttrib(true);
-			UI_Main.Instance.ShowArrowTip(5, true);
+			UI_Main.Instance.ShowArrowTip(5);
 			break;
 		case "addspeed":
 			UI_Main.Instance.ShowRedPoint(5);
-			UI_Main.Instance.ShowArrowTip(4, true);
+			UI_Main.Instance.ShowArrowTip(4);
 			break;
 		case "chongfengex":
 			UI_Main.Instance.skillChongFeng.UnLock((int)Global.Instance.newPlayer.superCannonType);
 			UI_Main.Instance.ShowRedPoint(4);
-			UI_Main.Instance.ShowArrowTip(10, true);
+			UI_Main.Instance.ShowArrowTip(10);
 			break;
 		}
 	}
@@ -276,7 +276,7 @@ public partial class UI_News : MonoBehaviour
 		UIInformEffect.singleton.isUpdating = false;
 		EScrollArrow.SetActive(false);
 		EScrollArrow.GetComponent<UIPlayTween>().loop = true;
-		UI_Main.Instance.ShowUpLevelGetCanon(name, 0);
+		UI_Main.Instance.ShowUpLevelGetCanon(name);
 	}
 
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Color, Color32, Rect. Written from the game's callers.
+// Stand-in for the Unity engine (UnityEngine): Color, Rect. Written from the game's callers.
 using System;
 
 namespace UnityEngine

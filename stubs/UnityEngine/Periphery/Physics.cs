@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): physics queries (Physics, colliders, RaycastHit, Ray,
-// Plane, Bounds, LayerMask). Written from the game's callers. Queries test the enabled colliders of
-// active objects by their world shapes (sphere, box as a world AABB, capsule); there is no simulation.
+// Bounds, LayerMask). Written from the game's callers. Queries test the enabled colliders of active
+// objects by their world shapes (sphere, box as a world AABB); there is no simulation.
 using System;
 using System.Collections.Generic;
 

@@ -404,6 +404,7 @@ namespace GameRanking.Pack
 			get{ return _UserName; }
 			set{ _UserName =value; }
 		}
+
 		// Members the client reads or writes.
 		[ProtoMember(129)]
 		public long createtime { get; set; }
