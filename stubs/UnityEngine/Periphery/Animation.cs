@@ -80,9 +80,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, object> values = new Dictionary<string, object>();
-
-        public void SetTrigger(string name) => values[name] = true;
+        public void SetTrigger(string name) { }
     }
 
     public class ParticleSystem : Component
