@@ -46,7 +46,7 @@ public class FireTests
 
         Game.Run("mouse 1100 500");                              // the pointer up and to the right of the cannon
         Assert.Equal(-1, Shot());                                // the mouse fires too, towards it
-        Assert.True(Commands.Find("UI Root/Cannon").transform.up.x > 0.5f);
+        Assert.True((Commands.Find("UI Root/Cannon").transform.rotation * Vector3.up).x > 0.5f);
         gold = player.gold;
         Game.Run("key Mouse0");                                  // and not again inside the cool-down
         Assert.Equal(gold, (int)player.gold);
