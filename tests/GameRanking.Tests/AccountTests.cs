@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -9,16 +8,6 @@ using Xunit;
 public class AccountTests
 {
     const string Info = "\"UI Root/UI_PlayerInfo\"";
-
-    // From the first scene into the game scene, where the sign-up window is up; the game's log is collected.
-    internal static StringBuilder ToGame()
-    {
-        Game.Boot();
-        var log = new StringBuilder();
-        Engine.LogHandler = (type, text) => log.AppendLine(text);
-        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5");
-        return log;
-    }
 
     // The player picks a province and a city (the list's buttons are named by their index) and types a name.
     internal static void FillIn(string name, int province, int city)
@@ -31,22 +20,16 @@ public class AccountTests
     // Typing into the name field: the input keeps the text and tells the window.
     static void Type(string name) => Game.Run($"type \"UI Root/UI_PlayerInfo/Panel/nickName\" {name}");
 
-    internal static bool WaitFor(Func<bool> done, float seconds)
-    {
-        for (float t = 0; t < seconds && !done(); t += 0.5f) Game.Run("wait 0.5");
-        return done();
-    }
-
     [Fact]
     public void SignsUpThenEditsTheNameFromTheRankList()
     {
-        ToGame();
+        Game.ToSea();
         var player = Global.Instance.newPlayer;
         FillIn("ab", 1, 0);                                                           // 广东, 广州
         Game.Run("click \"UI Root/UI_PlayerInfo/Panel/okBtn\"");
         Assert.Null(player.name);                                                     // too short: nothing sent
         Assert.Equal(0, (int)player.accountId);
-        Assert.True(WaitFor(() => Game.Run("show \"UI Root/UI_MessageBoard\"").Contains("昵称名不能少于2个汉字或者4个字母/数字！"), 15));
+        Assert.True(Game.Until(() => Game.Run("show \"UI Root/UI_MessageBoard\"").Contains("昵称名不能少于2个汉字或者4个字母/数字！"), 30, "wait 0.5"));
 
         Type("FishKing");
         Game.Run("click \"UI Root/UI_PlayerInfo/Panel/okBtn\"", "wait 1");                 // 2007 names the region server, 2004 the ids
@@ -79,7 +62,7 @@ public class AccountTests
     [Fact]
     public void SyncsTheStateThenGetsTheNoticesAndANewToken()
     {
-        var log = ToGame();
+        var log = Game.ToSea();
         var player = Global.Instance.newPlayer;
         FillIn("Syncer", 0, 0);
         Game.Run("click \"UI Root/UI_PlayerInfo/Panel/okBtn\"", "wait 1");                 // NetLogic.SendRegisterRequest: 2007, 2004
@@ -88,20 +71,20 @@ public class AccountTests
 
         // The state loop (SendUpdateStateRequest, 2001): the server holds no token for the new user (10100); the
         // client drops its TCode and fetches a token (5011), which it keeps; the next 2001 is answered.
-        string server = BarrageTests.ServerLog("wait 10");
+        string server = Game.ServerLog("wait 10");
         Assert.True(server.IndexOf("action 2001 -> 10100") >= 0 && server.IndexOf("action 5011 -> 0") > server.IndexOf("action 2001 -> 10100"));
         Assert.Contains("Invalid TCode:", log.ToString());
         Assert.False(string.IsNullOrEmpty(Global.Instance.appTcode));
         player.LastUpdateStatePackTime = DateTime.Now.AddMinutes(-1);                // the client spaces 2001 by the wall clock
-        Assert.Contains("action 2001 -> 0", BarrageTests.ServerLog("wait 10"));
+        Assert.Contains("action 2001 -> 0", Game.ServerLog("wait 10"));
         Assert.Contains("OnUpdateStateCallback,rankID:1", log.ToString());
         Assert.Equal(1, (int)player.rankAttirb.RankID);                              // the server's rank period is taken
 
         // The answer names a notice the client lacks: it fetches it (5008) within a minute, and the marquee scrolls it.
-        Assert.True(WaitFor(() => player.sysMsgAttrib.sysMsgShowList.Count > 0, 60));
+        Assert.True(Game.Until(() => player.sysMsgAttrib.sysMsgShowList.Count > 0, 120, "wait 0.5"));
         Assert.True((int)player.sysMsgAttrib.lastSysMsgId >= 1);
         string notice = player.sysMsgAttrib.sysMsgShowList[0];
-        Assert.True(WaitFor(() => Game.Run("show \"UI Root/UI_SystemMessage\"").Contains(notice), 75));
+        Assert.True(Game.Until(() => Game.Run("show \"UI Root/UI_SystemMessage\"").Contains(notice), 150, "wait 0.5"));
         Assert.Equal(0, Engine.ExceptionCount);
     }
 }

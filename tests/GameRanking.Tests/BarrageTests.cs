@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using GameRanking.Pack;
 using ZyGames.Framework.Common.Serialization;
@@ -13,35 +12,22 @@ public class BarrageTests
 {
     const string Window = "\"UI Root/UI_Barrage\"";
 
-    // Runs the player loop with the server's console caught: what the server logged meanwhile.
-    internal static string ServerLog(Action run)
-    {
-        var log = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(log);
-        try { run(); }
-        finally { Console.SetOut(console); }
-        return log.ToString();
-    }
-
-    internal static string ServerLog(params string[] lines) => ServerLog(() => Game.Run(lines));
-
     [Fact]
     public void BarragesGoOutForDiamondsABadWordIsRefusedAndTheGiftIsClaimed()
     {
-        ScreenTests.Play();
+        Game.Play();
         Player p = Global.Instance.newPlayer;
         UIInput input = UI_Barrage.Instance.barrageContent;
         string type = "type \"UI Root/UI_Barrage/barrageContent\" ";
-        Assert.Contains("action 3002 -> 0", ServerLog("send \"UI Root/UI_Main\" OpenWindow " + Window, "wait 1"));
+        Assert.Contains("action 3002 -> 0", Game.ServerLog("send \"UI Root/UI_Main\" OpenWindow " + Window, "wait 1"));
         Assert.Contains("barrageCountPerDay \"[00ABFF]今日剩余次数:[F2EF4B]3/3[-]\"", Game.Run("show " + Window));
         string suggested = input.value;
         Assert.Contains(suggested, DataManager.Instance._danMuWeaponValueList);   // a sentence the game suggests
 
         // The first plain barrage is free; a golden one costs 5 diamonds (up to 10 characters) and a send of the day.
-        Assert.Contains("action 3004 -> 0", ServerLog("send " + Window + " CreateOrdinaryBarrageButton", "wait 1"));
+        Assert.Contains("action 3004 -> 0", Game.ServerLog("send " + Window + " CreateOrdinaryBarrageButton", "wait 1"));
         Assert.Equal(10, (int)p.diamondNum);
-        Assert.Contains("action 3004 -> 0", ServerLog(type + "大家好，一起来捕鱼", "send " + Window + " CreateGoldBarrageButton", "wait 1"));
+        Assert.Contains("action 3004 -> 0", Game.ServerLog(type + "大家好，一起来捕鱼", "send " + Window + " CreateGoldBarrageButton", "wait 1"));
         Assert.Equal(5, (int)p.diamondNum);
         string shown = Game.Run("show " + Window);
         Assert.Contains("1 [fish_dm_hj_1]\n      Child0 \"0\"\n      Child1 \"Local\"\n      Child3 \"大家好，一起来捕鱼\"", shown);
@@ -49,7 +35,7 @@ public class BarrageTests
         Assert.Contains("goldDiamond\n    parent\n      dest(Clone) [white_5]", shown);
         Assert.Contains("今日剩余次数:[F2EF4B]2/3[-]", shown);
 
-        Assert.DoesNotContain("3004", ServerLog(type + "有人说badword", "send " + Window + " CreateGoldBarrageButton"));
+        Assert.DoesNotContain("3004", Game.ServerLog(type + "有人说badword", "send " + Window + " CreateGoldBarrageButton"));
         Assert.Contains("\"含有敏感字符！\"", ServiceTests.Toasts());
         Assert.Equal(5, (int)p.diamondNum);
 
@@ -72,7 +58,7 @@ public class BarrageTests
         Net.Instance.Send(ActionType.PickOneDanMu, null, false, Net.eEncodeType.ET_Com1);
 
         Game.Run("send " + Window + " CloseWindow", "wait 1");
-        Assert.True(ScreenTests.Until(() =>                                          // told by the next 2001
+        Assert.True(Game.Until(() =>                                          // told by the next 2001
         {
             p.LastUpdateStatePackTime = DateTime.Now.AddMinutes(-1);                 // the client spaces 2001 by the wall clock
             return p.danMuAttrib.UserSingleDayGiftCount > 0;
@@ -80,7 +66,7 @@ public class BarrageTests
         Game.Run("send \"UI Root/UI_Main\" OpenWindow " + Window, "wait 1");
         Assert.Contains("barrageChineseSelected [fish_Set_anniu_h]", Game.Run("show " + Window));
         int gold = p.gold, gift = p.danMuAttrib.UserSingleDayGiftCount;
-        Assert.Contains("action 3005 -> 0", ServerLog("send " + Window + " ReceiveButton", "wait 1"));
+        Assert.Contains("action 3005 -> 0", Game.ServerLog("send " + Window + " ReceiveButton", "wait 1"));
         Assert.Equal(gold + gift, (int)p.gold);
         Assert.Equal(0, (int)p.danMuAttrib.UserSingleDayGiftCount);
         Assert.Contains("_parent\n    _propObj(Clone)", Game.Run("show " + Window));   // the gift flies to the counter

@@ -5,46 +5,10 @@ using Xunit;
 [Collection("Engine")]
 public class EventFishTests
 {
-    string log = "";
-
-    // Into the game scene, signed up; what the player does right after sign-up, then the notice and the login
-    // gift are closed.
-    void ToGame(System.Action afterSignUp = null)
-    {
-        Game.Boot();
-        Engine.LogHandler = (type, line) => log += line + "\n";
-        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5",
-            "send \"UI Root/UI_PlayerInfo\" OnOk", "wait 1");
-        afterSignUp?.Invoke();
-        Game.Run("wait 4", "key Escape", "key Escape", "wait 1");
-    }
-
-    // The player holds the mouse on the fish until it dies; returns the gold gained in the frame it died.
-    static int ShootDown(FishAttrib fish, float seconds, System.Action beforeFrame = null)
-    {
-        Camera camera = GameObject.Find("Camera").GetComponent<Camera>();
-        Player p = Global.Instance.newPlayer;
-        for (float t = 0; t < seconds && !fish.isDead; t += Engine.FrameTime)
-        {
-            beforeFrame?.Invoke();
-            int gold = p.gold;
-            Engine.SetMousePosition(camera.WorldToScreenPoint(fish.transform.position));
-            Engine.PressMouse(0);
-            Engine.Step();
-            if (fish.isDead)
-            {
-                Engine.ReleaseMouse(0);
-                return p.gold - gold;
-            }
-        }
-        Engine.ReleaseMouse(0);
-        return 0;
-    }
-
     [Fact]
     public void APirateShipExpeditionCostsGoldRunsItsTimeAndPaysWhatItRolled()
     {
-        ToGame();
+        Game.Play();
         Player p = Global.Instance.newPlayer;
         HaiDaoChuanExploreData once = HaiDaoChuanManager.Manager.OnceExplore.exploreData;
         const string button = "send \"UI Root/UI_HaiDaoChuan\" GetAchieve \"UI Root/UI_HaiDaoChuan/Views/Main/LevelOnePanel/Once\"";
@@ -72,7 +36,7 @@ public class EventFishTests
     [Fact]
     public void ADriftingBottleComesByAndPaysItsScoreWhenShotDown()
     {
-        ToGame();
+        var log = Game.Play();
         PiaoLiupingControl bottle = null;
         for (int i = 0; i < 60 && (bottle == null || Mathf.Abs(bottle.transform.GetChild(0).position.x) > 9f); i++)
         {
@@ -81,20 +45,25 @@ public class EventFishTests
         }
         Assert.NotNull(bottle);
         var health = new System.Collections.Generic.List<string>();                 // its health label, frame by frame
-        int gain = ShootDown(bottle.transform.GetChild(0).GetComponent<FishAttrib>(), 30, () => health.Add(bottle._hpLabel.text));
+        var fish = bottle.transform.GetChild(0).GetComponent<FishAttrib>();
+        int gain = Game.ShootUntil(() =>
+        {
+            if (!fish.isDead) health.Add(bottle._hpLabel.text);
+            return fish.isDead;
+        }, 30, fish);
         var percents = health.Where(t => t != "").Select(t => int.Parse(t.TrimEnd('%'))).Distinct().ToList();
         Assert.True(percents.Count > 1 && percents.SequenceEqual(percents.OrderByDescending(x => x)), string.Join(" ", percents));
         Assert.True(gain >= 20 - 1, "gained " + gain);   // its score at ratio 1, less the shot fired in that frame
         Game.Run("wait 1");
         Assert.True(bottle == null);
-        Assert.Contains("SendGetActivityOnePieceRequest", log);               // and a star piece is asked for
+        Assert.Contains("SendGetActivityOnePieceRequest", log.ToString());        // and a star piece is asked for
         Assert.Equal(0, Engine.ExceptionCount);
     }
 
     [Fact]
     public void ABarrageSwimsAsFishAndItsHeadPaysForEveryLetterLeft()
     {
-        ToGame(() =>                                                         // sent before the game's first poll
+        var log = Game.Play(() =>                                            // sent before the game's first poll
         {
             UI_Barrage.Instance.barrageContent.value = "鱼儿快来";
             Game.Run("send \"UI Root/UI_Barrage\" CreateOrdinaryBarrageButton");
@@ -114,12 +83,15 @@ public class EventFishTests
         FishAttrib head = chain.transform.GetChild(0).GetComponent<FishAttrib>();
         FishAttrib[] letters = chain.transform.GetChild(1).GetComponentsInChildren<FishAttrib>();
         int left = 0;
-        int gain = ShootDown(head, 30, () => left = letters.Count(f => !f.isDead));
-        Assert.True(head.isDead);
+        int gain = Game.ShootUntil(() =>
+        {
+            if (!head.isDead) left = letters.Count(f => !f.isDead);
+            return head.isDead;
+        }, 30, head);
         Assert.True(gain >= 10 + 5 * left - 1, "gained " + gain + " with " + left + " letters left");
         Game.Run("wait 1");
         Assert.True(chain == null);
-        Assert.Contains("SendPickOneDanMuRequest", log);
+        Assert.Contains("SendPickOneDanMuRequest", log.ToString());
         Assert.Equal(0, Engine.ExceptionCount);
     }
 }

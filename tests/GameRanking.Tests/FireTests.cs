@@ -9,15 +9,6 @@ public class FireTests
 {
     static Player player => Global.Instance.newPlayer;
 
-    // Into the game as a new player, past the sign-up, the daily login window and the first notice.
-    static void Play()
-    {
-        Game.Boot();
-        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5",
-            "send \"UI Root/UI_PlayerInfo\" OnOk", "wait 5",
-            "send \"UI Root/UI_ContinuousLogin\" GetRewardButton", "send \"UI Root/UIMessageBox\" OnOk", "wait 1");
-    }
-
     // One mouse press on the scene once the cool-down has passed; the change in gold it makes.
     static int Shot()
     {
@@ -34,7 +25,7 @@ public class FireTests
     [Fact]
     public void AKeyOrMousePressFiresTheCannonOncePerCoolDown()
     {
-        Play();
+        Game.Play();
         int gold = player.gold;
         Game.Run("key Space");                                   // fires, and switches auto-fire on
         Assert.Equal(gold - 1, (int)player.gold);                // the first cannon at ratio 1 costs 1 a shot
@@ -56,7 +47,7 @@ public class FireTests
     [Fact]
     public void AShotThatFindsAFishRollsTheCatchAndOnlyACaughtFishPays()
     {
-        Play();
+        Game.Play();
         // A fish just above the muzzle, in the way of every shot fired straight up. The roll is the game's own
         // (the stand-in's Random starts from the same seed at each boot): shoot until the fish is caught.
         Vector3 muzzle = MainLogic.instance.PointUIToWorld(WeaponManager.Instance.curWeapon.bulletAches[0].m_FirePoints[0].position);
@@ -93,7 +84,7 @@ public class FireTests
     [Fact]
     public void TheNextShotUsesTheChosenRatioAndCannonAndLockedOnesAreRefused()
     {
-        Play();
+        Game.Play();
         // The ratio window marks x5 and x10 locked until levels 2 and 3; x2 makes the next shot cost 2.
         Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_Ratio\"");
         string window = Game.Run("show \"UI Root/UI_Ratio/ratioGrid\"");

@@ -9,9 +9,8 @@ public class LoginRewardTests
     [Fact]
     public void TheLoginWindowAsksForTheOnlineThenTheLoginRewardAndGrantsWhatTheServerGives()
     {
-        Game.Boot();
-        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5");
-        string log = BarrageTests.ServerLog("send \"UI Root/UI_PlayerInfo\" OnOk", "wait 5");
+        Game.ToSea();
+        string log = Game.ServerLog("send \"UI Root/UI_PlayerInfo\" OnOk", "wait 5");
         int online = log.IndexOf("action 5004 -> 0"), login = log.IndexOf("action 5003 -> 0");
         Assert.True(online >= 0 && login > online);
         Assert.Equal(UIViewType.UI_CONTINUOSLOGIN, UIManager.instance._mainView);
@@ -33,13 +32,13 @@ public class LoginRewardTests
 
         // A second claim the same day (the mall's login button) grants nothing.
         Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_Mall\"", "wait 1");
-        Assert.Contains("action 5003 -> 0", BarrageTests.ServerLog("send \"UI Root/UI_Mall\" OpenContinuousLoginWindow", "wait 2"));
+        Assert.Contains("action 5003 -> 0", Game.ServerLog("send \"UI Root/UI_Mall\" OpenContinuousLoginWindow", "wait 2"));
         Assert.DoesNotContain("ChildGetRewardButton", Game.Run("show \"UI Root/UI_ContinuousLogin\""));
         Game.Run("key Escape", "wait 1");
         Assert.NotEqual(UIViewType.UI_CONTINUOSLOGIN, UIManager.instance._mainView);
         Assert.Equal(1100, (int)p.gold);
 
-        Assert.Contains("action 5004 -> 0", BarrageTests.ServerLog("wait 125"));   // every 2 minutes while away
+        Assert.Contains("action 5004 -> 0", Game.ServerLog("wait 125"));   // every 2 minutes while away
         Assert.Equal(UIViewType.UI_NORMAL, UIManager.instance._mainView);
         Assert.Equal(0, Engine.ExceptionCount);
     }

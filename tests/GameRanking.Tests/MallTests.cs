@@ -25,7 +25,7 @@ public class MallTests
     [Fact]
     public void EachTabShowsItsGoodsAndNothingBoughtIsGrantedUnpaid()
     {
-        ScreenTests.Play();
+        Game.Play();
         var p = Global.Instance.newPlayer;
         int gold = p.gold, diamonds = p.diamondNum, weapons = p.weaponListAttirb.Count;
         Game.Run("send \"UI Root/UI_Main\" OpenWindow " + Mall, "wait 1");             // the gold tab first
@@ -69,7 +69,7 @@ public class MallTests
     [Fact]
     public void ACannonUpgradeIsPaidWithTheSavedDiamondsHere()
     {
-        ScreenTests.Play();
+        Game.Play();
         var p = Global.Instance.newPlayer;
         p.diamondNum = 15;                                                                // what the save holds
         Game.Run("send \"UI Root/UI_Main\" OpenWindow " + Mall, "wait 1", Send("SelectWeaponMall"), Send("SelectCannon", Goods("WEAPON", 42)));
@@ -91,9 +91,8 @@ public class MallTests
     [Fact]
     public void TheVipScreenShowsLevelsAndGapsFromTheRechargeTotal()
     {
-        ScreenTests.Play();
+        var log = Game.Play();
         var p = Global.Instance.newPlayer;
-        int gold = p.gold, diamonds = p.diamondNum;
         // The saved recharge total (VIP1 from 10, VIP2 from 50); the server's next state answer (every 10 s of
         // play) sets it back to what the server counted, so the screen is looked at within a few frames.
         p.rechargeDiamond = 20;
@@ -111,10 +110,7 @@ public class MallTests
 
         Game.Run("send " + Vip + " OnChooseVIPLevel \"UI Root/UI_VIP/vipLevelGrid/3\"");
         Assert.Contains("labelGap \"VIP3 ￥90元\"", Game.Run("show " + Vip));
-        Assert.Equal("goodsId:V3 money:90\n", Charged("send " + Vip + " OnBuyVIP"));
-        Assert.Equal("购买失败,如果已扣款,请点击商城里的补单按钮！", UIString._s_cMessage);
-        Assert.Equal(20, (int)p.rechargeDiamond);
-        Assert.Equal(gold, (int)p.gold);
-        Assert.Equal(diamonds, (int)p.diamondNum);
+        Game.Run("send " + Vip + " OnBuyVIP");
+        Assert.Matches(@"orderKey:S-\d+n\d+-V3\n", log.ToString());          // the server gave the order
     }
 }

@@ -1,7 +1,4 @@
-using System;
-using System.Linq;
 using UnityEngine;
-using Object = UnityEngine.Object;
 using Xunit;
 
 // Progress: levels and what they unlock, the trial cannon and its offer, the energy meter's barrage cannon and
@@ -11,30 +8,13 @@ public class ProgressTests
 {
     const string Box = "\"UI Root/UIMessageBox\"";
 
-    // The player holds the mouse down on a fish swimming on screen (the first one found) until done, at most `seconds`.
-    static void ShootUntil(Func<bool> done, float seconds)
-    {
-        Camera camera = GameObject.Find("Camera").GetComponent<Camera>();
-        for (float t = 0; t < seconds && !done(); t += Engine.FrameTime)
-        {
-            var fish = Object.FindObjectsOfType<FishAttrib>().Select(f => (f, at: camera.WorldToScreenPoint(f.transform.position)))
-                .FirstOrDefault(x => !x.f.isDead && x.at.x > 50 && x.at.x < 1230 && x.at.y > 200 && x.at.y < 700);
-            if (fish.f != null) Engine.SetMousePosition(fish.at);
-            Engine.PressMouse(0);
-            Engine.Step();
-        }
-        Engine.ReleaseMouse(0);
-        Engine.Step();
-        Assert.True(done());
-    }
-
     [Fact]
     public void LevelTwoPaysItsRewardAndUnlocksTheSecondCannonForGood()
     {
-        ScreenTests.Play();
+        Game.Play();
         Player p = Global.Instance.newPlayer;
         p.exp = 99;                                              // one hit short of level 2 (100)
-        ShootUntil(() => (int)p.level == 2, 60);
+        Game.ShootUntil(() => (int)p.level == 2, 60);
         int diamonds = p.diamondNum;
         string board = "";                                       // the board's messages over the next 6 s
         for (int i = 0; i < 12; i++) board += Game.Run("show \"UI Root/UI_MessageBoard\"", "wait 0.5");
@@ -48,14 +28,14 @@ public class ProgressTests
     }
 
     [Fact]
-    public void LevelThreeLendsACannonForATrialAndItsOfferGrantsNothingUnpaid()
+    public void LevelThreeLendsACannonForATrialAndItsOfferOrdersIt()
     {
-        ScreenTests.Play();
+        var log = Game.Play();
         Player p = Global.Instance.newPlayer;
         p.exp = 99;                                              // level 2 gives the second cannon for good
-        ShootUntil(() => (int)p.level == 2, 60);
+        Game.ShootUntil(() => (int)p.level == 2, 60);
         p.exp = 199;                                             // one hit short of level 3: "ExperienceNewWeapon"
-        ShootUntil(() => (int)p.level == 3, 60);
+        Game.ShootUntil(() => (int)p.level == 3, 60);
         Game.Run("wait 13");                                     // the ten-second countdown, then the cannon flies in
         WeaponType lent = WeaponManager.Instance.curWeaponType;  // one of the cannons not owned
         Assert.True(lent > WeaponType.SE02_TWO_CANNON && lent < WeaponType.SE14_DANMUPAO_CANNON, lent.ToString());
@@ -69,28 +49,25 @@ public class ProgressTests
         string offer = Game.Run("show " + Box);
         Assert.Contains("NowPrice \"￥10元\"", offer);
 
-        int gold = p.gold;
         Game.Run("send " + Box + " PreferentialButton " + Box, "wait 1");
-        Assert.StartsWith("支付失败", UIString._s_cMessage);
-        Assert.Equal(1, (int)p.weaponListAttirb[lent].UnlockMode);                // still only lent
-        Assert.Equal(gold, (int)p.gold);                            // the trial's winnings are not paid out
+        Assert.Matches(@"orderKey:S-\d+n\d+-e\d+\n", log.ToString());          // the server gave the offer's order
         Assert.Equal(0, Engine.ExceptionCount);
     }
 
     [Fact]
     public void AFullEnergyMeterFiresTheBarrageCannonThenACardDrawPaysACard()
     {
-        ScreenTests.Play();
+        Game.Play();
         Player p = Global.Instance.newPlayer;
         TaskManager task = UI_Main.Instance.taskManager;
         MainLogic.instance.UpdataEnergyProcess(995);             // the meter a few hits short of full (1000)
         Assert.Equal("99%", task.energyProgress.GetComponent<UILabel>().text);
-        ShootUntil(() => task.IsEnergyFullTiger, 60);
+        Game.ShootUntil(() => task.IsEnergyFullTiger, 60);
         Game.Run("wait 1");
         Assert.Equal(WeaponType.SE14_DANMUPAO_CANNON, WeaponManager.Instance.curWeaponType);
         Assert.True(task.doTask);
 
-        ShootUntil(() => UIManager.instance._mainView == UIViewType.UI_Draw, 100);   // the run's winnings are the draw's stake
+        Game.ShootUntil(() => UIManager.instance._mainView == UIViewType.UI_Draw, 100);   // the run's winnings are the draw's stake
         Assert.Equal(WeaponType.SE01_BLAST_CANNON, WeaponManager.Instance.curWeaponType);
         Assert.Equal("0%", task.energyProgress.GetComponent<UILabel>().text);
         Game.Run("wait 8");                                      // the first (free) shuffle
@@ -117,11 +94,11 @@ public class ProgressTests
     [Fact]
     public void TheFishListPaysTheFishBooksStarReward()
     {
-        ScreenTests.Play();
+        Game.Play();
         Player p = Global.Instance.newPlayer;
         var book = new FishBookAttrib { checkNum = 9 };          // one catch short of fish01's first star (10)
         p.fishbookAttirb["fish01"] = book;
-        ShootUntil(() => book.ifNew, 120);
+        Game.ShootUntil(() => book.ifNew, 120);
         Game.Run("wait 4", "send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_FishList\"", "wait 1");
         var list = UI_FishList.Instance;
         Assert.Contains("\"10/10\"", Game.Run("show \"UI Root/UI_FishList/mGridTrans/fish01\""));

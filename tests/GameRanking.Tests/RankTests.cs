@@ -36,7 +36,7 @@ public class RankTests
     [Fact]
     public void ShowsTheListsByTabAndPageThenHandsOutTheReward()
     {
-        AccountTests.ToGame();
+        Game.ToSea();
         AccountTests.FillIn("Ranker", 1, 0);
         Game.Run("click \"UI Root/UI_PlayerInfo/Panel/okBtn\"", "wait 1");
         Rivals();

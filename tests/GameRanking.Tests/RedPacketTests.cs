@@ -12,7 +12,7 @@ public class RedPacketTests
     [Fact]
     public void ThePlayerSignsUpForTheRunningEventWithHisQQNumber()
     {
-        ScreenTests.Play();
+        Game.Play();
         var activity = Global.Instance.newPlayer.activityAttribute;
         var window = UI_RedPacket.Instance;
         Game.Run("send \"UI Root/UI_Main\" OpenWindow " + Window, "wait 1");

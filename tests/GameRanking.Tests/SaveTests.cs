@@ -25,7 +25,7 @@ public class SaveTests
     // The player of the first run: what he won, bought and reached, saved when the program quits.
     static Player PlayAndQuit()
     {
-        ScreenTests.Play();
+        Game.Play();
         Player p = Global.Instance.newPlayer;
         p.gold = 1234; p.diamondNum = 56; p.level = 4;
         UI_Mall.Instance.MallAddWeapon(0, DateTime.Now, WeaponType.SE02_TWO_CANNON, 0, "");
@@ -38,7 +38,7 @@ public class SaveTests
     {
         Player before = PlayAndQuit();
         Restart();
-        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5");
+        Game.Run("wait 8", Game.FirstSea, "wait 5");
         Player p = Global.Instance.newPlayer;
         Assert.NotSame(before, p);
         Assert.Equal(1234, (int)p.gold);

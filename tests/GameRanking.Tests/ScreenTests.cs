@@ -3,33 +3,15 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The small screens: settings, the exit box, message box and board, news, the system-message marquee,
-// announcements and version label, QR code, screenshot share, public activity and share reward.
+// The small screens: settings, the exit box, message box and board, news, announcements and version label,
+// QR code, screenshot, public activity and share reward.
 [Collection("Engine")]
 public class ScreenTests
 {
-    // From the start into the game scene: the first sea, signed up, the start-up message box and the daily login
-    // window (opened after the sign-up) closed.
-    internal static void Play()
-    {
-        Game.Boot();
-        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5",
-            "send \"UI Root/UI_PlayerInfo\" OnOk", "wait 5", "send \"UI Root/UIMessageBox\" OnOk", "key Escape", "wait 1");
-        Assert.NotEqual(0, (int)Global.Instance.newPlayer.accountId);
-        Assert.True(UIManager.instance.IsMainUI());
-    }
-
-    // Runs the commands until the condition holds, at most that many times.
-    internal static bool Until(Func<bool> done, int times, params string[] lines)
-    {
-        for (int i = 0; i < times && !done(); i++) Game.Run(lines);
-        return done();
-    }
-
     [Fact]
     public void SettingsSetTheVolumesAndGoBackToTheTitle()
     {
-        Play();
+        Game.Play();
         Game.Run("key Escape");
         Assert.Equal(UIViewType.UI_SETTING, UIManager.instance._mainView);
         var setting = UI_Setting.instance;
@@ -67,7 +49,7 @@ public class ScreenTests
     public void TheMessageBoxClosesFirstAndTheBoardGoesAfterItsTime()
     {
         Game.Boot();
-        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5");
+        Game.Run("wait 8", Game.FirstSea, "wait 5");
         Assert.True(UIMessageBox.instance.IsOpenWindow);                       // no APK version off a device
         Assert.Equal("ApkVersion没有初始化！", UIString._s_cMessage);
         Assert.Contains("GoldButtonLeft", Game.Run("show \"UI Root/UIMessageBox\""));
@@ -78,38 +60,23 @@ public class ScreenTests
         // The hint how to call the cursor: shown at the start, queued once more, then every 30 s.
         var board = UI_MessageBoard.Instance.MsgBoard;
         Assert.Contains("\"菜单键或1键呼出手指！\"", Game.Run("show \"UI Root/UI_MessageBoard\""));
-        Assert.True(Until(() => !board.activeSelf, 30, "wait 0.5"));
-        Assert.True(Until(() => board.activeSelf, 70, "wait 0.5"));
+        Assert.True(Game.Until(() => !board.activeSelf, 30, "wait 0.5"));
+        Assert.True(Game.Until(() => board.activeSelf, 70, "wait 0.5"));
         Assert.Contains("\"菜单键或1键呼出手指！\"", Game.Run("show \"UI Root/UI_MessageBoard\""));
     }
 
     [Fact]
     public void TheFishBookNewsShowsAfterTheTenthCatch()
     {
-        Play();
+        Game.Play();
         var news = UI_News.Instance;
-        Assert.True(Until(() => news.FishBookInform.activeSelf, 2000, "key Space", "wait 0.2"));
+        Assert.True(Game.Until(() => news.FishBookInform.activeSelf, 2000, "key Space", "wait 0.2"));
         Assert.Contains("\"小黄鱼\"", Game.Run("show \"UI Root/UI_News\""));
         Assert.True(news.FishBook.transform.GetChild(0).gameObject.activeSelf);    // the first star
         Game.Run("wait 3.5");
         Assert.False(news.FishBookInform.activeSelf);
         Assert.False(UIInformEffect.singleton.isUpdating);                          // the next notice may come
         Assert.Equal(0, Engine.ExceptionCount);
-    }
-
-    [Fact]
-    public void TheMarqueeScrollsTheServersNotice()
-    {
-        Play();
-        var marquee = UI_SystemMessage.Instance;
-        Assert.True(Until(() =>
-        {
-            Global.Instance.newPlayer.LastUpdateStatePackTime = DateTime.Now.AddMinutes(-1);   // after the token (10100, 5011): the wall clock
-            return marquee.panSystemMsg.activeSelf;
-        }, 40, "wait 5"));
-        Assert.Contains("\"本地测试服务器：系统公告。\"", Game.Run("show \"UI Root/UI_SystemMessage\""));
-        Game.Run("wait 11");
-        Assert.False(marquee.panSystemMsg.activeSelf);
     }
 
     [Fact]
@@ -128,34 +95,34 @@ public class ScreenTests
     [Fact]
     public void TheQrCodeWindowShowsTheDownloadedImage()
     {
-        Play();
+        Game.Play();
         Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_2DCode\"", "wait 1");
         Assert.Equal(UIViewType.UI_2DCode, UIManager.instance._mainView);
-        Texture qr = UI_2DCode.instance.myUITexture.mainTexture;
-        Assert.Equal(1, qr.width);                                                   // the server's 1x1 qrcode.png
+        var qr = (Texture2D)UI_2DCode.instance.myUITexture.mainTexture;
+        byte[] png = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "www", "qrcode.png"));   // what the server hands out
+        Assert.Equal(png[19], qr.width);
+        Assert.Equal(TextureFormat.RGB24, qr.format);                                // its colour type: not a blank texture
         Assert.False(UI_2DCode.instance.waitGameObject.activeSelf);
     }
 
     [Fact]
-    public void TheScreenshotIsSavedAndHandedToThePlatformToShare()
+    public void TheScreenshotIsShownAndSavedAsAPng()
     {
-        Play();
-        string log = "";
-        Engine.LogHandler = (type, text) => log += text + "\n";
+        Game.Play();
         Game.Run("send \"UI Root/UI_Main\" ShowScreenshotUI", "wait 1");
         Assert.Equal(UIViewType.UI_SCREENSHOTSHARE, UIManager.instance._mainView);
         Assert.Equal(Screen.width, UI_ScreenshotShare.Instance.mShareImage.mainTexture.width);
 
-        Game.Run("send \"UI Root/UI_ScreenshotShare\" Reset", "send \"UI Root/UI_ScreenshotShare\" OpenTecentWX");
+        Game.Run("send \"UI Root/UI_ScreenshotShare\" Reset");
         byte[] png = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Screenshot", "Screenshot.png"));
-        Assert.Equal(0x89, png[0]);
-        Assert.Contains("CallWXShare, Exception:System.Exception: No Java VM", log);  // the share call reached the platform
+        Assert.Equal(new[] { (byte)0x89, (byte)'P', (byte)'N', (byte)'G' }, png[..4]);
+        Assert.Equal((Screen.width, Screen.height), ((png[18] << 8) | png[19], (png[22] << 8) | png[23]));   // the shot's size
     }
 
     [Fact]
     public void ThePublicActivityListsTheActivitiesAndLeadsToTheirWindows()
     {
-        Play();
+        Game.Play();
         Game.Run("send \"UI Root/UI_PublicActive\" OnOpen");
         string rows = Game.Run("show \"UI Root/UI_PublicActive/Grid\"");
         Assert.Contains("\"充值有礼\"", rows);
@@ -168,7 +135,7 @@ public class ScreenTests
     [Fact]
     public void TheShareRewardWindowListsTheRewardsAndMarksOneReceived()
     {
-        Play();
+        Game.Play();
         Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_PicShareReward\"");
         Assert.Equal(UIViewType.UI_PICSHAREREWARD, UIManager.instance._mainView);
         Assert.Contains("\"x500\"", Game.Run("show \"UI Root/UI_PicShareReward/Grid/item0\""));

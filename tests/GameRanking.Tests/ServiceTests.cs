@@ -20,7 +20,7 @@ public class ServiceTests
     [Fact]
     public void FeedbackGoesToTheServerOncePerInterval()
     {
-        ScreenTests.Play();
+        Game.Play();
         Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_FeedBack\"", "wait 1");
         Assert.Contains("mContent \"客服QQ:10000  客服邮箱:gm@localhost\"", Game.Run("show \"UI Root/UI_FeedBack\""));
         var input = UI_FeedBack.Instance.mInputMessage;
@@ -38,7 +38,7 @@ public class ServiceTests
     [Fact]
     public void AGiftCodeGivesItsGoodsOnce()
     {
-        ScreenTests.Play();
+        Game.Play();
         var p = Global.Instance.newPlayer;
         int gold = p.gold, diamonds = p.diamondNum;
         Game.Run("send \"UI Root/UI_Main\" OpenWindow " + Mall, "wait 1", "send " + Mall + " ServiceButton");
@@ -58,7 +58,7 @@ public class ServiceTests
     [Fact]
     public void LostOrderRecoveryFindsNothingWhenNothingWasPaid()
     {
-        ScreenTests.Play();
+        Game.Play();
         var p = Global.Instance.newPlayer;
         Game.Run("send \"UI Root/UI_Main\" OpenWindow " + Mall, "wait 1", "send " + Mall + " SingleSupplementBUtton");
         Assert.Contains("\"请求太频繁，请稍候再试！\"", Toasts());                 // not within 10 s (real time) of the start

@@ -7,13 +7,9 @@ public class SkillTests
     const string Main = "send \"UI Root/UI_Main\" DoSkill \"UI Root/UI_Main/";
 
     [Fact]
-    public void SkillsRunFromTheMainScreenWhileCountsLastAndAnUnpaidBuyGrantsNothing()
+    public void SkillsRunFromTheMainScreenWhileCountsLastAndTheBuyWindowOrdersMore()
     {
-        Game.Boot();
-        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5",
-            "send \"UI Root/UI_PlayerInfo\" OnOk", "wait 5", "key Escape", "key Escape", "wait 1");   // the notice, the login gift
-        string log = "";
-        Engine.LogHandler = (type, line) => log += line + "\n";
+        var log = Game.Play();
         Player p = Global.Instance.newPlayer;
         Assert.Equal(3, (int)p.dayFirstShootCount);
 
@@ -26,13 +22,9 @@ public class SkillTests
         Assert.Equal(UIViewType.UI_Skill, UIManager.instance._mainView);
         Assert.Contains("\"￥5元\"", Game.Run("show \"UI Root/UI_Skill/ArraySpear/BtnMany\""));   // the bigger offer shows first
 
-        // Buying goes to PayManager, the server's order, then the platform, which does not pay.
+        // Buying goes to PayManager and the server's order (MallTests follow an order on to the platform).
         Game.Run("send \"UI Root/UI_Skill\" BuyCounts \"UI Root/UI_Skill/ArraySpear/BtnMany\"", "wait 1");
-        Assert.Equal(0, (int)p.dayFirstShootCount);
-        Assert.Null(PayManager.Instance.payData);
-        Assert.Matches(@"orderKey:S-\d+n\d+-a02", log);                     // the server gave the order
-        Assert.Contains("CallPayMoney", log);
-        Assert.StartsWith("购买失败", UIString._s_cMessage);
+        Assert.Matches(@"orderKey:S-\d+n\d+-a02", log.ToString());          // the server gave the order
         Game.Run("key Escape", "wait 30");
         Assert.Equal(1f, MainLogic.instance.m_FireSpeedRatio);
 

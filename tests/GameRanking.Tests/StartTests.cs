@@ -1,9 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 // The engine's state is global: no two tests run at once.
@@ -53,6 +56,77 @@ static class Game
         string output = "";
         foreach (var line in lines) output += Commands.Run(line);
         return output;
+    }
+
+    public const string FirstSea = "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"";
+
+    // From the start into the first sea, where the sign-up window is up; the game's log is collected.
+    public static StringBuilder ToSea()
+    {
+        Boot();
+        var log = new StringBuilder();
+        Engine.LogHandler = (type, text) => log.AppendLine(text);
+        Run("wait 8", FirstSea, "wait 5");
+        return log;
+    }
+
+    // On to the main screen: signed up (what the player does right after it, before the game's first poll), the
+    // start-up message box and the daily login window closed.
+    public static StringBuilder Play(Action afterSignUp = null)
+    {
+        var log = ToSea();
+        Run("send \"UI Root/UI_PlayerInfo\" OnOk", "wait 1");
+        afterSignUp?.Invoke();
+        Run("wait 4", "key Escape", "key Escape", "wait 1");
+        Assert.NotEqual(0, (int)Global.Instance.newPlayer.accountId);
+        Assert.True(UIManager.instance.IsMainUI());
+        return log;
+    }
+
+    // Runs the commands until the condition holds, at most that many times.
+    public static bool Until(Func<bool> done, int times, params string[] lines)
+    {
+        for (int i = 0; i < times && !done(); i++) Run(lines);
+        return done();
+    }
+
+    // Runs the player loop with the server's console caught: what the server logged meanwhile.
+    public static string ServerLog(Action run)
+    {
+        var log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
+        try { run(); }
+        finally { Console.SetOut(console); }
+        return log.ToString();
+    }
+
+    public static string ServerLog(params string[] lines) => ServerLog(() => Run(lines));
+
+    // The player holds the mouse down on the fish (else on the first one swimming on screen) until done, at most
+    // `seconds`; the gold the last frame brought.
+    public static int ShootUntil(Func<bool> done, float seconds, FishAttrib fish = null)
+    {
+        Camera camera = GameObject.Find("Camera").GetComponent<Camera>();
+        Player p = Global.Instance.newPlayer;
+        int gain = 0;
+        for (float t = 0; t < seconds && !done(); t += Engine.FrameTime)
+        {
+            var target = fish ?? Object.FindObjectsOfType<FishAttrib>().FirstOrDefault(f =>
+            {
+                Vector3 at = camera.WorldToScreenPoint(f.transform.position);
+                return !f.isDead && at.x > 50 && at.x < 1230 && at.y > 200 && at.y < 700;
+            });
+            if (target != null) Engine.SetMousePosition(camera.WorldToScreenPoint(target.transform.position));
+            int gold = p.gold;
+            Engine.PressMouse(0);
+            Engine.Step();
+            gain = p.gold - gold;
+        }
+        Engine.ReleaseMouse(0);
+        Engine.Step();
+        Assert.True(done());
+        return gain;
     }
 }
 
@@ -127,7 +201,7 @@ public class StartTests
         Game.Run("wait 8");
         DataManager.Instance.ReloadGameData(false);
         DataManager.Instance.StopAllCoroutines();       // the download never answers
-        Game.Run("send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 14");
+        Game.Run(Game.FirstSea, "wait 14");
         Assert.Equal("Loading", Application.loadedLevelName);
         Assert.False(DataManager._reDownloadXml);
         Game.Run("wait 4");

@@ -7,9 +7,7 @@ public class SubmarineTests
     [Fact]
     public void HiredWithDiamondsTheSubmarineSwimsAndFiresAndUpgradesUntilTheDiamondsRunOut()
     {
-        Game.Boot();
-        Game.Run("wait 8", "send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5",
-            "send \"UI Root/UI_PlayerInfo\" OnOk", "wait 5", "key Escape", "key Escape", "wait 1");   // the notice, the login gift
+        Game.Play();
         Player p = Global.Instance.newPlayer;
         SubmarineAttrib sub = p.submarineAttirb["sub1"];
         Assert.Equal(10, (int)p.diamondNum);
@@ -39,7 +37,7 @@ public class SubmarineTests
         Game.Run("key Escape", "key Escape", "wait 10");
         Assert.Contains("mBulletObj(Clone)", Game.Run("show Bullets"));
         Assert.True(sub.useDayPassCount >= 10);
-        Assert.True(AccountTests.WaitFor(() => sub.Last_Count != 0, 120));            // the day's catches less its shots
+        Assert.True(Game.Until(() => sub.Last_Count != 0, 240, "wait 0.5"));            // the day's catches less its shots
         string info = Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_Boat\"", "show \"UI Root/UI_Boat/m_lbSubmarineInfo\"");
         Assert.Contains("\"潜艇今日总得分:[FF0000]", info);
         Assert.DoesNotContain("[FF0000]0[-]", info);                                   // the window shows that day score

@@ -9,7 +9,7 @@ public class TestAidTests
     [Fact]
     public void F5GrantsEveryCannonAndFiresEveryHalfSecondUntilF5Again()
     {
-        ScreenTests.Play();
+        Game.Play();
         Player p = Global.Instance.newPlayer;
         Game.Run("key F5", "key F9", "wait 1");                  // a player build: the editor's keys do nothing
         Assert.False(TestRoot.Instance.isTestStart);
@@ -31,7 +31,7 @@ public class TestAidTests
     [Fact]
     public void TheKeyOverlayShowsTheLastKeyAndTheFrameRate()
     {
-        ScreenTests.Play();
+        Game.Play();
         Game.Run("key A", "wait 2");
         string screen = Game.Run("show");
         Assert.Contains("GUI \"Input:A      Value:97\"", screen);
@@ -41,7 +41,7 @@ public class TestAidTests
     [Fact]
     public void F4DrawsTheBulletsCatchRadiusUntilF4Again()
     {
-        ScreenTests.Play();
+        Game.Play();
         Application.isEditor = true;
         Game.Run("key F4", "key Return", "wait 0.1");
         Assert.True(UIManager.instance.IsDebugMode);

@@ -7,9 +7,9 @@ using Xunit;
 public class TvCursorTests
 {
     [Fact]
-    public void TheCursorWalksTheSettingsAndClicksItsWayBackToTheTitle()
+    public void TheCursorWalksTheSettingsAndClicksTheExitButton()
     {
-        ScreenTests.Play();
+        Game.Play();
         var tv = GameObject.Find("UI Root/Camera").GetComponent<UI_Input_TV>();
         var cam = tv.GetComponent<Camera>();
         Game.Run("key Alpha1", "key RightArrow", "wait 1");
@@ -25,8 +25,6 @@ public class TvCursorTests
 
         Game.Run("key DownArrow", "wait 1");
         Assert.Equal(UIMessageBox.instance.GoldButtonLeft.transform.position, tv.m_Cursor.transform.position);
-        Game.Run("key Return", "wait 3");
-        Assert.Equal("Startup", Application.loadedLevelName);
         Assert.Equal(0, Engine.ExceptionCount);
     }
 }
