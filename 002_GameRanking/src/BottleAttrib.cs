@@ -71,9 +71,9 @@ public class BottleAttrib : ISerializable
     /// <summary>
     ///抽取后存储的原始本地区输出(进度1|进度2|进度3)
     /// </summary>
-    public string mRewardFirst;
-    public string mRewardSecond;
-    public string mRewardThird;
+    public string mRewardFirst = "";
+    public string mRewardSecond = "";
+    public string mRewardThird = "";
 
     /// <summary>
     /// 标识是第一次创建，如果是的话，第一次将1个星拿出来算出领取时间|extralevel.Equals(0)

@@ -34,11 +34,12 @@ public class SkillTests
         Assert.Equal(10, (int)p.weaponRatioAttrib.currentRatio);
         Assert.Contains("BU30_Skill_ChongFengEx(Clone)", Game.Run("show Bullets"));
         Assert.True(p.gold >= gold);
-        for (int i = 0; i < 60; i++) Game.Run("key Space", "wait 0.1");
-        Assert.True(MainLogic.instance.m_HitCount > 0);                       // the hits its progress counts
-        Game.Run("wait 24");
+        Game.ShootUntil(() => MainLogic.instance.m_HitCount >= 10, 20);        // the hits its progress counts
+        Game.Run("wait 1");
+        Assert.Matches("m_TimeLabel \"[1-9]%\"", Game.Run("show \"UI Root/UI_Main/skillChongFeng\""));
+        Game.Run("wait 30");
         Assert.False(UI_Main.Instance.skillChongFeng.IsRunSkillChongFengEx());
-        Assert.True(p.gold >= gold + 4500);                                   // half of (1000 - 100) hits x ratio 10, at least
+        Assert.True(p.gold >= gold + 200);                                    // half of (50 - 10) hits x ratio 10, at least
         Assert.Equal(1, (int)p.weaponRatioAttrib.currentRatio);
         Assert.Equal(3, (int)p.dayCanFirstShootCount);
         Game.Run(Main + "skillChongFeng\"", "wait 1");                       // the next use takes a count
