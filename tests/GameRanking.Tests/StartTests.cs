@@ -145,7 +145,7 @@ public class StartTests
         Assert.Contains("Child2 [fish_lock]", sea2);
         Assert.Contains("Child0 \"10\"", sea2);
 
-        Game.Run("send \"UI Root/UI_SelectScene\" GoToNextScene \"UI Root/UI_SelectScene/Grid/scene1\"", "wait 5");
+        Game.Run(Game.FirstSea, "wait 5");
         Assert.Equal("test_wh1", Application.loadedLevelName);
         Assert.Equal(0, (int)Global.Instance.newPlayer.accountId);
 
