@@ -200,6 +200,8 @@ public static partial class Scenes
     static void LoadingScene()
     {
         Cam("Camera", tag: "MainCamera");
-        Add<Loading>(Blank("Loading", UIRoot()), l => l.sLoadScene = "test_wh1");
+        var page = Blank("Loading", UIRoot());
+        Add<Loading>(page, l => l.sLoadScene = "test_wh1");
+        Add<UI_LoadingTips>(Add<UILabel>(Blank("tips", page)).gameObject);   // the tip Loading picks
     }
 }

@@ -145,7 +145,10 @@ public class StartTests
         Assert.Contains("Child2 [fish_lock]", sea2);
         Assert.Contains("Child0 \"10\"", sea2);
 
-        Game.Run(Game.FirstSea, "wait 5");
+        Game.Run(Game.FirstSea, "wait 0.1");
+        string tip = Game.Run("show \"UI Root/Loading/tips\"");                    // the Loading screen shows a tip
+        Assert.Contains(Enumerable.Range(0, DataManager.Instance.GetLoadingTipCount()), i => tip.Contains("\"" + DataManager.Instance.GetLoadinTip(i) + "\""));
+        Game.Run("wait 5");
         Assert.Equal("test_wh1", Application.loadedLevelName);
         Assert.Equal(0, (int)Global.Instance.newPlayer.accountId);
 
