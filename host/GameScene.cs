@@ -50,7 +50,20 @@ public static partial class Scenes
         Add<SubmarineControl>(Blank("SubmarineControl"), s => s.mSplineNames.Add("path03"));
         Add<SubLieShaHao>(Blank("SubLieShaHao"));
         Weapons(ui);
-        Add<GoldManager>(Blank("GoldManager"), g => g.bangZanCoolData = new BangZanCoolData { _KeyArr = new[] { new FontData() } });   // the praise: one level (Fish.xml rewardgold="1")
+        Add<GoldManager>(Blank("GoldManager"), g =>
+        {
+            g.bangZanCoolData = new BangZanCoolData { _KeyArr = new[] { new FontData() } };   // the praise: one level (Fish.xml rewardgold="1")
+            // Each kind of score bubble copies a template (kept inactive) that grows, fades and hides itself.
+            GoldScoreData Bubble(string name)
+            {
+                var bubble = Blank(name, g.gameObject);
+                bubble.SetActive(false);
+                Add<SFXGoldScore>(bubble);
+                return new GoldScoreData { Prefab_score = bubble };
+            }
+            g.goldScoreData = Bubble("goldScore"); g.criScoreObj = Bubble("criScore"); g.criScoreObj02 = Bubble("criScore02");
+            g.extraScoreObj = Bubble("extraScore"); g.diamondScoreObj = Bubble("diamondScore"); g.diamondAddScoreObj = Bubble("diamondAddScore");
+        });
         Add<PropManager>(Blank("PropManager"));
         Add<TestRoot>(managers);
         Add<TestEnterKeyCode>(managers);                  // the key overlay: the last key pressed and the FPS
@@ -87,7 +100,9 @@ public static partial class Scenes
                 p.datas.Add(new UISpecialEffectData { type = t, effectObj = Effect(uiFx, t.ToString()), parent = uiFx.transform });
         });
         Add<UIFontEffect>(Blank("UIFontEffect", ui));
-        Add<UIInformEffect>(Blank("UIInformEffect", ui));
+        var inform = Add<UIInformEffect>(Blank("UIInformEffect", ui));
+        // The level-up, shark and big-catch notices show only while one plays.
+        foreach (var notice in new Component[] { inform.levelup, inform.sharkDead, inform.faCaila }) notice.gameObject.SetActive(false);
         Add<UIInformEffectTargetTran>(Blank("UIInformEffectTargetTran", ui));
         Add<TV_MouseManager>(Blank("TV_MouseManager", ui));
         var editor = Blank("UI_ActivityEditor", ui);
@@ -277,6 +292,7 @@ public static partial class Scenes
             m.experiencePropertyAffectsData.isExperience = true;
             m.experiencePropertyAffectsData.isNeedReward = false;
         });
+        Add<Main>(managers);                              // the game's state machine: the player starts once Init is over
     }
 
     // The cannons and their bullets: one bullet prefab per bullet type the cannons fire, one cannon per weapon
@@ -286,7 +302,7 @@ public static partial class Scenes
     static readonly WeaponType[] cannons =
     {
         WeaponType.SE01_BLAST_CANNON, WeaponType.SE02_TWO_CANNON, WeaponType.SE03_THREE_CANNON, WeaponType.SE04_POUND_CANNON,
-        WeaponType.SE06_SUBMACHINE_CANNON, WeaponType.SE09_LIGHTNING_CANNON,
+        WeaponType.SE06_SUBMACHINE_CANNON, WeaponType.SE09_LIGHTNING_CANNON, WeaponType.SE20_DoubleCannon,
     };
 
     static readonly Dictionary<BulletType, Bullet> bulletPrefabs = new Dictionary<BulletType, Bullet>();
@@ -304,13 +320,24 @@ public static partial class Scenes
                 var prefab = Obj(type.ToString(), bullets);
                 prefab.SetActive(false);
                 Obj("body", prefab);
-                bulletPrefabs[type] = Add<Bullet_Blast>(prefab, x =>
+                // The lightning bullet chains its bolt on from fish to fish; the others are plain shots.
+                Bullet x = type == BulletType.BU09_LIGHTNING_CANNON ? prefab.AddComponent<Bullet_Lightning>() : (Bullet)prefab.AddComponent<Bullet_Blast>();
+                x.Type = type;
+                x.effectSystem = Add<ParticleSystem>(Obj("effectSystem", Obj("effect", prefab)));
+                x.fishNet = Add<ParticleSystem>(Obj("fishNet", prefab));
+                x.PropAffectData = Affects();
+                if (x is Bullet_Lightning lightning)
                 {
-                    x.Type = type;
-                    x.effectSystem = Add<ParticleSystem>(Obj("effectSystem", Obj("effect", prefab)));
-                    x.fishNet = Add<ParticleSystem>(Obj("fishNet", prefab));
-                    x.PropAffectData = Affects();
-                });
+                    lightning.bxp = Obj("bolt", bullets);
+                    lightning.bxp.SetActive(false);
+                    Add<MeshFilter>(lightning.bxp);
+                    var bolt = lightning.bxp.AddComponent<LightningCreate>();   // (its start is set each time it is drawn)
+                    bolt.width = 0.1f;
+                    bolt.lightningrate = 0.5f;
+                }
+                Engine.Fill(x);
+                bulletPrefabs[type] = x;
+                if (type == BulletType.BU14_DanMuPao) Add<BulletExtDanMu>(prefab, d => d.danMuLabel = Add<UILabel>(Obj("danMuLabel", prefab)));   // the barrage text it carries
                 prefab.AddComponent<F4BulletSizeTest>();      // the F4 view of the bullet's radii (its lines on body and effect)
                 b._bulletList.Add(new BulletData { _type = type, _bulletObj = prefab });
             }
@@ -324,32 +351,72 @@ public static partial class Scenes
         // The energy task's barrage cannon stands on the mount too, but is no cannon the player picks.
         var barrage = WeaponType.SE14_DANMUPAO_CANNON;
         list.Add(new CannonData { weaponType = barrage, gameObject = Cannon(mount, barrage.ToString(), barrage, BulletType.BU14_DanMuPao).gameObject, iconname = "cannon14" });
-        Add<CannonManager>(Blank("CannonManager", ui), c => { c.WeaponLists = list; c.CombList = mount.transform; });
+        // The double cannon's two score counters, one per barrel, shown while it is the cannon.
+        var comb = Blank("Comb", ui);
+        comb.SetActive(false);
+        Add<CannonManager>(Blank("CannonManager", ui), c =>
+        {
+            c.WeaponLists = list; c.CombList = mount.transform; c.Comb = comb;
+            c.gunMul = Counter(comb, "gunMul", -2f); c.tempP = Counter(comb, "tempP", 2f);
+        });
         Add<WeaponManager>(Blank("WeaponManager"), w => { w.weaponTypes.AddRange(cannons); });
         Add<InputManager>(Blank("InputManager"), i => i.cannonTransform = mount.transform);
     }
 
-    // An inactive cannon: its muzzle (gun head with cost digits, fire point, light and effect) fires one bullet type.
+    // An inactive cannon of its weapon's class: its muzzle (gun head with cost digits, fire points, light and effect)
+    // fires one bullet type. The three-barrel cannon fires from three points; the double cannon has two barrels
+    // side by side, each turning on its own with its own muzzle.
     static Weapon Cannon(GameObject parent, string name, WeaponType weapon, BulletType bullet)
     {
         var go = Obj(name, parent);
         go.transform.localPosition = Vector3.zero;   // on its mount (a new child keeps its world place)
         go.SetActive(false);
-        return Add<Weapon_Blast>(go, w =>
+        Weapon w = weapon == WeaponType.SE03_THREE_CANNON ? go.AddComponent<Weapon_Three>()
+            : weapon == WeaponType.SE20_DoubleCannon ? (Weapon)go.AddComponent<Weapon_TwoControlOne>() : go.AddComponent<Weapon_Blast>();
+        w.propertyAffects = Affects();
+        int barrels = weapon == WeaponType.SE20_DoubleCannon ? 2 : 1, points = weapon == WeaponType.SE03_THREE_CANNON ? 3 : 1;
+        for (int b = 0; b < barrels; b++)
         {
-            w.propertyAffects = Affects();
-            var head = Blank("GunHead", go);
+            var barrel = go;
+            if (barrels > 1)
+            {
+                barrel = Obj("barrel" + b, go);
+                barrel.transform.localPosition = new Vector3(b * 2f - 1f, 0f, 0f);
+            }
+            var head = Blank("GunHead", barrel);
             Add<UIGrid>(head);
             for (int i = 0; i < 3; i++) Add<UISprite>(Blank("digit" + i, head));
-            var fire = Obj("FirePoint", go);
-            fire.transform.localPosition = new Vector3(0f, 1f, 0f);
-            var light = Obj("light", go);
-            w.bulletAches.Add(new BulletAche
+            var light = Obj("light", barrel);
+            var ache = new BulletAche
             {
-                bwp = weapon, bwq = bullet, m_GunHead = head.transform, m_FirePoints = { fire.transform }, bwt = fire.transform,
+                bwp = weapon, bwq = bullet, m_GunHead = head.transform,
                 bws = Add<ParticleSystem>(Obj("muzzle", light)), particleSystemObject = Add<ParticleSystem>(Obj("fireEffect", light)),
-                bww = Add<Animator>(go), ࢇ = bulletPrefabs[bullet],
-            });
+                bww = Add<Animator>(barrel), ࢇ = bulletPrefabs[bullet],
+            };
+            for (int i = 0; i < points; i++)
+            {
+                var fire = Obj("FirePoint", barrel);
+                fire.transform.localPosition = new Vector3((i - (points - 1) / 2f) * 0.4f, 1f, 0f);
+                ache.m_FirePoints.Add(fire.transform);
+            }
+            ache.bwt = ache.m_FirePoints[0];
+            w.bulletAches.Add(ache);
+        }
+        Engine.Fill(w);
+        return w;
+    }
+
+    // A number shown in digit sprites: its grid, and the digit it copies (a template kept inactive).
+    static GlobalNumCount Counter(GameObject parent, string name, float x)
+    {
+        var go = Blank(name, parent);
+        go.transform.localPosition = new Vector3(x, 0.5f, 0f);
+        return Add<GlobalNumCount>(go, n =>
+        {
+            n.parent = Add<UIGrid>(go);
+            n.dest = Blank("digit", go);
+            n.dest.SetActive(false);
+            Add<UISprite>(n.dest);
         });
     }
 

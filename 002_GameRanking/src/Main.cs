@@ -36,8 +36,10 @@ public class Main : MonoBehaviour
             _current.Execute();
     }
 
+    // The player aims and fires only while enabled.
     public void EnablePlayer(bool enable)
     {
+        MainLogic.instance.NormalRunning = enable;
     }
 
     public void ChangeState(States state)
@@ -45,9 +47,11 @@ public class Main : MonoBehaviour
         if (_current != null)
             _current.Exit();
         _current = GetState(state);
-        // GamePlay has no state object: play itself runs elsewhere.
+        // GamePlay has no state object: play itself runs elsewhere, with the player enabled.
         if (_current != null)
             _current.Enter();
+        else if (state == States.GamePlay)
+            EnablePlayer(true);
     }
 
     public void ChangeState(States state, float delay)

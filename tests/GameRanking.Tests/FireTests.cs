@@ -45,6 +45,29 @@ public class FireTests
     }
 
     [Fact]
+    public void TheThreeBarrelCannonFiresThreeBulletsAndTheDoubleCannonTurnsAndFiresBothBarrels()
+    {
+        Game.Play();
+        Application.isEditor = true;
+        Game.Run("key F5", "wait 3.5", "key F5", "wait 1");      // the editor's soak gives every cannon
+        Game.Run("key DownArrow", "key DownArrow", "wait 0.5");
+        Assert.IsType<Weapon_Three>(WeaponManager.Instance.curWeapon);
+        int gold = player.gold;
+        Game.Run("key Space", "key Space");                      // one shot
+        Assert.Equal(3, Object.FindObjectsOfType<Bullet>().Count(b => b.Type == BulletType.BU03_THREE_CANNON));
+        Assert.Equal(gold - 3 * 3, (int)player.gold);            // three bullets at its cost of 3
+
+        Game.Run("wait 0.5", "key UpArrow", "key UpArrow", "key UpArrow", "wait 0.5");   // past the first cannon to the last
+        var two = Assert.IsType<Weapon_TwoControlOne>(WeaponManager.Instance.curWeapon);
+        Assert.True(CannonManager.Instance.Comb.activeSelf);    // the barrels' score counters
+        Game.Run("mouse 200 500", "key Mouse0");                 // up and to the left of both barrels
+        Assert.Equal(2, Object.FindObjectsOfType<Bullet>().Count(b => b.Type == BulletType.BU20_TwoControl_Cannon));
+        Vector3 left = two.bulletAches[0].bww.transform.rotation * Vector3.up, right = two.bulletAches[1].bww.transform.rotation * Vector3.up;
+        Assert.True(left.x < -0.5f && right.x < left.x);         // each barrel turned towards the pointer from its own place
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+
+    [Fact]
     public void AShotThatFindsAFishRollsTheCatchAndOnlyACaughtFishPays()
     {
         Game.Play();

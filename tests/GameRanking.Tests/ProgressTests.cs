@@ -38,7 +38,7 @@ public class ProgressTests
         Game.ShootUntil(() => (int)p.level == 3, 60);
         Game.Run("wait 13");                                     // the ten-second countdown, then the cannon flies in
         WeaponType lent = WeaponManager.Instance.curWeaponType;  // one of the cannons not owned
-        Assert.True(lent > WeaponType.SE02_TWO_CANNON && lent < WeaponType.SE14_DANMUPAO_CANNON, lent.ToString());
+        Assert.True(lent > WeaponType.SE02_TWO_CANNON && lent != WeaponType.SE14_DANMUPAO_CANNON, lent.ToString());
         Assert.Equal(5, (int)p.weaponRatioAttrib.currentRatio);
         Assert.Equal(TypeSkill.TS_BaoZouTiYan, MainLogic.instance.curSkillState);
 
