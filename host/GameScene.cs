@@ -357,7 +357,7 @@ public static partial class Scenes
         Add<CannonManager>(Blank("CannonManager", ui), c =>
         {
             c.WeaponLists = list; c.CombList = mount.transform; c.Comb = comb;
-            c.gunMul = Counter(comb, "gunMul", -2f); c.tempP = Counter(comb, "tempP", 2f);
+            c.gunMul = Add<GlobalNumCount>(Blank("gunMul", comb)); c.tempP = Add<GlobalNumCount>(Blank("tempP", comb));
         });
         Add<WeaponManager>(Blank("WeaponManager"), w => { w.weaponTypes.AddRange(cannons); });
         Add<InputManager>(Blank("InputManager"), i => i.cannonTransform = mount.transform);
@@ -404,20 +404,6 @@ public static partial class Scenes
         }
         Engine.Fill(w);
         return w;
-    }
-
-    // A number shown in digit sprites: its grid, and the digit it copies (a template kept inactive).
-    static GlobalNumCount Counter(GameObject parent, string name, float x)
-    {
-        var go = Blank(name, parent);
-        go.transform.localPosition = new Vector3(x, 0.5f, 0f);
-        return Add<GlobalNumCount>(go, n =>
-        {
-            n.parent = Add<UIGrid>(go);
-            n.dest = Blank("digit", go);
-            n.dest.SetActive(false);
-            Add<UISprite>(n.dest);
-        });
     }
 
     // What a shot of a plain cannon does: it costs gold, pays for the fish it catches and counts them.
