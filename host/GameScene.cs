@@ -249,7 +249,9 @@ public static partial class Scenes
             d.shuffleCostLabel = Label(cost.gameObject, "shuffleCostLabel", "");
         });
         Add<UI_DataWinow>(Blank("UI_DataWinow", ui));
-        Add<UI_Exp>(Blank("UI_Exp", ui));
+        var exp = Blank("UI_Exp", ui);
+        Add<UI_Exp>(exp);
+        Add<ShowExpHover>(exp, h => h.mLabel = Label(exp, "mLabel", ""));   // experience over what the level needs, while hovered
         var marquee = Blank("UI_SystemMessage", ui);
         Add<UI_SystemMessage>(marquee, m => { m.panSystemMsg = Blank("panSystemMsg", marquee); m.panSystemMsg.SetActive(false); m.labelMsg = Blank("labelMsg", m.panSystemMsg); });
         var info = Blank("UI_PlayerInfo", ui);

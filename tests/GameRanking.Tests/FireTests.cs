@@ -99,6 +99,8 @@ public class FireTests
             }
         }
         Assert.True(misses > 0);
+        Game.Run("send \"UI Root/UI_Exp\" ShowExp");           // the experience bar's hover numbers follow the hits
+        Assert.Contains("mLabel \"" + player.exp + "/100\"", Game.Run("show \"UI Root/UI_Exp\""));
         Game.Run("wait 1.5");                                     // the coins fly to the gold stack, which shows them
         Assert.Contains("[goldgroup", Game.Run("show \"UI Root/UI_Main/goldStackManager\""));
         Assert.Equal(0, Engine.ExceptionCount);
