@@ -90,8 +90,8 @@ public class Bullet : MonoBehaviour
         Vector3[] CurrScreen = new Vector3[2];
         CurrScreen[0] = _Camera.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)) ;
         CurrScreen[1] = _Camera.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
-        MapWideWith = Mathf.Abs(CurrScreen[1].x - CurrScreen[0].x)+0.5f;
-        MapWideHeigh = Mathf.Abs(CurrScreen[1].y - CurrScreen[0].y)+0.3f;
+        MapWideWith = Mathf.Abs(CurrScreen[1].x - CurrScreen[0].x) / 2f + 0.5f;
+        MapWideHeigh = Mathf.Abs(CurrScreen[1].y - CurrScreen[0].y) / 2f + 0.3f;
     }
 
     /// <summary>

@@ -127,10 +127,10 @@ public class Global : MonoBehaviour {
 		Vector3[] pos = new Vector3[2];
 		pos[0] = cam.ScreenToWorldPoint(new Vector3((float)Screen.width, 0, 0));
 		pos[1] = cam.ScreenToWorldPoint(new Vector3(0, (float)Screen.height, 0));
-		// Full world width and height of the screen, which PointInScreen uses as half-extents
+		// Half the world width and height of the screen, which PointInScreen uses as half-extents
 		// around the center.
-		limitRight = Mathf.Abs(pos[1].x - pos[0].x);
-		limitTop = Mathf.Abs(pos[1].y - pos[0].y);
+		limitRight = Mathf.Abs(pos[1].x - pos[0].x) / 2f;
+		limitTop = Mathf.Abs(pos[1].y - pos[0].y) / 2f;
 		
 		mPlatformType = ThirdPlatformType.Platform_None;
 	}

@@ -41,6 +41,14 @@ public class FireTests
         gold = player.gold;
         Game.Run("key Mouse0");                                  // and not again inside the cool-down
         Assert.Equal(gold, (int)player.gold);
+
+        // A shot that finds no fish leaves at the screen's edge, not out past it.
+        Vector3 corner = GameObject.Find("Camera").GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
+        float past = -1f;
+        for (int i = 0; i < 300; i++, Engine.Step())
+            foreach (var b in Object.FindObjectsOfType<Bullet>().Where(b => b.bulletHitState == Bullet.BulletState.BS_Runing))
+                past = Mathf.Max(past, Mathf.Max(Mathf.Abs(b.transform.position.x) - corner.x, Mathf.Abs(b.transform.position.y) - corner.y));
+        Assert.InRange(past, 0f, 0.7f);
         Assert.Equal(0, Engine.ExceptionCount);
     }
 
