@@ -14,7 +14,8 @@ public class ChangeRenderQueue : MonoBehaviour
 			renderer.material.renderQueue = _renderQueue;
 			newMaterial = renderer.sharedMaterial;
 			//通过不同的颜色来验证修改正确否
-			newMaterial.color = new Color(1, 1, 0);
+			if (Debug.isDebugBuild)
+				newMaterial.color = new Color(1, 1, 0);
 		}
 		else
 		{

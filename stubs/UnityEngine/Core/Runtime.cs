@@ -127,6 +127,7 @@ namespace UnityEngine
         public static void LogError(object message) => Write(LogType.Error, message);
         public static void LogException(Exception e) => Write(LogType.Exception, e);
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static bool isDebugBuild => Application.isEditor;   // a player build here is a release build
     }
 
     public enum KeyCode
