@@ -73,7 +73,7 @@ public class DES
     /// <param name="src">String to be encrypted</param>
     public static string EncryptString(string src)
     {
-        return Encoding.UTF8.GetString( Encrypt(_des.Key, _IV, src) );
+        return Convert.ToBase64String( Encrypt(_des.Key, _IV, src) );
     }
     /// <summary>
     /// Encrypt to DES
