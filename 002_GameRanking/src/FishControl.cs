@@ -75,8 +75,9 @@ public class FishControl {
 	public static OnFishCreateDelegate s_onFishCreate = null;
 
     /// <summary>
-    /// Here speed is the entry speed for fish placed off-screen; subclasses may read it
-    /// differently. Throws if the first two sampled path points coincide.
+    /// Fish placed off-screen enter at the path's own speed. speed is not read here: the line
+    /// control reads it as spacing and the swarm controls as their threshold, where 0 means
+    /// derived from the layout. Throws if the first two sampled path points coincide.
     /// </summary>
     public virtual bool Init( float time, string strKey, SplineInterpolator spline, GameObject fishGroupObject, bool init, float speed, Vector3 offset )
     {     
@@ -760,8 +761,8 @@ public class FishControl {
             {
                 throw new System.Exception("The Rotate Event's parameters is too few!!!!!"); 
             }
-            m_rotationTime = float.Parse(sPos[0]);
-            m_rotationSpeed = float.Parse(sPos[1]);
+            m_rotationTime = float.Parse(sPos[0], System.Globalization.CultureInfo.InvariantCulture);
+            m_rotationSpeed = float.Parse(sPos[1], System.Globalization.CultureInfo.InvariantCulture);
             m_state = eFishGroupControlState.FCS_Rotation;
         }          
     }

@@ -148,20 +148,20 @@ public class SplineManager : MonoBehaviour
             foreach (XmlElement _node in _nodeList)
             {
                 string _nodeName = _node.GetAttribute("name");
-                // Every numeric attribute is required and parsed with the current culture's number
-                // format.
-                float _nodeBreakTime = float.Parse(_node.GetAttribute("break_time"));
-                float _nodeDuration = float.Parse(_node.GetAttribute("duration_time"));
-                float _nodeSpeed = float.Parse(_node.GetAttribute("speed"));
+                // Every numeric attribute is required and parsed with a '.' decimal point, whatever
+                // the device's culture.
+                float _nodeBreakTime = float.Parse(_node.GetAttribute("break_time"), System.Globalization.CultureInfo.InvariantCulture);
+                float _nodeDuration = float.Parse(_node.GetAttribute("duration_time"), System.Globalization.CultureInfo.InvariantCulture);
+                float _nodeSpeed = float.Parse(_node.GetAttribute("speed"), System.Globalization.CultureInfo.InvariantCulture);
                 string _nodeEvent = _node.GetAttribute("event_name");
                 string _nodeParams = _node.GetAttribute("event_params");
-                float _nodePosX = float.Parse(_node.GetAttribute("x"));
-                float _nodePosY = float.Parse(_node.GetAttribute("y"));
-                float _nodePosZ = float.Parse(_node.GetAttribute("z"));
-                float _nodeQuatX = float.Parse(_node.GetAttribute("qx"));
-                float _nodeQuatY = float.Parse(_node.GetAttribute("qy"));
-                float _nodeQuatZ = float.Parse(_node.GetAttribute("qz"));
-                float _nodeQuatW = float.Parse(_node.GetAttribute("qw"));
+                float _nodePosX = float.Parse(_node.GetAttribute("x"), System.Globalization.CultureInfo.InvariantCulture);
+                float _nodePosY = float.Parse(_node.GetAttribute("y"), System.Globalization.CultureInfo.InvariantCulture);
+                float _nodePosZ = float.Parse(_node.GetAttribute("z"), System.Globalization.CultureInfo.InvariantCulture);
+                float _nodeQuatX = float.Parse(_node.GetAttribute("qx"), System.Globalization.CultureInfo.InvariantCulture);
+                float _nodeQuatY = float.Parse(_node.GetAttribute("qy"), System.Globalization.CultureInfo.InvariantCulture);
+                float _nodeQuatZ = float.Parse(_node.GetAttribute("qz"), System.Globalization.CultureInfo.InvariantCulture);
+                float _nodeQuatW = float.Parse(_node.GetAttribute("qw"), System.Globalization.CultureInfo.InvariantCulture);
 
                 Vector3 _posOffset = new Vector3(_nodePosX, _nodePosY, _nodePosZ);
                 Quaternion _quatOffset = new Quaternion(_nodeQuatX, _nodeQuatY, _nodeQuatZ, _nodeQuatW);
