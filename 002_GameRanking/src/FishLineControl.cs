@@ -37,12 +37,13 @@ public  class FishLineControl : FishControl
 
 
             Vector3 posA = m_fishes[0].m_transform.position;
-            // Every fish is measured from fish 0, not from its neighbour. The code needs at least
+            // Every fish is measured from its neighbour in the line. The code needs at least
             // one fish: m_fishes[0] throws on an empty group.
             for (int i = 1; i < cnt; i++)
             {   
 				var posB = m_fishes[i].m_transform.position;
                 total += Vector3.Distance(posA, posB);
+                posA = posB;
             }
             if (cnt > 1)
             {

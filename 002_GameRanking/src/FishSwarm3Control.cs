@@ -41,11 +41,12 @@ public class FishSwarm3Control : FishControl {
 		int count = m_fishes.Count;
 		if (threes < 0.00001f) {
 			float distance_acc = 0;
-			// pos_last stays at fish 0, so this adds up each fish's distance from the first fish.
+			// Adds up the distances between neighbours in the group.
 			Vector3 pos_last = m_fishes [0].m_transform.position;		
 			for (int i = 1; i < count; i++) {
 				Vector3 pos = m_fishes [i].m_transform.position;
 				distance_acc += Vector3.Distance (pos_last, pos);
+				pos_last = pos;
 			}
 			
 			if (count > 1) {
