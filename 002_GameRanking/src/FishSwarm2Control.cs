@@ -155,9 +155,9 @@ public class FishSwarm2Control : FishControl {
 			FishAttrib fishStruct = m_fishes[i];
 			Transform fish_2=fishStruct.m_transform;
 			dir = fish.position - fish_2.position;
-			// Weight is threshold minus distance divided by threshold, e.g. threshold 4 at
-			// distance 2 gives 3.5. Fish that overlap give zero vectors when normalised.
-			dirSum+=dir.normalized*(threeshold_distance-dir.magnitude/threeshold_distance);
+			// Weight is threshold minus distance, all divided by threshold, e.g. threshold 4 at
+			// distance 2 gives 0.5. Fish that overlap give zero vectors when normalised.
+			dirSum+=dir.normalized*((threeshold_distance-dir.magnitude)/threeshold_distance);
 		}
 		return dirSum.normalized;
 	}

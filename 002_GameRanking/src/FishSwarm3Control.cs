@@ -155,9 +155,9 @@ public class FishSwarm3Control : FishControl {
 			FishAttrib fishStruct = m_fishes[i];
 			Transform fish_2=fishStruct.m_transform;
 			dir = fish.position - fish_2.position;
-			// Repulsion weight is threshold minus distance divided by threshold, e.g. 4 - 2/4 =
-			// 3.5.
-			dirSum+=dir.normalized*(threeshold_distance-dir.magnitude/threeshold_distance);
+			// Repulsion weight is threshold minus distance, all divided by threshold, e.g. (4 - 2)/4
+			// = 0.5.
+			dirSum+=dir.normalized*((threeshold_distance-dir.magnitude)/threeshold_distance);
 		}
 		return dirSum.normalized;
 	}
