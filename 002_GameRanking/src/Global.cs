@@ -174,8 +174,8 @@ public class Global : MonoBehaviour {
 	public static byte[][] UnDeFile(string FilePath,string dir,string fileName,string key,
 		string subdir,string subfileName)
 	{
-		// Returns at most two 4096-byte buffers: slot 0 for the entry matching fileName or
-		// containing key, slot 1 for subfileName; a slot stays null if nothing matched.
+		// Returns at most two buffers, each an entry's whole data: slot 0 for the entry matching
+		// fileName or containing key, slot 1 for subfileName; a slot stays null if nothing matched.
 		if (!File.Exists(FilePath)) return null;
 
 		bool first_find = false;
@@ -209,14 +209,15 @@ public class Global : MonoBehaviour {
 						if (entry_subdir == dir)
 						{
 							byte[] buffer = new byte[4096];
+							MemoryStream ms = new MemoryStream();
 							using (Stream a = zipfile.GetInputStream(entry))
 							{
-								// Only one Read call is made, so content past the first block, or
-								// past a short read, is not copied; the copy is always 4096 bytes.
-								int size = a.Read(buffer, 0, buffer.Length);
+								// Reads block by block until the entry's data is exhausted.
+								int size;
+								while ((size = a.Read(buffer, 0, buffer.Length)) > 0)
+									ms.Write(buffer, 0, size);
 							}
-							byte[] c = new byte[buffer.Length];
-							System.Buffer.BlockCopy(buffer, 0, c, 0, buffer.Length);
+							byte[] c = ms.ToArray();
 							contents[0] = c;
 							first_find = true;
 						}
@@ -229,12 +230,14 @@ public class Global : MonoBehaviour {
                         if (entry_subdir == subdir)
                         {
                             byte[] buffer = new byte[4096];
+                            MemoryStream ms = new MemoryStream();
                             using (Stream a = zipfile.GetInputStream(entry))
                             {
-                                int size = a.Read(buffer, 0, buffer.Length);
+                                int size;
+                                while ((size = a.Read(buffer, 0, buffer.Length)) > 0)
+                                    ms.Write(buffer, 0, size);
                             }
-                            byte[] c = new byte[buffer.Length];
-                            System.Buffer.BlockCopy(buffer, 0, c, 0, buffer.Length);
+                            byte[] c = ms.ToArray();
                             contents[1] = c;
                             sec_find = true;
                         }
