@@ -1224,7 +1224,7 @@ public class MainLogic : MonoBehaviour
         // The send cap grows as a quadratic in the price paid. With a=1, b=10, c=100 and price 6,
         // maxScore = 36+60+100 = 196.
         curRatioAttrib.maxScore = (int)(a * _price * _price + b * _price + c);
-        WhenGotoSend(ChangeRatioType.UnLockRatio, "PaySendTime", "PaySendRandRange");
+        WhenGotoSend(ChangeRatioType.PayForMall, "PaySendTime", "PaySendRandRange");
     }
 
     public void WhenUnLockRatio()
@@ -1527,7 +1527,10 @@ public class MainLogic : MonoBehaviour
 
     public void GiveUpExperienceNewWeapon()
     {
-        instance.GotoLastRatio();
+        if (isAddExperienceDamage)
+        {
+            instance.GotoLastRatio();
+        }
 
         WeaponManager.Instance.GoToLastWeaponType();
     }
@@ -2614,10 +2617,12 @@ public class MainLogic : MonoBehaviour
         RaycastHit[] _hitArray = Physics.SphereCastAll(_originPoint, _fishProp.effectRange, _forwardDirection, _distance, _layerMask);
         if (_hitArray.Length > 0)
         {
+            FishArray.Clear();
+            FishArrayList.Clear();
+            hasHitFishList.Clear();
             SelectFish(_hitArray);
-            // FishArray and FishArrayList are not cleared in this class, so earlier selections are
-            // walked again. hasHitFishList keeps each guid from being hit twice, and nothing here
-            // removes its entries.
+            // FishArray, FishArrayList and hasHitFishList are cleared for each blast.
+            // hasHitFishList keeps each guid from being hit twice within one blast.
             for (int i = 0; i < FishArray.Count; i++)
             {
                 if (!hasHitFishList.ContainsKey(FishArray[i].InstanceID))
