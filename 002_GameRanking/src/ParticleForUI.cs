@@ -49,6 +49,18 @@ public class ParticleForUI : MonoBehaviour
 
 	public List<UISpecialEffectData> datas = new List<UISpecialEffectData> ();
 
+	private Dictionary<ParticleSystem, float> baseSizes = new Dictionary<ParticleSystem, float> ();
+
+	private float BaseSize (ParticleSystem p)
+	{
+		float size;
+		if (!baseSizes.TryGetValue (p, out size)) {
+			size = p.startSize;
+			baseSizes [p] = size;
+		}
+		return size;
+	}
+
 	public static ParticleForUI instance {
 		get {
 			if (m_instance == null) {            
@@ -70,11 +82,11 @@ public class ParticleForUI : MonoBehaviour
 		for (int i = 0; i < datas.Count; i++) {
 			if(effecttype == datas[i].type)
 			{
-				// Each call multiplies the shared effect object's start size again, so repeated
-				// plays with scaleX 2 grow it 2, 4, 8 times.
+				// Each call scales the shared effect object's original start size, so repeated
+				// plays with scaleX 2 stay at 2 times.
 				ParticleSystem[] ps = (datas[i].effectObj).GetComponents<ParticleSystem>();
 				for (int j = 0; j < ps.Length; j++) {
-					ps[j].startSize = (ps[j].startSize * scaleX * datas[i].startsizeMulti);
+					ps[j].startSize = (BaseSize (ps[j]) * scaleX * datas[i].startsizeMulti);
 				}
 				datas[i].effectObj.transform.position = pos;
 				// Plays the single preset object; a second call restarts it instead of adding
@@ -136,10 +148,11 @@ public class ParticleForUI : MonoBehaviour
 					{
 						go = datas [i].effectGoCache [j];
 						ParticleSystem[] ps = go.GetComponentsInChildren<ParticleSystem>();
+						ParticleSystem[] src = datas [i].effectObj.GetComponentsInChildren<ParticleSystem>(true);
 						for (int k = 0; k < ps.Length; k++) {
 							// Reused instances derive size from the prefab each time, so scaleX
 							// does not pile up: prefab 1, scaleX 2, multiplier 1.5 gives 3.
-							ps[k].startSize = datas [i].effectObj.GetComponent<ParticleSystem> ().startSize * scaleX * sizeMulti;
+							ps[k].startSize = BaseSize (src[k]) * scaleX * sizeMulti;
 						}
 						break;
 					}
@@ -158,10 +171,11 @@ public class ParticleForUI : MonoBehaviour
 					go.transform.parent = datas [i].parent;
 					datas [i].effectGoCache.Add (go);
 					ParticleSystem[] ps = go.GetComponentsInChildren<ParticleSystem >();
+					ParticleSystem[] src = datas [i].effectObj.GetComponentsInChildren<ParticleSystem >(true);
 					for (int j = 0; j < ps.Length; j++) {
-						// New clones scale their copied size once, the same result as the reuse
-						// path.
-						ps [j].startSize = ps [j].startSize * scaleX * sizeMulti;
+						// New clones scale the prefab's original size once, the same result as the
+						// reuse path.
+						ps [j].startSize = BaseSize (src [j]) * scaleX * sizeMulti;
 					}
 					break;
 				}
