@@ -94,16 +94,18 @@ public class ParticleForWorld : MonoBehaviour {
 		return go;
 	}
 	/// <summary>
-	/// Unlike the UI pool, start size is scaled after pick-up on the stored value, so each reuse
-	/// multiplies it again.
+	/// Unlike the UI pool, start size is scaled after pick-up, starting from the prefab's start
+	/// size.
 	/// </summary>
 	GameObject ReturnObj (WorldEffectType effecttype, float scaleX)
 	{
 		float sizeMulti = 0f;
+		GameObject prefab = null;
 		GameObject go = null;
 		for (int i = 0; i < datas.Count; i++) {
 			if (effecttype == datas [i].type) {
 				sizeMulti = datas[i].startsizeMulti;
+				prefab = datas[i].effectObj;
 				for (int j = 0; j < datas[i].effectGoCache.Count; j++) {
 					if(datas [i].effectGoCache [j].GetComponent<ParticleSystem> ().isStopped)
 					{
@@ -131,9 +133,10 @@ public class ParticleForWorld : MonoBehaviour {
 		
 		// go is null for a type with no data entry, and this line throws.
 		ParticleSystem[] ps = go.GetComponents<ParticleSystem>();
+		ParticleSystem[] basePs = prefab.GetComponents<ParticleSystem>();
 		for(int j = 0; j < ps.Length; j++)
 		{
-			ps [j].startSize = ps [j].startSize * scaleX * sizeMulti;
+			ps [j].startSize = basePs [j].startSize * scaleX * sizeMulti;
 		}
 		return go;
 	}
