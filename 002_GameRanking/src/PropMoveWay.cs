@@ -30,6 +30,7 @@ public class PropMoveWay : MonoBehaviour
     /// </summary>
     IEnumerator ArcTraced(PropData propData)
     {
+        Vector3 startPosition = propData.sourcePos;
         if (_animator!=null)
         {
             _animator.SetTrigger("run");
@@ -39,10 +40,9 @@ public class PropMoveWay : MonoBehaviour
         float currRatio = propData._ratio;
         float rotateAngle = propData._maxAngle;
         float times = 0;
-        Vector3 startPosition = propData.sourcePos;
 
-        float targetToStartX = propData._end.position.x - propData.sourcePos.x;
-        float targetToStartY = propData._end.position.y - propData.sourcePos.y;
+        float targetToStartX = propData._end.position.x - startPosition.x;
+        float targetToStartY = propData._end.position.y - startPosition.y;
         // Start velocities are chosen so that at times = _speed the position equals _end: x = vx*T
         // - 0.5*g*T*T gives targetToStart exactly; x gravity pulls against the direction of
         // travel.
