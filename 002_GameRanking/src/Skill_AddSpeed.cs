@@ -88,10 +88,8 @@ public class Skill_AddSpeed : Skill {
 			UI_MessageBoard.Instance.ShowMessageBoard(unlockLevel + "级解锁！",IconType.IT_None,2f,0,true);
 			break;
 		case SkillState.First:
-			FireSpeedData data = DataManager.Instance.GetFireSpeedSkill();
-			// This passes data to a coroutine whose method takes no parameters; the countdown
-			// itself re-reads the skill data.
-			StartCoroutine("TimeCountDown",data);			
+			// The countdown itself re-reads the skill data.
+			StartCoroutine("TimeCountDown");			
 			UI_MessageBoard.Instance.ShowMessageBoard(m_SkillDesc,IconType.IT_None,2f,0,true);
 			Global.Instance.newPlayer.isFirstDePureChannel = true;
 			skillState = SkillState.Normal;
