@@ -328,7 +328,7 @@ public partial class SoundManager : MonoBehaviour
         for (int i = 0; i < audioSources.Length; i++)
         {
             // 특정 채널은 제외 
-            if ((iIgnoreChannels & (1 << i)) <= 0)
+            if ((iIgnoreChannels & (1 << i)) != 0)
             {
                 continue;
             }
@@ -433,6 +433,11 @@ public partial class SoundManager : MonoBehaviour
             // Reading inst registers this instance, or one already in the scene, as the singleton
             // object. The channels are then added to that object.
             sm_pGameObject = SoundManager.inst.gameObject;
+        }
+        else if (sm_pGameObject != gameObject)
+        {
+            Destroy(gameObject);
+            return;
         }
 
         // 신전환에서 데이터가 파괴되지 않도록 처리
