@@ -20,6 +20,7 @@ public class SubMoveControl : MonoBehaviour
         // Stores the grab offset so the submarine does not jump its centre to the cursor.
         mousePostion = (Vector3)(Vector2)MainLogic.instance.PointScreenToWorld(Input.mousePosition);
         unitOffset = mousePostion - selfTransform.position;
+        mousePostion = mousePostion - unitOffset;
     }
 
     /// <summary>
