@@ -250,26 +250,26 @@ public class SubmarineManager : MonoBehaviour
                     }
                 }
                 m_fSubCountTime += waitTime;
-                if (m_fSubCountTime >= 3600f)
-                {
-                    m_fSubCountTime = 0f;
-                    mCurSubCount = 0;
-                }
                 float biliValue = m_fSubCountTime / 3600.0f; //时间比例
 
                 // Scales the hourly amount by the fraction of the hour that has passed. If this
                 // truncates to 0, the division below yields infinity or NaN.
-                mWaveSubCount = (int)(mWaveSubCount * biliValue);
-                var waveDelta = (float)mWaveSubCount - mCurSubCount;       //预计下次刷新可获得的子弹数量
+                int scaledSubCount = (int)(mWaveSubCount * biliValue);
+                var waveDelta = (float)scaledSubCount - mCurSubCount;       //预计下次刷新可获得的子弹数量
                 // Since mCurSubCount drops as gold is spent, spending above the expected amount
                 // raises wave. For example, expected 100, spent 50 (so -50 recorded) and WaveValue
                 // 0.5 give 150*0.5/100+1 = 1.75, then squared 3.06.
-                var wave = waveDelta * WaveValue / mWaveSubCount + 1f;    //波动
+                var wave = waveDelta * WaveValue / scaledSubCount + 1f;    //波动
                 // A negative wave becomes 0.01 before squaring, so the multiplier never goes below
                 // 0.0001.
                 wave = wave < 0 ? 0.01f : wave;           //保证存在数值
                 wave = wave * wave;                                 //二次
                 m_Sub.AddState(wave);
+                if (m_fSubCountTime >= 3600f)
+                {
+                    m_fSubCountTime = 0f;
+                    mCurSubCount = 0;
+                }
             }
 
             yield return new WaitForSeconds((float)waitTime);      //计算这段时间内可获取的子弹数量
