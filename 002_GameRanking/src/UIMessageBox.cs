@@ -98,6 +98,9 @@ public class UIMessageBox : MonoBehaviour {
 	/// </summary>
 	public void ShowMessageBox(MessageBoxType type, string info, MsgConfirmDelegate confirmDelegate)
 	{
+		if(!IsOpen)
+			return;
+
 		OnConfirmDelegate = confirmDelegate;
 
 		ShowMessageBox(type, info);
@@ -105,6 +108,9 @@ public class UIMessageBox : MonoBehaviour {
 
 	public void ShowMessageBox(MessageBoxType type, string info, MsgConfirmDelegate confirmDelegate,MsgConfirmDelegate cancelHandle)
 	{
+		if(!IsOpen)
+			return;
+
 		OnConfirmDelegate = confirmDelegate;
 
 		OnCancelHandle = cancelHandle;
@@ -120,8 +126,8 @@ public class UIMessageBox : MonoBehaviour {
 	/// </summary>
 	public void ShowMessageBox(MessageBoxType type, string info)
 	{
-		// Returns silently while a force-exit box is up. The handlers passed to the overloads
-		// above are still stored in that case.
+		// Returns silently while a force-exit box is up. The overloads above return before
+		// storing their handlers in that case.
 		if(!IsOpen)
 			return;
 
