@@ -143,6 +143,8 @@ public static partial class Scenes
             // The two tab buttons, the announcement tab's highlight (child 1) between them.
             a.btnGroup = Blank("btnGroup", notice);
             foreach (var name in new[] { "activeButton", "highlight", "updateButton" }) Blank(name, a.btnGroup);
+            a.AnnouncementPanel = Blank("AnnouncementPanel", notice);
+            a.AnnouncementPanel.transform.GetChild(1).gameObject.SetActive(false);   // the update panel, open on its tab's click
         });
         Add<VersionNumber>(Blank("VersionNumber", ui));
         MessageBox(ui);

@@ -102,6 +102,7 @@ public partial class UI_Announcement : MonoBehaviour
             _announcmentCntent = "[C70118]未联网......[-]";
             _updateCntent = "[C70118]未联网......[-]";
             OnClickBUtton(btnGroup);
+            ShowCurrentText();
         }
     }
 
@@ -205,6 +206,7 @@ public partial class UI_Announcement : MonoBehaviour
                 }
 
                 _loadedNetValue = true;
+                ShowCurrentText();
                 OnClickBUtton(btnGroup); 
             }
         }
@@ -217,5 +219,14 @@ public partial class UI_Announcement : MonoBehaviour
         _announcmentCntent = "[C70118]获取失败......[-]";
         _updateCntent = "[C70118]获取失败......[-]";
         OnClickBUtton(btnGroup);
+        ShowCurrentText();
+    }
+
+    /// <summary>
+    /// Shows the text of the tab that is currently open.
+    /// </summary>
+    private void ShowCurrentText()
+    {
+        _announcementLabel.text = AnnouncementPanel.transform.GetChild(1).gameObject.activeSelf ? _updateCntent : _announcmentCntent;
     }
 }

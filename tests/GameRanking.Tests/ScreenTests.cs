@@ -83,7 +83,9 @@ public class ScreenTests
     public void TheTitleShowsTheDownloadedAnnouncementsAndTheVersion()
     {
         Game.Boot();
-        Game.Run("wait 8", "send \"UI Root/UI_Announcement\" OnClickBUtton \"UI Root/UI_Announcement/btnGroup/activeButton\"");
+        Game.Run("wait 8");                                  // shown once downloaded, before a tab is picked
+        Assert.Contains("\"本地测试服务器：暂无活动公告。", Game.Run("show \"UI Root/UI_Announcement\""));
+        Game.Run("send \"UI Root/UI_Announcement\" OnClickBUtton \"UI Root/UI_Announcement/btnGroup/activeButton\"");
         Assert.Contains("\"本地测试服务器：暂无活动公告。", Game.Run("show \"UI Root/UI_Announcement\""));
         Game.Run("send \"UI Root/UI_Announcement\" OnClickBUtton \"UI Root/UI_Announcement/btnGroup/updateButton\"");
         string shown = Game.Run("show \"UI Root/UI_Announcement\"");
