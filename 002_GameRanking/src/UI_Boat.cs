@@ -608,6 +608,20 @@ public partial class UI_Boat : UIWindow{
 		this.mBuyExpense = GetSelectedSubmarineData().mBuyExpense;
 		this.mRentTime = GetSelectedSubmarineData().mRentTime;
 
+		m_HireButton.GetChild(0).GetComponent<UILabel>().text = mHireExpense.ToString();
+		m_HireButton.GetChild(0).GetChild(0).GetComponent<UILabel>().text = mHireExpense.ToString();
+		string temp_str = "租" + mRentTime +"小时";
+		m_HireButton.GetChild(1).GetComponent<UILabel>().text = temp_str;
+		m_HireButton.GetChild(1).GetChild(0).GetComponent<UILabel>().text = temp_str;
+		int chargeCue_num =  mBuyExpense - (int)Global.Instance.newPlayer.rechargeDiamond;
+		if( chargeCue_num >0 ){ 
+			m_BuyButton.GetChild(0).GetComponent<UILabel>().text = "再充￥" + chargeCue_num +"元";
+		}
+		bool unlockForever = GetSelectedSubmarineAttrib().unlockedForever;
+		m_HireButton.gameObject.SetActive(!unlockForever);
+		m_BuyButton.gameObject.SetActive(!unlockForever);
+		m_UnlockForeverSubMInfo.SetActive(unlockForever);
+
 		m_lbSubmarineTip.text = m_SubmarineData.m_SubmarineTip;
 		ChangeUIState();
 		
@@ -618,9 +632,9 @@ public partial class UI_Boat : UIWindow{
 	
 	private void checkPreviousAndNext(){
 		SubmarineBaseData prevData = DataManager.Instance.GetPreviousSubmarineData(m_CurSelectedSubmarine);
-		mArrowPrevious.SetActive(false);
+		mArrowPrevious.SetActive(prevData != null);
 		SubmarineBaseData nextData = DataManager.Instance.GetNextSubmarineData(m_CurSelectedSubmarine);
-		mArrowNext.SetActive(false);
+		mArrowNext.SetActive(nextData != null);
 	}
 
     public void RulesButton()

@@ -16,6 +16,15 @@ public class SubmarineTests
         Assert.Equal(UIViewType.UI_BOAT, UIManager.instance._mainView);
         Assert.Contains("\"租1小时\"", Game.Run("show \"UI Root/UI_Boat/m_HireButton\""));
 
+        // The arrow to the second submarine shows its price and the arrow back; back shows the first's again.
+        Game.Run("send \"UI Root/UI_Boat\" SelectNextSubmarine");
+        Assert.Contains("\"20\"", Game.Run("show \"UI Root/UI_Boat/m_HireButton\""));
+        Assert.True(Commands.Find("UI Root/UI_Boat/mArrowPrevious").activeSelf);
+        Assert.False(Commands.Find("UI Root/UI_Boat/mArrowNext").activeSelf);
+        Game.Run("send \"UI Root/UI_Boat\" SelectPreviousSubmarine");
+        Assert.Contains("\"10\"", Game.Run("show \"UI Root/UI_Boat/m_HireButton\""));
+        Assert.True(Commands.Find("UI Root/UI_Boat/mArrowNext").activeSelf);
+
         // Hiring takes the 10 diamonds and puts the submarine to use for an hour.
         Game.Run("send \"UI Root/UI_Boat\" OnHireSubmarine", "wait 1");
         Assert.Equal(0, (int)p.diamondNum);
