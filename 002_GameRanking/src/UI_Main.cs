@@ -448,10 +448,13 @@ public class UI_Main : UIWindow
     {
         this.fishRewardGrid.gameObject.SetActive(true);
         // Only 1 to 999 is drawn, because the grid has three digit slots. Zero, negative or
-        // four-digit totals return early, but the grid has already been made visible. For example,
-        // 125 becomes the sprites "diamond_1", "diamond_2" and "diamond_5".
+        // four-digit totals return early, hiding the grid again and re-enabling and hiding the
+        // button. For example, 125 becomes the sprites "diamond_1", "diamond_2" and "diamond_5".
         if (rewardNum <= 0 || rewardNum >= 1000)
         {
+            this.fishRewardGrid.gameObject.SetActive(false);
+            this.fishBookRewardBtn.GetComponent<UIButton>().isEnabled = true;
+            this.fishBookRewardBtn.SetActive(false);
             return;
         }
         
