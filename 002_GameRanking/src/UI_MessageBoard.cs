@@ -143,6 +143,7 @@ public class UI_MessageBoard : MonoBehaviour
 	private void ShowTextMessage(string str, MsgBoardPos pos, MsgBoardBg bg, float stime)
 	{
 		SetBackGround(bg);
+		SetWindowPos(pos);
 
 		MsgBoard.SetActive(true);
 		WordMessage.SetActive(true);
@@ -166,6 +167,7 @@ public class UI_MessageBoard : MonoBehaviour
 	private void ShowImageMessage(string str,string spName,MsgBoardPos pos,MsgBoardBg bg, int num, float stime)
 	{
 		SetBackGround(bg);
+		SetWindowPos(pos);
 
 		MsgBoard.SetActive(true);
 		WordMessage.SetActive(false);
