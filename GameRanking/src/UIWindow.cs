@@ -45,10 +45,10 @@ public class  UIWindow : MonoBehaviour
 		showtween.Play(true);
 	}
 	
-	public virtual void OnClose(bool isWithAni)
+	public virtual void OnClose(bool immediate)
 	{
 		Mask.Instance.gameObject.SetActive(false);
-		if (isWithAni) {
+		if (immediate) {
 			showtween.Play(false);
 			showtween.gameObject.SetActive(false);
 		}

@@ -285,9 +285,9 @@ public class UI_ContinuousLogin : UIWindow
         RefreshUI();
     }
 
-    public override void OnClose(bool isbuy)
+    public override void OnClose(bool immediate)
     {
-        base.OnClose(isbuy);
+        base.OnClose(immediate);
         if (Global.Instance.IsNetworkReachability())
         {
             if ((int)Global.Instance.newPlayer.activityAttribute.TodayLoginGoldReward +
