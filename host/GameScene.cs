@@ -330,10 +330,10 @@ public static partial class Scenes
                 x.PropAffectData = Affects();
                 if (x is Bullet_Lightning lightning)
                 {
-                    lightning.bxp = Obj("bolt", bullets);
-                    lightning.bxp.SetActive(false);
-                    Add<MeshFilter>(lightning.bxp);
-                    var bolt = lightning.bxp.AddComponent<LightningCreate>();   // (its start is set each time it is drawn)
+                    lightning.boltPrefab = Obj("bolt", bullets);
+                    lightning.boltPrefab.SetActive(false);
+                    Add<MeshFilter>(lightning.boltPrefab);
+                    var bolt = lightning.boltPrefab.AddComponent<LightningCreate>();   // (its start is set each time it is drawn)
                     bolt.width = 0.1f;
                     bolt.lightningrate = 0.5f;
                 }
@@ -391,9 +391,9 @@ public static partial class Scenes
             var light = Obj("light", barrel);
             var ache = new BulletAche
             {
-                bwp = weapon, bwq = bullet, m_GunHead = head.transform,
-                bws = Add<ParticleSystem>(Obj("muzzle", light)), particleSystemObject = Add<ParticleSystem>(Obj("fireEffect", light)),
-                bww = Add<Animator>(barrel), ࢇ = bulletPrefabs[bullet],
+                weaponType = weapon, bulletType = bullet, m_GunHead = head.transform,
+                cannonLight = Add<ParticleSystem>(Obj("muzzle", light)), particleSystemObject = Add<ParticleSystem>(Obj("fireEffect", light)),
+                cannonAnimator = Add<Animator>(barrel), prefabBullet = bulletPrefabs[bullet],
             };
             for (int i = 0; i < points; i++)
             {

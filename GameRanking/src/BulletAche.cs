@@ -5,29 +5,29 @@ using System.Collections.Generic;
 [System.Serializable]
 public class BulletAche
 {
-    public WeaponType bwp;
-    public BulletType bwq;
-    public UnityEngine.ParticleSystem bws;
+    public WeaponType weaponType;
+    public BulletType bulletType;
+    public UnityEngine.ParticleSystem cannonLight;
     public SoundEffect m_FireSound = SoundEffect.Fire_OneBulletFire;//子弹音效
     private Weapon weapon;//武器
     public UnityEngine.ParticleSystem particleSystemObject;
     public UnityEngine.Transform bwt;
     private UnityEngine.Transform bulletRoot;
     [System.NonSerialized]
-    public UnityEngine.GameObject ࡢ;
-    public Bullet ࢇ;
-    public WeaponProp ࡥ;
+    public UnityEngine.GameObject bulletPrefab;
+    public Bullet prefabBullet;
+    public WeaponProp weaponProp;
     public WeaponProp ࣄ;
     public float m_FireInterval;
     public UnityEngine.Transform m_GunHead;
     [System.NonSerialized]
     public float m_LastFireTime;
-    public UnityEngine.Animator bww; //炮台的动画状态机
+    public UnityEngine.Animator cannonAnimator; //炮台的动画状态机
 
-    public int ࠆ;///< 统计一个武器射出的子弹，击中鱼后，获得的积分
+    public int hitScore;///< 统计一个武器射出的子弹，击中鱼后，获得的积分
     public List<UnityEngine.Transform> m_FirePoints = new List<UnityEngine.Transform>();
     [NonSerialized]
-    public  List<Bullet> ࢅ = new List<Bullet>();///< 子弹缓存池
+    public  List<Bullet> bulletPool = new List<Bullet>();///< 子弹缓存池
 
     /// <summary>
     /// Looks up this cannon's weapon data and picks the bullet prefab whose type matches. Call it
@@ -35,17 +35,17 @@ public class BulletAche
     /// </summary>
     public void Init()
     {
-        ࡥ = DataManager.Instance.GetWeaponProp(bwp);
+        weaponProp = DataManager.Instance.GetWeaponProp(weaponType);
         // A missing prop is only logged, and the next line then throws on the null.
-        if (ࡥ == null)
+        if (weaponProp == null)
         {
-            UnityEngine.Debug.LogError(bwp);
+            UnityEngine.Debug.LogError(weaponType);
         }
 
-        m_FireInterval = ࡥ.shootInterval;
-        CannonManager.Instance.InitExpose(m_GunHead, ࡥ);
-        ࡢ = ReturnPrefab(BulletManager.Instance._bulletList);
-        ࢇ = ࡢ.GetComponent<Bullet>();
+        m_FireInterval = weaponProp.shootInterval;
+        CannonManager.Instance.InitExpose(m_GunHead, weaponProp);
+        bulletPrefab = ReturnPrefab(BulletManager.Instance._bulletList);
+        prefabBullet = bulletPrefab.GetComponent<Bullet>();
 
         weapon = WeaponManager.Instance.curWeapon;
         bulletRoot = BulletManager.Instance.BulletObject;
@@ -56,21 +56,21 @@ public class BulletAche
     /// </summary>
     public void DoFireAni()
     {
-        bww.SetTrigger("fire");
+        cannonAnimator.SetTrigger("fire");
     }
 
     /// <summary>
     /// Returns the first entry whose bullet type matches, or null if none does. When types repeat,
     /// the earliest entry in the list wins.
     /// </summary>
-    GameObject ReturnPrefab(List<BulletData> bxd)
+    GameObject ReturnPrefab(List<BulletData> bulletList)
     {
 
-        for (int i = 0; i < bxd.Count; i++)
+        for (int i = 0; i < bulletList.Count; i++)
         {
-            if (bwq == bxd[i]._type)
+            if (bulletType == bulletList[i]._type)
             {
-                var go = bxd[i]._bulletObj;
+                var go = bulletList[i]._bulletObj;
                 return go;
             }
         }
@@ -100,14 +100,14 @@ public class BulletAche
     public void Creat(UnityEngine.Vector3 direction, UnityEngine.Vector3 localPos, int ownerId, int resetValue, UnityEngine.Vector3 screenPoint, PropertyAffectsData attrib)
     {
         // The prefab may not have been resolved at Init time, so the lookup is tried again here.
-        if (ࡢ == null)
+        if (bulletPrefab == null)
         {
-            ࡢ = ReturnPrefab(BulletManager.Instance._bulletList);
+            bulletPrefab = ReturnPrefab(BulletManager.Instance._bulletList);
         }
-        Bullet b = Return(ࡢ);
+        Bullet b = Return(bulletPrefab);
         b.SetAttrib(attrib);
         b.MoveVelocity = MainLogic.instance.PointScreenToWorld(screenPoint);
-        b.Init(ࡥ, WeaponManager.Instance.curWeaponType, ownerId);
+        b.Init(weaponProp, WeaponManager.Instance.curWeaponType, ownerId);
         b.Reset(resetValue);
         b.MoveDir = direction;
         // Turns the first child so its local up points along the flight direction. A zero
@@ -136,15 +136,15 @@ public class BulletAche
     
     public void BulletGetScore(int addedScore)
     {
-        ࠆ += addedScore;
+        hitScore += addedScore;
 
         if (weapon.bulletAches[0] == this)
         {
-            CannonManager.Instance.gunMul.ShowNumber(ࠆ);
+            CannonManager.Instance.gunMul.ShowNumber(hitScore);
         }
         if (weapon.bulletAches[1] == this)
         {
-            CannonManager.Instance.tempP.ShowNumber(ࠆ);
+            CannonManager.Instance.tempP.ShowNumber(hitScore);
         }
     }
 
@@ -153,7 +153,7 @@ public class BulletAche
     /// </summary>
     public void Reset()
     {
-        ࠆ = 0;
+        hitScore = 0;
         //清空缓存池里的子弹
 
 
@@ -165,11 +165,11 @@ public class BulletAche
     /// </summary>
     void ClearBulletCache()
     {
-        for (int i = (0); i < (ࢅ.Count); i++)
+        for (int i = (0); i < (bulletPool.Count); i++)
         {
-            UnityEngine.Object.Destroy(ࢅ[i].gameObject, (10));
+            UnityEngine.Object.Destroy(bulletPool[i].gameObject, (10));
         }
-        ࢅ.Clear();
+        bulletPool.Clear();
     }
 
     /// <summary>
@@ -179,12 +179,12 @@ public class BulletAche
     Bullet Return(UnityEngine.GameObject prefab)
     {
         Bullet re = null;
-        for (int i = (0); i < (ࢅ.Count); i++)
+        for (int i = (0); i < (bulletPool.Count); i++)
         {
-            if (!ࢅ[i].gameObject.activeSelf)
+            if (!bulletPool[i].gameObject.activeSelf)
             {
-                re = ࢅ[i].GetComponent<Bullet>();
-                ࢅ[i].gameObject.SetActive(true);
+                re = bulletPool[i].GetComponent<Bullet>();
+                bulletPool[i].gameObject.SetActive(true);
                 break;
             }
         }
@@ -195,7 +195,7 @@ public class BulletAche
             go.transform.parent = bulletRoot;
             go.SetActive(true);
             re = go.GetComponent<Bullet>();
-            ࢅ.Add(re);
+            bulletPool.Add(re);
         }
 
         return re;

@@ -20,11 +20,11 @@ public class BulletManager : UnityEngine.MonoBehaviour
     public UnityEngine.Vector3 bxb = new UnityEngine.Vector3();
     private float elapsed;
 
-    public GameObjectCache bxe;
+    public GameObjectCache boltCache;
 
     public GameObjectCache bxf;
     
-    public Dictionary<string, List<UnityEngine.ParticleSystem>> ࡐ = new Dictionary<string, List<UnityEngine.ParticleSystem>>();
+    public Dictionary<string, List<UnityEngine.ParticleSystem>> effectPool = new Dictionary<string, List<UnityEngine.ParticleSystem>>();
 
     private static BulletManager instance;
     public static BulletManager Instance
@@ -60,17 +60,17 @@ public class BulletManager : UnityEngine.MonoBehaviour
     public UnityEngine.ParticleSystem ReturnParticle(UnityEngine.ParticleSystem prefab)
     {
         UnityEngine.ParticleSystem re = null;
-        if (!ࡐ.ContainsKey(prefab.name))
+        if (!effectPool.ContainsKey(prefab.name))
         {
             List<UnityEngine.ParticleSystem> go = new List<UnityEngine.ParticleSystem>();
-            ࡐ.Add(prefab.name, go);
+            effectPool.Add(prefab.name, go);
         }
 
-        for (int i = 0; i < ࡐ[prefab.name].Count; i++)
+        for (int i = 0; i < effectPool[prefab.name].Count; i++)
         {
-            if (!ࡐ[prefab.name][i].gameObject.activeSelf)
+            if (!effectPool[prefab.name][i].gameObject.activeSelf)
             {
-                re = ࡐ[prefab.name][i];
+                re = effectPool[prefab.name][i];
                 return re;
             }
         }
@@ -79,7 +79,7 @@ public class BulletManager : UnityEngine.MonoBehaviour
         {
             UnityEngine.ParticleSystem particleSystem = (UnityEngine.ParticleSystem)UnityEngine.Object.Instantiate(prefab);
             particleSystem.transform.parent = m_FishNetParent;
-            ࡐ[prefab.name].Add(particleSystem);
+            effectPool[prefab.name].Add(particleSystem);
             re = particleSystem;
             return re;
         }
@@ -93,7 +93,7 @@ public class BulletManager : UnityEngine.MonoBehaviour
     /// </summary>
     public void ClearEffectCache()
     {
-        foreach (List<UnityEngine.ParticleSystem> list in ࡐ.Values)
+        foreach (List<UnityEngine.ParticleSystem> list in effectPool.Values)
         {
             for (int i = 0; i < list.Count; i++)
             {
@@ -101,7 +101,7 @@ public class BulletManager : UnityEngine.MonoBehaviour
             }
         }
 
-        ࡐ.Clear();
+        effectPool.Clear();
     }
 
     /// <summary>
@@ -129,7 +129,7 @@ public class BulletManager : UnityEngine.MonoBehaviour
         {
             UnityEngine.Object.Destroy(m_FishNetParent.GetChild(i).gameObject, 1);
         }
-        ࡐ.Clear();
+        effectPool.Clear();
     }
 
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class Bullet_Laser : Bullet
 {
-    public UnityEngine.Transform ࣁ;
+    public UnityEngine.Transform endPoint;
 
     void Awake()
     {
@@ -45,7 +45,7 @@ public class Bullet_Laser : Bullet
         int msk = 1 << Map_Fish_Layer_Index_2;
         float dis = 500;
 
-        RaycastHit[] hits = Physics.CapsuleCastAll(cachedTransform.position, ࣁ.position, Speed2, dir, dis, layerMask);
+        RaycastHit[] hits = Physics.CapsuleCastAll(cachedTransform.position, endPoint.position, Speed2, dir, dis, layerMask);
 
         if (hits.Length > 0)
         {

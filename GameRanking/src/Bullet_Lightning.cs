@@ -4,9 +4,9 @@ using UnityEngine;
 
 public class Bullet_Lightning : Bullet
 {
-    public UnityEngine.GameObject bxp;
-    public float bxq = 0.03f;
-    public List<FishAttrib> bxr = new List<FishAttrib>();
+    public UnityEngine.GameObject boltPrefab;
+    public float hitInterval = 0.03f;
+    public List<FishAttrib> chainedFish = new List<FishAttrib>();
     private HeGizmosCircle[] gizmosCircles;
     private UnityEngine.Transform bulletRoot;
 
@@ -55,7 +55,7 @@ public class Bullet_Lightning : Bullet
             // cap MaxBlinflood. For example, with MaxBlinflood = 3 and 5 candidates, the first 3 entries of fishTmp are
             // checked.
             FishAttrib tf = hits[0].collider.gameObject.GetComponent<FishAttrib>();
-            bxr.Add(tf);
+            chainedFish.Add(tf);
             // selectedFishs must not already hold this id, or Dictionary.Add throws.
             selectedFishs.Add(tf.InstanceID, tf);
             fishTmp.Add(tf);
@@ -65,9 +65,9 @@ public class Bullet_Lightning : Bullet
             selectedCount = fishTmp.Count > MaxBlinflood ? MaxBlinflood : fishTmp.Count;
             for (int i = 0; i < selectedCount; i++)
             {
-                if (!bxr.Contains(fishTmp[i]))
+                if (!chainedFish.Contains(fishTmp[i]))
                 {
-                    bxr.Add(fishTmp[i]);
+                    chainedFish.Add(fishTmp[i]);
                     // When a chained fish is destroyed mid-chain, its slot is set to null, so
                     // later steps skip it.
                     fishTmp[i].AddFishDestroyCallback(OnFishDestroy);
@@ -89,11 +89,11 @@ public class Bullet_Lightning : Bullet
     /// </summary>
     private void OnFishDestroy(FishAttrib fish)
     {
-        for (int i = 0; i < bxr.Count; i++)
+        for (int i = 0; i < chainedFish.Count; i++)
         {
-            if (bxr[i] == fish)
+            if (chainedFish[i] == fish)
             {
-                bxr[i] = null;
+                chainedFish[i] = null;
                 break;
             }
         }
@@ -114,46 +114,46 @@ public class Bullet_Lightning : Bullet
     /// </summary>
     void ClearChain()
     {
-        for (int i = 0; i < bxr.Count; i++)
+        for (int i = 0; i < chainedFish.Count; i++)
         {
-            if (bxr[i] != null)
+            if (chainedFish[i] != null)
             {
-                bxr[i].RemoveFishDestroyCallback(OnFishDestroy);
+                chainedFish[i].RemoveFishDestroyCallback(OnFishDestroy);
             }
         }
 		
-        bxr.Clear();
+        chainedFish.Clear();
     }
 
     /// <summary>
-    /// A single fish is hit at once and gets the normal net. Longer chains hit one fish every bxq
+    /// A single fish is hit at once and gets the normal net. Longer chains hit one fish every hitInterval
     /// seconds: a bolt goes from the bullet to the second fish, then from each fish to the next,
     /// and the last fish gets a hit effect. With the default 0.03 s and 4 fish, the chain takes
     /// about 0.12 s.
     /// </summary>
     IEnumerator UpdateLightning()
     {
-        if (bxr.Count == 1)
+        if (chainedFish.Count == 1)
         {
-            OnFishHited(bxr[0]);
+            OnFishHited(chainedFish[0]);
             ShowFishNet();
             bulletHitState = Bullet.BulletState.BS_Fishnet;
-            bxr.Clear();
+            chainedFish.Clear();
             yield break;
         }
         SoundManager.inst.PlaySound(SoundEffect.Hit_LightingBulletHit);
-        for (int i = 0; i < bxr.Count; i++)
+        for (int i = 0; i < chainedFish.Count; i++)
         {
-            if (i == bxr.Count - 1)
+            if (i == chainedFish.Count - 1)
             {
-                var hit = bxr[i];
+                var hit = chainedFish[i];
                 if (hit != null)
                 {
 
                     OnFishHited(hit);
                     var go = BulletManager.Instance.ReturnParticle(fishNet);
                     go.transform.position =
-                        (Vector3) (Vector2) bxr[i].transform.position + Vector3.forward;
+                        (Vector3) (Vector2) chainedFish[i].transform.position + Vector3.forward;
                     go.gameObject.transform.parent = bulletRoot;
                     go.gameObject.SetActive(true);
                     go.Play();
@@ -163,30 +163,30 @@ public class Bullet_Lightning : Bullet
             }
             else if (i == 0)
             {
-                var hit = bxr[i];
+                var hit = chainedFish[i];
                 if (hit != null)
                 {
 
                     OnFishHited(hit);
                 }
 
-                if (bxr[i + 1] != null)
-                    Draw(transform, null, bxr[i + 1], bxp);
+                if (chainedFish[i + 1] != null)
+                    Draw(transform, null, chainedFish[i + 1], boltPrefab);
             }
             else
             {
-                var hit = bxr[i];
+                var hit = chainedFish[i];
                 if (hit != null)
                 {
                     OnFishHited(hit);
-                    if (bxr[i + 1] != null)
-                        Draw(null, hit, bxr[i + 1], bxp);
+                    if (chainedFish[i + 1] != null)
+                        Draw(null, hit, chainedFish[i + 1], boltPrefab);
                 }
             }
 			
-            yield return new WaitForSeconds(bxq);
+            yield return new WaitForSeconds(hitInterval);
         }
-        bxr.Clear();
+        chainedFish.Clear();
     }
 
     public override void ShowFishNet()
@@ -215,7 +215,7 @@ public class Bullet_Lightning : Bullet
         ps.Play();
 
         BulletManager.Instance.SetFalseInTimeForMoonToothEffect(ps);
-        GameObject go = BulletManager.Instance.bxe.returnBullet(bolt);
+        GameObject go = BulletManager.Instance.boltCache.returnBullet(bolt);
         go.transform.parent = bulletRoot;
         go.transform.position = Vector3.forward;
         go.SetActive(true);
@@ -235,7 +235,7 @@ public class Bullet_Lightning : Bullet
     /// </summary>
     public override void BulletOut()
     {
-        if (bxr.Count == 0)
+        if (chainedFish.Count == 0)
         {
             base.BulletOut();
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class Bullet_ReallyAir : Bullet
 {
-    public float ࢇ = 1f;
+    public float growSpeed = 1f;
     private float radius;
     private F4BulletSizeTest sizeTest;
 
@@ -48,9 +48,9 @@ public class Bullet_ReallyAir : Bullet
                 dis = raycastInfo.distance;
             }
 
-            // The radius grows by ࢇ per second from the starting radius set in Reset. For example,
+            // The radius grows by growSpeed per second from the starting radius set in Reset. For example,
             // 0.5 + 1.5 s × 1 gives 2.
-            radius += UnityEngine.Time.deltaTime * ࢇ;
+            radius += UnityEngine.Time.deltaTime * growSpeed;
             RaycastHit[] hits = Physics.SphereCastAll(cachedTransform.position, radius, dir, dis, layerMask);
             if (sizeTest != null)
             {

@@ -6,13 +6,13 @@ using UnityEngine;
 /// </summary>
 public partial class Cannon_01Effect : MonoBehaviour
 {
-    public float ࣀ;
+    public float breathSpeed;
     public List<UISprite> lightSprites;
 
     public Cannon_01Effect()
     {
         lightSprites = new List<UISprite>();
-        ࣀ = 1;
+        breathSpeed = 1;
     }
 
     void Start()
@@ -38,14 +38,14 @@ public partial class Cannon_01Effect : MonoBehaviour
             for (int i = 0; i < lightSprites.Count; i++)
             {
                 // Fades the sprites one at a time. A bright sprite dims, and any other goes up to
-                // 0.99 and back down. A pass covers 0.98 of the value at ࣀ per second, so with ࣀ =
-                // 1 a full pulse takes about 2 s. With ࣀ at zero or below, the inner loop never
-                // ends.
+                // 0.99 and back down. A pass covers 0.98 of the value at breathSpeed per second, so
+                // with breathSpeed = 1 a full pulse takes about 2 s. With breathSpeed at zero or below,
+                // the inner loop never ends.
                 if (lightSprites[i].alpha > 0.99f)
                 {
                     while (lightSprites[i].alpha > 0.01f)
                     {
-                        lightSprites[i].alpha -= Time.deltaTime * ࣀ;
+                        lightSprites[i].alpha -= Time.deltaTime * breathSpeed;
                         yield return new WaitForSeconds(Time.deltaTime);
                     }
                 }
@@ -53,13 +53,13 @@ public partial class Cannon_01Effect : MonoBehaviour
                 {
                     while (lightSprites[i].alpha < 0.99f)
                     {
-                        lightSprites[i].alpha += Time.deltaTime * ࣀ;
+                        lightSprites[i].alpha += Time.deltaTime * breathSpeed;
                         yield return new WaitForSeconds(Time.deltaTime);
                     }
 
                     while (lightSprites[i].alpha > 0.01f)
                     {
-                        lightSprites[i].alpha -= Time.deltaTime * ࣀ;
+                        lightSprites[i].alpha -= Time.deltaTime * breathSpeed;
                         yield return new WaitForSeconds(Time.deltaTime);
                     }
                 }

@@ -41,8 +41,8 @@ public class Weapon : MonoBehaviour
         // Only a two-muzzle cannon shows numbers; any other count does nothing.
         if (bulletAches.Count == 2)
         {
-            CannonManager.Instance.gunMul.ShowNumber(bulletAches[0].ࠆ);
-            CannonManager.Instance.tempP.ShowNumber(bulletAches[1].ࠆ);
+            CannonManager.Instance.gunMul.ShowNumber(bulletAches[0].hitScore);
+            CannonManager.Instance.tempP.ShowNumber(bulletAches[1].hitScore);
         }
     }
 
@@ -129,7 +129,7 @@ public class Weapon : MonoBehaviour
 
         // Cost is a base price scaled by the ratio and divided by another divisor; integer
         // division truncates, e.g. 10 * 3 / 4 = 7. A zero divisor throws.
-        int cost = bulletAches[0].ࡥ.cost * (int)player.weaponRatioAttrib.currentRatio/bulletAches[0].ࢇ.LuanWangCount;
+        int cost = bulletAches[0].weaponProp.cost * (int)player.weaponRatioAttrib.currentRatio/bulletAches[0].prefabBullet.LuanWangCount;
 
         // When isNeedReward is false the shot is free and the gold check is skipped.
         if (player.gold >= cost || !propertyAffects.isNeedReward)
@@ -212,9 +212,9 @@ public class Weapon : MonoBehaviour
     IEnumerator IEIsFireToShowLight(BulletAche bulletAche)
     {
         isLightHidden = true;
-        bulletAche.bws.gameObject.SetActive(false);
+        bulletAche.cannonLight.gameObject.SetActive(false);
         yield return new WaitForSeconds(1.0f);
-        bulletAche.bws.gameObject.SetActive(true);
+        bulletAche.cannonLight.gameObject.SetActive(true);
         isLightHidden = false;
     }
 

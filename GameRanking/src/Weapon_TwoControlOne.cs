@@ -34,7 +34,7 @@ public class Weapon_TwoControlOne : Weapon
                 direction.z = 0;
                 float angle = Vector3.Angle(Vector3.up, direction) * Mathf.Sign(-direction.x);
                 Quaternion rotation = Quaternion.Euler(0, 0, Mathf.Clamp(angle, -maxAngle, maxAngle));
-                ache.bww.transform.rotation = rotation;
+                ache.cannonAnimator.transform.rotation = rotation;
                 DoFire(ache, rotation * Vector3.up, screenPosition);
             }
         }
@@ -56,7 +56,7 @@ public class Weapon_TwoControlOne : Weapon
         }
 
         Player player = Global.Instance.newPlayer;
-        int cost = ache.ࡥ.cost * (int)player.weaponRatioAttrib.currentRatio / ache.ࢇ.LuanWangCount;
+        int cost = ache.weaponProp.cost * (int)player.weaponRatioAttrib.currentRatio / ache.prefabBullet.LuanWangCount;
         if (player.gold >= cost || !propertyAffects.isNeedReward)
         {
             ache.DoFireAni();

@@ -70,7 +70,7 @@ public class FireTests
         Assert.True(CannonManager.Instance.Comb.activeSelf);    // the barrels' score counters
         Game.Run("mouse 200 500", "key Mouse0");                 // up and to the left of both barrels
         Assert.Equal(2, Object.FindObjectsOfType<Bullet>().Count(b => b.Type == BulletType.BU20_TwoControl_Cannon));
-        Vector3 left = two.bulletAches[0].bww.transform.rotation * Vector3.up, right = two.bulletAches[1].bww.transform.rotation * Vector3.up;
+        Vector3 left = two.bulletAches[0].cannonAnimator.transform.rotation * Vector3.up, right = two.bulletAches[1].cannonAnimator.transform.rotation * Vector3.up;
         Assert.True(left.x < -0.5f && right.x < left.x);         // each barrel turned towards the pointer from its own place
         Assert.Equal(0, Engine.ExceptionCount);
     }
