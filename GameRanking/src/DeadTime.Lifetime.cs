@@ -2,5 +2,5 @@
 public partial class DeadTime
 {
     /// <summary>Seconds from Awake until the object is destroyed; set where the component is placed.</summary>
-    public float a;
+    public float lifetime;
 }

@@ -5,9 +5,9 @@ using UnityEngine;
 public partial class DeadTime : MonoBehaviour
 {
     /// <summary>
-    /// Destruction is deferred by a seconds; the call returns immediately.
+    /// Destruction is deferred by lifetime seconds; the call returns immediately.
     /// </summary>
-    public void DestroyAfterDelay() => Destroy(gameObject, a);
+    public void DestroyAfterDelay() => Destroy(gameObject, lifetime);
     /// <summary>
     /// Awake runs once on activation, so the countdown starts then.
     /// </summary>

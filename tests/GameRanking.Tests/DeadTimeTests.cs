@@ -10,7 +10,7 @@ public class DeadTimeTests
         Engine.Reset();
         var go = new GameObject("effect");
         go.SetActive(false);
-        go.AddComponent<DeadTime>().a = 1f;
+        go.AddComponent<DeadTime>().lifetime = 1f;
         go.SetActive(true);
         Engine.Run(0.5f);
         Assert.False(go == null);
