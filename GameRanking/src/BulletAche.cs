@@ -165,9 +165,9 @@ public class BulletAche
     /// </summary>
     void ClearBulletCache()
     {
-        for (int i = (0); i < (bulletPool.Count); i++)
+        for (int i = 0; i < bulletPool.Count; i++)
         {
-            UnityEngine.Object.Destroy(bulletPool[i].gameObject, (10));
+            UnityEngine.Object.Destroy(bulletPool[i].gameObject, 10);
         }
         bulletPool.Clear();
     }
@@ -179,7 +179,7 @@ public class BulletAche
     Bullet Return(UnityEngine.GameObject prefab)
     {
         Bullet re = null;
-        for (int i = (0); i < (bulletPool.Count); i++)
+        for (int i = 0; i < bulletPool.Count; i++)
         {
             if (!bulletPool[i].gameObject.activeSelf)
             {

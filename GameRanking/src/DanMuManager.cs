@@ -104,7 +104,7 @@ public class DanMuManager : MonoBehaviour
             }
             if (NetLogic.Instance.m_gameMsgItemList.Count < NetLogic.Instance.m_iDanMuStan && NetLogic.Instance.m_gameMsgItemList.Count != 0)
             {
-                waittime = (int)((120) / (NetLogic.Instance.m_gameMsgItemList.Count));
+                waittime = 120 / NetLogic.Instance.m_gameMsgItemList.Count;
             }
             // Shows a chain before waiting, so the first one appears at once.
             ShowDanMu();

@@ -65,7 +65,7 @@ public class FishControl {
     public static uint GenerateFishID()
     {
         // Post-increment, so the first ID is 0; the uint wraps to 0 after 4294967295 IDs.
-        return (uint)(s_fishID++);
+        return s_fishID++;
     }
     #endregion  
  
@@ -175,8 +175,8 @@ public class FishControl {
     /// </summary>
     protected bool PointInScreen(Vector3 pos)
     {
-        float halfWidth = Global.Instance.limitRight + ( 0.6f );
-        float halfHeight = Global.Instance.limitTop + ( 0.6f );
+        float halfWidth = Global.Instance.limitRight + 0.6f;
+        float halfHeight = Global.Instance.limitTop + 0.6f;
         if (pos.x > halfWidth || pos.x < halfWidth * -1)
         {
             return false;
@@ -231,7 +231,7 @@ public class FishControl {
         if (init)
         {
             fish.targetPosition = fish.m_transform.position;
-            fish._forwardSpeed = speed * (1f);
+            fish._forwardSpeed = speed;
             fish.targetSpeed = speed;
 
             fish.m_transform.position = GetFishScreenOutPos(fish.targetPosition, outDirection, 70);
@@ -533,7 +533,7 @@ public class FishControl {
 
     protected void MoveToTarget(float delta)
     {
-        if (_MoveToTarget(delta, m_angularSpeed * (2.0f)))
+        if (_MoveToTarget(delta, m_angularSpeed * 2.0f))
         {
             m_state = eFishGroupControlState.FCS_Normal;
         }

@@ -121,7 +121,7 @@ public class UI_VIP : UIWindow
             labelGap.text = "已获得VIP" + level;
             labelTip.gameObject.SetActive(false);
 
-            VipProgressBar.value = (1);
+            VipProgressBar.value = 1;
             btnBuy.GetComponent<UIButton>().isEnabled = false;
             btnBuy.transform.GetChild(0).GetComponent<UILabel>().text = "已获得";
             btnBuy.transform.GetChild(1).gameObject.SetActive(true);
