@@ -136,7 +136,7 @@ public class Player : ISerializable
     // 12.新增 个人信息数据
     public static string PersonalGUID = null;
     public static string CurrentChannelName = null;
-    public static BinaryFormatter bf = new BinaryFormatter();
+    public static BinaryFormatter bf = new BinaryFormatter { Binder = new SaveBinder() };
   
     public DateTime lastSavedDailyTaskTime = DateTime.Now.AddMinutes(-60);
 
@@ -642,5 +642,38 @@ new Dictionary<WeaponType, WeaponAttrib>();
     {
         string path = gPersistDir + "/" + GetPrefKey() + "_cnf";
         return path;
+    }
+
+    /// <summary>
+    /// Reads back only the types a save holds: the game's own and the anti-cheat values, and the
+    /// core values and collections they keep. Any other type in the file makes the load fail.
+    /// </summary>
+    class SaveBinder : SerializationBinder
+    {
+        static readonly Type[] Collections =
+        {
+            typeof(List<>), typeof(Dictionary<,>), typeof(KeyValuePair<,>),
+            typeof(List<>).Assembly.GetType("System.Collections.Generic.GenericEqualityComparer`1"),
+            typeof(List<>).Assembly.GetType("System.Collections.Generic.EnumEqualityComparer`1"),
+            typeof(List<>).Assembly.GetType("System.Collections.Generic.ObjectEqualityComparer`1"),
+        };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (type == null || !InSave(type))
+                throw new SerializationException("Not a type of the save: " + typeName);
+            return type;
+        }
+
+        static bool InSave(Type type)
+        {
+            if (type.IsArray)
+                return InSave(type.GetElementType());
+            if (type.IsGenericType)
+                return Collections.Contains(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(InSave);
+            return type.Assembly == typeof(Player).Assembly || type.Assembly == typeof(CodeStage.AntiCheat.ObscuredTypes.ObscuredInt).Assembly
+                || type.IsPrimitive || type == typeof(string) || type == typeof(DateTime);
+        }
     }
 }

@@ -75,4 +75,20 @@ public class SaveTests
             Player.CurrentChannelName = null;
         }
     }
+
+    [Fact]
+    public void ASaveHoldingAnotherTypeIsNotBuiltAndANewPlayerStarts()
+    {
+        PlayAndQuit();
+        string log = "";
+        Restart(dir =>
+        {
+            using (var file = File.Create(Path.Combine(dir, Save)))
+                Player.bf.Serialize(file, new Version(1, 2));    // the save file replaced by another object
+            Engine.LogHandler = (type, line) => log += line + "\n";
+        });
+        Game.Run("wait 1");
+        Assert.Contains("Not a type of the save: System.Version", log);
+        Assert.Equal(1000, (int)Global.Instance.newPlayer.gold);
+    }
 }
