@@ -8,7 +8,8 @@ public class ChangeRenderQueue : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		// The first instance creates the static shared material; every later instance reuses it.
+		// The first instance creates the static shared material; every later instance that shares
+		// materials reuses it, and the others keep their own.
 		if (newMaterial == null)
 		{
 			renderer.material.renderQueue = _renderQueue;
@@ -17,7 +18,7 @@ public class ChangeRenderQueue : MonoBehaviour
 			if (Debug.isDebugBuild)
 				newMaterial.color = new Color(1, 1, 0);
 		}
-		else
+		else if (IsShareMaterials)
 		{
 			renderer.sharedMaterial = newMaterial;
 		}
