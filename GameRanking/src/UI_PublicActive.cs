@@ -218,10 +218,10 @@ public class UI_PublicActive : UIWindow
 	}
 	private void LoginToReward(GameObject go)
 	{
-		// Both claim handlers add their reward to Diamond while playing the gold effect.
 		Debug.LogError("Don't get here!!!!!!!!!");
 		GoldAnimation(go);
-		Global.Instance.newPlayer.diamondNum += (int)Global.Instance.newPlayer.activityAttribute.TodayLoginGoldReward;
+		Global.Instance.newPlayer.gold += (int)Global.Instance.newPlayer.activityAttribute.TodayLoginGoldReward;
+		Global.Instance.newPlayer.activityAttribute.TodayLoginGoldReward = 0;
 		GoldNum.ShowNumber((int)Global.Instance.newPlayer.gold);
 		DiamondNum.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
 		RefreshButtonOnlineState(go,false);
@@ -232,7 +232,8 @@ public class UI_PublicActive : UIWindow
 	{
 		Debug.LogError("Don't get here!!!!!!!!!");
 		GoldAnimation(go);
-		Global.Instance.newPlayer.diamondNum += (int)Global.Instance.newPlayer.activityAttribute.GetOnlineGold;
+		Global.Instance.newPlayer.gold += (int)Global.Instance.newPlayer.activityAttribute.GetOnlineGold;
+		Global.Instance.newPlayer.activityAttribute.GetOnlineGold = 0;
 		GoldNum.ShowNumber((int)Global.Instance.newPlayer.gold);
 		DiamondNum.ShowNumber((int)Global.Instance.newPlayer.diamondNum);
 		RefreshButtonOnlineState(go,false);

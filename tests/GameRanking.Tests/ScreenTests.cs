@@ -135,6 +135,20 @@ public class ScreenTests
     }
 
     [Fact]
+    public void ThePublicActivitysLoginRewardRowPaysItsGoldOnce()
+    {
+        Game.ToSea();
+        Game.Run("send \"UI Root/UI_PlayerInfo\" OnOk", "wait 5");               // the day's login reward waits
+        Player p = Global.Instance.newPlayer;
+        int gold = p.gold, diamonds = p.diamondNum, reward = p.activityAttribute.TodayLoginGoldReward;
+        Assert.True(reward > 0);
+        string claim = "send \"UI Root/UI_PublicActive\" ButtonOnClick \"UI Root/UI_PublicActive/Grid/2\"";
+        Game.Run("send \"UI Root/UI_PublicActive\" OnOpen", claim, "send \"UI Root/UI_PublicActive\" OnOpen", claim);
+        Game.Run("send \"UI Root/UIMessageBox\" OnOk", "key Escape", "wait 1");   // the login window closes: nothing more
+        Assert.Equal((gold + reward, diamonds), ((int)p.gold, (int)p.diamondNum));
+    }
+
+    [Fact]
     public void TheShareRewardWindowListsTheRewardsAndMarksOneReceived()
     {
         Game.Play();
