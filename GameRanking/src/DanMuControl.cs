@@ -44,9 +44,9 @@ public class DanMuControl : MonoBehaviour
             indentAtt.InstanceID = FishControl.GenerateFishID();
         }
         int hp = DataManager.Instance.GetFishPropData(HeadAttrib.FishNodeName).FishHP;
-        // Needs at least one character fish. Example: head HP 10 and three characters of HP 5 give
-        // 10 + 3 * 5 = 25.
-        int hpadd = DataManager.Instance.GetFishPropData(IndentList[1].FishNodeName).FishHP;
+        // Example: head HP 10 and three characters of HP 5 give 10 + 3 * 5 = 25; an empty comment
+        // leaves the head alone.
+        int hpadd = IndentList.Count > 1 ? DataManager.Instance.GetFishPropData(IndentList[1].FishNodeName).FishHP : 0;
         HeadAttrib.RemainHP = hp + (IndentList.Count - 1) * hpadd;
         int ran = UnityEngine.Random.Range(0,3);
         if (danmuInfo.graphStyle == 0)

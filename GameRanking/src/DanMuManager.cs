@@ -137,7 +137,7 @@ public class DanMuManager : MonoBehaviour
         DanMuItem.transform.localScale = Vector3.one;
         DanMuItem.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = sourceNativeName;
         
-        // One fish per UTF-16 char of Content; DanMuControl.Init needs at least one.
+        // One fish per UTF-16 char of Content.
         char[] fishnames = hurName.ToCharArray();
         for (int i = 0; i < fishnames.Length; i++)
         {

@@ -1,4 +1,5 @@
 using System.Linq;
+using GameRanking.Pack;
 using UnityEngine;
 using Xunit;
 
@@ -92,6 +93,17 @@ public class EventFishTests
         Game.Run("wait 1");
         Assert.True(chain == null);
         Assert.Contains("SendPickOneDanMuRequest", log.ToString());
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+
+    [Fact]
+    public void AnEmptyBarrageSwimsAsAHeadAloneAndTheNextOneStillFollows()
+    {
+        Game.Play();
+        var queue = NetLogic.Instance.m_gameMsgItemList;                       // as the state sync (2001) brings them:
+        queue.Add(new DanMuItem { uiDMID = 901, Content = "", NativeName = "quiet" });   // another client's, with no text
+        queue.Add(new DanMuItem { uiDMID = 902, Content = "静静地游来", NativeName = "quiet" });
+        Assert.True(Game.Until(() => Game.Run("show DanMuManager").Contains("\"静\""), 300, "wait 1"));   // the next one swims
         Assert.Equal(0, Engine.ExceptionCount);
     }
 }
