@@ -343,6 +343,9 @@ public partial class UI_Mall : UIWindow
 		}
 
 		//礼包内每门炮台的显示
+		// The cannons are laid out once; a later refresh keeps them where they are.
+		if (listitem.transform.GetChild(0).GetChild(2).childCount > 1)
+			return;
 		for (int j = 0; j < data.subItems.Count; j++)
 		{
 			GameObject pistol = (GameObject)Instantiate(listitem.transform.GetChild(0).GetChild(2).GetChild(0).gameObject);

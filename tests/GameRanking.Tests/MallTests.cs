@@ -49,6 +49,7 @@ public class MallTests
         page = Game.Run("show \"UI Root/UI_Mall/Panel/GiftBag\"");
         Assert.Contains("Child3 \"新手礼包\"", page);
         Assert.Contains("Child0 \"￥6元\"", page);
+        Assert.Equal(page, Game.Run(Send("Refresh"), "show \"UI Root/UI_Mall/Panel/GiftBag\""));   // refreshed, the same
         charged += Charged(Send("BuyOther", Goods("GiftBag", 101)), Send("BuyOther", Goods("GiftBag", 121)));
 
         Game.Run(Send("OpenContinuousLoginWindow"), "wait 1");
