@@ -68,9 +68,9 @@ public class ScrollViewPlug : MonoBehaviour {
 
     IEnumerator IEMove(float i)
     {
-        // Moves by numberOfSteps times the direction. The bar's numberOfSteps sets the size of
-        // each page move.
-        float target = scrollBar.value + (i) * scrollBar.numberOfSteps;
+        // Moves one step of the bar in the direction; a bar of fewer than three steps moves the
+        // whole way.
+        float target = scrollBar.value + (i) / Mathf.Max(1, scrollBar.numberOfSteps - 1);
 
         float time = 0f;              //计时
 

@@ -60,6 +60,9 @@ public class RankTests
         Assert.Equal(0f, UI_RankList.Instance.scrollBar.value);
         Game.Run("click \"UI Root/UI_RankList/LeftArrow\"", "wait 1");                // at the top: back to page 1
         Assert.Contains("\"Rival30\"", Row(1));
+        UI_RankList.Instance.scrollBar.numberOfSteps = 5;                            // a bar of five steps: a quarter a click
+        Game.Run("click \"UI Root/UI_RankList/RightArrow\"", "wait 1");
+        Assert.Equal(0.25f, UI_RankList.Instance.scrollBar.value);
 
         // The fire tab lists the fire scores.
         Game.Run($"send {Ranks} SelectHuolibang");
