@@ -253,12 +253,10 @@ public class Submarine : MonoBehaviour
         // The FirePower value is both the gold cost and the value passed to SetDir.
         int costGolds = (int)attackRemnants.Value;
 
-        // These two deductions happen before the gold check, so they are applied even when the
-        // player cannot pay and no bullet is fired.
-        SubmarineManager.Instance.mCurSubCount -= costGolds;    //减去炮弹消耗
-        SubmarineManager.Instance.SubmarineOneDayGoldsGet(-costGolds);
         if ((int)Player.gold >= costGolds)
         {
+            SubmarineManager.Instance.mCurSubCount -= costGolds;    //减去炮弹消耗
+            SubmarineManager.Instance.SubmarineOneDayGoldsGet(-costGolds);
             //发射声音
             SoundManager.inst.PlaySound(this.fireSound);
 

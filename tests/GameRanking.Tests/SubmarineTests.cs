@@ -50,6 +50,13 @@ public class SubmarineTests
         string info = Game.Run("send \"UI Root/UI_Main\" OpenWindow \"UI Root/UI_Boat\"", "show \"UI Root/UI_Boat/m_lbSubmarineInfo\"");
         Assert.Contains("\"潜艇今日总得分:[FF0000]", info);
         Assert.DoesNotContain("[FF0000]0[-]", info);                                   // the window shows that day score
+
+        // With no gold left it fires nothing, and its day score stays.
+        p.gold = 0;
+        Game.Run("key Escape", "wait 3");
+        int score = sub.Last_Count;
+        Game.Run("wait 10");
+        Assert.Equal((score, 0), ((int)sub.Last_Count, (int)p.gold));
         Assert.Equal(0, (int)p.diamondNum);
         Assert.Equal(0, Engine.ExceptionCount);
     }
