@@ -311,10 +311,8 @@ public partial class UI_Reward : UIWindow
 		// The integer cast happens before "/ 10 * 10", so the amount is rounded down to a whole
 		// ten. For example, 37.8 + 5 = 42.8, which gives 42, then 40.
 		mRewardGolds = (int)((float)data.GoldValue + (float)Global.Instance.newPlayer.bottleAttrib.mOnceRecharge) / 10 * 10;
-        // The red packet value is the part of mSurplus above mRewardGolds, multiplied by
-        // mRewardRatio. Because mRewardGolds also includes mOnceRecharge, this can come out
-        // negative.
-        mRedpacketValue = (int)(((float)data.GoldValue - mRewardGolds) * DataManager.Instance.bottleControl.mRewardRatio);
+        // The red packet value is what that rounding leaves over, multiplied by mRewardRatio.
+        mRedpacketValue = (int)(((float)data.GoldValue + (float)data.mOnceRecharge - mRewardGolds) * DataManager.Instance.bottleControl.mRewardRatio);
         mLabel_phoneNum.text = "￥" + mRewardGolds + "元";
         mLabel_hbValue.text = mRedpacketValue.ToString();
 	}
