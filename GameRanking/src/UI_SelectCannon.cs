@@ -34,13 +34,12 @@ public class UI_SelectCannon : UIWindow
             if (val.mallType == MallType.WEAPON && WeaponManager.Instance.weaponTypes.Contains(DataManager.Instance.GetWeaponType(val._typeName)))
                 cannondic.Add(val.id, val);
         }
-        // Scales the background sprite by the row count cannondic.Count / 6 + cannondic.Count % 6,
-        // which is not a ceiling division: 7 cannons give 1 + 1 = 2, while 12 cannons give 2 + 0 =
-        // 2.
-        background.GetComponent<UISprite>().height *= (cannondic.Count / 6 + cannondic.Count % 6);
+        // Scales the background sprite by the row count, six cannons a row: 7 cannons give 2 rows,
+        // and 12 cannons give 2.
+        background.GetComponent<UISprite>().height *= (cannondic.Count + 5) / 6;
         // Past two rows the background is pinned at 600 and the grid is reset to the origin, so
         // the earlier multiplication never runs on for long lists.
-        if((cannondic.Count / 6 + cannondic.Count % 6) > 2)
+        if((cannondic.Count + 5) / 6 > 2)
         {
             float adjustPos = (grid.GetComponent<UIGrid>().cellHeight)*(cannondic.Count / 6 / 2);
             grid.transform.localPosition = Vector3.zero;
