@@ -27,12 +27,12 @@ public class UI_SelectScene : MonoBehaviour
     }
 
     /// <summary>
-    /// Tiles are built in the dictionary's enumeration order. TransferBtns has room for five, so a
-    /// sixth scene entry throws IndexOutOfRangeException.
+    /// Tiles are built in the dictionary's enumeration order, one button for each scene entry.
     /// </summary>
     public void Init()
     {
         int i = 0;
+        TransferBtns = new UIBtnExt[DataManager.Instance._scenseDataDict.Count];
         foreach (SelectScenseData val in DataManager.Instance._scenseDataDict.Values)
         {
             GameObject game = Instantiate(TweenItem) as GameObject;
