@@ -216,7 +216,7 @@ public class TaskManager : MonoBehaviour
 
     public bool IsEnergyFull()
     {
-        // With no task data the meter counts as full, so the next energy gain starts the cannon.
+        // With no task data the meter counts as full, so MainLogic adds no energy to it.
         if (mCurTaskData == null)
         {
             return true;
