@@ -2339,6 +2339,13 @@ public class NetLogic : MonoBehaviour
 
                 m_fActivityOnePieceCD = retPack.delaTime;
 
+                // Another activity now: the old one's data is cleared before the new data is kept.
+                if (retPack.nowActivityId != (int)player.bottleAttrib.ActivityId)
+                {
+                    ClearActivityData();
+                    player.bottleAttrib.ActivityId = (int)retPack.nowActivityId;
+                }
+
                 player.bottleAttrib.GoldValue = retPack.goldValue;
                 player.bottleAttrib.ActivityId = (int)retPack.nowActivityId;
                 player.bottleAttrib.firstDraw = retPack.ifAddReward;
@@ -2356,14 +2363,6 @@ public class NetLogic : MonoBehaviour
                 catch (System.Exception ex)
                 {
                     Debug.LogError("SendGetActivityOnePieceRequest exception:" + ex);
-                }
-
-                // The ActivityId field was already overwritten above, so this comparison is always
-                // false and ClearActivityData does not run.
-                if (retPack.nowActivityId != (int)player.bottleAttrib.ActivityId)
-                {
-                    ClearActivityData();
-                    player.bottleAttrib.ActivityId = (int)retPack.nowActivityId;
                 }
 
                 RefreshActivityUI();

@@ -35,7 +35,9 @@ public class EditorTests
         Assert.Contains("action 4002 -> 0", Game.ServerLog("send " + Editor + " GetCurActiveInfo"));
         Assert.False(string.IsNullOrEmpty(editor.ActName.value));
 
-        // A new one is created (4001, id 0 creates), read back, stopped (4003) and started again.
+        // A new one is created (4001, id 0 creates), read back, stopped (4003) and started again. The player's star
+        // of the old one goes with it: his next piece is his only star.
+        Game.Run("send " + Editor + " AddPieces");
         Type(editor.ActID, "0"); Type(editor.ActName, "Spring"); Type(editor.Desc, "d"); Type(editor.Prize, "p"); Type(editor.GiftCode, "g");
         Type(editor.GiftNum, "1"); Type(editor.OpenLevel, "1"); Type(editor.OpenVip, "0"); Type(editor.CostMoneyType, "0"); Type(editor.CostMoneyVal, "1");
         Type(editor.StartTime, DateTime.Now.ToString("yyyy/MM/dd HH:mm")); Type(editor.EndTime, DateTime.Now.AddDays(7).ToString("yyyy/MM/dd HH:mm"));
@@ -43,7 +45,8 @@ public class EditorTests
         Assert.Contains("action 4001 -> 0", Game.ServerLog("send " + Editor + " CommitChange"));
         Assert.StartsWith("创建活动成功,ActivityId:", UIString._s_cMessage);
         string id = UIString._s_cMessage.Substring(UIString._s_cMessage.IndexOf(':') + 1);
-        Game.Run("send \"UI Root/UIMessageBox\" OnOk");
+        Game.Run("send \"UI Root/UIMessageBox\" OnOk", "send " + Editor + " AddPieces");
+        Assert.Equal(1, Global.Instance.newPlayer.bottleAttrib.GetStarCount());
         Type(editor.ActName, ""); Type(editor.Prize, "");
         Game.Run("send " + Editor + " GetCurActiveInfo");
         Assert.Equal(id, editor.ActID.value);
