@@ -2343,7 +2343,6 @@ public class NetLogic : MonoBehaviour
                 if (retPack.nowActivityId != (int)player.bottleAttrib.ActivityId)
                 {
                     ClearActivityData();
-                    player.bottleAttrib.ActivityId = (int)retPack.nowActivityId;
                 }
 
                 player.bottleAttrib.GoldValue = retPack.goldValue;

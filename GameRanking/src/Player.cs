@@ -655,7 +655,6 @@ new Dictionary<WeaponType, WeaponAttrib>();
             typeof(List<>), typeof(Dictionary<,>), typeof(KeyValuePair<,>),
             typeof(List<>).Assembly.GetType("System.Collections.Generic.GenericEqualityComparer`1"),
             typeof(List<>).Assembly.GetType("System.Collections.Generic.EnumEqualityComparer`1"),
-            typeof(List<>).Assembly.GetType("System.Collections.Generic.ObjectEqualityComparer`1"),
         };
 
         public override Type BindToType(string assemblyName, string typeName)
@@ -673,7 +672,7 @@ new Dictionary<WeaponType, WeaponAttrib>();
             if (type.IsGenericType)
                 return Collections.Contains(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(InSave);
             return type.Assembly == typeof(Player).Assembly || type.Assembly == typeof(CodeStage.AntiCheat.ObscuredTypes.ObscuredInt).Assembly
-                || type.IsPrimitive || type == typeof(string) || type == typeof(DateTime);
+                || type.IsPrimitive || type == typeof(string);
         }
     }
 }
